@@ -1,0 +1,9 @@
+namespace Loader.Model
+{
+    /// <summary>
+    /// Declares no members.
+    /// </summary>
+    class LoginServer
+    {
+    }
+}

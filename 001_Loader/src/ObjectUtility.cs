@@ -1,0 +1,63 @@
+using UnityEngine;
+
+namespace Loader
+{
+    public class ObjectUtility
+    {
+        public static GameObject FindObject(string name)
+        {
+            return GameObject.Find(name);
+        }
+
+        /// <summary>
+        /// Looks only at the direct path below the parent, as Transform.Find does. Returns null
+        /// when either object is missing.
+        /// </summary>
+        public static GameObject FindObject(string parentName, string name)
+        {
+            var parent = FindObject(parentName);
+            if (parent == null) return null;
+
+            var item = parent.transform.Find(name);
+            if (item != null) return item.gameObject;
+            return null;
+        }
+
+        /// <summary>
+        /// Returns default(T) when no object has that name.
+        /// </summary>
+        public static T FindComponent<T>(string name)
+        {
+            var obj = FindObject(name);
+            return obj != null ? obj.GetComponent<T>() : default(T);
+        }
+
+        public static T FindComponent<T>(string parentName, string name)
+        {
+            var obj = FindObject(parentName, name);
+            return obj != null ? obj.GetComponent<T>() : default(T);
+        }
+
+        public static T FindComponentInChild<T>(Transform ancestorNode, string name)
+        {
+            var obj = FindObjectInChild(ancestorNode, name);
+            return obj != null ? obj.GetComponent<T>() : default(T);
+        }
+
+        /// <summary>
+        /// Depth first and in child order, so the first match down the first branch wins over a
+        /// shallower match in a later sibling. The ancestor itself is never checked, and
+        /// ancestorNode must not be null.
+        /// </summary>
+        public static GameObject FindObjectInChild(Transform ancestorNode, string name)
+        {
+            for (var i = 0; i < ancestorNode.childCount; i++)
+            {
+                if (ancestorNode.GetChild(i).name == name) return ancestorNode.GetChild(i).gameObject;
+                var result = FindObjectInChild(ancestorNode.GetChild(i), name);
+                if (result != null) return result;
+            }
+            return null;
+        }
+    }
+}

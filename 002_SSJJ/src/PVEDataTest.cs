@@ -1,0 +1,13 @@
+using SSJJ.Data3;
+using UnityEngine;
+
+/// <summary>
+/// Its constructor does nothing.
+/// </summary>
+public class PVEDataTest
+{
+    public PVEDataTest()
+    {
+
+    }
+}

@@ -1,0 +1,87 @@
+using UnityEngine;
+using SSJJDefine;
+using LitJson;
+using SSJJ;
+
+namespace SSJJ.Channel
+{
+    /// <summary>
+    ///  适用于xiaomi渠道.
+    /// </summary>
+    public class Channel_Xiaomi : Channel
+    {
+        public Channel_Xiaomi()
+        {
+            ChannelID = 9;
+            hasExitWindow = true;
+        }
+
+        public override void Login(int serverID, string account = null, string ChannelUserNickName = null)
+        {
+            base.Login(serverID, account);
+
+            this.Account = account;
+            Debug.Log("Login Account:" + account);
+            SendSDKMessage("Login", "");
+        }
+
+        public override void OnSDKLoginSuccess(string data)
+        {
+            base.OnSDKLoginSuccess(data);
+
+            JsonData json = JsonMapper.ToObject(data);
+            ChannelUserID = json.Keys.Contains("uid") ? json["uid"].ToString() : "";
+            ChannelUserToken = json.Keys.Contains("session") ? "{\"state\":\"" + json["session"].ToString() + "\"}" : "";
+            ChannelUserNickName = json.Keys.Contains("nickname") ? json["nickname"].ToString() : "";
+            AppLogin();
+        }
+
+        public override void OnSDKLoginFailed(string data)
+        {
+            base.OnSDKLoginFailed(data);
+
+            LoginMessage = null;
+        }
+
+        public override void OnLogout(string data)
+        {
+            base.OnLogout(data);
+
+        }
+
+        public override void OnSwitchAccount(string data)
+        {
+            base.OnSwitchAccount(data);
+            string load_level = Application.loadedLevelName;
+            if (load_level == "Lobby")
+            {
+                Manager.LobbyManager.Instance.Server.Disconnect();
+                Manager.LobbyManager.Instance.RoomServer.Disconnect();
+                Manager.AnnounceManager.Instance.ClearAll();
+                ChannelManager.CurrentScript.StartCoroutine(Loader.SceneManager.LoadingToScene("Login",
+                             Scene.SceneResource.LoginSceneBundleList, ChannelManager.CurrentScript, "Loading"));
+            }
+
+            if (load_level == "Battle")
+            {
+                Manager.ControlManager.Instance.ControlEnabled = true;
+                Manager.BattleGameManager.Instance.Server.Disconnect();
+                SSJJ.Login.LoginManager.isInGameing = false;
+
+                ChannelManager.CurrentScript.StartCoroutine(Loader.SceneManager.LoadingToScene("Login", Scene.SceneResource.LoginSceneBundleList, ChannelManager.CurrentScript, "Loading"));
+            }
+
+            if (load_level == "NewBieGuide" || load_level == "NewBieLoading" || load_level == "Loading")
+            {
+                Manager.LobbyManager.Instance.Server.Disconnect();
+                Manager.LobbyManager.Instance.RoomServer.Disconnect();
+                Manager.BattleGameManager.Instance.Server.Disconnect();
+                SSJJ.Login.LoginManager.isInGameing = false;
+                Manager.ControlManager.Instance.ControlEnabled = true;
+                Manager.BattleGameManager.Instance.Server.Disconnect();
+                ChannelManager.CurrentScript.StartCoroutine(Loader.SceneManager.LoadingToScene("Login",
+                              Scene.SceneResource.LoginSceneBundleList, ChannelManager.CurrentScript, "Loading"));
+            }
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Runtime.InteropServices;
+using UnityEngine;
+using BSPLib.Math;
+using BSPLib;
+
+namespace SSJJ.LorvotoEngineLibraryCommon {
+    public class UnityDebugTools : MonoBehaviour
+    {
+        /// <summary>
+        /// The native side calls back with cdecl, so the delegate has to match that convention.
+        /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        public delegate void MyDelegate(string str);
+
+        [DllImport("LorvotoEngine")]
+        public static extern void SetDebugFunction(IntPtr fp);
+
+        void Awake()
+        {
+            // The delegate is only a local, so nothing here keeps it reachable after Awake; the
+            // native side still holds the raw function pointer.
+            MyDelegate callBackDelegate = new MyDelegate(CallBackFunction);
+            IntPtr intptrDelegate = Marshal.GetFunctionPointerForDelegate(callBackDelegate);
+            SetDebugFunction(intptrDelegate);
+        }
+
+        static void CallBackFunction(string str)
+        {
+            Debug.Log(str);
+        }
+    }
+}

@@ -1,0 +1,108 @@
+using System;
+using SSJJ.Battle;
+using SSJJ.Model.Entity;
+using UnityEngine;
+using SSJJ.Manager;
+
+namespace SSJJ.Model.Weapon
+{
+    /// <summary>
+    /// 35-round rifle with 70 in reserve. Its recoil values differ from the m4a1 line, and it
+    /// overrides the fire animation.
+    /// </summary>
+    public class Weapon_M4A4 :BaseWeapon
+    {
+        public Weapon_M4A4()
+        {
+            WeaponName = "m4a4";
+            AttackInterval = 95;
+            NextAttackTimer = 0f;
+            damage = 32;
+            Clip = 35;
+            CarryClip = 70;
+            MaxClip = 35;
+            MaxCarryClip = 70;
+            penetration = 2;
+            rangeModifier = 0.98f;
+            accuracyDivisor = 255;
+            accuracyOffset = 0.3f;
+            maxInaccuracy = 1f;
+            Type = 1;
+        }
+
+     
+
+        /// <summary>
+        /// Order of checks: running, airborne, standing (DuckState == 0), and otherwise crouched.
+        /// The first match decides the recoil values.
+        /// </summary>
+        public override void kickBack(PlayerEntity player, int seed, bool isWeightlessness)
+        {
+            if (isRunKickBack(player, isWeightlessness))
+            {
+                baseKickBack(player, seed, 0.9f, 0.45f, 0.25f, 0.02f, 3.35f, 1.8f, 7);
+            }
+            else if (!player.OnGround)
+            {
+                baseKickBack(player, seed, 1.2f, 0.5f, 0.25f, 0.15f, 5.5f, 3.5f, 6);
+            }
+            else if (player.DuckState == 0)
+            {
+                baseKickBack(player, seed, 0.65f, 0.3f, 0.19f, 0.012f, 2f, 1f, 7);
+            }
+            else
+            {
+                baseKickBack(player, seed, 0.7f, 0.35f, 0.19f, 0.015f, 2.25f, 1.2f, 7);
+            }
+        }
+
+        /// <summary>
+        /// Spread is set before baseFire and fireBullets use it. Airborne without weightlessness
+        /// uses 0.435 × Accuracy, otherwise 0.02 × Accuracy.
+        /// </summary>
+        public override void fire(PlayerEntity player, int seed, int buttons, bool isWeightlessness)
+        {
+            if (!player.OnGround && !isWeightlessness)
+            {
+                spread = 0.435f * Accuracy;
+            }
+            else
+            {
+                spread = 0.02f * Accuracy;
+            }
+            baseFire(player);
+            fireBullets(player, seed, buttons);
+        }
+        /// <summary>
+        /// The animation switch comes later than in the m4a1 variants: 32 plays only after five
+        /// shots (ShotsFired &gt; 5). The torso animation 15 plays on every shot regardless of that
+        /// branch.
+        /// </summary>
+        public override void setFireAnim(PlayerEntity player)
+        {
+            if (ShotsFired > 5)
+            {
+                AnimationManager.Instance.PlayMyAnimation(player, 32, true);
+            }
+            else
+            {
+                AnimationManager.Instance.PlayMyAnimation(player, 15, true);
+            }
+            AnimationManager.Instance.PlayTorsoAnimation(player, 15);
+        }
+
+        /// <summary>
+        /// Copy after construction makes the clone carry this weapon's current state.
+        /// </summary>
+        public override BaseWeapon Clone()
+        {
+            BaseWeapon weapon = new Weapon_M4A4();
+            weapon.Copy(this);
+            return weapon;
+        }
+        public override float GetMaxSpeed(PlayerEntity player)
+        {
+            return 560f;
+        }
+    }
+}

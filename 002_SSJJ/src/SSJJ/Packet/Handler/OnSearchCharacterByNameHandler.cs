@@ -1,0 +1,30 @@
+using SSJJ.UI;
+using common.net;
+using SSJJ.Model;
+using SSJJ.Manager;
+using SSJJ.Packet;
+using SSJJ.Service;
+
+namespace SSJJ.Packet.Handler
+{
+    /// <summary>
+    /// Stores the search result as a temporary user and then announces it.
+    /// </summary>
+    public class onSearchCharacterByNameHandler : TcpPacketHandler
+    {
+
+        public override void HandleTcpPacket(TcpPacket packet)
+        {
+            APC apc = packet.GetAPCData();
+            if (apc != null)
+            {
+                object[] args = apc.parameters;
+                // The whole parameter array is handed over, so addTempUser decides what each
+                // position means.
+                LobbyManager.Instance.friendProxy.addTempUser(args);
+                EventManager.Instance.RaiseEvent("onSearchCharacterByName", args[0]);
+            }
+        }
+
+    }
+}

@@ -1,0 +1,18 @@
+using common.net;
+using SSJJ.Manager;
+
+namespace SSJJ.Packet.Handler
+{
+    public class callbackRankFreeHeadkillHandler : TcpPacketHandler
+    {
+        public override void HandleTcpPacket(TcpPacket packet)
+        {
+            APC apc = packet.GetAPCData();
+            if (apc != null)
+            {
+				// The whole APC is forwarded to listeners.
+				EventManager.Instance.RaiseEvent("callbackRankFreeHeadkill", apc);
+            }
+        }	
+    }
+}

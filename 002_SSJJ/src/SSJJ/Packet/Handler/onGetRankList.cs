@@ -1,0 +1,22 @@
+using common.net;
+using SSJJ.Manager;
+using SSJJ.Common.Util;
+using System.Collections;
+
+namespace SSJJ.Packet.Handler
+{
+    public class onGetRankList : TcpPacketHandler
+    {
+        public override void HandleTcpPacket(TcpPacket packet)
+        {
+            APC apc = packet.GetAPCData();
+            if (apc != null)
+            {
+                ArrayList list = apc.parameters;
+				// The whole parameter list is forwarded unchanged.
+				EventManager.Instance.RaiseEvent("onGetRankList", list);
+            }
+        }
+         
+    }
+}

@@ -1,0 +1,13 @@
+using BSPLib.Math;
+
+namespace SSJJ.Utility
+{
+    public class Maths
+    {
+        public  const float RAD = 0.01745329251994f;
+
+        public Maths()
+        {
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class dyna : MonoBehaviour {
+
+	/// <summary>
+	/// Start and Update are empty, so this component has no behaviour.
+	/// </summary>
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}
