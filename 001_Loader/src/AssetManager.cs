@@ -3,6 +3,7 @@ using System.Collections;
 using UnityEngine;
 using System.IO;
 using Loader.Model;
+using Loader.AssetBundles;
 
 namespace Loader
 {

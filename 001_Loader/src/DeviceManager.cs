@@ -27,7 +27,7 @@ namespace Loader
             }
         }
 
-        public static Device Device = null;
+        public static Device Device = new Device();
         private static string specialDevice = "";
         public static string SpecialDevice
         {

@@ -1,4 +1,4 @@
-using QUASATOR.Model.Weapon;
+using SSJJ.Model.Weapon;
 using UnityEngine;
 
 /// <summary>

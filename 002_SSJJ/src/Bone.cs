@@ -4,19 +4,19 @@ using UnityEngine;
 /// <summary>
 /// Attached to a collider so a hit on that collider is passed on to whoever is listening.
 /// </summary>
-public class Bone : MonoBehaviour, IOnHitProcess<QUASATOR.Pve.PveBaseEntity>
+public class Bone : MonoBehaviour, IOnHitProcess<SSJJ.Pve.PveBaseEntity>
 {
     public event Action<BeingHitData> OnBeHit;
 
-    private QUASATOR.Pve.PveBaseEntity owner;
+    private SSJJ.Pve.PveBaseEntity owner;
 
-    public QUASATOR.Pve.PveBaseEntity Owner
+    public SSJJ.Pve.PveBaseEntity Owner
     {
         get { return owner; }
         set { owner = value; }
     }
 
-    public void Init(QUASATOR.Pve.PveBaseEntity e)
+    public void Init(SSJJ.Pve.PveBaseEntity e)
     {
         this.Owner = e;
     }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using DG.Tweening;
-using QUASATOR.Event.EventsConst;
-using QUASATOR.Manager;
+using static SSJJ.Event.EventsConst;
+using SSJJ.Manager;
 
 /// <summary>
 /// Unity calls OnMouseDown when a collider on this object is clicked.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using QUASATOR.Model.Entity;
+using SSJJ.Model.Entity;
 using System;
 
 /// <summary>

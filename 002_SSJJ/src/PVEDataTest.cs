@@ -1,4 +1,4 @@
-using SSJJ.Data3;
+using SSJJ.Data;
 using UnityEngine;
 
 /// <summary>

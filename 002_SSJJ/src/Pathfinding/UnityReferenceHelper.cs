@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Pathfinding.Serialization;
 using Pathfinding.Util;
 
 namespace Pathfinding {

@@ -1,5 +1,4 @@
 using BSPLib.Data;
-using BSPLib.Enums;
 using BSPLib.Model;
 using BSPLib.Trace;
 using System;

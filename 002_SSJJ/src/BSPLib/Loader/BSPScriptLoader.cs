@@ -1,4 +1,3 @@
-using BSPLib.Enums;
 using BSPLib.Model;
 using System;
 using System.IO;

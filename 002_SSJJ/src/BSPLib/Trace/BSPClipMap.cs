@@ -1,7 +1,6 @@
 using BSPLib.Data;
 using BSPLib.Math;
 using BSPLib.Model;
-using BSPLib.Utils;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -7,9 +7,7 @@ using System;
 using System.Collections.Generic;
 using SSJJ.Model.Entity.Client;
 using SSJJ.Model.Entity;
-using SSJJ.Model.Entity.Monster;
 using SSJJ.Data;
-using Game.SSJJIni;
 using SSJJ.WizzardEngineLibraryCommon;
 using Vector3 = BSPLib.Math.Vector3;
 

@@ -1,8 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using QUASATOR.Model.Entity;
-using QUASATOR.Model;
+using SSJJ.Model.Entity;
+using SSJJ.Model;
 
 using UnityEngine;
 

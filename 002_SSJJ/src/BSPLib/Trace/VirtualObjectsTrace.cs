@@ -1,8 +1,8 @@
 using BSPLib.Math;
 using BSPLib.Model;
-using QUASATOR.Model.Entity;
-using QUASATOR.Manager;
-using QUASATOR.Utility;
+using SSJJ.Model.Entity;
+using SSJJ.Manager;
+using SSJJ.Utility;
 using BSPLib.Trace;
 using System;
 
@@ -124,7 +124,7 @@ namespace BSPLib.Trace {
             {
                 return false;
             }
-            Assets.QUASATORLib.BSP.Trace.CBuyArea buyArea = null;
+            Assets.SSJJLib.BSP.Trace.CBuyArea buyArea = null;
             for (int i = 0; i < clipMap.numBuyArea; i++)
             {
                 buyArea = clipMap.buyAreaList[i];

@@ -1,16 +1,16 @@
 using UnityEngine.UI;
 using UnityEngine;
 using UnityEngine.Events;
-using QUASATOR;
+using SSJJ;
 using DG.Tweening;
 using System.Collections;
-using QUASATOR.Event;
-using QUASATOR.Event.EventsConst;
-using QUASATOR.Util;
-using QUASATOR.Manager;
-using QUASATOR.Model;
+using SSJJ.Event;
+using static SSJJ.Event.EventsConst;
+using SSJJ.Util;
+using SSJJ.Manager;
+using SSJJ.Model;
 
-namespace QUASATOR.AR
+namespace SSJJ.AR
 {
     /// <summary>
     /// Photo-mode overlay. Awake finds its children by path, so the child names used there must

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace QUASATOR.AR
+namespace SSJJ.AR
 {
     /// <summary>
     /// Hidden from the Add Component menu. This is a base class for camera effects that draw with

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace QUASATOR.AR
+namespace SSJJ.AR
 {
     public class LookAt : MonoBehaviour
     {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.Rendering;
 
-namespace QUASATOR.AR
+namespace SSJJ.AR
 {
     /// <summary>
     /// Also runs in edit mode, so the effect shows in the editor.

@@ -1,9 +1,9 @@
 using UnityEngine;
-using QUASATOR.Event;
-using QUASATOR.Event.EventsConst;
-using QUASATOR.Util;
+using SSJJ.Event;
+using static SSJJ.Event.EventsConst;
+using SSJJ.Util;
 
-namespace QUASATOR.AR
+namespace SSJJ.AR
 {
     /// <summary>
     /// Shows the webcam feed on this object's renderer. State is static so the static ChangeCamera

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using System;
-using QUASATOR.Util;
+using SSJJ.Util;
 
-namespace QUASATOR.AR
+namespace SSJJ.AR
 {
     public class ScreenShot : MonoBehaviour
     {

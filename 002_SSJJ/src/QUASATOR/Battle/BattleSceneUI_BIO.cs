@@ -1,18 +1,17 @@
 using Loader;
 using Pathfinding;
-using QUASATOR.Data;
-using QUASATOR.Data.UI;
-using QUASATOR.Event;
-using QUASATOR.Manager;
-using QUASATOR.Model;
-using QUASATOR.Model.Entity;
-using QUASATOR.Sound;
+using SSJJ.Data;
+using SSJJ.Event;
+using SSJJ.Manager;
+using SSJJ.Model;
+using SSJJ.Model.Entity;
+using SSJJ.Sound;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace QUASATOR.Battle
+namespace SSJJ.Battle
 {
     public class BattleSceneUI_BIO : MonoBehaviour
     {

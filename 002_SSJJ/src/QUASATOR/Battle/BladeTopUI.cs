@@ -1,12 +1,12 @@
-using QUASATOR;
-using QUASATOR.Data;
-using QUASATOR.Manager;
-using QUASATOR.Model;
-using QUASATOR.Render;
+using SSJJ;
+using SSJJ.Data;
+using SSJJ.Manager;
+using SSJJ.Model;
+using SSJJ.Render;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace QUASATOR.Battle
+namespace SSJJ.Battle
 {
 	public class BladeTopUI : GroupTopUI
 	{

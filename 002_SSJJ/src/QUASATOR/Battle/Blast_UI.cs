@@ -1,15 +1,15 @@
 using System;
 using Loader;
-using QUASATOR.Data;
-using QUASATOR.Event;
-using QUASATOR.Manager;
-using QUASATOR.Model;
-using QUASATOR.Render;
-using QUASATOR.Sound;
+using SSJJ.Data;
+using SSJJ.Event;
+using SSJJ.Manager;
+using SSJJ.Model;
+using SSJJ.Render;
+using SSJJ.Sound;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace QUASATOR.Battle
+namespace SSJJ.Battle
 {
 	public class Blast_UI : MonoBehaviour
 	{
@@ -196,7 +196,7 @@ namespace QUASATOR.Battle
 				{
 					if(SceneWeaponManager.Instance.C4SceneWeapon != null)
 					{
-						QUASATOR.Model.Entity.SceneWeaponEntity entity = SceneWeaponManager.Instance.C4SceneWeapon.entity;
+						SSJJ.Model.Entity.SceneWeaponEntity entity = SceneWeaponManager.Instance.C4SceneWeapon.entity;
 						this.c4Position = new Vector3(entity.X,entity.Z,entity.Y);
 					}
 					// A zero c4Position is treated as "no known bomb", so a C4 exactly at the

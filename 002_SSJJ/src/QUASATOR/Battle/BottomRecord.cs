@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
-using QUASATOR.Data;
-using QUASATOR.Event;
-using QUASATOR.Manager;
+using SSJJ.Data;
+using SSJJ.Event;
+using SSJJ.Manager;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace QUASATOR.Battle
+namespace SSJJ.Battle
 {
 	public class BottomRecord : MonoBehaviour
 	{

@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using QUASATOR.Event;
-using QUASATOR.Data;
-using QUASATOR.Manager;
+using SSJJ.Event;
+using SSJJ.Data;
+using SSJJ.Manager;
 using Loader;
 
-namespace QUASATOR.Battle
+namespace SSJJ.Battle
 {
     public class GroupGunkingUI : MonoBehaviour
     {

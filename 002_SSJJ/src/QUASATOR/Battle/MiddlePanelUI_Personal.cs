@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Loader;
-using QUASATOR.Data;
-using QUASATOR.Manager;
-using QUASATOR.Model.Entity;
-using QUASATOR.Event;
+using SSJJ.Data;
+using SSJJ.Manager;
+using SSJJ.Model.Entity;
+using SSJJ.Event;
 
-namespace QUASATOR.Battle
+namespace SSJJ.Battle
 {
     /// <summary>
     /// 对局名中间详细信息

@@ -2,16 +2,15 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using QUASATOR.Manager;
+using SSJJ.Manager;
 using Loader;
-using QUASATOR.Sound;
+using SSJJ.Sound;
 using UnityEngine.SceneManagement;
 using Pathfinding;
-using QUASATOR.Battle.Path;
-using QUASATOR.Utility;
+using SSJJ.Utility;
 
 
-namespace QUASATOR.Battle
+namespace SSJJ.Battle
 {
 
 	public partial class NewBieController3 : MonoBehaviour
@@ -214,64 +213,6 @@ namespace QUASATOR.Battle
 			Speek (17102);
 		}
 
-		//步骤17-3
-		IEnumerator Step17_3 ()
-		{
-			step172timer = 0;
-			step172done = false;
-			UI.DialogueBackground.gameObject.SetActive (false);
-			TargetPos ["Zombie4"] = GameObject.Find ("Zombie4TargetPos2").transform.position;
-			LogManager.Instance.SendReceiveTaskEvent (17103);
-			SendGuideLogWithLabel (17103, LogManager.Label.Start);
-			ButtonUI.ButtonL2.SetActive (true);
-			while (true) {
-				yield return new WaitForSeconds (0.1f);
-				// This waits for the second-to-last dialogue entry, then the next loop waits for
-				// the player to pass the last one before L2 is hidden.
-				if (curBubbleStep == (CurrentDialogue.Count - 1))
-					break;
-			}
-			while (true) {
-				yield return new WaitForSeconds (0.1f);
-				if (curBubbleStep == (CurrentDialogue.Count)) {
-					ButtonUI.ButtonL2.SetActive (false);
-					ResetMapIcon ();
-					break;
-				}
-			}
-			for (int i = 0; i < 2; i++) {
-				UI.DialogueBackground.gameObject.SetActive (false);
-				yield return new WaitForSeconds (0.1f);
-				UI.DialogueBackground.gameObject.SetActive (true);
-				string title = CurrentDialogue [curBubbleStep];
-				// Each prompt takes two consecutive dialogue entries (title, content), so
-				// curBubbleStep + 1 must still be within CurrentDialogue.
-				string content = CurrentDialogue [curBubbleStep + 1];
-				curBubbleStep += 2;
-				UI.ShowPrompt (title, content);
-				while (true) {
-					yield return new WaitForSeconds (0.1f);
-					// The exit conditions differ per pass: pass 0 waits until curBubbleStep equals
-					// Count, pass 1 until it equals Count - 1, so the dialogue UI has to move
-					// curBubbleStep backward between passes.
-					if (i == 0 && curBubbleStep == (CurrentDialogue.Count)) {
-						break;
-					}
-					if (i == 1 && curBubbleStep == (CurrentDialogue.Count) - 1)
-						break;
-				}
-				if (i == 0) {
-					yield return new WaitForSeconds (2f);
-					UI.DialogueBackground.gameObject.SetActive (false);
-					// step172done starts the 5 s timer in Step17_2_Update, which restarts Step17_3
-					// if nothing else happens first.
-					step172done = true;
-				}
-			}
-
-			JJFire ();
-		}
-
 		void JJFire ()
 		{
 			// hasFire guards against firing twice; Step17_1 already sets it to true, so after that
@@ -356,47 +297,6 @@ namespace QUASATOR.Battle
 		{
 		}
 
-		//步骤20
-		public IEnumerator Step207 ()
-		{
-			Transform cameraParentTransform = cameraController.transform.parent;
-			cameraParentTransform.DORotate (Vector3.zero, 1);
-			Dictionary<string,object> dic = new Dictionary<string, object> ();
-			dic.Add ("id", 20);
-			isAttacking = true;
-
-			string title = "";
-			string content = "";
-			string audio = "";
-			// Chinese uses entry 9; every other language uses language type + 50 as its key into
-			// NewBieDataDic.
-			if (LanguageManager.Instance.Type == (int)LanguageManager.LanguageType.zh_CN) {
-				title = NewBieGuideManager.Instance.NewBieDataDic [9] [0];
-				content = NewBieGuideManager.Instance.NewBieDataDic [9] [1];
-				audio = NewBieGuideManager.Instance.NewBieDataDic [9] [2];
-			} else {
-				title = NewBieGuideManager.Instance.NewBieDataDic [(int)(LanguageManager.Instance.Type + 50)] [0];
-				content = NewBieGuideManager.Instance.NewBieDataDic [(int)(LanguageManager.Instance.Type + 50)] [1];
-				audio = NewBieGuideManager.Instance.NewBieDataDic [(int)(LanguageManager.Instance.Type + 50)] [2];
-			}
-			UI.ShowPrompt (title, content);
-
-			Speek (207, null, audio);
-			LogManager.Instance.SendReceiveTaskEvent ((int)dic ["id"]);
-
-			while (true) {
-				// CurrentHp["self"] may be stored as a string or a boxed int, and both forms are
-				// handled. The loop runs until ShowBloodVelocity reports the bar has finished
-				// refilling.
-				if (UI.ShowBloodVelocity (CurrentHp ["self"] as string != null ? int.Parse (CurrentHp ["self"] as string) : (int)CurrentHp ["self"], max_hp, 2.2f, false))
-					break;
-				yield return new WaitForSeconds (0.1f);
-			}
-			isAttacking = false;
-			ShowAttack ();					
-			ButtonUI.ButtonL2.SetActive (true);
-		}
-
 		public IEnumerator Step208 ()
 		{			
 			AnalyzeManager.SendStatEvent (208);
@@ -419,20 +319,6 @@ namespace QUASATOR.Battle
 
 		}
 
-		public IEnumerator Step214 ()
-		{
-			// Step300 sets curStep300Step to 1 before its first yield, so this wait loop exits on
-			// its first check.
-			StartCoroutine (Step300 ());
-			AnalyzeManager.SendStatEvent (214);
-			while (true) {
-				if (curStep300Step == 1) {
-					break;
-				}
-				yield return new WaitForSeconds (0.1f);
-			}
-		}
-
 		void HideAttack ()
 		{
 			canfire = false;
@@ -446,15 +332,6 @@ namespace QUASATOR.Battle
 			// The boss is turned around its parent, which carries the position, while the Animator
 			// object plays the animation.
 			Boss.transform.parent.DOLookAt (target.position, 0.1f, AxisConstraint.None);
-		}
-
-		public IEnumerator XMBeHit ()
-		{
-			ScreenFade.SetEffect (ScreenFade.EffectMode.FADE_IN, 0.5f, () => {
-				ScreenFade.SetEffect (ScreenFade.EffectMode.FADE_OUT, 0.5f);
-			});
-			GameObject go = HitBackAnimationHelper.Instance.GetHitBackAnimation ();
-			yield return null;
 		}
 
 		//Boss小明站位
@@ -747,36 +624,6 @@ namespace QUASATOR.Battle
 			SendGuideLogWithLabel (23, LogManager.Label.Finish);
 		}
 
-		IEnumerator WaitToNextStep (int nextStep, System.Action ondone)
-		{
-			while (true) {
-				yield return null;
-				// All three movers must report done before the next step begins; isSindyMove is
-				// cleared when Sindy arrives, so this waits on the flag being set again elsewhere.
-				if (isXinDiMove && isXiaoMingMove && isSindyMove) {
-					Debug.LogError ("2");
-					Loader.AnalyzeManager.SendStatEvent (215);
-					SendGuideLogWithLabel (24, LogManager.Label.Finish);
-					UI.HidePrompt ();
-					yield return new WaitForSeconds (1f);
-					if (ondone != null)
-						ondone ();
-					yield return new WaitForSeconds (1f);
-					// The prompt key is language type + 5.
-					UI.ShowPrompt (NewBieGuideManager.Instance.NewBieDataDic [(int)LanguageManager.Instance.Type + 5] [0]);
-					while (true) {
-						yield return new WaitForSeconds (0.1f);
-						if (AliveEnemies.Count == 0) {
-							break;
-						}
-					}
-					UI.HidePrompt ();
-					Step = nextStep;
-					break;
-				}
-			}
-		}
-
 		void InitCtrl ()
 		{
 			zombie0Ctrl = new ZomBieCtrl (Scene.Step6Zombie.transform);
@@ -787,22 +634,6 @@ namespace QUASATOR.Battle
 		}
 
 
-
-		//步骤3
-		public IEnumerator Step300 ()
-		{
-			curStep300Step = 1;
-			// curStep300Step steps from 1 to 2 after 1 s; Step214's wait loop checks only for 1.
-			yield return new WaitForSeconds (1.0f);
-
-			curStep300Step = 2;
-
-			Dictionary<string,object> dic = new Dictionary<string, object> ();
-			dic.Add ("id", 30);
-			LogManager.Instance.SendReceiveTaskEvent ((int)dic ["id"]);
-
-			StartCoroutine (Step302 ());
-		}
 
 		public void Step300Update ()
 		{
@@ -841,16 +672,6 @@ namespace QUASATOR.Battle
 				yield return new WaitForSeconds (0.1f);
 			}
 
-		}
-
-		public IEnumerator Step301 ()
-		{
-			HideRotateRight ();
-			yield return new WaitForSeconds (1f);
-			ShowAttack ();
-			UI.ShowPrompt (CurrentDialogue [13]);
-			Speek (301);
-			Step = 302;
 		}
 
 		public void Step301Update ()
@@ -905,52 +726,6 @@ namespace QUASATOR.Battle
 			UI.GuidePreciseFire.SetActive (true);
 			ButtonUI.ButtonFire.SetActive (true);
 
-		}
-
-		public IEnumerator Step302 ()
-		{			
-			UI.ShowPrompt (CurrentDialogue [14]);
-			SendGuideLogWithLabel (30, LogManager.Label.Finish);
-			SendGuideLogWithLabel (302, LogManager.Label.Start);
-			Speek (302, null, "audio_se/asset_voice_bango/voice_6");
-			while (true) {
-				yield return new WaitForSeconds (0.1f);
-				if (hasFire)
-					break;
-			}
-			UI.ShowPrompt (CurrentDialogue [15]);
-			Step = 303;
-			while (true) {
-				yield return new WaitForSeconds (0.1f);
-				if (toNormal) {
-					AnalyzeManager.SendStatEvent (205);
-					break;
-				}
-			}
-		}
-
-		public IEnumerator Step303 ()
-		{
-			UI.ShowPrompt (CurrentDialogue [16]);
-			Speek (303);
-			curBossAngry = true;
-			bossAngry1.SetActive (true);
-			bossAngry2.SetActive (true);
-			Boss.SetFloat ("AttackSpeed", 2f);
-			ShowAttack ();
-			while (true) {
-				yield return new WaitForSeconds (0.1f);
-				// One enemy is left alive on purpose, so step 400 begins with that zombie still
-				// running.
-				if (AliveEnemies.Count == 1)
-					break;
-			}
-			Step = 400;
-			isXinDiMove = false;
-			isXiaoMingMove = false;
-			Scene.Zombie3.SetBool ("IS_LEGS_RUN", true);
-
-			SDAction ();
 		}
 
 		public void Step303Update ()

@@ -1,23 +1,21 @@
 using UnityEngine;
 using System.Collections;
-using QUASATOR.Control;
-using QUASATOR.Manager;
-using QUASATOR.Model;
-using QUASATOR.Model.Entity;
-using QUASATOR.Model.Constants;
+using SSJJ.Control;
+using SSJJ.Manager;
+using SSJJ.Model;
+using SSJJ.Model.Entity;
+using SSJJ.Model.Constants;
 using System.Collections.Generic;
-using QUASATOR.Utility;
-using QUASATOR.Render.FX;
-using QUASATOR.Data;
-using QUASATOR.Render.Player;
+using SSJJ.Utility;
+using SSJJ.Render.FX;
+using SSJJ.Data;
 using Object = UnityEngine.Object;
 using System;
 using UnityEngine.UI;
-using QUASATOR.Model.Weapon;
-using QUASATOR.Math;
-using QUASATOR.Sound;
+using SSJJ.Model.Weapon;
+using SSJJ.Sound;
 
-namespace QUASATOR.Battle
+namespace SSJJ.Battle
 {
 	public class NewBieControllerTest : MonoBehaviour {
 

@@ -1,10 +1,8 @@
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 using Loader;
-using QUASATOR.Channel;
-using QUASATOR.Render.FX;
-using QUASATOR.Sound;
+using SSJJ.Channel;
+using SSJJ.Render.FX;
+using SSJJ.Sound;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,7 +10,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
-namespace QUASATOR.Battle
+namespace SSJJ.Battle
 {
     /// <summary>
     /// Drives the tutorial overlay: direction hints, looping hand-gesture animations, timed

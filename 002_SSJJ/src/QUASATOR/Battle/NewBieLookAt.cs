@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace QUASATOR.Battle
+namespace SSJJ.Battle
 {
     /// <summary>
     /// Keeps this camera pointed at a sibling and switches it on a short time after start.

@@ -2,10 +2,10 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine.UI;
 using Loader;
-using QUASATOR.Sound;
-using QUASATOR.Language;
+using SSJJ.Sound;
+using SSJJ.Language;
 
-namespace QUASATOR.Battle
+namespace SSJJ.Battle
 {
     /// <summary>
     /// One tutorial prompt: on-screen text, voice clip key, a time value and the ShowMask flag.

@@ -1,17 +1,10 @@
-using GamePlay.Area;
-using GamePlay.Campaign;
-using GamePlay.Calculator;
-using QUASATOR.Scene;
-using QUASATOR.Tutorial;
-using QUASATOR.UI;
+using SSJJ.Scene;
+using SSJJ.UI;
 using UnityEngine;
 using Loader;
-using QUASATOR.Battle;
-using QUASATOR.Battle.Map;
-using QUASATOR.Battle.Role;
-using QUASATOR.SDK.Channel;
+using SSJJ.Battle;
 
-namespace QUASATOR.Battle
+namespace SSJJ.Battle
 {
 	/// <summary>
 	/// A single script serves several trigger objects, and the branch is chosen by GameObject name.

@@ -1,16 +1,10 @@
-using GamePlay.Area;
-using GamePlay.Campaign;
-using GamePlay.Calculator;
-using QUASATOR.Scene;
-using QUASATOR.Tutorial;
-using QUASATOR.UI;
+using SSJJ.Scene;
+using SSJJ.UI;
 using UnityEngine;
 using Loader;
-using QUASATOR.Battle;
-using QUASATOR.Battle.Map;
-using QUASATOR.Battle.Role;
+using SSJJ.Battle;
 
-namespace QUASATOR.Battle
+namespace SSJJ.Battle
 {
 	/// <summary>
 	/// Name-based dispatch, as in NewBieStandPoint, but driven by NewBieController3's steps: 7→8 at

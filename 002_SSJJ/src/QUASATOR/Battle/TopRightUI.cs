@@ -3,17 +3,16 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using QUASATOR.Model;
-using QUASATOR.Util;
+using SSJJ.Model;
+using SSJJ.Util;
 using Loader;
-using QUASATOR.Manager;
-using QUASATOR.Util.Variable;
+using SSJJ.Manager;
 using LitJson;
 using DG.Tweening;
-using QUASATOR.Data;
-using QUASATOR.Event;
+using SSJJ.Data;
+using SSJJ.Event;
 
-namespace QUASATOR.Battle
+namespace SSJJ.Battle
 {
     public class TopRightUI : MonoBehaviour
     {
@@ -323,8 +322,8 @@ namespace QUASATOR.Battle
                     // then a generic icon chosen by weapon type.
                     if (weaponIcon == null)
                     {
-                        string defaultWeaponName = QUASATOR.Model.Weapon.WeaponConstant.getDefaultWeaponName(data.WeaponName);
-                        weaponIcon = BattleUtility.LoadAsset<Sprite>("Weapons/weapon_" + QUASATOR.Model.Weapon.WeaponConstant.getWeaponAssetBundleName(defaultWeaponName), "icon_" + defaultWeaponName);
+                        string defaultWeaponName = SSJJ.Model.Weapon.WeaponConstant.getDefaultWeaponName(data.WeaponName);
+                        weaponIcon = BattleUtility.LoadAsset<Sprite>("Weapons/weapon_" + SSJJ.Model.Weapon.WeaponConstant.getWeaponAssetBundleName(defaultWeaponName), "icon_" + defaultWeaponName);
                         if (weaponIcon == null)
                         {                      
                             if (data.WeaponType == (int)WeaponType.WEAPON_TYPE_AR || data.WeaponType == (int)WeaponType.WEAPON_TYPE_SR ||

@@ -3,7 +3,7 @@ using System;
 using System.IO;
 using System.Text;
 
-namespace QUASATOR.LZMA
+namespace SSJJ.LZMA
 {
     /// <summary>
     /// File layout: 5 LZMA property bytes, then the 8-byte original length in machine byte order,

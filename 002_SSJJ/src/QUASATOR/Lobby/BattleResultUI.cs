@@ -4,14 +4,14 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using Loader;
 using System;
-using QUASATOR.Model;
-using QUASATOR.Login;
-using QUASATOR.Battle;
-using QUASATOR.Manager;
+using SSJJ.Model;
+using SSJJ.Login;
+using SSJJ.Battle;
+using SSJJ.Manager;
 using System.Collections.Generic;
-using QUASATOR.UI;
+using SSJJ.UI;
 
-namespace QUASATOR.Lobby
+namespace SSJJ.Lobby
 {
 	/// <summary>
 	/// End-of-match results screen. Awake looks up every widget by name once. battleEnd fills the

@@ -3,14 +3,13 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using Loader;
-using common.log;
-using QUASATOR.Manager;
-using QUASATOR.Sound;
-using QUASATOR.Model;
+using SSJJ.Manager;
+using SSJJ.Sound;
+using SSJJ.Model;
 using common.net;
 using DG.Tweening;
 
-namespace QUASATOR.Lobby
+namespace SSJJ.Lobby
 {
     /// <summary>
     /// Lobby leaderboard screen. selectBtnIndex picks the board: 1 is countries by win rate, and 2,
@@ -91,7 +90,7 @@ namespace QUASATOR.Lobby
 			if (topRight != null)
 				topRight.gameObject.SetActive(false);
 			
-			QUASATOR.Manager.LobbyManager.Instance.Scene.setTopTitle("","");
+			SSJJ.Manager.LobbyManager.Instance.Scene.setTopTitle("","");
 			
 			// Starts at 1 so the index lines up with selectTabIndex. IndexId is copied so that
 			// each lambda keeps its own value instead of sharing the loop variable.

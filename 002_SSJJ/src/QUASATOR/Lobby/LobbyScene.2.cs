@@ -3,25 +3,21 @@ using System.Collections;
 using System.Collections.Generic;
 using Loader;
 using Loader.Model;
-using Pathfinding.Serialization.JsonFx;
-using QUASATOR;
-using QUASATOR.Channel;
-using QUASATOR.Event;
-using QUASATOR.Login;
-using QUASATOR.Manager;
-using QUASATOR.Model;
-using QUASATOR.Net;
-using QUASATOR.Rank;
-using QUASATOR.Resource;
-using QUASATOR.Scene;
-using QUASATOR.Sound;
-using QUASATOR.Utility;
+using SSJJ;
+using SSJJ.Channel;
+using SSJJ.Event;
+using SSJJ.Login;
+using SSJJ.Manager;
+using SSJJ.Model;
+using SSJJ.Scene;
+using SSJJ.Sound;
+using SSJJ.Utility;
 using UnityEngine;
 using UnityEngine.UI;
 using common.net;
-using QUASATOR.Server;
+using SSJJ.Server;
 
-namespace QUASATOR.Lobby
+namespace SSJJ.Lobby
 {
     public partial class LobbyScene : MonoBehaviour
     {

@@ -1,36 +1,26 @@
 #region using
 
 using System;
+using SSJJ.ImageEffects;
 using System.Collections;
 using System.Collections.Generic;
 using Loader;
-using QUASATOR.ActivityDefine;
-using QUASATOR.AnnounceDefine;
-using QUASATOR.AssetDefine;
-using QUASATOR.Battle;
-using QUASATOR.CommonDefine;
-using QUASATOR.ImageEffects;
-using QUASATOR.Login;
-using QUASATOR.Manager;
-using QUASATOR.Model;
-using QUASATOR.MoneyPlus;
-using QUASATOR.Mount;
-using QUASATOR.Pet;
-using QUASATOR.Race;
-using QUASATOR.RechargeDefine;
-using QUASATOR.Server;
-using QUASATOR.Sound;
-using QUASATOR.Util;
+using SSJJ.Battle;
+using SSJJ.Login;
+using SSJJ.Manager;
+using SSJJ.Model;
+using SSJJ.Server;
+using SSJJ.Sound;
+using SSJJ.Util;
 using UnityEngine;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;
-using QUASATOR.Popup;
-using QUASATOR.Scene;
-using QUASATOR_CRT1010;
+using SSJJ.Scene;
+using SSJJ.Control;
 
 #endregion
 
-namespace QUASATOR.Lobby
+namespace SSJJ.Lobby
 {
     public partial class LobbyScene : MonoBehaviour
     {
@@ -79,8 +69,6 @@ namespace QUASATOR.Lobby
                 return LobbyManager.Instance.userInfo.avatarT;
             }
         }
-
-        public int currentShowAvatarId { get; private set; }
 
         Button moneyPlusIconButton;
 
@@ -300,18 +288,13 @@ namespace QUASATOR.Lobby
 
         bool leaveRoomFlag = false;
 
-        public void Start()
-        {
-            StartCoroutine(StartAsync());
-        }
-
         public IEnumerator StartAsync()
         {
             // Players who have not completed this tutorial step are sent straight into the battle
             // scene, and the rest of lobby start-up is skipped.
             if (!TutorialTaskProxy.Instance.IsCompleted("tutorial_60"))
             {
-                yield return CommonManager.Instance.StartCoroutine(SceneUtil.LoadingToSceneAsync(SystemScene.Play_Game, SceneResource.BattleSceneBundleList));
+                yield return CommonManager.Instance.StartCoroutine(SceneUtil.LoadingToSceneAsync(SystemScene.Play_Game, SceneResource.GetBattleSceneBundleList(LoginManager.SceneID)));
                 yield break;
             }
 
@@ -466,7 +449,7 @@ namespace QUASATOR.Lobby
 
             btn_Avatar.onClick.AddListener(() => StartCoroutine(OnspreadClick()));
             udpateCharInfo();
-            btn_Label_Avatar.text = LobbyManager.Instance.userInfo.name;
+            btn_Label_Avatar.text = LobbyManager.Instance.userInfo.playerName;
 
             btn_Label_Mail.text = string.Format(getStr("d201"), 0);
             btn_Help.onClick.AddListener(() => onHelp());
@@ -485,7 +468,7 @@ namespace QUASATOR.Lobby
                     {
                         // The role id is copied to the clipboard before opening the GM page so it
                         // can be pasted there.
-                        GUIUtility.systemCopyBuffer = LobbyManager.Instance.userInfo.roleid.ToString();
+                        GUIUtility.systemCopyBuffer = LobbyManager.Instance.userInfo.characterId.ToString();
                         Application.OpenURL(ServerSettingMenu.GmWebUrl);
                     }
                 });
@@ -542,7 +525,7 @@ namespace QUASATOR.Lobby
                         // change it.
                         LobbyManager.Instance._OpenLobbySceneState = LobbyManager.Instance.State;
 
-                        EventTriggerListener.Get(rechargeButton.gameObject).onClick = (eventData) => onCallRechargeUI(LobbyState.openRecharge);
+                        EventTriggerListener.Get(rechargeButton.gameObject).onClick = () => onCallRechargeUI(LobbyState.openRecharge);
 
                         moneyPlusIconButton = GameObject.Find("IconUICamera/MoneyPlusIconUI/IconCanvas/IconPos").GetComponent<Button>();
 

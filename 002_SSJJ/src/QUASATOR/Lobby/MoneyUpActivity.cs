@@ -3,12 +3,12 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using QUASATOR.Model;
-using QUASATOR.Manager;
+using SSJJ.Model;
+using SSJJ.Manager;
 using DG.Tweening;
 using System;
 using Loader;
-namespace QUASATOR.Lobby
+namespace SSJJ.Lobby
 {
     public class MoneyUpActivity : MonoBehaviour
     {

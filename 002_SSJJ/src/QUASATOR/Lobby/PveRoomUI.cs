@@ -1,17 +1,17 @@
 using common.net;
 using Loader;
-using QUASATOR.Manager;
-using QUASATOR.Model;
-using QUASATOR.Server;
-using QUASATOR.Sound;
-using QUASATOR.UI;
+using SSJJ.Manager;
+using SSJJ.Model;
+using SSJJ.Server;
+using SSJJ.Sound;
+using SSJJ.UI;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace QUASATOR.Lobby {
+namespace SSJJ.Lobby {
     public class PveRoomUI : MonoBehaviour {
         private GameObject[] TroomMember = new GameObject[7];
         private ArrayList Tlist = new ArrayList();

@@ -1,16 +1,16 @@
 using System.Collections;
 using System.Collections.Generic;
 using Loader;
-using QUASATOR.Manager;
-using QUASATOR.Model;
-using QUASATOR.Sound;
-using QUASATOR.UI.View;
-using QUASATOR.Util;
+using SSJJ.Manager;
+using SSJJ.Model;
+using SSJJ.Sound;
+using SSJJ.UI.View;
+using SSJJ.Util;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
-namespace QUASATOR.Lobby
+namespace SSJJ.Lobby
 {
 	public class RoomSettingUI : MonoBehaviour
 	{
@@ -529,7 +529,7 @@ namespace QUASATOR.Lobby
 		/// 根据基础模式自动生成房间名称
 		/// </summary>
 		/// <param name="roomInfo"></param>
-		private void SetRoomName(ref QUASATOR.Model.RoomInfo roomInfo)
+		private void SetRoomName(ref SSJJ.Model.RoomInfo roomInfo)
 		{
 			string prefix = "";
 			// The "私人" prefix is kept through the rename and also turns off quick start.
@@ -1035,7 +1035,7 @@ namespace QUASATOR.Lobby
 				{
 					passwordInputField.text = "";
 					string Text7 = LanguageManager.GetString(3541);
-					QUASATOR.Manager.CommonManager.Instance.popWordY(Text7, -100);
+					SSJJ.Manager.CommonManager.Instance.popWordY(Text7, -100);
 					v.txtPassWordText.text =LobbyManager.Instance.RoomInfo.password;
 					changeBtnArrow(v.btnPassWordBtn, false);
 					v.goPassWordCombox.SetActive(false);

@@ -1,13 +1,13 @@
 using UnityEngine;
 using System.Collections;
-using QUASATOR.Manager;
+using SSJJ.Manager;
 using UnityEngine.UI;
-using QUASATOR.Model;
+using SSJJ.Model;
 using System.Collections.Generic;
 using Loader;
-using QUASATOR.UI;
+using SSJJ.UI;
 using System.Text;
-namespace QUASATOR.Lobby
+namespace SSJJ.Lobby
 {
 	public class ShopRecommendUI: MonoBehaviour
 	{

@@ -5,14 +5,13 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using Loader;
-using QUASATOR.Sound;
-using QUASATOR.Manager;
-using QUASATOR.Model;
-using QUASATOR.Utils;
+using SSJJ.Sound;
+using SSJJ.Manager;
+using SSJJ.Model;
 using Pathfinding;
-using QUASATOR.UI;
+using SSJJ.UI;
 
-namespace QUASATOR.Lobby
+namespace SSJJ.Lobby
 {
     public class SignInUI : MonoBehaviour
     {
@@ -400,7 +399,7 @@ namespace QUASATOR.Lobby
                     weaImagexxx.material = greyUI;
                     itemxxx.color = Color.white * 0.7f;
                     GameObject item = itemnamexxx.gameObject;
-                    QUASATOR.UI.Gradient grad = item.GetComponent<QUASATOR.UI.Gradient>();
+                    SSJJ.UI.Gradient grad = item.GetComponent<SSJJ.UI.Gradient>();
                     if (grad != null) grad.enabled = false;
 
                 }
@@ -413,7 +412,7 @@ namespace QUASATOR.Lobby
                     weaImagexxx.material = greyUI;
                     itemxxx.color = Color.white * 0.7f;
                     GameObject item = itemnamexxx.gameObject;
-                    QUASATOR.UI.Gradient grad = item.GetComponent<QUASATOR.UI.Gradient>();
+                    SSJJ.UI.Gradient grad = item.GetComponent<SSJJ.UI.Gradient>();
                     if (grad != null) grad.enabled = false;
                 }
                 else if (i < todayday - 1)

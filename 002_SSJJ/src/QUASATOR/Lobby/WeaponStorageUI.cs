@@ -1,17 +1,17 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using QUASATOR.Model;
+using SSJJ.Model;
 using Loader;
 using System;
-using QUASATOR.Manager;
-using QUASATOR.Util;
+using SSJJ.Manager;
+using SSJJ.Util;
 using UnityEngine.UI;
-using QUASATOR.UI.View;
+using SSJJ.UI.View;
 using DG.Tweening;
 using System.Linq;
 
-namespace QUASATOR.Lobby
+namespace SSJJ.Lobby
 {
 
     public class WeaponStorageUI : MonoBehaviour

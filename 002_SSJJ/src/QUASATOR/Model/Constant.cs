@@ -3,7 +3,7 @@ using System;
 using System.Collections;
 using Loader;
 
-namespace QUASATOR.Model
+namespace SSJJ.Model
 {
     // Model当中涉及到的相关常量
     public static class Constant

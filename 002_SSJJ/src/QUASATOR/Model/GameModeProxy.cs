@@ -1,17 +1,14 @@
 using System;
 using System.Text;
 using BSPLib.Trace;
-using BSPLib.Net;
 using System.Collections;
-using QUASATOR.Logic;
-using QUASATOR.Data;
-using QUASATOR.Manager;
-using QUASATOR.Model.Weapon;
+using SSJJ.Data;
+using SSJJ.Manager;
+using SSJJ.Model.Weapon;
 using Loader;
-using PathologicalGames;
 using UnityEngine;
 
-namespace QUASATOR.Model
+namespace SSJJ.Model
 {
     /// <summary>
     /// Singleton holding game-mode lookup tables and the option lists offered when setting up a

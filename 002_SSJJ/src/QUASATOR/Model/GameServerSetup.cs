@@ -1,7 +1,7 @@
 using BSPLib.Trace;
-using QUASATOR.Data;
+using SSJJ.Data;
 
-namespace QUASATOR.Model
+namespace SSJJ.Model
 {
 	/// <summary>
 	/// Holds a global static flag that the shown code never sets.

@@ -1,5 +1,5 @@
 using System;
-namespace QUASATOR.Model
+namespace SSJJ.Model
 {
 /// <summary>
 /// Mail record; the natural order is unread first, then newest.

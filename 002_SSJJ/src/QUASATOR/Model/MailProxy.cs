@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BSPLib.Net;
 using System.Collections;
 using Loader;
-namespace QUASATOR.Model
+namespace SSJJ.Model
 {
 public class MailProxy{
 		public List<MailBean> mailList = new List<MailBean>();
@@ -91,7 +90,7 @@ public class MailProxy{
 			MailBean mb = mail as MailBean;
 			this.friendList.Add(mb);
 			// Listeners are told after the add, so they see the new mail.
-			QUASATOR.Manager.EventManager.Instance.RaiseEvent("updateFriendMail", null, null, true);
+			SSJJ.Manager.EventManager.Instance.RaiseEvent("updateFriendMail", null, null, true);
 		}
 
 	}

@@ -1,13 +1,11 @@
 using System;
 using System.Collections;
-using QUASATOR.Logic;
-using QUASATOR.Model;
-using QUASATOR.Manager;
+using SSJJ.Model;
+using SSJJ.Manager;
 using Loader;
-using PathologicalGames;
 using UnityEngine;
 
-namespace QUASATOR.Model {
+namespace SSJJ.Model {
 	/// <summary>
 	/// Singleton that loads map definitions and map ordering from the lobby bundle.
 	/// </summary>

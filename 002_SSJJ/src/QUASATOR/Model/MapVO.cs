@@ -2,9 +2,8 @@ using System.Collections;
 using System.Text;
 
 using Loader;
-using PathologicalGames;
 
-namespace QUASATOR.Model
+namespace SSJJ.Model
 {
 	public class MapVO
 	{

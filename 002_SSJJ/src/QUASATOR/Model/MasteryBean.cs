@@ -1,4 +1,4 @@
-namespace QUASATOR.Model
+namespace SSJJ.Model
 {
 	/// <summary>
 	/// Combat bonuses computed from skill levels; each field is recomputed from scratch by

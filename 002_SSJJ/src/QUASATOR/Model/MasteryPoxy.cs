@@ -1,10 +1,9 @@
 using System.Collections;
-using QUASATOR.Manager;
+using SSJJ.Manager;
 using Loader;
 using UnityEngine;
-using PathologicalGames;
 
-namespace QUASATOR.Model
+namespace SSJJ.Model
 {
 	/// <summary>
 	/// Client copy of learned skill levels, reset count and the free GP flag, kept in sync with the

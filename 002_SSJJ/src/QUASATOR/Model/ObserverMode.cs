@@ -1,4 +1,4 @@
-namespace QUASATOR.Model{
+namespace SSJJ.Model{
 	/// <summary>
 	/// Observer mode.
 	/// </summary>

@@ -2,13 +2,11 @@ using System;
 
 using Loader;
 using BSPLib.Trace;
-using QUASATOR.Model.Weapon;
-using QUASATOR.Data;
-using QUASATOR.Model;
-using QUASATOR.Logic;
-using PathologicalGames;
+using SSJJ.Model.Weapon;
+using SSJJ.Data;
+using SSJJ.Model;
 
-namespace QUASATOR.Model
+namespace SSJJ.Model
 {
     /// <summary>
     /// 角色的武器集合

@@ -1,4 +1,4 @@
-namespace QUASATOR.Model
+namespace SSJJ.Model
 {
 	/// <summary>
 	/// Defaults mean a freshly created record has an empty name and level 1.

@@ -1,12 +1,12 @@
 using Pathfinding;
-using QUASATOR.Manager;
-using QUASATOR.Model.Entity;
+using SSJJ.Manager;
+using SSJJ.Model.Entity;
 using System.Collections;
 using UnityEngine;
 
 
 
-namespace QUASATOR.Pve
+namespace SSJJ.Pve
 {
     /// <summary>
     /// Attacking state: the entity stands still, turns toward the player's ground point each frame

@@ -1,8 +1,8 @@
-using QUASATOR.Manager;
-using QUASATOR.Model;
+using SSJJ.Manager;
+using SSJJ.Model;
 using UnityEngine;
 
-namespace QUASATOR.Pve
+namespace SSJJ.Pve
 {
     /// <summary>
     /// Character with health that takes damage through Bone relays on each child BoxCollider.

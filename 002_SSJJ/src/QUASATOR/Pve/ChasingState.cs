@@ -1,9 +1,9 @@
-using QUASATOR.Manager;
+using SSJJ.Manager;
 using UnityEngine;
 
 
 
-namespace QUASATOR.Pve
+namespace SSJJ.Pve
 {
     /// <summary>
     /// Running toward the player; leaves for death, for wandering when there is no path, or for

@@ -1,10 +1,10 @@
-using QUASATOR.Manager;
+using SSJJ.Manager;
 using System;
 using UnityEngine;
 
 
 
-namespace QUASATOR.Pve
+namespace SSJJ.Pve
 {
     /// <summary>
     /// Plays the death animation and waits death2hideTime seconds of wall-clock time before the

@@ -1,9 +1,9 @@
-using QUASATOR.Manager;
+using SSJJ.Manager;
 using UnityEngine;
 
 
 
-namespace QUASATOR.Pve
+namespace SSJJ.Pve
 {
     /// <summary>
     /// Flying enemy that homes in on the player and explodes when near.

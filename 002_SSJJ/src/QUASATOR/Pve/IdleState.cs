@@ -1,9 +1,9 @@
-using QUASATOR.Manager;
+using SSJJ.Manager;
 using UnityEngine;
 
 
 
-namespace QUASATOR.Pve
+namespace SSJJ.Pve
 {
     /// <summary>
     /// Waiting state; its only way out is to chasing.

@@ -1,9 +1,9 @@
-using QUASATOR.Manager;
+using SSJJ.Manager;
 using UnityEngine;
 
 
 
-namespace QUASATOR.Pve
+namespace SSJJ.Pve
 {
     /// <summary>
     /// Final state with no behaviour, used after death so the entity stays inert.

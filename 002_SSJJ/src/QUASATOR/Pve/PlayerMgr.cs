@@ -1,11 +1,11 @@
-using QUASATOR.Manager;
-using QUASATOR.Model;
-using QUASATOR.Model.Entity;
+using SSJJ.Manager;
+using SSJJ.Model;
+using SSJJ.Model.Entity;
 using UnityEngine;
 
 
 
-namespace QUASATOR.Pve
+namespace SSJJ.Pve
 {
     /// <summary>
     /// Sets up the local player's entity and weapons from the stored player data; Ins always points

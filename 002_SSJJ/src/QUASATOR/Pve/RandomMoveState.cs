@@ -1,10 +1,10 @@
 using Pathfinding;
-using QUASATOR.Manager;
+using SSJJ.Manager;
 using UnityEngine;
 
 
 
-namespace QUASATOR.Pve
+namespace SSJJ.Pve
 {
     /// <summary>
     /// Wandering on a random path while no path to the player exists; reuses the run animation from

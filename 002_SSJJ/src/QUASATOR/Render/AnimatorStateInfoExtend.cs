@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace QUASATOR.Render {
+namespace SSJJ.Render {
 	/// <summary>
 	/// Compares against the short name hash only, so the hash must come from the state name without
 	/// its layer prefix.

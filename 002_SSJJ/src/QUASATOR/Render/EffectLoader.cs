@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System;
 using System.Xml;
 using UnityEngine;
-namespace QUASATOR.Render
+namespace SSJJ.Render
 {
     public class EffectHelpInfo
     {

@@ -1,4 +1,4 @@
-namespace QUASATOR.Scene {
+namespace SSJJ.Scene {
 	/// <summary>
 	/// The values must match the Unity scene names used at load time; the two guide entries do not
 	/// match their member names.

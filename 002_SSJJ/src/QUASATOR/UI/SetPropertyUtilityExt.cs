@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 
-namespace QUASATOR.UI
+namespace SSJJ.UI
 {
     /// <summary>
     /// 通用化的属性设置判断方法

@@ -1,21 +1,15 @@
 using System.Collections;
-using QUASATOR.Channel.Statistics;
-using QUASATOR.Scene;
+using SSJJ.Scene;
 using System.Collections.Generic;
-using QUASATOR.Channel;
-using QUASATOR.Login;
-using QUASATOR.Battle;
-using QUASATOR.Data3;
-using QUASATOR.Shop;
+using SSJJ.Channel;
+using SSJJ.Login;
+using SSJJ.Battle;
+using SSJJ.Data;
 using LitJson;
-using QUASATOR.Achievement;
-using QUASATOR.Activity;
-using QUASATOR.Notice;
 using Loader;
-using QUASATOR.SDK.Channel;
 using UnityEngine;
 
-namespace QUASATOR.WORLD
+namespace SSJJ.WORLD
 {
 	/// <summary>
 	/// Shows BGLoading over a black solid-colour camera while Battle loads additively. After a

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using SSJJ.Rpc;
 using System.Collections;
 using System.Xml;
 using System.Collections.Generic;

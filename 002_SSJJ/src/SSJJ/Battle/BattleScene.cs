@@ -863,7 +863,7 @@ namespace SSJJ.Battle
                 // An enemy-camp player gets the other team's spawn set. Without a room user, the
                 // default side is used.
                 if (LobbyManager.Instance.roomUser != null)
-                    BattleGameManager.Instance.bornPoint = BattleGameManager.Instance.World.mp.GetTeamBornPoint(LobbyManager.Instance.roomUser.team == Rule.TeamType.EnemyCamp).point.UnityVector3;
+                    BattleGameManager.Instance.bornPoint = BattleGameManager.Instance.World.mp.GetTeamBornPoint(LobbyManager.Instance.roomUser.team == TeamType.EnemyCamp).point.UnityVector3;
                 else
                     BattleGameManager.Instance.bornPoint = BattleGameManager.Instance.World.mp.GetTeamBornPoint(false).point.UnityVector3;
             }

@@ -9,11 +9,8 @@ using UnityEngine.EventSystems;
 using SSJJ.Model;
 using SSJJ.Model.Entity;
 using SSJJ.Manager;
-using SSJJ.Model.BehaviorState;
 using SSJJ.Event;
-using SSJJ.Model.Piont;
 using SSJJ.Data;
-using SSJJ.MapData;
 
 namespace SSJJ.Battle
 {

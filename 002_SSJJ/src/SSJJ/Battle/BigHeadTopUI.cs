@@ -1,5 +1,4 @@
 using Loader;
-using SSJJ.Data.Config;
 using SSJJ.Event;
 using SSJJ.Manager;
 using SSJJ.Model;

@@ -6,7 +6,6 @@ using SSJJ.Model;
 using SSJJ.Model.Entity;
 using UnityEngine;
 using UnityEngine.UI;
-using SSJJ.Data.Config;
 using SSJJ.Data;
 
 namespace SSJJ.Battle

@@ -118,7 +118,7 @@ namespace SSJJ.Battle
             }
         }
 
-        public override void UpdatePlayerImage(PlayerEntity myPlayer, Entity.Entity otherEntity)
+        public override void UpdatePlayerImage(PlayerEntity myPlayer, Entity otherEntity)
         {
             base.UpdatePlayerImage(myPlayer, otherEntity);
 

@@ -4,95 +4,14 @@ using SSJJ;
 using SSJJ.UI;
 using SSJJ.Manager;
 using SSJJ.Control;
-using SSJJ.UI.Component;
 using Loader;
 using SSJJ.Event;
 using SSJJ.Model.Weapon;
 using System;
-using SSJJ.Data3;
+using SSJJ.Data;
 
 namespace SSJJ.Battle
 {
-	public enum WeaponMode
-	{
-		None = 0,
-		Knife,
-		HeroKnife,
-		Gun,
-		HeroGun,
-		Queen,
-		Paw,
-		Bomb,
-		C4,
-		Observer,
-		SniperRifle,
-		MechNear,
-		MechFar,
-		Empty,
-		Death_Ray
-	}
-
-	public enum C4Mode
-	{
-		None = 0,
-		RobberWithoutC4,
-		RobberWithC4Deactive,
-		RobberWithC4Active,
-		PoliceDeactive,
-		PoliceActive,
-		Unkown,
-	}
-
-	public enum BagMode
-	{
-		None = 0,
-		CannotChange,
-		CanChange,
-		Unkown,
-	}
-
-	public enum KnifeMode
-	{
-		None = 0,
-		AutoKnife,
-		AutoSecondaryKnife,
-		Unkown,
-	}
-
-	public enum PreciseAttackMode
-	{
-		None = 0,
-		Aim,
-		Fire,
-		Zooming,
-		NoPrecise,
-		Unkown,
-	}
-
-	public enum SkillMode
-	{
-		None = 0,
-		On,
-		Off,
-	}
-
-	public enum ReliveMode
-	{
-		None = 0,
-		CanRelive,
-		AutoRelive,
-		CannotRelive,
-		Unkown
-	}
-
-	public enum SquatMode
-	{
-		None = 0,
-		CanSquat,
-		AutoSquat,
-		CannotSquat,
-		Unkown
-	}
 	public partial class ButtonUI : MonoBehaviour
 	{
 		public static ButtonUI Ins;

@@ -8,8 +8,7 @@ using SSJJ.Model;
 using SSJJ.Manager;
 using SSJJ.Login;
 using SSJJ.UI;
-using SSJJ.UI.Component;
-using SSJJ.Data3;
+using SSJJ.Data;
 using Loader;
 
 namespace SSJJ.Battle

@@ -11,7 +11,7 @@ namespace SSJJ.Battle
     /// </summary>
     class DeathMatchRaderUI : BlastRaderUI
     {
-        public override void UpdatePlayerImage(PlayerEntity myPlayer, Entity.Entity otherEntity)
+        public override void UpdatePlayerImage(PlayerEntity myPlayer, Entity otherEntity)
         {
             // The base first runs its own sprite and dead-timer logic. The branches below then
             // adjust the same image.

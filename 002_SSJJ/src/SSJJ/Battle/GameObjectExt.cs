@@ -304,27 +304,27 @@ namespace SSJJ.Battle
         public HorizontalWrapMode HorizontalOverflow = HorizontalWrapMode.Wrap;
         public VerticalWrapMode VerticalOverflow = VerticalWrapMode.Overflow;
         public Vector3 Position = new Vector3(0, 0, 0);
-        public TextAttribute(int size, Color color, int textID, BaseAttribute[] attributes)
+        public TextAttribute(int size, Color color, int textID, params BaseAttribute[] attributes)
         {
             Size = size;
             Text = LanguageManager.GetString(textID);
             Color = color;
             Attributes = attributes;
         }
-        public TextAttribute(int size, int textID, BaseAttribute[] attributes)
+        public TextAttribute(int size, int textID, params BaseAttribute[] attributes)
         {
             Size = size;
             Text = LanguageManager.GetString(textID);
             Attributes = attributes;
         }
-        public TextAttribute(int size, Color color, string text, BaseAttribute[] attributes)
+        public TextAttribute(int size, Color color, string text, params BaseAttribute[] attributes)
         {
             Size = size;
             Text = text;
             Color = color;
             Attributes = attributes;
         }
-        public TextAttribute(int size, Color color, string text, Vector3 pos, BaseAttribute[] attributes)
+        public TextAttribute(int size, Color color, string text, Vector3 pos, params BaseAttribute[] attributes)
         {
             Size = size;
             Text = text;
@@ -332,7 +332,7 @@ namespace SSJJ.Battle
             Position = pos;
             Attributes = attributes;
         }
-        public TextAttribute(int size, int textID, FontStyle style, BaseAttribute[] attributes)
+        public TextAttribute(int size, int textID, FontStyle style, params BaseAttribute[] attributes)
         {
             Size = size;
             Text = LanguageManager.GetString(textID);
@@ -340,7 +340,7 @@ namespace SSJJ.Battle
             Attributes = attributes;
         }
 
-        public TextAttribute(int size, int textID, FontStyle style, Vector3 pos, BaseAttribute[] attributes)
+        public TextAttribute(int size, int textID, FontStyle style, Vector3 pos, params BaseAttribute[] attributes)
         {
             Size = size;
             Text = LanguageManager.GetString(textID);
@@ -349,7 +349,7 @@ namespace SSJJ.Battle
             Attributes = attributes;
         }
 
-        public TextAttribute(int size, Color color, int textID, FontStyle style, BaseAttribute[] attributes)
+        public TextAttribute(int size, Color color, int textID, FontStyle style, params BaseAttribute[] attributes)
         {
             Size = size;
             Color = color;
@@ -357,7 +357,7 @@ namespace SSJJ.Battle
             Style = style;
             Attributes = attributes;
         }
-        public TextAttribute(int size, Color color, int textID, FontStyle style, Vector3 pos, BaseAttribute[] attributes)
+        public TextAttribute(int size, Color color, int textID, FontStyle style, Vector3 pos, params BaseAttribute[] attributes)
         {
             Size = size;
             Color = color;

@@ -3,7 +3,6 @@ using System;
 using Loader;
 using UnityEngine.UI;
 using SSJJ.Data;
-using SSJJ.Data.Extern;
 using SSJJ.Manager;
 using SSJJ.Event;
 

@@ -1,9 +1,7 @@
 using UnityEngine;
 using Loader;
 using SSJJ.Data;
-using SSJJ.Data.Extern;
 using SSJJ.Event;
-using SSJJ.Utility.Protocol;
 using SSJJ.Manager;
 using SSJJ.Model;
 using SSJJ.Model.Entity;

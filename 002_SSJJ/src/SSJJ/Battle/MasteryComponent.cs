@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using SSJJ.Manager;
-using SSJJ.Module;
 using SSJJ.Model;
 using SSJJ.Model.Entity;
 using SSJJ.Model.Weapon;

@@ -8,7 +8,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Define = SSJJ.Utility.Define;
 
 namespace SSJJ.Battle
 {

@@ -5,10 +5,8 @@ using SSJJ.Render.FX;
 using DG.Tweening;
 using SSJJ.Render;
 using SSJJ.Model;
-using SSJJ.Weapon;
 using SSJJ.Control;
 using SSJJ.Manager;
-using DG.Tweening.Core;
 using UnityEngine.Events;
 using System;
 using Loader;
@@ -402,21 +400,6 @@ namespace SSJJ.Battle
 
         }
 
-        public IEnumerator Step318()
-        {
-            yield return StartCoroutine(Wait(6, delegate
-            {
-                Speek(25);
-            }));
-
-            yield return StartCoroutine(Wait(1, delegate
-            {
-            }));
-
-            // Starts the 3-second window that Step318Update measures.
-            waitTime = System.DateTime.Now;
-        }
-
         public void Step318Update()
         {
             // TimeSpan.Seconds is only the seconds part, from 0 to 59, not the total time. It
@@ -426,35 +409,6 @@ namespace SSJJ.Battle
                 Step = 319;
             }
 
-        }
-
-        public IEnumerator Step319()
-        {
-            yield return StartCoroutine(Wait(1, delegate
-            {
-                Speek(24);
-
-            }));
-
-            yield return StartCoroutine(Wait(2.5f, delegate
-            {
-
-                Speek(26);
-
-            }));
-
-            yield return StartCoroutine(Wait(2.5f, delegate
-            {
-
-                Speek(27);
-
-            }));
-
-            yield return StartCoroutine(Wait(2.5f, delegate
-            {
-                // Restores normal speed in case an earlier slow-motion step left the game slowed.
-                Time.timeScale = 1;
-            }));
         }
 
         public void SetThirdCamera(Transform parent)

@@ -6,7 +6,6 @@ using SSJJ.Sound;
 using DG.Tweening;
 using SSJJ.Render;
 using SSJJ.Render.FX;
-using SSJJ.Render.Entity;
 using Loader;
 
 namespace SSJJ.Battle

@@ -1,6 +1,5 @@
 using DG.Tweening;
 using Loader; 
-using SSJJ.Loader;
 using SSJJ.Manager;
 using SSJJ.Render;
 using SSJJ.Render.FX;

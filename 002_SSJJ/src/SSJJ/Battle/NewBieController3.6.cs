@@ -16,17 +16,6 @@ namespace SSJJ.Battle
             Attack
         }
 
-        private IEnumerator Step318()
-        {
-            // Spawns boss effects every 0.5 s only while the step stays at 318; changing Step
-            // stops the loop.
-            while (Step == 318)
-            {
-                Scene.RandomGenerateBossEffect();
-                yield return new WaitForSeconds(0.5f);
-            }
-        }
-
         private IEnumerator Step319()
         {
             // Each frame moves timeScale halfway toward 0.01, so it falls below 0.1 after a

@@ -4,25 +4,18 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using SSJJ.Data.CommonData;
 using SSJJ.Data;
 using SSJJ.Render.FX;
 using SSJJ.Manager;
-using SSJJ.Controler.NPC;
-using SSJJ.Render.Entity;
 using SSJJ.Utility;
 using SSJJ.Model.Entity;
 using SSJJ.Model;
-using SSJJ.Math;
 using SSJJ.Sound;
-using SSJJ.KBEngine;
 using SSJJ.UI;
-using SSJJ.Commond;
 using SSJJ.Control;
 using Vector3 = UnityEngine.Vector3;
 using Quaternion = UnityEngine.Quaternion;
 using System.Runtime.CompilerServices;
-using SSJJ.Pixel.Lobby;
 using SSJJ.Login;
 
 namespace SSJJ.Battle

@@ -10,10 +10,8 @@ using SSJJ.Model.Weapon;
 using SSJJ.Model.Constants;
 using SSJJ.Login;
 using SSJJ.Manager;
-using SSJJ.Customization;
 using SSJJ.Battle;
 using SSJJ.Utility;
-using SSJJ.BattleLogic;
 using SSJJ.Trace;
 
 

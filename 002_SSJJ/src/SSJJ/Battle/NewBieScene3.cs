@@ -1,7 +1,6 @@
 using BSPLib.Trace;
 using DG.Tweening;
 using Loader;
-using SSJJ.Analyze;
 using SSJJ.Manager;
 using SSJJ.Sound;
 using SSJJ.Trace;

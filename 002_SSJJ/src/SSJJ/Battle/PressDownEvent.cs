@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.Events;
 
-namespace SSJJ.Battle
+namespace SSJJ.UI
 {
 	/// <summary>
 	/// 按钮按下的事件

@@ -1,10 +1,8 @@
 using UnityEngine;
 using SSJJ.Event;
 using SSJJ.Manager;
-using SSJJ.Timer;
 using SSJJ.Model;
-using SSJJ.Data3;
-using PLAYERBATTLE;
+using SSJJ.Data;
 using Loader;
 
 namespace SSJJ.Battle

@@ -5,11 +5,8 @@ using SSJJ.Event;
 using SSJJ.Manager;
 using SSJJ.Model;
 using SSJJ.Pve;
-using Engine.Utility;
-using SSJJ.Timer;
+using SSJJ.Utility;
 using SSJJ.Data;
-using SSJJ.Data3;
-using PLAYERBATTLE;
 using System;
 
 namespace SSJJ.Battle

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using Loader;
 using SSJJ.Event;
 using SSJJ;
-using LuaInterface;
 using SSJJ.Utility;
 using SSJJ.Data;
 using SSJJ.Render.FX;

@@ -8,7 +8,6 @@ using SSJJ.Lobby;
 using SSJJ.Battle;
 using SSJJ.Common;
 using LitJson;
-using SSJJ.Battle.Control;
 
 
 

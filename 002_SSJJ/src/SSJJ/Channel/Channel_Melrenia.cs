@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using SSJJDefine;
 using LitJson;
 using System.Collections.Generic;
 using SSJJ.Login;

@@ -1,14 +1,11 @@
 using System.Collections;
-using Common.Debug;
 using LitJson;
 using SSJJ;
 using SSJJ.Common;
 using SSJJ.Data;
-using SSJJ.Data3;
 using SSJJ.Login;
 using SSJJ.Manager;
 using SSJJ.Scene;
-using SSJJ.UI.Operations;
 using SSJJ.Util;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SSJJDefine;
 using LitJson;
 using SSJJ;
 

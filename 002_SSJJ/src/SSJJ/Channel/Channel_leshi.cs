@@ -3,7 +3,6 @@ using Loader;
 using LitJson;
 using SSJJ;
 using SSJJ.Data;
-using SSJJ.Data3;
 using SSJJ.Login;
 using SSJJ.Manager;
 using SSJJ.Scene;

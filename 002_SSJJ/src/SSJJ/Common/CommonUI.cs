@@ -10,10 +10,9 @@ using SSJJ.UI;
 using SSJJ.Event;
 using System.Collections;
 using SSJJ.Battle;
-using SSJJ.UI.Lobby;
 using UnityEngine.Events;
 using LitJson;
-using SSJJ.Data3;
+using SSJJ.Data;
 
 namespace SSJJ.Common
 { 	
@@ -661,13 +660,13 @@ public class CommonUI : MonoBehaviour
 
 		// Assigning onClick, rather than adding a listener, replaces the callbacks from an earlier
 		// open.
-		UIEventListener.Get (this.passwordOkBtn.gameObject).onClick = delegate (GameObject go) {
+		SSJJ.Utility.UGUIEventListener.Get (this.passwordOkBtn.gameObject).onClick = delegate (GameObject go) {
             if (okBtnAct != null) {
 				okBtnAct (passwordTxtLabel.text);
 			}
 		};
 
-		UIEventListener.Get (this.passwordCancelBtn.gameObject).onClick = delegate (GameObject go) {
+		SSJJ.Utility.UGUIEventListener.Get (this.passwordCancelBtn.gameObject).onClick = delegate (GameObject go) {
             if (cancelBtnAct != null) {
 				cancelBtnAct (passwordTxtLabel.text);
 			}

@@ -1,7 +1,6 @@
 using Loader;
 using SSJJ.Common;
-using SSJJ.Data3;
-using SSJJ.Header;
+using SSJJ.Data;
 using SSJJ.Manager;
 using SSJJ.Map;
 using SSJJ.Model;
@@ -11,7 +10,6 @@ using SSJJ.Render;
 using SSJJ.UI;
 using SSJJ.UI.Battle;
 using SSJJ.Utility;
-using SSJJBinder;
 using System;
 using System.Collections.Generic;
 using UnityCG = UnityEngine;

@@ -1,16 +1,6 @@
 namespace SSJJ.Control
 {
     /// <summary>
-    /// EndHandMove is a count marker and is never chosen by the toggle.
-    /// </summary>
-    public enum MoveHandEnum
-    {
-        LeftHandMove,
-        RightHandMove,
-        EndHandMove
-    }
-
-    /// <summary>
     /// EndAutoAttack is a count marker. The cycle below never selects it.
     /// </summary>
     public enum AutoAttackEnum

@@ -1,25 +1,12 @@
 using UnityEngine;
 using Pathfinding;
-using BSPLib.GM;
 using BSPLib.Math;
 using SSJJ.Model;
 using SSJJ.Util;
 using SSJJ.Battle;
-using SSJJ.Battle.Contract;
-using SSJJ.Event.Converter;
 using System;
 
 namespace SSJJ.Control {
-    /// <summary>
-    /// BothAutoAttack is a third value rather than a flag combination, so left and right cannot be
-    /// ORed together.
-    /// </summary>
-    public enum AutoAttackEnum {
-        LeftAutoAttack = 0,  // 左手自动开枪
-        RightAutoAttack = 1,  // 右手自动开枪
-        BothAutoAttack = 2  // 两手自动开枪
-    }
-
     /// <summary>
     /// One input source per control scheme; CreateUserCmd fills the command passed in rather than
     /// returning a new one.

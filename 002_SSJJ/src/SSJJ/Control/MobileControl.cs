@@ -1,13 +1,12 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using SSJJ.Data3;
+using SSJJ.Data;
 
 using SSJJ.Model;
 using SSJJ.Model.Entity;
 using SSJJ.Model.Weapon;
 using SSJJ.Manager;
-using SSJJ.Model.Bean;
 using SSJJ.Battle;
 using SSJJ.Pve;
 

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Loader;
 using SSJJ.Model;
-using SSJJ.Model.BaseInfoManagement;
 using UnityEngine.EventSystems;
 using SSJJ.Model.Entity;
 using SSJJ.Model.Weapon;

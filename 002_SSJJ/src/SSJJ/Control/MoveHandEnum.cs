@@ -2,15 +2,12 @@ using UnityEngine;
 
 using Pathfinding;
 
-using BSPLib.GM;
 using BSPLib.Math;
 using SSJJ.Battle;
 using SSJJ.Event;
 using SSJJ.Model;
 using SSJJ.Util;
 using SSJJ.Manager;
-using SSJJ.Battle.Contract;
-using SSJJ.Event.Converter;
 
 namespace SSJJ.Control {
     /// <summary>

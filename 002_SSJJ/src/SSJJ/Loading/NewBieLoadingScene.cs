@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using SSJJ.Utility;
-using SSJJ.Board.Model;
 using Loader;
 using Loader.Model;
 

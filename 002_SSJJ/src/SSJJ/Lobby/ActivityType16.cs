@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Loader;
-using Proto;
 using SSJJ.Manager;
 using SSJJ.Model;
 using System;
@@ -10,7 +9,6 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Text;
 
-using SSJJ.Controller;
 
 namespace SSJJ.Lobby
 {

@@ -2,14 +2,12 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Loader;
-using Proto;
 using SSJJ.Manager;
 using SSJJ.Model;
 using System;
 using System.Collections.Generic;
 using System.Text;
 
-using SSJJ.Controller;
 
 namespace SSJJ.Lobby
 {

@@ -6,7 +6,6 @@ using SSJJ.Battle;
 using SSJJ.Login;
 using SSJJ.Manager;
 using SSJJ.Model;
-using SSJJ.ServiceProxy;
 using UnityEngine;
 using UnityEngine.UI;
 

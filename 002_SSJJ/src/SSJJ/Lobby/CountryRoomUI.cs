@@ -8,13 +8,11 @@ using SSJJ.UI;
 using SSJJ.Model;
 using LitJson;
 using SSJJ.Sound;
-using SSJJ.HUD;
 using System.Text;
 using UnityEngine.EventSystems;
 using Loader.Model;
 using Pathfinding;
 using UnityEngine.Events;
-using Act;
 using Loader;
 
 namespace SSJJ.Lobby

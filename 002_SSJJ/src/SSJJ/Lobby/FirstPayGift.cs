@@ -7,9 +7,7 @@ using SSJJ;
 using SSJJ.Model;
 using UnityEngine.UI;
 using Loader;
-using SSJJ.Mathf;
 using SSJJ.Data;
-using SSJJ.Matcher;
 
 namespace SSJJ.Lobby
 {

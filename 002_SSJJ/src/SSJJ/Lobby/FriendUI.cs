@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using Loader;
-using SSJJ.Data3;
 using SSJJ.Manager;
 using SSJJ.Model;
 using SSJJ.Sound;

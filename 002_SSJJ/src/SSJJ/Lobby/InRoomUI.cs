@@ -1,5 +1,4 @@
 using common;
-using common.utility;
 using common.net;
 using Loader;
 using SSJJ;

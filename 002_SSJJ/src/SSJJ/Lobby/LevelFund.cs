@@ -6,9 +6,7 @@ using SSJJ;
 using SSJJ.Model;
 using UnityEngine.UI;
 using Loader;
-using SSJJ.Mathf;
 using SSJJ.Data;
-using SSJJ.Matcher;
 using SSJJ.Channel;
 
 namespace SSJJ.Lobby

@@ -2,9 +2,7 @@ using UnityEngine;
 using SSJJ.UI;
 using SSJJ.Util;
 using UnityEngine.UI;
-using SSJJ.Data3;
 using SSJJ.Manager;
-using SSJJ.GameLogic;
 using Loader;
 using DG.Tweening;
 namespace SSJJ.Lobby

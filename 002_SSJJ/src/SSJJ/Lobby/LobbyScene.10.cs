@@ -2,18 +2,15 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Loader.UI;
 using Loader.Model;
 using LitJson;
 using Loader;
-using Pathfinding.Serialization.JsonFx;
 using SSJJ.Data;
 using DG.Tweening;
 using SSJJ.Login;
 using SSJJ.Channel;
 using System;
 using SSJJ.Utility;
-using Loader.Utils;
 using SSJJ;
 using UnityEngine.Networking;
 using System.Text;
@@ -22,7 +19,7 @@ namespace SSJJ.Lobby
 {
 	public partial class LobbyScene : MonoBehaviour
 	{
-		IEnumerator RechargeBtnClick(string typeStr, int amount, string product, int quantity, string order_id, string payStr, string product_id)
+		IEnumerator RechargeCheckWD(string typeStr, int amount, string product, int quantity, string order_id, string payStr, string product_id)
 		{
 			string che = "1";
 			Debug.Log("RechargeBtnClick Button==");

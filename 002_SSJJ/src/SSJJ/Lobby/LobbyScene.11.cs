@@ -13,7 +13,6 @@ using SSJJ.Model;
 using SSJJ.Channel;
 using SSJJ.Login;
 using SSJJ.Utility;
-using SSJJ.Message;
 
 namespace SSJJ.Lobby
 {
@@ -21,7 +20,7 @@ namespace SSJJ.Lobby
 	public partial class LobbyScene : MonoBehaviour {
 
         //==========================充值==================================
-        IEnumerator RechargeBtnClick(int clickId, string typeStr, int amount, string product, int quantity)
+        IEnumerator RechargeCheck(int clickId, string typeStr, int amount, string product, int quantity)
         {
             string platform = "1";
             Debug.Log("RechargeBtnClick Button==");

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Loader;
 using SSJJ;
-using SheetDefines;
 using SSJJ.Channel;
 using SSJJ.Manager;
 using SSJJ.Model;
@@ -10,21 +9,13 @@ using SSJJ.Model.Weapon;
 using SSJJ.Util;
 using UnityEngine;
 using System.Collections.Generic;
-using SSJJ.Model.Event;
 using UnityEngine.UI;
 using DG.Tweening;
 using Loader.Model;
-using UnityUIExtension;
 using SSJJ.Animation;
 using SSJJ.Server;
 using SSJJ.Sound;
-using SSJJ.Task;
-using SSJJ.AntiAddiction;
-using SSJJ.Model.Logic;
-using jsonLogic.SSJJ;
 using LitJson;
-using SSJJ.Narrator;
-using Kf.Ssdata;
 
 namespace SSJJ.Lobby
 {
@@ -290,7 +281,7 @@ namespace SSJJ.Lobby
         }
 
         //刷新人物形象
-        public IEnumerator changAvatar(float delay)
+        public IEnumerator changAvatar(float delay = 0f)
         {
             yield return new WaitForSeconds(delay); //延迟功能等待动画播完后换装 针对保存外观
 

@@ -2,63 +2,25 @@ using UnityEngine;
 using System.Collections;
 using Loader.Model;
 using SSJJ;
-using Io.Protobuf.Msg;
 using LitJson;
 using Loader;
-using Loader.Extension;
 using SSJJ.Model;
 using System;
 using System.Collections.Generic;
-using SimpleJSON;
-using Pathfinding.Serialization.JsonFx;
 using UnityEngine.UI;
 using SSJJ.Util;
-using Loader.Csv;
-using SSJJ.Battle.Config;
-using SSJJ.Battle.Collision2D;
-using UniRx;
-using Io.Protobuf;
 using SSJJ.Manager;
 using DG.Tweening;
-using SSJJ.Battle.Data;
 using SSJJ.Sound;
-using SSJJ.Battle.Bullet;
-using SSJJ.Battle.Monster;
-using SSJJ.Battle.Exception;
 using SSJJ.Battle;
-using SSJJ.Battle.Collision2D.Grid;
-using SSJJ.Model.ItemHandle;
-using Loader.Tool;
-using SSJJ.Battle.Data.NetModels;
 using UnityEngine.Events;
-using Loader.Service;
-using SSJJ.Extension;
 using System.Collections.Generic;
 using SSJJ.Model;
 using SSJJ.Battle;
-using SSJJ.Extension;
-using Loader.Csv;
-using Loader.ObjectPool;
-using SSJJ.Battle.Bullet;
-using SSJJ.Battle.Collision2D;
-using SSJJ.Battle.Collision2D.Grid;
-using SSJJ.Battle.Data;
-using SSJJ.Battle.Data.NetModels;
-using SSJJ.Battle.Monster;
-using SSJJ.Battle.PlayerControl;
-using SSJJ.Battle.Talent;
-using SSJJ.Battle.View;
-using SSJJ.Battle.ViewModel;
 using SSJJ.Sound;
 using SSJJ.UI;
-using SSJJ.UI.Widget;
-using SSJJ.Battle.Battle_BIO.View;
 using Random = UnityEngine.Random;
-using SSJJ.Battle.Config;
-using SSJJ.Battle.Engine;
-using BIO.Core;
 using DG.Tweening;
-using SSJJ.Summer;
 using SSJJ.Login;
 using SSJJ.Channel;
 
@@ -71,7 +33,7 @@ namespace SSJJ.Lobby
         /// 加载UI界面
         /// </summary>
         /// <param name="state"></param>
-        public void GotoUISync(LobbyState state, float DelayTime, bool firstDeal = false)
+        public void GotoUISync(LobbyState state, float DelayTime = 0f, bool firstDeal = false)
         {
             // A second call while a load is in progress is dropped unless firstDeal is set;
             // isLoading is not cleared here, so whatever consumes waitTimeDone and the load must
@@ -325,7 +287,7 @@ namespace SSJJ.Lobby
             // Waits one frame so that the panel under PopUpUI exists before Refresh is called.
             yield return null;
 
-            PopUpUI.Find(type).GetComponent<BattleResultUI>().Refresh();
+            PopUpUI.Find(type).GetComponent<BattleResultUI>().battleEnd();
 
         }
 

@@ -1,20 +1,13 @@
 using System;
+using SSJJ.ImageEffects;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using Loader;
 using LitJson;
-using SSJJ.Behavior;
-using SSJJ.BiEvent;
-using SSJJ.Config;
-using SSJJ.Cultivation;
 using SSJJ.Data;
-using SSJJ.ImageEffects;
 using SSJJ.Manager;
 using SSJJ.Model;
-using SSJJ.Net.Response;
-using SSJJ.Net.Send;
-using SSJJ.Net;
 using SSJJ.Sound;
 using SSJJ.UI;
 using UnityEngine;
@@ -374,7 +367,7 @@ namespace SSJJ.Lobby
             yield return new WaitForEndOfFrame();
             if (LvUpUI == null)
             {
-                LvUpUI = AssetManager.LoadAsset("Scenes/scene_lobby_lvup", "LVUpUI") as GameObject;
+                LvUpUI = AssetManager.GetGameObject("Scenes/scene_lobby_lvup", "LVUpUI") as GameObject;
                 LvUpUI = Instantiate(LvUpUI) as GameObject;
             }
             LvUpUI.SetActive(true);
@@ -382,7 +375,7 @@ namespace SSJJ.Lobby
 
             Transform param = LvUpUI.transform.Find("BG");
             param.Find("Head").GetComponent<Image>().sprite = LobbyManager.Instance.propsHeadSprites[1];
-            param.Find("name").GetComponent<Text>().text = LobbyManager.Instance.userInfo.name;
+            param.Find("name").GetComponent<Text>().text = LobbyManager.Instance.userInfo.playerName;
             param.Find("lv").GetComponent<Text>().text = "Lv." + LobbyManager.Instance.userInfo.lv;
             Text contentText = param.Find("Content/title").GetComponent<Text>();
             Transform getNewThing = param.Find("Content/NewWeaponUnlock");
@@ -407,7 +400,7 @@ namespace SSJJ.Lobby
             int lv = LobbyManager.Instance.userInfo.lv;
 
 
-            List<ShopInfo> shopinfo = LobbyManager.Instance.shopProxy.allShopInfo;
+            List<ShopInfo> shopinfo = new List<ShopInfo>(LobbyManager.Instance.shopProxy.allShopInfo.Values);
 
             StringBuilder WeaponName = new StringBuilder();
             StringBuilder weaponnotice = new StringBuilder();
@@ -429,7 +422,7 @@ namespace SSJJ.Lobby
                     {
                         has_weapon = true;
                         weaponId.Add(shopinfo[i].itemId);
-                        weaponStage.Add(TplManager.Instance.WeaponShop[shopinfo[i].itemId].color);
+                        weaponStage.Add(TplManager.Instance.getShopWeapon()[shopinfo[i].itemId].color);
                         weaponWeaponUpdate.Add(0);
                         weaponWeaponAge.Add(0);
                     }
@@ -462,7 +455,7 @@ namespace SSJJ.Lobby
                     {
                         has_avatar = true;
                         AvatarId.Add(shopinfo[i].itemId);
-                        AvatarKind.Add(TplManager.Instance.AvatarShop[shopinfo[i].itemId].type);
+                        AvatarKind.Add(TplManager.Instance.getShopAvatar()[shopinfo[i].itemId].type);
                     }
                 }
             }
@@ -526,13 +519,13 @@ namespace SSJJ.Lobby
                 {
                     if (i != 0)
                         WeaponName.Append("、");
-                    WeaponName.Append(TplManager.Instance.WeaponMastery[masteryId[i]].name);
+                    WeaponName.Append(TplManager.Instance.getMastery()[masteryId[i]].name);
 
                 }
             }
             //成就称号处理
             bool haveTitle = false;
-            foreach (var v in SSJJ.Manager.TplManager.Instance.Title.Values)
+            foreach (var v in SSJJ.Model.TplManager.Instance.Title.Values)
             {
                 if (v.rank == 1 && oldlv < v.lv && v.lv <= lv)
                 {
@@ -552,7 +545,7 @@ namespace SSJJ.Lobby
                 {
                     if (i != 0)
                         WeaponName.Append("、");
-                    WeaponName.Append(TplManager.Instance.AvatarShop[AvatarId[i]].title);
+                    WeaponName.Append(TplManager.Instance.getShopAvatar()[AvatarId[i]].title);
                     if (AvatarKind[i] == 1||weaponWeaponUpdate[i]!=0)
                         weaponnotice.Append(getStr(3674));//更好的装备等你来选择
                     else

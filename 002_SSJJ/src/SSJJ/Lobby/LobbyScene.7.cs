@@ -2,13 +2,9 @@ namespace SSJJ.Lobby
 {
     using Loader;
     using Loader.Model;
-    using SSJJ.Data3;
     using SSJJ.Manager;
     using SSJJ.Model;
-    using SSJJ.Model.Match;
-    using SSJJ.Model.RoomUser;
     using SSJJ.Model.Weapon;
-    using SSJJ.Net;
     using SSJJ.Sound;
     using SSJJ.Util;
     using System;
@@ -89,6 +85,7 @@ namespace SSJJ.Lobby
         private string CharBundleName = "";
         public bool isGirlAvatar = true;
         private bool dragrotation = false;
+        private float ySpeed = 0f;
         public ArrayList mapTouchItemList = new ArrayList();
         public int defultMapId = 0;
         private bool waitingStartGame = false;
@@ -491,7 +488,7 @@ namespace SSJJ.Lobby
 
         public IEnumerator loadWeaponBundleAuto(string codename, Action afterAct = null)
         {
-            yield return this.loadWeaponBundle(codename, afterAct, 0);
+            yield return this.loadWeaponBundle(codename, codename, afterAct);
         }
 
         private void weaponShowSpinAuto()
@@ -739,7 +736,7 @@ namespace SSJJ.Lobby
             }
         }
 
-        private sealed partial class hx : IEnumerator, IDisposable, IEnumerator<object>
+        private sealed partial class hx
         {
             private object cdg;
             private int cdh;

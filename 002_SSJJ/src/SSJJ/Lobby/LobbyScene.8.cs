@@ -1,10 +1,10 @@
 using UnityEngine;
+using SSJJ.ImageEffects;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using SSJJ.Util;
 using SSJJ.Model;
-using SSJJ.Net;
 using SSJJ.Manager;
 using SSJJ.Lobby;
 using SSJJ.Login;
@@ -14,12 +14,9 @@ using UnityEngine.UI;
 using SSJJ.Battle;
 using DG.Tweening;
 using SSJJ.Sound;
-using SSJJ.ImageEffects;
 using Pathfinding;
 using DG.Tweening.Plugins.Options;
 using UnityEngine.SceneManagement;
-using SSJJ.Device;
-using SSJJ.Debuger;
 using SSJJ.Channel;
 
 namespace SSJJ.Lobby
@@ -225,25 +222,6 @@ namespace SSJJ.Lobby
             Debug.Log("avatarIndex" + currentGroupIndex);
             yield return new WaitForSeconds(delay);
             yield return refreshLobbyAatar();
-        }
-
-        IEnumerator refreshLobbyAatar() {
-            int avatarCT = LobbyManager.Instance.userInfo.avatarCT;
-            int avatarT = LobbyManager.Instance.userInfo.avatarT;
-            this.CareeCTPrefebName = SSJJ.Model.PlayerCareerConstant.getAvatarPrfebName (avatarCT);
-            this.CareeTPrefebName = SSJJ.Model.PlayerCareerConstant.getAvatarPrfebName (avatarT);
-            // Group 2 shows the CT avatar and group 1 the T avatar; any other index loads no
-            // avatar but still refreshes the weapon and accessory views.
-            switch (currentGroupIndex) {
-                case 2:
-                    yield return StartCoroutine(LoadAvtar(avatarCT));
-                    break;
-                case 1:
-                    yield return StartCoroutine(LoadAvtar(avatarT));
-                    break;
-            }
-            check3DweaponView(true);
-            checkAccessoryView(null);
         }
 
         IEnumerator showAvatarWithItems(int avatarId, string customWeapon, string customAccessory) {

@@ -1,7 +1,6 @@
 using Loader;
 using System;
 using Loader.Model;
-using Loader.Utility;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
@@ -11,23 +10,9 @@ using SSJJ.Utility;
 using SSJJ.Model;
 using SSJJ.Login;
 using LitJson;
-using SSJJ.Audio;
 using SSJJ.Sound;
-using SSJJ.NetWork.Error;
-using SSJJ.NetWork.Proto;
-using SSJJ.Data.Container.Cache_Component;
-using SSJJ.Data.PlayerData_Component;
-using SSJJ.Data.PlayerData;
-using SSJJ.Data.WelfareData;
-using SSJJ.SDKs.IOSRecharge;
 using SSJJ.Channel;
-using SSJJ.NetWork;
-using SSJJ.Login.UIMethod;
-using SSJJ.ConfigFile;
 using Pathfinding;
-using SSJJ.Data.PlayerData.LocalPlayer_Component;
-using SSJJ.Data.Chat;
-using SSJJ.Sound.Component;
 
 
 
@@ -84,19 +69,6 @@ namespace SSJJ.Lobby {
         public GameObject[] load_Shader_OBJinfo;
 
         /// <summary>
-        /// 设置shader
-        /// </summary>
-        /// <param name="_objPanel_Body"></param>
-        public void SetShader(GameObject _objPanel_Body) {
-            if (_objPanel_Body != null) {
-                load_Shader_OBJinfo = GameObject.FindGameObjectsWithTag("Load_Shader");
-                if (load_Shader_OBJinfo.Length == 0) { return; }
-                SetShader(_objPanel_Body.transform, load_Shader_OBJinfo);
-            }
-
-        }
-
-        /// <summary>
         ///设置shader
         /// </summary>
         public void SetShader(Transform _objPanel_Body, GameObject[] _load_Shader_OBJinfo) {
@@ -110,70 +82,6 @@ namespace SSJJ.Lobby {
             }
         }
 
-
-        public IEnumerator modelRotationBack() {
-            Debug.Log("modelRotationBack start!");
-            while (body != null) {
-                float delta = Time.deltaTime * 2.5f;
-                Debug.Log("delta " + delta);
-                float x = AvatarDjd.transform.rotation.eulerAngles.x;
-                float y = AvatarDjd.transform.rotation.eulerAngles.y;
-                float z = AvatarDjd.transform.rotation.eulerAngles.z;
-                y = Mathf.LerpAngle(y, RotationY, delta);
-                Quaternion q = Quaternion.Euler(0, y, 0);
-                Debug.Log("modelRotation " + y + " " + RotationY);
-                AvatarDjd.transform.rotation = q;
-                if (y > RotationY - 2 && y < RotationY + 2) {
-                    yield break;
-                }
-                yield return null;
-            }
-        }
-
-        public IEnumerator SyncLoadUI(string uiLevel, string uiResources) {
-            Debug.Log("SyncLoadUI start!" + uiLevel);
-            if (uiResources.Length > 0) {
-                yield return StartCoroutine(AssetManager.LoadBundle("Scenes/" + uiResources));
-            }
-            if (uiLevel.Length > 0) {
-                yield return Application.LoadLevelAdditiveAsync(uiLevel);
-            }
-            if (uiLevel == "LobbyUI")
-                Debug.Log("SyncLoadUI IDLE 3");
-            while (!waitTimeDone) {
-                yield return null;
-            }
-            setGotoScene(false);
-            Debug.Log("SyncLoadUI complete!" + uiLevel);
-        }
-        public IEnumerator SyncLoadUI(string uiLevel, string[] uiResources) {
-            Debug.Log("SyncLoadUI start!" + uiLevel);
-            if (uiResources != null) {
-                for (int iTemp = 0; iTemp < uiResources.Length; iTemp++) {
-                    if (uiResources[iTemp] != null && uiResources[iTemp].Length > 0) {
-                        yield return StartCoroutine(AssetManager.LoadBundle(uiResources[iTemp]));
-                    }
-                }
-            }
-            if (uiLevel.Length > 0) {
-                yield return Application.LoadLevelAdditiveAsync(uiLevel);
-            }
-            while (!waitTimeDone) {
-                yield return null;
-            }
-            setGotoScene(false);
-            Debug.Log("SyncLoadUI complete!" + uiLevel);
-
-        }
-        public IEnumerator JumpWithDelay(LobbyState state, float DelayTime) {
-            Debug.Log("JumpWithDelay :" + state + " " + DelayTime);
-            LobbyManager.Instance.State = state;
-            yield return new WaitForSeconds(DelayTime);
-            waitTimeDone = true;
-            if (state == LobbyState.Idle)
-                Debug.Log("SyncLoadUI IDLE 4");
-
-        }
 
 
         public IEnumerator ShowBattleEndToReport(string type) {
@@ -300,15 +208,6 @@ namespace SSJJ.Lobby {
 
         public IEnumerator goToRechargeTemp() {
             yield return null;
-        }
-
-        public void gotoRecharge(int clickId) {
-            playBtnSound(BtnSounds.MainClick);
-            Action act = delegate () {
-                playBtnSound(BtnSounds.MainClick);
-                gotoRecharge(clickId);
-            };
-            SecondConfirmUI.Instance.showFuncHaveCancel(string.Format("本次充值你将获得{0}元宝", TplManager.Instance.getYuanBaoBagDataById(clickId).uYuanbao), act);
         }
 
     }

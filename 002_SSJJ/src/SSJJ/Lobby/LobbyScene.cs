@@ -5,7 +5,6 @@ using SSJJ.Data;
 using SSJJ.Manager;
 using SSJJ.Model;
 using SSJJ.Network;
-using SSJJ.Net.Protocol;
 using SSJJ.Sound;
 using SSJJ.Util;
 using SSJJ.Server;
@@ -14,7 +13,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using Loader;
-using Pathfinding.Ionic.Zip;
 using SSJJ.Battle;
 using SSJJ.Channel;
 
@@ -50,21 +48,6 @@ namespace SSJJ.Lobby
             }
         }
 
-        /// <summary>
-        /// Waits until a background clip is assigned and fully loaded, so Play never starts on
-        /// empty or half-loaded audio.
-        /// </summary>
-        IEnumerator initBGMusic()
-        {
-            while (SSJJ.Sound.SoundManager.BgAudioSource.clip == null) yield return null;
-            while (SSJJ.Sound.SoundManager.BgAudioSource.clip.loadState != AudioDataLoadState.Loaded) yield return null;
-            // Starting at volume 0 lets the tween below fade the lobby music in.
-            SSJJ.Sound.SoundManager.BgAudioSource.volume = 0;
-            SSJJ.Sound.SoundManager.BgAudioSource.Play();
-            SSJJ.Sound.SoundManager.PlayBackgroundMusic(SSJJ.Sound.BgSounds.Lobby, 0, 1);
-            // Fades the volume to BattleConfig.MusicOn over 1 second.
-            DOTween.To(() => LobbyManager.Instance.musicPage.BgsoundsManager.BgAudioSource.volume, x => LobbyManager.Instance.musicPage.BgsoundsManager.BgAudioSource.volume = x, BattleConfig.MusicOn, 1);
-        }
         public void playBtnSound(BtnSounds btnIndex)
         {
             BattleConfig.Load();

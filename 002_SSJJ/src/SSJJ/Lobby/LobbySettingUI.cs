@@ -5,7 +5,6 @@ using SSJJ.Battle;
 using SSJJ.Channel;
 using SSJJ.Render.FX;
 using SSJJ.Sound;
-using SSJJ.Sys.Lobby;
 using SSJJ.Utility;
 using UnityEngine;
 using UnityEngine.UI;

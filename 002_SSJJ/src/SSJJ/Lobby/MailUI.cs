@@ -11,7 +11,6 @@ using SSJJ.Model;
 using SSJJ.Utility;
 using System.Linq;
 using SSJJ.UI;
-using SSJJ.Data3;
 using System;
 
 

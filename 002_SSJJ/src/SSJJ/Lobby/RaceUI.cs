@@ -8,7 +8,6 @@ using Loader;
 using SSJJ.Model;
 using DG.Tweening;
 using SSJJ.Sound;
-using SSJJ.Gameplay;
 using SSJJ.Login;
 using SSJJ.Lobby;
 

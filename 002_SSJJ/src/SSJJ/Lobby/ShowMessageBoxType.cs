@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using SSJJ.Model;
-using SSJJ.UNGUI;
 using SSJJ.Util;
 using SSJJ.Manager;
 using SSJJ.Sound;

@@ -15,7 +15,6 @@ using UnityEngine.UI;
 using SSJJ.Pve;
 using SSJJ.UI.View;
 using DG.Tweening;
-using SSJJ.Util.RichText;
 
 
 namespace SSJJ.Lobby

@@ -8,7 +8,6 @@ namespace SSJJ.Lobby
 	using SSJJ.Manager;
 	using SSJJ.Model;
 	using SSJJ.UI;
-	using SSJJ.Lobby.WeaponWareHouse;
 	using UnityEngine.UI;
 	using System;
 

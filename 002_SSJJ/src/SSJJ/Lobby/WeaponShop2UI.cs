@@ -7,7 +7,6 @@ using SSJJ.Manager;
 using SSJJ.Model;
 using SSJJ;
 using Loader;
-using SSJJ.Data3;
 using SSJJ.Utility;
 
 using DG;

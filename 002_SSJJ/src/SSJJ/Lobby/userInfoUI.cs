@@ -383,7 +383,7 @@ namespace SSJJ.Lobby
                     headKillNum += log.headKill;
                     firCopyNum += log.fireNum;
                     hitCpyNum += log.hitNum;
-                    NightBattleAdd += log.lianShaAdded;
+                    NightBattleAdd += (float)log.lianShaAdded;
                 }
                               
             }
@@ -403,7 +403,7 @@ namespace SSJJ.Lobby
                     headKillNum += log.headKill;
                     firCopyNum += log.fireNum;
                     hitCpyNum += log.hitNum;
-                    NightBattleAdd += log.lianShaAdded;
+                    NightBattleAdd += (float)log.lianShaAdded;
                  }          
             }
            

@@ -1,7 +1,6 @@
 using UnityEngine;
 using SSJJ.Model;
 using SSJJ.UI;
-using SSJJ.Model.Resource;
 
 namespace SSJJ.Login {
     /// <summary>

@@ -1,4 +1,4 @@
-namespace SSJJ.LorvotoEngineLibrary {
+namespace SSJJ.WizzardEngineLibrary {
 using System;
 using System.Runtime.InteropServices;
 

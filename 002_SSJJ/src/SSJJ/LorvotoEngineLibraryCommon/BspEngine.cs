@@ -6,16 +6,13 @@ using BSPLib.Trace;
 using BSPLib.Math;
 using SSJJ.Model.Entity;
 using SSJJ.Model.Move;
-using SSJJ.Model.Constant;
-using SSJJ.Model.Shape;
-using SSJJ.Data.Csv;
-using SSJJ.Utils;
 using SSJJ.Manager;
 using BSPLib.Model;
 using UnityEngine;
 
-namespace SSJJ.LorvotoEngineLibraryCommon
+namespace SSJJ.WizzardEngineLibraryCommon
 {
+    using Trace = BSPLib.Trace.Trace;
     /// <summary>
     /// IEngine backed by the BSPLib tracer; the scratch vectors below are reused on every call, so
     /// an instance must not be used from two threads at once.

@@ -1,6 +1,6 @@
-using SSJJ.LorvotoEngineLibraryCommon;
+using SSJJ.WizzardEngineLibraryCommon;
 
-namespace SSJJ.LorvotoEngineLibraryCommon
+namespace SSJJ.WizzardEngineLibraryCommon
 {
     class EngineConstant
     {

@@ -1,14 +1,14 @@
 using System;
 using System.Runtime.InteropServices;
-using SSJJ.LorvotoEngineLibrary;
+using SSJJ.WizzardEngineLibrary;
 
-namespace SSJJ.LorvotoEngineLibraryCommon {
+namespace SSJJ.WizzardEngineLibraryCommon {
 
 /// <summary>
 /// Holds shared, reusable native buffers. Every pointer returned from one of them stays valid only
 /// until the next call that writes into the same buffer, and only until Dispose.
 /// </summary>
-public class SwigTools {
+public static class SwigTools {
     public static IntArray iii_128;
     public static FloatArray fff_3;
     public static FloatArray fff_4;
@@ -40,14 +40,14 @@ public class SwigTools {
         return FloatArray2FloatPtr(array, fff_4);
     }
 
-    public static SWIGTYPE_p_float Vector32FloatPtr(BSPLib.Math.Vector3 vec)
+    public static SWIGTYPE_p_float Vector32FloatPtr(this BSPLib.Math.Vector3 vec)
     {
         array_Vector32FloatPtr[0] = vec.X;
         array_Vector32FloatPtr[1] = vec.Y;
         array_Vector32FloatPtr[2] = vec.Z;
         return FloatArray2FloatPtr(array_Vector32FloatPtr, fff_3);
     }
-    public static BSPLib.Math.Vector3 FloatPtr2Vector3(SSJJ.LorvotoEngineLibrary.SWIGTYPE_p_float value)
+    public static BSPLib.Math.Vector3 FloatPtr2Vector3(this SSJJ.WizzardEngineLibrary.SWIGTYPE_p_float value)
     {
         float[] vec = FloatPtr2FloatArray(value, 3);
         return new BSPLib.Math.Vector3(vec[0], vec[1], vec[2]); 
@@ -124,9 +124,6 @@ public class SwigTools {
         iii_array = null;
         iii = null;
     }
-
-  public SwigTools() {
-  }
 
 }
 

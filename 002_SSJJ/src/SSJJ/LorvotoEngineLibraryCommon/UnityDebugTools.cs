@@ -4,7 +4,7 @@ using UnityEngine;
 using BSPLib.Math;
 using BSPLib;
 
-namespace SSJJ.LorvotoEngineLibraryCommon {
+namespace SSJJ.WizzardEngineLibraryCommon {
     public class UnityDebugTools : MonoBehaviour
     {
         /// <summary>

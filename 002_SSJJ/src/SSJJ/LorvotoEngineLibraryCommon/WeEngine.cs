@@ -4,25 +4,21 @@ using UnityEngine;
 using SSJJ.Common;
 using System;
 
-using SSJJ.Data.Csv;
 using BSPLib;
 using BSPLib.Trace;
-using SSJJ.LorvotoEngineLibraryCommon;
+using SSJJ.WizzardEngineLibraryCommon;
 using BSPLib.Model;
 using BSPLib.Math;
-using SSJJ.Utils;
 using SSJJ.Manager;
-using SSJJ.UI.Win;
-using SSJJ.UI.Scene;
 
-using SSJJ.Model.Shape;
 using SSJJ.Model.Move;
 using SSJJ.Model.Entity;
-using SSJJ.LorvotoEngineLibrary;
+using SSJJ.WizzardEngineLibrary;
 
 
-namespace SSJJ.LorvotoEngineLibraryCommon
+namespace SSJJ.WizzardEngineLibraryCommon
 {
+    using Trace = BSPLib.Trace.Trace;
     class WeConstant
     {
         /// <summary>
@@ -116,8 +112,8 @@ namespace SSJJ.LorvotoEngineLibraryCommon
             object[] os = egData as object[];
             // The native buffers have to exist before the mesh bytes are copied into them below.
             SwigTools.Init();
-            SSJJ.LorvotoEngineLibrary.LorvotoEngine.weOpenEngine();
-            SSJJ.LorvotoEngineLibrary.WeSceneDesc desc = new SSJJ.LorvotoEngineLibrary.WeSceneDesc();
+            SSJJ.WizzardEngineLibrary.WizzardEngine.weOpenEngine();
+            SSJJ.WizzardEngineLibrary.WeSceneDesc desc = new SSJJ.WizzardEngineLibrary.WeSceneDesc();
             desc.staticFriction = 0.5f;
             desc.dynamicFriction = 0.5f;
             desc.restitution = 0.1f;
@@ -139,13 +135,13 @@ namespace SSJJ.LorvotoEngineLibraryCommon
             {
                 desc.extraMeshData = SwigTools.ByteArray2BytePtr(extraData);
                 desc.extraDataLen = extraData.Length;
-                desc.meshFormat = SSJJ.LorvotoEngineLibrary.WeMeshFormat.Enum.UNITY_TRI;
+                desc.meshFormat = SSJJ.WizzardEngineLibrary.WeMeshFormat.Enum.UNITY_TRI;
             }
 
 			// Checked after the extra-data block, so "SCE" takes precedence over the format set
 			// there.
 			if(format.Equals("SCE")){
-				desc.meshFormat = SSJJ.LorvotoEngineLibrary.WeMeshFormat.Enum.MAX3D_TRI;
+				desc.meshFormat = SSJJ.WizzardEngineLibrary.WeMeshFormat.Enum.MAX3D_TRI;
 			}
 
             // Each ByteArray2BytePtr call allocates its own buffer, so the main mesh does not
@@ -153,7 +149,7 @@ namespace SSJJ.LorvotoEngineLibraryCommon
             desc.rawMesh = SwigTools.ByteArray2BytePtr(meshData);
             desc.rawMeshLen = meshData.Length;
 
-            this.Scene = SSJJ.LorvotoEngineLibrary.LorvotoEngine.weCreateScene(desc);
+            this.Scene = SSJJ.WizzardEngineLibrary.WizzardEngine.weCreateScene(desc);
             UnityEngine.Debug.Log(this.Scene == null);
             // The helpers are initialised only after the scene is created, since they are given
             // this engine and its Scene.
@@ -161,16 +157,16 @@ namespace SSJJ.LorvotoEngineLibraryCommon
             _entityManager.init(this);
             _entityMove.init(this);
 
-            SSJJ.LorvotoEngineLibrary.WeConfig config = new SSJJ.LorvotoEngineLibrary.WeConfig();
+            SSJJ.WizzardEngineLibrary.WeConfig config = new SSJJ.WizzardEngineLibrary.WeConfig();
             // Fetches the current config first so that fields not set here keep their native
             // values.
-            SSJJ.LorvotoEngineLibrary.LorvotoEngine.weGetConfig(config);
+            SSJJ.WizzardEngineLibrary.WizzardEngine.weGetConfig(config);
             config.worldEntityId = -2;
             config.maxBodyNum = WeConstant.MAX_BODY_NUM;
             config.maxShapesPerBody = WeConstant.MAX_SHAPES_PER_BODY;
             config.sceneContactOffset = WeConstant.CONTACT_OFFSET;
             config.maxPenetrationDepth = WeConstant.MAX_PENETRATION_DEPTH;
-            SSJJ.LorvotoEngineLibrary.LorvotoEngine.weSetConfig(config);
+            SSJJ.WizzardEngineLibrary.WizzardEngine.weSetConfig(config);
             // Set only after the native config has been applied.
             EngineProxy.hasInit = true;
         }
@@ -184,9 +180,9 @@ namespace SSJJ.LorvotoEngineLibraryCommon
             _entityMove.dispose();
             if (this.Scene != null)
             {
-                SSJJ.LorvotoEngineLibrary.LorvotoEngine.weFreeScene(this.Scene);
+                SSJJ.WizzardEngineLibrary.WizzardEngine.weFreeScene(this.Scene);
             }
-            SSJJ.LorvotoEngineLibrary.LorvotoEngine.weCloseEngine();
+            SSJJ.WizzardEngineLibrary.WizzardEngine.weCloseEngine();
             // The shared buffers are freed last, after the native engine is closed.
             SwigTools.Dispose();
             EngineProxy.hasInit = false;

@@ -2,18 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SSJJ.Model.Entity;
-using SSJJ.LorvotoEngineLibrary;
+using SSJJ.WizzardEngineLibrary;
 using BSPLib.Trace;
 using BSPLib.Math;
 using BSPLib.Model;
 using SSJJ.Utility;
 using SSJJ.Manager;
 using UnityEngine;
-using SSJJ.LorvotoModels;
 using Vector3 = BSPLib.Math.Vector3;
 
-namespace SSJJ.LorvotoEngineLibraryCommon
+namespace SSJJ.WizzardEngineLibraryCommon
 {
+    using Trace = BSPLib.Trace.Trace;
     /// <summary>
     /// Wraps one native scene query: a single description and result object are reused for every
     /// call, so calls must not overlap and results are copied out before the next query.
@@ -43,7 +43,7 @@ namespace SSJJ.LorvotoEngineLibraryCommon
             _sceneQueryDesc = new WeQueryDesc();
             _sceneQueryRes = new WeQueryResult();
             int nQueryid = 0;
-            _sceneQueryDesc.queryIds = LorvotoEngine.weVoidPtr2IntPtr(LorvotoEngine.weGetResource(_scene, nQueryid));
+            _sceneQueryDesc.queryIds = WizzardEngine.weVoidPtr2IntPtr(WizzardEngine.weGetResource(_scene, nQueryid));
         }
 
         public void setScene(SWIGTYPE_p_void scene)
@@ -184,7 +184,7 @@ namespace SSJJ.LorvotoEngineLibraryCommon
             else
                 _sceneQueryDesc.fdInfo = 512u;
             WeQueryType.Enum queryType = getQueryType(clip.mins, clip.maxs);
-            LorvotoEngine.weQuery(_scene, queryType, _sceneQueryDesc, _sceneQueryRes);
+            WizzardEngine.weQuery(_scene, queryType, _sceneQueryDesc, _sceneQueryRes);
             // A start-solid result is dropped here, so a mover already overlapping an entity is
             // not blocked by it.
             if (!isStartSolid(_sceneQueryRes) && _sceneQueryRes.fraction < clip.trace.fraction)
@@ -222,7 +222,7 @@ namespace SSJJ.LorvotoEngineLibraryCommon
             _sceneQueryDesc.queryIds = SwigTools.IntArray2IntPtr(_entityIds.ToArray()); //将队列指针传入QueryDesc中
             _sceneQueryDesc.nQueryId = nQueryId;
             WeQueryType.Enum queryType = getQueryType(clip.mins, clip.maxs);
-            LorvotoEngine.weQuery(_scene, queryType, _sceneQueryDesc, _sceneQueryRes);
+            WizzardEngine.weQuery(_scene, queryType, _sceneQueryDesc, _sceneQueryRes);
             // Here a start-solid result is always taken, even if its fraction is not smaller, so
             // an overlap wins over any earlier hit.
             if (isStartSolid(_sceneQueryRes) || _sceneQueryRes.fraction < clip.trace.fraction)
@@ -287,7 +287,7 @@ namespace SSJJ.LorvotoEngineLibraryCommon
 
             Trace tr = new Trace();
 
-            LorvotoEngine.weQuery(_scene, queryType, _sceneQueryDesc, _sceneQueryRes);
+            WizzardEngine.weQuery(_scene, queryType, _sceneQueryDesc, _sceneQueryRes);
             copyQueryResult(_sceneQueryRes, tr);
             return tr;
         }
@@ -319,7 +319,7 @@ namespace SSJJ.LorvotoEngineLibraryCommon
 
             Trace tr = new Trace();
 
-            LorvotoEngine.weQuery(_scene, queryType, _sceneQueryDesc, _sceneQueryRes);
+            WizzardEngine.weQuery(_scene, queryType, _sceneQueryDesc, _sceneQueryRes);
             copyQueryResult(_sceneQueryRes, tr);
             return tr;
         }

@@ -3,14 +3,9 @@ using System.Collections.Generic;
 using SSJJ;
 using LitJson;
 using UnityEngine.UI;
-using SSJJ.Model.Character;
-using SSJJ.Model.Universe;
 using SSJJ.Model.Weapon;
-using SSJJ.Model.Science;
 using Loader;
-using SSJJ.Model.Countries;
 using SSJJ.Manager;
-using Pathfinding.Serialization.JsonFx;
 using SSJJ.Data;
 
 namespace SSJJ.Manager

@@ -30,7 +30,7 @@ namespace SSJJ.Manager
             }
         }
 
-        public RoomData RoomData;
+        public SSJJ.Data.RoomData RoomData;
 
         public World World;
         public int UpdateTime = 0;	//帧率计数

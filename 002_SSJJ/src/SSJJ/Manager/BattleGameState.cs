@@ -9,23 +9,14 @@ using SSJJ.Render;
 using SSJJ.Battle;
 using SSJJ.Util;
 using SSJJ.Render.FX;
-using Pathfinding.Serialization;
 using SSJJ.Packet;
-using SSJJ.Network.Packets.Battle;
-using SSJJ.Network.Packets.Battle.Server;
-using SSJJ.Model.Resource;
-using SSJJ.Model.ConfigData;
 using SSJJ.UI;
 using SSJJ.Account;
-using SSJJ.Model.Pve;
-using SSJJ.Battle.Contract;
-using SSJJ.Event.Converter;
 using SSJJ.Control;
 using SSJJ.Event;
 using UnityEngine;
-using SSJJ.Network.Packets;
 using System.Net.Sockets;
-using SSJJ.Data.Pb;
+using SSJJ.Data;
 
 namespace SSJJ.Manager {
     /// <summary>

@@ -2,11 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using SSJJ.Model.Entity.Ext;
 using SSJJ.Render;
 using DG.Tweening;
 using SSJJ.Battle;
-using SSJJ.Control.Actions;
 using SSJJ.Utility;
 using Loader;
 

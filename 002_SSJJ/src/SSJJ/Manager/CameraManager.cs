@@ -3,7 +3,6 @@ using SSJJ.Model;
 using BSPLib.Trace;
 using BSPLib.Math;
 using SSJJ.Trace;
-using SSJJ.Math;
 using SSJJ.Utility;
 
 namespace SSJJ.Manager

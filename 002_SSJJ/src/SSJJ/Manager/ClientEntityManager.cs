@@ -5,7 +5,6 @@ using SSJJ.Model.Entity;
 using SSJJ.Model.Weapon;
 using SSJJ.Model;
 using SSJJ.Model.Entity.Client;
-using SSJJ.Model.Config;
 using BSPLib.Trace;
 using SSJJ.WizzardEngineLibraryCommon;
 using BSPLib.Math;

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using SSJJ.Plugin;
 using SSJJ.Model.Weapon;
 using SSJJ.Common;
 using SSJJ.Channel;

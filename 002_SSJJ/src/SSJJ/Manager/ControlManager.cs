@@ -3,7 +3,6 @@ using SSJJ.Control;
 using SSJJ.Model;
 using UnityEngine;
 using SSJJ.Common;
-using SSJJ.Common.Popup;
 using Loader;
 
 namespace SSJJ.Manager

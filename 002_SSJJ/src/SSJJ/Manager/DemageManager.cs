@@ -5,7 +5,6 @@ using UnityEngine;
 using SSJJ.Model.Entity;
 using DG.Tweening;
 using SSJJ.Battle;
-using SSJJ.Model.Perfab;
 using SSJJ.Utility;
 
 namespace SSJJ.Manager

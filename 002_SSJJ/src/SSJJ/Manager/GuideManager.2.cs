@@ -1,7 +1,4 @@
 using UnityEngine;
-using SSJJ.Model.Resource;
-using SSJJ.Model.Pve;
-using SSJJ.Model.ConfigData;
 using SSJJ.UI;
 using SSJJ.Util;
 using SSJJ.Network;

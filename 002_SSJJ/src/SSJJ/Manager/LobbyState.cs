@@ -1,20 +1,13 @@
 using UnityEngine;
 using SSJJ.Server;
-using SSJJ.Data.Pb;
+using SSJJ.Data;
 using SSJJ.Model;
-using SSJJ.Model.ConfigData;
 using SSJJ.Packet;
 using SSJJ.UI;
 using SSJJ.Network;
-using SSJJ.Network.Packets.Lobby;
 using SSJJ;
 using SSJJ.Event;
 using SSJJ.Lobby;
-using SSJJ.Model.Resource;
-using SSJJ.Model.Pve;
-using SSJJ.Model.Race;
-using SSJJ.Network.Packets;
-using SSJJ.Event.Data;
 using SSJJ.Sound;
 using SSJJ.Battle;
 

@@ -1,5 +1,4 @@
 using System;
-using SSJJ.Manager.Network;
 using SSJJ.Model;
 using SSJJ.Model.Constants;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using Loader;
-using SSJJ.Loader;
 using SSJJ.Model.Entity;
 using SSJJ.Render;
 using UnityEngine;

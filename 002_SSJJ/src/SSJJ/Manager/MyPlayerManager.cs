@@ -15,7 +15,6 @@ using SSJJ.Utility;
 using BSPLib.Model;
 using System.Collections.Generic;
 using SSJJ.Data;
-using SSJJ.Battle.Comm;
 
 namespace SSJJ.Manager
 {

@@ -5,11 +5,9 @@ using SSJJ.Model.Entity;
 using SSJJ.Model;
 using SSJJ.Battle;
 using SSJJ.Model.Move;
-using Pathfinding.Serialization.JsonFx;
 using System;
 using LitJson;
 using System.Text;
-using SSJJ.Framework;
 using DG.Tweening;
 using UnityEngine.UI;
 

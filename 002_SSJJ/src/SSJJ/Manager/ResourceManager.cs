@@ -1,12 +1,9 @@
 using Loader;
-using NetMessage;
 using ShareEnum;
 using SSJJ.Battle;
 using SSJJ.Model.Entity;
-using SSJJ.Model.Role;
 using SSJJ.Model.Weapon;
 using SSJJ.Sound;
-using SSJJ.UI.Window;
 using SSJJ.Utility;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using SSJJ.Utility;
-using ShareEnum;
 using SSJJ.Render;
 using SSJJ.Model.Entity;
 

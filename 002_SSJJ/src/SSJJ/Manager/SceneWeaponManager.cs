@@ -8,8 +8,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using ShareEnum;
-using NetMessage;
 using SSJJ.Battle;
 
 namespace SSJJ.Manager

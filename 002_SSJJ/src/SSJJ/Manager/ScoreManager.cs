@@ -1,7 +1,5 @@
 using SSJJ.Battle;
-using SSJJ.Model.Role;
 using SSJJ.Sound;
-using SSJJ.UI.Window;
 using UnityEngine;
 
 namespace SSJJ.Manager

@@ -6,10 +6,6 @@ using SSJJ.Data;
 using SSJJ.Model.Entity;
 using SSJJ.Model.Entity.Client;
 using SSJJ.Utility;
-using SSJJ.Data.Util;
-using SSJJ.Model.Scene;
-using SSJJ.Model.Enum;
-using SSJJ.Data.PlayerSaveData;
 
 namespace SSJJ.Manager
 {

@@ -2,7 +2,6 @@ using System;
 using SSJJ.Battle;
 using SSJJ.Model;
 using SSJJ.Model.Entity;
-using SSJJ.Model.SkillPropNS;
 using SSJJ.Model.Weapon;
 using SSJJ.Utility;
 using UnityEngine;

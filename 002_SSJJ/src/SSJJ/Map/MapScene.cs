@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using Loader;
-using SSJJ.Data3;
+using SSJJ.Data;
 using SSJJ.Util;
 using SSJJ.Login;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Snail.Proto;
 using SSJJ.Manager;
 using SSJJ.Model;
 using SSJJ.Model.Entity;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using SSJJ.Manager;
 using SSJJ.Model;
-using TableLoader;
 using Loader;
 
 namespace SSJJ.Model

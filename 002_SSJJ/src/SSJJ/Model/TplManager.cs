@@ -1,11 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using SSJJ.Lobby;
-using SimpleJSON;
-using SSJJ.Com.Data;
-using SSJJ.Data3;
+using SSJJ.Data;
 using System;
-using SSJJ.Gift;
 using SSJJ.Channel;
 using SSJJ.Util;
 

@@ -1,12 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Model.Item;
 using SSJJ.Model.Constants;
 using SSJJ.Manager;
 using UnityEngine;
 using System.Security.Cryptography;
-using Pathfinding.Ionic.Zip;
 using System.Text;
 namespace SSJJ.Model
 {

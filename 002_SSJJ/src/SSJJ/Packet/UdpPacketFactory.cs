@@ -1,10 +1,8 @@
 using System;
 using System.Linq;
-using Pathfinding.Serialization.JsonFx;
 using System.Collections.Generic;
 using System.Text;
 using SSJJ.Data;
-using SSJJ.IO;
 using System.Collections;
 using System.IO;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SSJJ.Logic.Entity;
 
 namespace SSJJ.Pve
 {

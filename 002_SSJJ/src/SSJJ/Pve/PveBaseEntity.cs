@@ -9,7 +9,6 @@ using SSJJ.Model;
 using SSJJ.Model.Move;
 using SSJJ.Model.Weapon;
 using SSJJ.Util;
-using SSJJ.Logic.Entity;
 using SSJJ.Utility;
 using SSJJ.Battle;
 using Pathfinding;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using SSJJ.Logic.Entity;
 using SSJJ.Model;
 using SSJJ.Model.Constants;
 using SSJJ.Battle;

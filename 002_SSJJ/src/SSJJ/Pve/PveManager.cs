@@ -1,9 +1,6 @@
 using SSJJ.Battle;
-using SSJJ.Character.Part;
 using SSJJ.Data.GameDatas.Xml;
 using SSJJ.Event;
-using SSJJ.Event.Central;
-using SSJJ.Item;
 using SSJJ.Login;
 using SSJJ.Lobby;
 using SSJJ.Manager;
@@ -15,7 +12,6 @@ using BSPLib.Math;
 using BSPLib.Model;
 using BSPLib.Trace;
 using SSJJ.WizzardEngineLibraryCommon;
-using SSJJ.WizzardEngineLibraryCommon.NestedTypes.Animation;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -3,11 +3,9 @@ using UnityEngine;
 using SSJJ.Util;
 using SSJJ.Model.Weapon;
 using SSJJ.Model;
-using SSJJ.Collections;
 using SSJJ.Battle;
 using SSJJ.Manager;
 using SSJJ.Data.GameDatas.Xml;
-using SSJJ.Logic.Entity;
 using SSJJ.Utility;
 using Pathfinding;
 

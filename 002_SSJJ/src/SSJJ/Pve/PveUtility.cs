@@ -1,20 +1,11 @@
 using SSJJ.Model;
 using SSJJ.Model.Constants;
 using SSJJ.Model.Entity;
-using SSJJ.Model.Event;
-using SSJJ.Model.Settings;
 using SSJJ.Model.Weapon;
 using SSJJ.Render;
-using SSJJ.Magic;
-using SSJJ.View.Login;
-using SSJJ.View.Marquee;
 using System;
-using SSJJ.View;
 using BSPLib.Model;
 using BSPLib.Math;
-using SSJJ.Network.Single;
-using SSJJ.Render.UI;
-using SSJJ.View.Package;
 using UnityEngine;
 
 namespace SSJJ.Pve

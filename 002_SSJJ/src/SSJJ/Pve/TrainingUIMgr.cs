@@ -2,9 +2,6 @@ using UnityEngine;
 using SSJJ.Model;
 using SSJJ.Model.Constants;
 using SSJJ.Model.Entity;
-using SSJJ.Model.Event;
-using SSJJ.Model.Package;
-using SSJJ.Model.Settings;
 using SSJJ.Model.Weapon;
 using SSJJ.Manager;
 using SSJJ.Battle;
@@ -12,11 +9,6 @@ using SSJJ.Render;
 using SSJJ.Event;
 using SSJJ.Pve;
 using SSJJ.Render.FX;
-using SSJJ.Render.UI;
-using SSJJ.View;
-using SSJJ.View.Activity;
-using SSJJ.View.Chat;
-using SSJJ.View.Package;
 
 namespace SSJJ.Pve
 {

@@ -5,7 +5,6 @@ using SSJJ.Event;
 using SSJJ.Manager;
 using SSJJ.Model;
 using SSJJ.Model.Constants;
-using SSJJ.Model.Dto;
 using SSJJ.Model.Entity;
 using SSJJ.Model.Weapon;
 using SSJJ.Sound;

@@ -1,12 +1,10 @@
 using Loader;
 using SSJJ.Battle;
 using SSJJ.Manager;
-using SSJJ.Math;
 using SSJJ.Model;
 using SSJJ.Model.Entity;
 using SSJJ.Model.Entity.Client;
 using SSJJ.Model.Move;
-using SSJJ.Model.PlayerData;
 using SSJJ.Model.Weapon;
 using SSJJ.Render;
 using SSJJ.Render.FX;

@@ -6,14 +6,8 @@ using SSJJ.Utility;
 using SSJJ.Battle;
 using SSJJ.Manager;
 using SSJJ.Model.Entity;
-using SSJJ.Const;
-using SSJJ.Attribute;
-using SSJJ.Design;
 using SSJJ.Model;
-using GUIFramework;
 using UnityEngine.UI;
-using SSJJ.Loader;
-using LuaInterface;
 
 namespace SSJJ.Render
 {

@@ -8,7 +8,6 @@ using SSJJ.Utility;
 using SSJJ.Model;
 using SSJJ.Animation;
 using SSJJ.Model.Weapon;
-using SSJJ.Model.Effect;
 using SSJJ.Battle;
 using SSJJ.Manager;
 using SSJJ.Loading;
@@ -18,7 +17,6 @@ using SSJJ.Login;
 using DG.Tweening;
 using Loader;
 using SSJJ.Network;
-using SSJJ.Network.Packet;
 
 namespace SSJJ.Render
 {

@@ -8,7 +8,6 @@ using SSJJ.Packet;
 using SSJJ.Packet.AmfData;
 using SSJJ.Packet.Handler;
 using UnityEngine;
-using SSJJ.Asset;
 using SSJJ.Util;
 using System.Collections;
 using System.Threading;

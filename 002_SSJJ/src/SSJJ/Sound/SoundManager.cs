@@ -7,7 +7,6 @@ using SSJJ.Model.Weapon;
 using SSJJ.Manager;
 using Loader;
 using SSJJ;
-using SSJJ.Model.GameEvent;
 using SSJJ.Utility;
 using SSJJ.Model.Entity;
 using SSJJ.Render;
@@ -19,7 +18,7 @@ namespace SSJJ.Sound
 	/// <summary>
 	/// 音乐管理器.
 	/// </summary>
-	public class SoundManager
+	public partial class SoundManager
 	{
 		private static Hashtable characterFireAudio = new Hashtable();
 		private static Hashtable characterSecFireAudio = new Hashtable();

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using SSJJ.LorvotoEngineLibraryCommon;
+using SSJJ.WizzardEngineLibraryCommon;
 using SSJJ.Model.Entity;
 using SSJJ.Model.Move;
 using BSPLib.Math;

@@ -2,9 +2,7 @@ using System;
 using SSJJ.Manager;
 using SSJJ.Model;
 using UnityEngine;
-using BSPLib.Entity;
 using BSPLib.Math;
-using BSPLib.World;
 using BSPLib.Trace;
 using Vector3 = UnityEngine.Vector3;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SSJJ.Foundation;
 using SSJJ.Model;
 using SSJJ.Model.Entity;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Collections;
-using SSJJ.Foundation;
 using SSJJ.Model;
 using Loader;
 using Loader.Model;

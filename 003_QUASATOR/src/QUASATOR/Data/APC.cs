@@ -1,6 +1,6 @@
 using System.Xml.Serialization;
 using ProtoBuf;
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
   [ProtoContract(Name=@"APC")]
   public class APC : IExtensible

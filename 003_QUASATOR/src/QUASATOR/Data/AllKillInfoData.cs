@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using ProtoBuf;
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
   [ProtoContract(Name=@"AllKillInfoData")]
   public class AllKillInfoData : IExtensible

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using ProtoBuf;
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
   [ProtoContract(Name=@"BaseWeaponData")]
   public class BaseWeaponData : IExtensible

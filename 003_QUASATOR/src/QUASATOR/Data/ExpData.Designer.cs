@@ -1,4 +1,4 @@
-namespace QUASATOR.Data {
+namespace SSJJ.Data {
     using ProtoBuf;
     
     

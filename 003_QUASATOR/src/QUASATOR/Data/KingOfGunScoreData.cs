@@ -1,5 +1,5 @@
 #pragma warning disable CS1591, CS0612, CS3021, IDE1006
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
 
     [global::ProtoBuf.ProtoContract(Name = @"KingOfGunScoreData")]

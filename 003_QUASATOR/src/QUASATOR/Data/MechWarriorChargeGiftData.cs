@@ -1,5 +1,6 @@
 #pragma warning disable CS1591, CS0612, CS3021, IDE1006
-namespace QUASATOR.Data
+using QUASATOR = SSJJ;
+namespace SSJJ.Data
 {
 
     [global::ProtoBuf.ProtoContract(Name = @"MechWarriorChargeGiftData")]

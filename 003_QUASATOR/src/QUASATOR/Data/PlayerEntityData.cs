@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using ProtoBuf;
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
 	/// <summary>
 	/// Wire contract for one player's state. Field numbers in each ProtoMember attribute are the

@@ -1,4 +1,4 @@
-namespace QUASATOR.Data {
+namespace SSJJ.Data {
     /// <summary>
     /// Wire contract for one player's state. The number in each ProtoMember is the field's identity
     /// on the wire, and the property name is not. Changing a number, or giving a number a new

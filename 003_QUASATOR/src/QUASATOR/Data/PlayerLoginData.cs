@@ -3,7 +3,7 @@ using System.Xml.Serialization;
 
 
 #pragma warning disable CS1591, CS0612, CS3021, IDE1006
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
     /// <summary>
     /// Join message. Fields 1 to 3 are required; fields 4 to 8 are optional and go on the wire only

@@ -2,7 +2,7 @@ using ProtoBuf;
 using System.Xml.Serialization;
 
 #pragma warning disable CS1591, CS0612, CS3021, IDE1006
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
     /// <summary>
     /// Leave message. Every field is optional, even the id, so a sender can give only what it knows

@@ -2,7 +2,7 @@ using ProtoBuf;
 using System.Xml.Serialization;
 
 #pragma warning disable CS1591, CS0612, CS3021, IDE1006
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
     /// <summary>
     /// Per-player snapshot. Only the id is required, so a sender can send just the fields that

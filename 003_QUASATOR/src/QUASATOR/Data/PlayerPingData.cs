@@ -2,7 +2,7 @@ using ProtoBuf;
 using System.Xml.Serialization;
 
 #pragma warning disable CS1591, CS0612, CS3021, IDE1006
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
     /// <summary>
     /// Latency report. Both fields are required, so every message carries both, and an input that

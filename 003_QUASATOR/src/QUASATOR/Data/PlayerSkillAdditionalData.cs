@@ -1,7 +1,7 @@
 using System.Xml.Serialization;
 using ProtoBuf;
 
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
     /// <summary>
     /// Skill bonus message. Every field is optional and kept in a nullable backing field, so "not

@@ -2,7 +2,7 @@ using System;
 using System.Xml.Serialization;
 using ProtoBuf;
 
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
     /// <summary>
     /// Progress event with type, time and player. Each field is optional on the wire, with its set

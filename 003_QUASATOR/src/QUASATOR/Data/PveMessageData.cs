@@ -2,7 +2,7 @@ using System;
 using System.Xml.Serialization;
 using ProtoBuf;
 
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
     /// <summary>
     /// Co-op message covering waves, levels, weapons and players. All eight fields are optional,

@@ -1,7 +1,7 @@
 using System.Xml.Serialization;
 using ProtoBuf;
 
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
     /// <summary>
     /// Co-op kill statistics. The three counters are optional, so 0 and absent stay distinct

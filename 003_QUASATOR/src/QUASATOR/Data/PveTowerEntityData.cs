@@ -1,6 +1,6 @@
 using ProtoBuf;
 
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
     /// <summary>
     /// A tower's state on the wire. Only id is required. Every other field is written only while

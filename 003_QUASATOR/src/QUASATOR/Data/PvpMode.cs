@@ -1,6 +1,6 @@
 using ProtoBuf;
 
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
     /// <summary>
     /// Kill statistics for player-versus-player play. All three counters are optional and are sent

@@ -6,7 +6,7 @@
 //     the code is regenerated.
 // </auto-generated>
 //------------------------------------------------------------------------------
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
     using ProtoBuf;
     using System;

@@ -1,4 +1,5 @@
-namespace QUASATOR.Data {
+using QUASATOR = SSJJ;
+namespace SSJJ.Data {
   /// <summary><code>ProtoContract()</code></summary>
   [global::ProtoBuf.ProtoContract(Name=@"GrenadeExplosionEventEntityData")]
   public class GrenadeExplosionEventEntityData : global::ProtoBuf.IExtensible {

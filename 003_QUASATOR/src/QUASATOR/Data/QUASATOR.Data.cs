@@ -1,5 +1,5 @@
 #pragma warning disable CS1591, CS0612, CS3021
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
     using global::System;
     using global::System.Collections.Generic;

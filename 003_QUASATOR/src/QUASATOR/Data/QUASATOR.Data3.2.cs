@@ -3,7 +3,7 @@ using global::System.IO;
 using global::System.ComponentModel;
 using global::System.Collections.Generic;
 
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
 /// <summary>
 /// This message carries a damage event. The event entity it belongs to is in field 1, and the

@@ -1,4 +1,4 @@
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
   /// <summary>
   /// Contract name and field numbers fix the wire format. A field number must never be reused or

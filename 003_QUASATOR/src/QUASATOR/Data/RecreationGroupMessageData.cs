@@ -1,7 +1,7 @@
 using ProtoBuf;
 using System;
 
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
     /// <summary>
     /// A group event notice. Which of the remaining fields matter depends on type, but the contract

@@ -1,6 +1,6 @@
 using ProtoBuf;
 
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
     /// <summary>
     /// A camera view reset. yaw is required, while pitch may be left out so the receiver keeps its

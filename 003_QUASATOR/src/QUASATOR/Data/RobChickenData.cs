@@ -2,7 +2,7 @@ using ProtoBuf;
 using System;
 using System.Collections.Generic;
 
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
     /// <summary>
     /// Results and updates for the chicken-grabbing mini game.

@@ -1,7 +1,7 @@
 using ProtoBuf;
 using System.Xml.Serialization;
 
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
 	/// <summary>
 	/// Room settings message. Each optional field is backed by a nullable so an explicit zero or

@@ -1,7 +1,7 @@
 using ProtoBuf;
 using System.Xml.Serialization;
 
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
 	/// <summary>
 	/// Scene pickup message: id plus optional type, position, name, radius, facing, team and level,

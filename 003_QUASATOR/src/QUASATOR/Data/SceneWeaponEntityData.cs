@@ -1,7 +1,7 @@
 using ProtoBuf;
 using System.Xml.Serialization;
 
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
 	/// <summary>
 	/// Dropped-weapon message. Its layout follows SceneBufEntityData, but tags 6 to 8 hold

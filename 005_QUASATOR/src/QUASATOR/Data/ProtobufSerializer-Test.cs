@@ -1,7 +1,8 @@
 using System;
 using ProtoBuf.Meta;
 
-namespace QUASATOR.Data
+using QUASATOR = SSJJ;
+namespace SSJJ.Data
 {
     public sealed partial class ProtobufSerializer: TypeModel
     {
@@ -89,14 +90,14 @@ namespace QUASATOR.Data
                 // The header for field 1 with varint wire type encodes as (1 << 3) | 0 = 8. For
                 // example, SoundId 300 is written as the bytes 0x08 0xAC 0x02. A negative int32 is
                 // sign-extended and takes ten bytes for the value.
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
                 ProtoBuf.ProtoWriter.WriteInt32(soundId, writer);
             }
             if (data.PlayerIdSpecified)
             {
                 int playerId = data.PlayerId;
                 // The header for field 2 as a varint is (2 << 3) | 0 = 16.
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
                 ProtoBuf.ProtoWriter.WriteInt32(playerId, writer);
             }
             if (data.IsWomanSpecified)
@@ -104,7 +105,7 @@ namespace QUASATOR.Data
                 bool isWoman = data.IsWoman;
                 // A boolean is a varint holding 0 or 1, so true becomes the two bytes 0x18 0x01
                 // (the field 3 header is 24).
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
                 ProtoBuf.ProtoWriter.WriteBoolean(isWoman, writer);
             }
             if (data.PlayerNameSpecified)
@@ -222,7 +223,7 @@ namespace QUASATOR.Data
             if (data.GetType() != typeof(TcpConnectionIDData))
                 ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(TcpConnectionIDData), data.GetType());
             int id = data.Id;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(id, writer);
             ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible)data, writer);
         }
@@ -281,13 +282,13 @@ namespace QUASATOR.Data
             if (data.SceneIdSpecified)
             {
                 int sceneId = data.SceneId;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
                 ProtoBuf.ProtoWriter.WriteInt32(sceneId, writer);
             }
             if (data.TeamIdSpecified)
             {
                 int teamId = data.TeamId;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
                 ProtoBuf.ProtoWriter.WriteInt32(teamId, writer);
             }
             if (data.WeaponsSpecified)
@@ -383,7 +384,7 @@ namespace QUASATOR.Data
             if (data.GetType() != typeof(TimeData))
                 ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(TimeData), data.GetType());
             int time = data.Time;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(time, writer);
             ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible)data, writer);
         }
@@ -439,7 +440,7 @@ namespace QUASATOR.Data
         {
             // The field header is written before the value is checked. When the default branch
             // throws, the header is already in the output.
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             switch (messageType)
             {
                 case (QUASATOR.Data.TowerDefenseMessageType)0:
@@ -740,7 +741,7 @@ namespace QUASATOR.Data
         /// Decodes a TowerDefenseMessageType from a varint. The incoming messageType argument is
         /// not used; the result comes only from the wire value.
         /// </summary>
-        private static QUASATOR.Data.TowerDefenseMessageType Read(global::QUASATOR.Data.TowerDefenseMessageType messageType, ProtoBuf.ProtoReader reader)
+        private static QUASATOR.Data.TowerDefenseMessageType Read(global::SSJJ.Data.TowerDefenseMessageType messageType, ProtoBuf.ProtoReader reader)
         {
             // Starts from the enum's zero value. That value is returned only when the wire value
             // is 0, because every other value outside the cases throws.
@@ -1069,13 +1070,13 @@ namespace QUASATOR.Data
             if (data.RangeSpecified)
             {
                 int range = data.Range;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
                 ProtoBuf.ProtoWriter.WriteInt32(range, writer);
             }
             if (data.TimeSpecified)
             {
                 int time = data.Time;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
                 ProtoBuf.ProtoWriter.WriteInt32(time, writer);
             }
             ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible)data, writer);
@@ -1173,7 +1174,7 @@ namespace QUASATOR.Data
             if (data.GetType() != typeof(UdpConnectionIDData))
                 ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(UdpConnectionIDData), data.GetType());
             int id = data.Id;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(id, writer);
             ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible)data, writer);
         }

@@ -1,4 +1,5 @@
-namespace QUASATOR.Data {
+using QUASATOR = SSJJ;
+namespace SSJJ.Data {
   using System;
   using System.Collections.Generic;
 
@@ -7,11 +8,11 @@ namespace QUASATOR.Data {
     /// Accepts only the exact PlayerBagData type. A subclass is rejected because this method would
     /// silently drop any fields the subclass adds.
     /// </summary>
-    private static void Write(global::QUASATOR.Data.PlayerBagData obj, global::ProtoBuf.ProtoWriter writer) {
-      if(((object)obj).GetType() != typeof(global::QUASATOR.Data.PlayerBagData))
-        global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::QUASATOR.Data.PlayerBagData), ((object)obj).GetType());
+    private static void Write(global::SSJJ.Data.PlayerBagData obj, global::ProtoBuf.ProtoWriter writer) {
+      if(((object)obj).GetType() != typeof(global::SSJJ.Data.PlayerBagData))
+        global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::SSJJ.Data.PlayerBagData), ((object)obj).GetType());
       int num;
-      global::QUASATOR.Data.BaseWeaponData val;
+      global::SSJJ.Data.BaseWeaponData val;
       global::ProtoBuf.SubItemToken token;
       // BagId has no Specified flag, so it is always written, even when it is 0.
       num = obj.BagId;
@@ -42,10 +43,10 @@ namespace QUASATOR.Data {
       }
       // A null list and an empty list both write nothing, so a reader cannot tell them apart.
       if (obj.BombWeapons != null) {
-        global::System.Collections.Generic.List<global::QUASATOR.Data.BaseWeaponData> items = obj.BombWeapons;
+        global::System.Collections.Generic.List<global::SSJJ.Data.BaseWeaponData> items = obj.BombWeapons;
         // The list is not packed. Each weapon gets its own field-5 header, and element order on
         // the wire follows list order.
-        foreach (global::QUASATOR.Data.BaseWeaponData item in items) {
+        foreach (global::SSJJ.Data.BaseWeaponData item in items) {
           global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.String, writer);
           token = global::ProtoBuf.ProtoWriter.StartSubItem(item, writer);
           Write(item, writer);
@@ -60,7 +61,7 @@ namespace QUASATOR.Data {
     /// Merges into obj when one is passed. Otherwise the instance is created on the first field, so
     /// a message with no fields still returns a new object (see the end of the method).
     /// </summary>
-    private static global::QUASATOR.Data.PlayerBagData Read(global::QUASATOR.Data.PlayerBagData obj, global::ProtoBuf.ProtoReader reader) {
+    private static global::SSJJ.Data.PlayerBagData Read(global::SSJJ.Data.PlayerBagData obj, global::ProtoBuf.ProtoReader reader) {
       int num;
       // ReadFieldHeader returns 0 at the end of the message or current sub-item, which ends the
       // loop.
@@ -70,36 +71,36 @@ namespace QUASATOR.Data {
           case 1:
             // NoteObject registers the new instance with the reader before its fields are filled.
             // It must come right after construction.
-            if (obj == null) { obj = new global::QUASATOR.Data.PlayerBagData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); }
+            if (obj == null) { obj = new global::SSJJ.Data.PlayerBagData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             obj.BagId = reader.ReadInt32();
             continue;
           case 2:
-            if (obj == null) { obj = new global::QUASATOR.Data.PlayerBagData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); }
+            if (obj == null) { obj = new global::SSJJ.Data.PlayerBagData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
             // Passing the existing FirstWeapon merges the incoming fields into it instead of
             // replacing it. The property is only assigned when the result is non-null.
-            global::QUASATOR.Data.BaseWeaponData baseWeaponData_FirstWeapon = Read(obj.FirstWeapon, reader);
+            global::SSJJ.Data.BaseWeaponData baseWeaponData_FirstWeapon = Read(obj.FirstWeapon, reader);
             global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
             if (baseWeaponData_FirstWeapon != null) obj.FirstWeapon = baseWeaponData_FirstWeapon;
             continue;
           case 3:
-            if (obj == null) { obj = new global::QUASATOR.Data.PlayerBagData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); }
+            if (obj == null) { obj = new global::SSJJ.Data.PlayerBagData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-            global::QUASATOR.Data.BaseWeaponData baseWeaponData_SecondaryWeapon = Read(obj.SecondaryWeapon, reader);
+            global::SSJJ.Data.BaseWeaponData baseWeaponData_SecondaryWeapon = Read(obj.SecondaryWeapon, reader);
             global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
             if (baseWeaponData_SecondaryWeapon != null) obj.SecondaryWeapon = baseWeaponData_SecondaryWeapon;
             continue;
           case 4:
-            if (obj == null) { obj = new global::QUASATOR.Data.PlayerBagData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); }
+            if (obj == null) { obj = new global::SSJJ.Data.PlayerBagData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-            global::QUASATOR.Data.BaseWeaponData baseWeaponData_MeleeWeapon = Read(obj.MeleeWeapon, reader);
+            global::SSJJ.Data.BaseWeaponData baseWeaponData_MeleeWeapon = Read(obj.MeleeWeapon, reader);
             global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
             if (baseWeaponData_MeleeWeapon != null) obj.MeleeWeapon = baseWeaponData_MeleeWeapon;
             continue;
           case 5:
-            if (obj == null) { obj = new global::QUASATOR.Data.PlayerBagData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); }
-            global::System.Collections.Generic.List<global::QUASATOR.Data.BaseWeaponData> bombWeapons = obj.BombWeapons;
-            if (bombWeapons == null) bombWeapons = new global::System.Collections.Generic.List<global::QUASATOR.Data.BaseWeaponData>();
+            if (obj == null) { obj = new global::SSJJ.Data.PlayerBagData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); }
+            global::System.Collections.Generic.List<global::SSJJ.Data.BaseWeaponData> bombWeapons = obj.BombWeapons;
+            if (bombWeapons == null) bombWeapons = new global::System.Collections.Generic.List<global::SSJJ.Data.BaseWeaponData>();
             // The field number is captured so the loop below consumes a run of consecutive field-5
             // entries in one pass.
             int field = reader.FieldNumber;
@@ -107,13 +108,13 @@ namespace QUASATOR.Data {
               token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
               // Each bomb weapon is read with null, so every list element is a fresh instance
               // rather than a merge into an existing one.
-              global::QUASATOR.Data.BaseWeaponData bombWeapon = Read((global::QUASATOR.Data.BaseWeaponData)null, reader);
+              global::SSJJ.Data.BaseWeaponData bombWeapon = Read((global::SSJJ.Data.BaseWeaponData)null, reader);
               global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
               bombWeapons.Add(bombWeapon);
             } while (reader.TryReadFieldHeader(field));
             continue;
           default:
-            if (obj == null) { obj = new global::QUASATOR.Data.PlayerBagData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); }
+            if (obj == null) { obj = new global::SSJJ.Data.PlayerBagData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             // Any field number not listed above is kept as extension data instead of failing, and
             // Write re-emits it.
             reader.AppendExtensionData(obj);
@@ -121,17 +122,17 @@ namespace QUASATOR.Data {
         }
       }
       // An empty message still yields a default instance, so callers never get null back.
-      if (obj == null) { obj = new global::QUASATOR.Data.PlayerBagData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); }
+      if (obj == null) { obj = new global::SSJJ.Data.PlayerBagData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); }
       return obj;
     }
     /// <summary>
     /// Same exact-type rule as the PlayerBagData writer. Field 1 holds the shared C4 weapon and
     /// field 2 holds the repeated bags.
     /// </summary>
-    private static void Write(global::QUASATOR.Data.PlayerBagListData obj, global::ProtoBuf.ProtoWriter writer) {
-      if(((object)obj).GetType() != typeof(global::QUASATOR.Data.PlayerBagListData))
-        global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::QUASATOR.Data.PlayerBagListData), ((object)obj).GetType());
-      global::QUASATOR.Data.BaseWeaponData val;
+    private static void Write(global::SSJJ.Data.PlayerBagListData obj, global::ProtoBuf.ProtoWriter writer) {
+      if(((object)obj).GetType() != typeof(global::SSJJ.Data.PlayerBagListData))
+        global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::SSJJ.Data.PlayerBagListData), ((object)obj).GetType());
+      global::SSJJ.Data.BaseWeaponData val;
       global::ProtoBuf.SubItemToken token;
       val = obj.C4Weapon;
       if (val != null) {
@@ -143,8 +144,8 @@ namespace QUASATOR.Data {
       // Each bag is its own length-prefixed field-2 entry. An empty or null list produces no
       // bytes.
       if (obj.Bags != null) {
-        global::System.Collections.Generic.List<global::QUASATOR.Data.PlayerBagData> items = obj.Bags;
-        foreach (global::QUASATOR.Data.PlayerBagData item in items) {
+        global::System.Collections.Generic.List<global::SSJJ.Data.PlayerBagData> items = obj.Bags;
+        foreach (global::SSJJ.Data.PlayerBagData item in items) {
           global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, writer);
           token = global::ProtoBuf.ProtoWriter.StartSubItem(item, writer);
           Write(item, writer);
@@ -153,40 +154,40 @@ namespace QUASATOR.Data {
       }
       global::ProtoBuf.ProtoWriter.AppendExtensionData(obj, writer);
     }
-    private static global::QUASATOR.Data.PlayerBagListData Read(global::QUASATOR.Data.PlayerBagListData obj, global::ProtoBuf.ProtoReader reader) {
+    private static global::SSJJ.Data.PlayerBagListData Read(global::SSJJ.Data.PlayerBagListData obj, global::ProtoBuf.ProtoReader reader) {
       int num;
       while ((num = reader.ReadFieldHeader()) > 0) {
         global::ProtoBuf.SubItemToken token;
         switch (num) {
           case 1:
-            if (obj == null) { obj = new global::QUASATOR.Data.PlayerBagListData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); }
+            if (obj == null) { obj = new global::SSJJ.Data.PlayerBagListData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
             // Merges into the existing C4Weapon when one is set, matching the weapon slots in
             // PlayerBagData.
-            global::QUASATOR.Data.BaseWeaponData baseWeaponData_C4Weapon = Read(obj.C4Weapon, reader);
+            global::SSJJ.Data.BaseWeaponData baseWeaponData_C4Weapon = Read(obj.C4Weapon, reader);
             global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
             if (baseWeaponData_C4Weapon != null) obj.C4Weapon = baseWeaponData_C4Weapon;
             continue;
           case 2:
-            if (obj == null) { obj = new global::QUASATOR.Data.PlayerBagListData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); }
-            global::System.Collections.Generic.List<global::QUASATOR.Data.PlayerBagData> bags = obj.Bags;
-            if (bags == null) bags = new global::System.Collections.Generic.List<global::QUASATOR.Data.PlayerBagData>();
+            if (obj == null) { obj = new global::SSJJ.Data.PlayerBagListData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); }
+            global::System.Collections.Generic.List<global::SSJJ.Data.PlayerBagData> bags = obj.Bags;
+            if (bags == null) bags = new global::System.Collections.Generic.List<global::SSJJ.Data.PlayerBagData>();
             int field = reader.FieldNumber;
             do {
               token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
               // Bags are always read into new instances, one per consecutive field-2 entry.
-              global::QUASATOR.Data.PlayerBagData bag = Read((global::QUASATOR.Data.PlayerBagData)null, reader);
+              global::SSJJ.Data.PlayerBagData bag = Read((global::SSJJ.Data.PlayerBagData)null, reader);
               global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
               bags.Add(bag);
             } while (reader.TryReadFieldHeader(field));
             continue;
           default:
-            if (obj == null) { obj = new global::QUASATOR.Data.PlayerBagListData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); }
+            if (obj == null) { obj = new global::SSJJ.Data.PlayerBagListData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             reader.AppendExtensionData(obj);
             continue;
         }
       }
-      if (obj == null) { obj = new global::QUASATOR.Data.PlayerBagListData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); }
+      if (obj == null) { obj = new global::SSJJ.Data.PlayerBagListData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); }
       return obj;
     }
     /// <summary>
@@ -194,9 +195,9 @@ namespace QUASATOR.Data {
     /// its Specified flag is set, so an unset field and a default value stay distinguishable on the
     /// wire.
     /// </summary>
-    private static void Write(global::QUASATOR.Data.PlayerEntityData obj, global::ProtoBuf.ProtoWriter writer) {
-      if(((object)obj).GetType() != typeof(global::QUASATOR.Data.PlayerEntityData))
-        global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::QUASATOR.Data.PlayerEntityData), ((object)obj).GetType());
+    private static void Write(global::SSJJ.Data.PlayerEntityData obj, global::ProtoBuf.ProtoWriter writer) {
+      if(((object)obj).GetType() != typeof(global::SSJJ.Data.PlayerEntityData))
+        global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::SSJJ.Data.PlayerEntityData), ((object)obj).GetType());
       int num;
       float val;
       // Id is unconditional and always costs at least two bytes: a one-byte tag plus a varint.
@@ -398,7 +399,7 @@ namespace QUASATOR.Data {
       }
       // Velocity is sent whenever it is non-null, independent of any flag, as a nested
       // length-prefixed message.
-      global::QUASATOR.Data.Vector3DData velocity;
+      global::SSJJ.Data.Vector3DData velocity;
       global::ProtoBuf.SubItemToken token;
       velocity = obj.Velocity;
       if (velocity != null) {

@@ -2,7 +2,7 @@ using System;
 using ProtoBuf;
 using ProtoBuf.Meta;
 
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
     public sealed partial class ProtobufSerializer : TypeModel
     {
@@ -848,7 +848,7 @@ namespace QUASATOR.Data
 
         /// <summary>
         /// ProgressData.Type is written by mapping each known ProgressType member to a fixed wire
-        /// number: CT_WIN=0, TR_WIN=1, PLANT=2, DISARM=3, TIME_UP=4. The wire number does not
+        /// number: ACTIVE=0, DEMOLITION=1, MERELIVEPLAYER=2, PLAYERRELIVEME=3, ADDSTARS=4. The wire number does not
         /// depend on the enum's underlying values, so reordering the enum does not change the
         /// format. Any other value goes to ThrowEnumException, so an undefined enum value is
         /// rejected rather than sent.
@@ -866,15 +866,15 @@ namespace QUASATOR.Data
                 // after its header has already gone to the writer.
                 ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 ProgressType progressType = type;
-                if (progressType != ProgressType.CT_WIN)
+                if (progressType != ProgressType.ACTIVE)
                 {
-                    if (progressType != ProgressType.TR_WIN)
+                    if (progressType != ProgressType.DEMOLITION)
                     {
-                        if (progressType != ProgressType.PLANT)
+                        if (progressType != ProgressType.MERELIVEPLAYER)
                         {
-                            if (progressType != ProgressType.DISARM)
+                            if (progressType != ProgressType.PLAYERRELIVEME)
                             {
-                                if (progressType != ProgressType.TIME_UP)
+                                if (progressType != ProgressType.ADDSTARS)
                                 {
                                     ProtoWriter.ThrowEnumException(writer, progressType);
                                 }
@@ -900,8 +900,8 @@ namespace QUASATOR.Data
                 }
                 else
                 {
-                        // The wire number for CT_WIN is 0. It is still written explicitly whenever
-                        // TypeSpecified is true, so a reader can tell "CT_WIN" from "no type".
+                        // The wire number for ACTIVE is 0. It is still written explicitly whenever
+                        // TypeSpecified is true, so a reader can tell "ACTIVE" from "no type".
                         ProtoWriter.WriteInt32(0, writer);
                 }
             }
@@ -963,27 +963,27 @@ namespace QUASATOR.Data
                                     }
                                     else
                                     {
-                                        type = ProgressType.TIME_UP;
+                                        type = ProgressType.ADDSTARS;
                                     }
                                 }
                                 else
                                 {
-                                    type = ProgressType.DISARM;
+                                    type = ProgressType.PLAYERRELIVEME;
                                 }
                             }
                             else
                             {
-                                type = ProgressType.PLANT;
+                                type = ProgressType.MERELIVEPLAYER;
                             }
                         }
                         else
                         {
-                            type = ProgressType.TR_WIN;
+                            type = ProgressType.DEMOLITION;
                         }
                     }
                     else
                     {
-                        type = ProgressType.CT_WIN;
+                        type = ProgressType.ACTIVE;
                     }
                     // data is always non-null here, because the field-1 branch creates it before
                     // reading the value.
@@ -1048,15 +1048,15 @@ namespace QUASATOR.Data
         private static void Write(ProgressType value, ProtoWriter writer)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-            if(value != ProgressType.CT_WIN)
+            if(value != ProgressType.ACTIVE)
             {
-                if (value != ProgressType.TR_WIN)
+                if (value != ProgressType.DEMOLITION)
                 {
-                    if (value != ProgressType.PLANT)
+                    if (value != ProgressType.MERELIVEPLAYER)
                     {
-                        if (value != ProgressType.DISARM)
+                        if (value != ProgressType.PLAYERRELIVEME)
                         {
-                            if (value != ProgressType.TIME_UP)
+                            if (value != ProgressType.ADDSTARS)
                             {
                                 // Only the five listed members can be written. Anything else, such
                                 // as a value cast from an int, is rejected here.
@@ -1112,27 +1112,27 @@ namespace QUASATOR.Data
                             }
                             else
                             {
-                                result = ProgressType.TIME_UP;
+                                result = ProgressType.ADDSTARS;
                             }
                         }
                         else
                         {
-                            result = ProgressType.DISARM;
+                            result = ProgressType.PLAYERRELIVEME;
                         }
                     }
                     else
                     {
-                        result = ProgressType.PLANT;
+                        result = ProgressType.MERELIVEPLAYER;
                     }
                 }
                 else
                 {
-                    result = ProgressType.TR_WIN;
+                    result = ProgressType.DEMOLITION;
                 }
             }
             else
             {
-                result = ProgressType.CT_WIN;
+                result = ProgressType.ACTIVE;
             }
             return result;
         }

@@ -1,7 +1,8 @@
 using System;
 using ProtoBuf.Meta;
 
-namespace QUASATOR.Data {
+using QUASATOR = SSJJ;
+namespace SSJJ.Data {
     public sealed partial class ProtobufSerializer : TypeModel {
         /// <summary>
         /// Field 1 (Id) is always written; every other field is written only when its specified
@@ -17,7 +18,7 @@ namespace QUASATOR.Data {
                 // RaceType has no specified flag, so it is always written, even when zero. A zero
                 // costs two bytes: header 0x08 (field 1 << 3 | Varint 0), then 0x00.
                 var tmp = instance.RaceType;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                 // A negative int32 is sign-extended to 64 bits on the wire and takes 10 bytes,
                 // plus the header byte.
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
@@ -25,61 +26,61 @@ namespace QUASATOR.Data {
             if (instance.SceneIdSpecified)
             {
                 var tmp = instance.SceneId;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             if (instance.WinConditionSpecified)
             {
                 var tmp = instance.WinCondition;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             if (instance.WinScoreSpecified)
             {
                 var tmp = instance.WinScore;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             if (instance.SubRaceTypeSpecified)
             {
                 var tmp = instance.SubRaceType;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             if (instance.SectionTimeSpecified)
             {
                 var tmp = instance.SectionTime;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             if (instance.ReLiveTimeSpecified)
             {
                 var tmp = instance.ReLiveTime;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             if (instance.IsPromiseSpecified)
             {
                 var tmp = instance.IsPromise;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteBoolean(tmp, dest);
             }
             if (instance.PlayerNumSpecified)
             {
                 var tmp = instance.PlayerNum;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             if (instance.IsMatchSpecified)
             {
                 var tmp = instance.IsMatch;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteBoolean(tmp, dest);
             }
             if (instance.PveLevelSpecified)
             {
                 var tmp = instance.PveLevel;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             // Unknown fields captured by Read are written back after the known ones. This lets
@@ -211,13 +212,13 @@ namespace QUASATOR.Data {
             {
                 // Id has no specified flag and is written even when zero.
                 var tmp = instance.Id;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             if (instance.ETypeSpecified)
             {
                 var tmp = instance.EType;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             if (instance.XSpecified)
@@ -268,13 +269,13 @@ namespace QUASATOR.Data {
             if (instance.TeamSpecified)
             {
                 var tmp = instance.Team;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             if (instance.LvSpecified)
             {
                 var tmp = instance.Lv;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             global::ProtoBuf.ProtoWriter.AppendExtensionData(instance, dest);
@@ -398,13 +399,13 @@ namespace QUASATOR.Data {
             if (instance.GetType() != typeof(QUASATOR.Data.SceneWeaponEntityData)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(QUASATOR.Data.SceneWeaponEntityData), instance.GetType());
             {
                 var tmp = instance.Id;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             if (instance.ETypeSpecified)
             {
                 var tmp = instance.EType;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             if (instance.XSpecified)
@@ -445,7 +446,7 @@ namespace QUASATOR.Data {
             if (instance.WeaponTypeSpecified)
             {
                 var tmp = instance.WeaponType;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             global::ProtoBuf.ProtoWriter.AppendExtensionData(instance, dest);
@@ -566,7 +567,7 @@ namespace QUASATOR.Data {
                 var tmp = instance.Headshot;
                 // Field numbers here go 1, 3, 4, 5. A field 2 arriving on read is not mapped and
                 // falls to the default case, where it is kept as extension data.
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
                 // A bool is a one-byte varint, 0 or 1, so this field costs 2 bytes with its
                 // header.
                 global::ProtoBuf.ProtoWriter.WriteBoolean(tmp, dest);
@@ -574,13 +575,13 @@ namespace QUASATOR.Data {
             if (instance.DamageAddSpecified)
             {
                 var tmp = instance.DamageAdd;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteBoolean(tmp, dest);
             }
             if (instance.DamageSpecified)
             {
                 var tmp = instance.Damage;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             global::ProtoBuf.ProtoWriter.AppendExtensionData(instance, dest);
@@ -653,19 +654,19 @@ namespace QUASATOR.Data {
             return instance;
         }
         /// <summary>
-        /// Wire values are mapped explicitly: Bloodbar is 0 and HpBar is 1, independent of the
+        /// Wire values are mapped explicitly: TOWER is 0 and BOSS is 1, independent of the
         /// enum's own numbers. Any other value throws instead of writing an unknown number. The
         /// field header is written here, before the value.
         /// </summary>
         private static void Write(QUASATOR.Data.ShowHpType instance, global::ProtoBuf.ProtoWriter dest)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             switch (instance)
             {
-                case QUASATOR.Data.ShowHpType.Bloodbar:
+                case QUASATOR.Data.ShowHpType.TOWER:
                     global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                     break;
-                case QUASATOR.Data.ShowHpType.HpBar:
+                case QUASATOR.Data.ShowHpType.BOSS:
                     global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                     break;
                 default:
@@ -683,10 +684,10 @@ namespace QUASATOR.Data {
             switch (token)
             {
                 case 0:
-                    result = QUASATOR.Data.ShowHpType.Bloodbar;
+                    result = QUASATOR.Data.ShowHpType.TOWER;
                     break;
                 case 1:
-                    result = QUASATOR.Data.ShowHpType.HpBar;
+                    result = QUASATOR.Data.ShowHpType.BOSS;
                     break;
                 default:
                     source.ThrowEnumException(typeof(QUASATOR.Data.ShowHpType), token);
@@ -705,7 +706,7 @@ namespace QUASATOR.Data {
             if (instance.LvSpecified)
             {
                 var tmp = instance.Lv;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             if (instance.SkillNameSpecified)
@@ -776,31 +777,31 @@ namespace QUASATOR.Data {
             if (instance.IdSpecified)
             {
                 var tmp = instance.Id;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             if (instance.SkillNameSpecified)
             {
                 var tmp = instance.SkillName;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             if (instance.CdTimeSpecified)
             {
                 var tmp = instance.CdTime;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             if (instance.TypeSpecified)
             {
                 var tmp = instance.Type;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             if (instance.RemoveSpecified)
             {
                 var tmp = instance.Remove;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
                 // A bool becomes a varint 0 or 1, so a specified false is still written as two
                 // bytes.
                 global::ProtoBuf.ProtoWriter.WriteBoolean(tmp, dest);
@@ -808,13 +809,13 @@ namespace QUASATOR.Data {
             if (instance.CurrentCdTimeSpecified)
             {
                 var tmp = instance.CurrentCdTime;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             if (instance.NeedMpSpecified)
             {
                 var tmp = instance.NeedMp;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             // Lv is field 8 in this type but field 1 in SkillData. Field numbers must be checked
@@ -822,7 +823,7 @@ namespace QUASATOR.Data {
             if (instance.LvSpecified)
             {
                 var tmp = instance.Lv;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             global::ProtoBuf.ProtoWriter.AppendExtensionData(instance, dest);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using global::ProtoBuf;
 using global::ProtoBuf.Meta;
 
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
     public sealed partial class ProtobufSerializer : TypeModel
     {

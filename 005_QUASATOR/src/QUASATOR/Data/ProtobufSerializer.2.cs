@@ -1,4 +1,5 @@
-namespace QUASATOR.Data
+using QUASATOR = SSJJ;
+namespace SSJJ.Data
 {
     using System;
     using ProtoBuf;
@@ -141,301 +142,301 @@ namespace QUASATOR.Data
                 // decimal. Every number is below 128, so the value always fits in one varint byte.
                 switch (type)
                 {
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_AddAllBioAttri:
+                    case QUASATOR.Data.BioMessageType.AMMUNITIONREFRESH:
                         ProtoWriter.WriteInt32(0, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_AddOneBioAttri:
+                    case QUASATOR.Data.BioMessageType.CHANGEHERO:
                         ProtoWriter.WriteInt32(1, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_SubOneBioAttri:
+                    case QUASATOR.Data.BioMessageType.HEROKILL:
                         ProtoWriter.WriteInt32(2, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_AddBioCom:
+                    case QUASATOR.Data.BioMessageType.RESURRECTION:
                         ProtoWriter.WriteInt32(3, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_AddBioPanel:
+                    case QUASATOR.Data.BioMessageType.USEALLWEAPON:
                         ProtoWriter.WriteInt32(4, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_SubBioCom:
+                    case QUASATOR.Data.BioMessageType.USESKILL:
                         ProtoWriter.WriteInt32(5, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_ConfirmAddBioCom:
+                    case QUASATOR.Data.BioMessageType.WEAPONKILL:
                         ProtoWriter.WriteInt32(6, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_LoadBioCom:
+                    case QUASATOR.Data.BioMessageType.KILLHERO:
                         ProtoWriter.WriteInt32(7, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_SwapBioCom:
+                    case QUASATOR.Data.BioMessageType.SUCCESSFULINFECTION:
                         ProtoWriter.WriteInt32(8, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_ConformTallyBioPanel:
+                    case QUASATOR.Data.BioMessageType.DAMAGE1000:
                         ProtoWriter.WriteInt32(9, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_LockBioCom:
+                    case QUASATOR.Data.BioMessageType.DAMAGE1500:
                         ProtoWriter.WriteInt32(10, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_ConfirmInfectGene:
+                    case QUASATOR.Data.BioMessageType.DAMAGE1800:
                         ProtoWriter.WriteInt32(11, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_RejectInfectGene:
+                    case QUASATOR.Data.BioMessageType.DAMAGE2000:
                         ProtoWriter.WriteInt32(12, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_ConfirmBiochemicalAttrPoint:
+                    case QUASATOR.Data.BioMessageType.DAMAGE3000:
                         ProtoWriter.WriteInt32(13, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_ConfirmBuySoulWithCoin:
+                    case QUASATOR.Data.BioMessageType.DAMAGE4000:
                         ProtoWriter.WriteInt32(14, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_ConfirmBuySoulWithCouponNum:
+                    case QUASATOR.Data.BioMessageType.KILLBIO:
                         ProtoWriter.WriteInt32(15, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_ConfirmBuyGene:
+                    case QUASATOR.Data.BioMessageType.CHANGFAILED:
                         // 0x10 is 16, which follows ConfirmBuySoulWithCouponNum at 15.
                         ProtoWriter.WriteInt32(0x10, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBioAttri:
+                    case QUASATOR.Data.BioMessageType.GETVIRUSY:
                         ProtoWriter.WriteInt32(0x11, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBioComs:
+                    case QUASATOR.Data.BioMessageType.USEINGDEATHCALLSKILL:
                         ProtoWriter.WriteInt32(0x12, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateTryBioComs:
+                    case QUASATOR.Data.BioMessageType.DEATHCALLOVER:
                         ProtoWriter.WriteInt32(0x13, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBioPanel:
+                    case QUASATOR.Data.BioMessageType.DESTROYPROTECTIVECOVER:
                         // Decimal 20 sits between 0x13 (19) and 0x15 (21).
                         ProtoWriter.WriteInt32(20, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBioGene:
+                    case QUASATOR.Data.BioMessageType.DOUNCHANGED:
                         ProtoWriter.WriteInt32(0x15, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBioSoul:
+                    case QUASATOR.Data.BioMessageType.HUMANITYCHANGED:
                         ProtoWriter.WriteInt32(0x16, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBiochemicalAttrUsePoint:
+                    case QUASATOR.Data.BioMessageType.DEATHCHANGED:
                         ProtoWriter.WriteInt32(0x17, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBioChoice:
+                    case QUASATOR.Data.BioMessageType.SELFDEATHCHANGED:
                         ProtoWriter.WriteInt32(0x18, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBioMonster:
+                    case QUASATOR.Data.BioMessageType.DEATHMAX:
                         ProtoWriter.WriteInt32(0x19, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_ReplyTimeAddPoint:
+                    case QUASATOR.Data.BioMessageType.SKILLNOTARGET:
                         ProtoWriter.WriteInt32(0x1a, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBioSimulation20:
+                    case QUASATOR.Data.BioMessageType.CHANGEDEATH:
                         ProtoWriter.WriteInt32(0x1b, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateSoul:
+                    case QUASATOR.Data.BioMessageType.WARRANTDECELERATE:
                         ProtoWriter.WriteInt32(0x1c, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateStatus:
+                    case QUASATOR.Data.BioMessageType.DISARM:
                         ProtoWriter.WriteInt32(0x1d, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateHumanAsAge:
+                    case QUASATOR.Data.BioMessageType.KNIFEKILL:
                         ProtoWriter.WriteInt32(30, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateMouseAsGrowth:
+                    case QUASATOR.Data.BioMessageType.INSANEFULINFECTION:
                         ProtoWriter.WriteInt32(0x1f, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBioLogPoint:
+                    case QUASATOR.Data.BioMessageType.CHANGEDHUMANITY:
                         ProtoWriter.WriteInt32(0x20, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdatePhysicalIndex:
+                    case QUASATOR.Data.BioMessageType.WAITULTIMATETIMECOMEON:
                         ProtoWriter.WriteInt32(0x21, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UploadBiochemicalBest:
+                    case QUASATOR.Data.BioMessageType.ULTIMATETIMECOMEON:
                         ProtoWriter.WriteInt32(0x22, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_NewMaxBiochemicalBest:
+                    case QUASATOR.Data.BioMessageType.PLAYERINVINCIBLE:
                         ProtoWriter.WriteInt32(0x23, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBiochemicalRank:
+                    case QUASATOR.Data.BioMessageType.USEDOUNCALL:
                         ProtoWriter.WriteInt32(0x24, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_ReplyBiochemicalRank:
+                    case QUASATOR.Data.BioMessageType.NEARLEADER:
                         ProtoWriter.WriteInt32(0x25, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBiochemicalBattleTemper:
+                    case QUASATOR.Data.BioMessageType.LEADERFULINFECTIONFAIL:
                         ProtoWriter.WriteInt32(0x26, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBiochemicalBattleCom:
+                    case QUASATOR.Data.BioMessageType.LEADER:
                         ProtoWriter.WriteInt32(0x27, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UploadBiochemicalBattleInfo:
+                    case QUASATOR.Data.BioMessageType.HUMANITYCALL:
                         ProtoWriter.WriteInt32(0x28, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateCharacterFragmentInfo:
+                    case QUASATOR.Data.BioMessageType.HUMANITYBECALL:
                         ProtoWriter.WriteInt32(0x29, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateAccoutFragmentInfo:
+                    case QUASATOR.Data.BioMessageType.DOUNRELIVE:
                         ProtoWriter.WriteInt32(0x2a, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateCurSoulbackFrame:
+                    case QUASATOR.Data.BioMessageType.DOUNFULINFECTIONFAIL:
                         ProtoWriter.WriteInt32(0x2b, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateGameLogic:
+                    case QUASATOR.Data.BioMessageType.BEDOUNCALL:
                         ProtoWriter.WriteInt32(0x2c, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBioGameLogic:
+                    case QUASATOR.Data.BioMessageType.SUPERHUMANITY:
                         ProtoWriter.WriteInt32(0x2d, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateTUTORIAL:
+                    case QUASATOR.Data.BioMessageType.HERODEBUT:
                         ProtoWriter.WriteInt32(0x2e, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBioSlotAttri:
+                    case QUASATOR.Data.BioMessageType.NOHERODEBUT:
                         ProtoWriter.WriteInt32(0x2f, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBioSummonAttri:
+                    case QUASATOR.Data.BioMessageType.USEINGDOUNCALL:
                         ProtoWriter.WriteInt32(0x30, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdatePetAreaInfo:
+                    case QUASATOR.Data.BioMessageType.BEVIRUSMISSILE:
                         ProtoWriter.WriteInt32(0x31, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdatePetCage:
+                    case QUASATOR.Data.BioMessageType.BEACCELERATE:
                         ProtoWriter.WriteInt32(50, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateResetCount:
+                    case QUASATOR.Data.BioMessageType.SOULLINK:
                         ProtoWriter.WriteInt32(0x33, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateIndiffAttri:
+                    case QUASATOR.Data.BioMessageType.BEVIRUSMOISTURE:
                         ProtoWriter.WriteInt32(0x34, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBiochemicalCodeData:
+                    case QUASATOR.Data.BioMessageType.CHANGEDOUN:
                         ProtoWriter.WriteInt32(0x35, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateUsedBiochemicalCodeIdList:
+                    case QUASATOR.Data.BioMessageType.CHANGEHEROOVER:
                         ProtoWriter.WriteInt32(0x36, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBiochemicalGlobalRank:
+                    case QUASATOR.Data.BioMessageType.DOUNLV2:
                         ProtoWriter.WriteInt32(0x37, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBiochemicalFriendRank:
+                    case QUASATOR.Data.BioMessageType.HAVESHIELD:
                         ProtoWriter.WriteInt32(0x38, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBiochemicalTitle:
+                    case QUASATOR.Data.BioMessageType.HUMANITYLY1:
                         ProtoWriter.WriteInt32(0x39, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateTitleGenes:
+                    case QUASATOR.Data.BioMessageType.NOSOULLINK:
                         ProtoWriter.WriteInt32(0x3a, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBuyTitleGenes:
+                    case QUASATOR.Data.BioMessageType.ONLV2:
                         ProtoWriter.WriteInt32(0x3b, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateChemCountDay:
+                    case QUASATOR.Data.BioMessageType.PETRIFIEDLV2:
                         ProtoWriter.WriteInt32(60, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateDailyFreeCount:
+                    case QUASATOR.Data.BioMessageType.PHANTOMLV2:
                         ProtoWriter.WriteInt32(0x3d, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBattleComList:
+                    case QUASATOR.Data.BioMessageType.SELFPARASITIC:
                         ProtoWriter.WriteInt32(0x3e, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBiosimBattleState:
+                    case QUASATOR.Data.BioMessageType.SOULLINK1:
                         ProtoWriter.WriteInt32(0x3f, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBlocks:
+                    case QUASATOR.Data.BioMessageType.SOULLINK2:
                         ProtoWriter.WriteInt32(0x40, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBlockDamage:
+                    case QUASATOR.Data.BioMessageType.TWINELV2:
                         ProtoWriter.WriteInt32(0x41, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBlockTimeout:
+                    case QUASATOR.Data.BioMessageType.USESKILLTOPLAYER:
                         ProtoWriter.WriteInt32(0x42, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateTrainEnemyInfo:
+                    case QUASATOR.Data.BioMessageType.HAVEPHANTOM:
                         ProtoWriter.WriteInt32(0x43, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UploadBiosim8080Info:
+                    case QUASATOR.Data.BioMessageType.BEPARASITIC:
                         ProtoWriter.WriteInt32(0x44, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UploadBiosim8080BattleInfo:
+                    case QUASATOR.Data.BioMessageType.BEWILDFIRE:
                         ProtoWriter.WriteInt32(0x45, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_NewMaxBiosim8080Score:
+                    case QUASATOR.Data.BioMessageType.NOTPARASITIC:
                         ProtoWriter.WriteInt32(70, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateRank_Biosim8080:
+                    case QUASATOR.Data.BioMessageType.DEATHLV2:
                         ProtoWriter.WriteInt32(0x47, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBuyCountBiosim8080:
+                    case QUASATOR.Data.BioMessageType.HUMANITYLY2:
                         ProtoWriter.WriteInt32(0x48, dest);
                         break;
 
-                    case QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBonusKey:
+                    case QUASATOR.Data.BioMessageType.WAITPLAYER:
                         ProtoWriter.WriteInt32(0x49, dest);
                         break;
 
@@ -510,299 +511,299 @@ namespace QUASATOR.Data
                     switch (num2)
                     {
                         case 0:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_AddAllBioAttri;
+                            type = QUASATOR.Data.BioMessageType.AMMUNITIONREFRESH;
                             break;
 
                         case 1:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_AddOneBioAttri;
+                            type = QUASATOR.Data.BioMessageType.CHANGEHERO;
                             break;
 
                         case 2:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_SubOneBioAttri;
+                            type = QUASATOR.Data.BioMessageType.HEROKILL;
                             break;
 
                         case 3:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_AddBioCom;
+                            type = QUASATOR.Data.BioMessageType.RESURRECTION;
                             break;
 
                         case 4:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_AddBioPanel;
+                            type = QUASATOR.Data.BioMessageType.USEALLWEAPON;
                             break;
 
                         case 5:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_SubBioCom;
+                            type = QUASATOR.Data.BioMessageType.USESKILL;
                             break;
 
                         case 6:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_ConfirmAddBioCom;
+                            type = QUASATOR.Data.BioMessageType.WEAPONKILL;
                             break;
 
                         case 7:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_LoadBioCom;
+                            type = QUASATOR.Data.BioMessageType.KILLHERO;
                             break;
 
                         case 8:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_SwapBioCom;
+                            type = QUASATOR.Data.BioMessageType.SUCCESSFULINFECTION;
                             break;
 
                         case 9:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_ConformTallyBioPanel;
+                            type = QUASATOR.Data.BioMessageType.DAMAGE1000;
                             break;
 
                         case 10:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_LockBioCom;
+                            type = QUASATOR.Data.BioMessageType.DAMAGE1500;
                             break;
 
                         case 11:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_ConfirmInfectGene;
+                            type = QUASATOR.Data.BioMessageType.DAMAGE1800;
                             break;
 
                         case 12:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_RejectInfectGene;
+                            type = QUASATOR.Data.BioMessageType.DAMAGE2000;
                             break;
 
                         case 13:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_ConfirmBiochemicalAttrPoint;
+                            type = QUASATOR.Data.BioMessageType.DAMAGE3000;
                             break;
 
                         case 14:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_ConfirmBuySoulWithCoin;
+                            type = QUASATOR.Data.BioMessageType.DAMAGE4000;
                             break;
 
                         case 15:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_ConfirmBuySoulWithCouponNum;
+                            type = QUASATOR.Data.BioMessageType.KILLBIO;
                             break;
 
                         case 0x10:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_ConfirmBuyGene;
+                            type = QUASATOR.Data.BioMessageType.CHANGFAILED;
                             break;
 
                         case 0x11:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBioAttri;
+                            type = QUASATOR.Data.BioMessageType.GETVIRUSY;
                             break;
 
                         case 0x12:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBioComs;
+                            type = QUASATOR.Data.BioMessageType.USEINGDEATHCALLSKILL;
                             break;
 
                         case 0x13:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateTryBioComs;
+                            type = QUASATOR.Data.BioMessageType.DEATHCALLOVER;
                             break;
 
                         case 20:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBioPanel;
+                            type = QUASATOR.Data.BioMessageType.DESTROYPROTECTIVECOVER;
                             break;
 
                         case 0x15:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBioGene;
+                            type = QUASATOR.Data.BioMessageType.DOUNCHANGED;
                             break;
 
                         case 0x16:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBioSoul;
+                            type = QUASATOR.Data.BioMessageType.HUMANITYCHANGED;
                             break;
 
                         case 0x17:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBiochemicalAttrUsePoint;
+                            type = QUASATOR.Data.BioMessageType.DEATHCHANGED;
                             break;
 
                         case 0x18:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBioChoice;
+                            type = QUASATOR.Data.BioMessageType.SELFDEATHCHANGED;
                             break;
 
                         case 0x19:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBioMonster;
+                            type = QUASATOR.Data.BioMessageType.DEATHMAX;
                             break;
 
                         case 0x1a:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_ReplyTimeAddPoint;
+                            type = QUASATOR.Data.BioMessageType.SKILLNOTARGET;
                             break;
 
                         case 0x1b:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBioSimulation20;
+                            type = QUASATOR.Data.BioMessageType.CHANGEDEATH;
                             break;
 
                         case 0x1c:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateSoul;
+                            type = QUASATOR.Data.BioMessageType.WARRANTDECELERATE;
                             break;
 
                         case 0x1d:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateStatus;
+                            type = QUASATOR.Data.BioMessageType.DISARM;
                             break;
 
                         case 30:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateHumanAsAge;
+                            type = QUASATOR.Data.BioMessageType.KNIFEKILL;
                             break;
 
                         case 0x1f:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateMouseAsGrowth;
+                            type = QUASATOR.Data.BioMessageType.INSANEFULINFECTION;
                             break;
 
                         case 0x20:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBioLogPoint;
+                            type = QUASATOR.Data.BioMessageType.CHANGEDHUMANITY;
                             break;
 
                         case 0x21:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdatePhysicalIndex;
+                            type = QUASATOR.Data.BioMessageType.WAITULTIMATETIMECOMEON;
                             break;
 
                         case 0x22:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UploadBiochemicalBest;
+                            type = QUASATOR.Data.BioMessageType.ULTIMATETIMECOMEON;
                             break;
 
                         case 0x23:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_NewMaxBiochemicalBest;
+                            type = QUASATOR.Data.BioMessageType.PLAYERINVINCIBLE;
                             break;
 
                         case 0x24:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBiochemicalRank;
+                            type = QUASATOR.Data.BioMessageType.USEDOUNCALL;
                             break;
 
                         case 0x25:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_ReplyBiochemicalRank;
+                            type = QUASATOR.Data.BioMessageType.NEARLEADER;
                             break;
 
                         case 0x26:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBiochemicalBattleTemper;
+                            type = QUASATOR.Data.BioMessageType.LEADERFULINFECTIONFAIL;
                             break;
 
                         case 0x27:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBiochemicalBattleCom;
+                            type = QUASATOR.Data.BioMessageType.LEADER;
                             break;
 
                         case 0x28:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UploadBiochemicalBattleInfo;
+                            type = QUASATOR.Data.BioMessageType.HUMANITYCALL;
                             break;
 
                         case 0x29:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateCharacterFragmentInfo;
+                            type = QUASATOR.Data.BioMessageType.HUMANITYBECALL;
                             break;
 
                         case 0x2a:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateAccoutFragmentInfo;
+                            type = QUASATOR.Data.BioMessageType.DOUNRELIVE;
                             break;
 
                         case 0x2b:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateCurSoulbackFrame;
+                            type = QUASATOR.Data.BioMessageType.DOUNFULINFECTIONFAIL;
                             break;
 
                         case 0x2c:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateGameLogic;
+                            type = QUASATOR.Data.BioMessageType.BEDOUNCALL;
                             break;
 
                         case 0x2d:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBioGameLogic;
+                            type = QUASATOR.Data.BioMessageType.SUPERHUMANITY;
                             break;
 
                         case 0x2e:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateTUTORIAL;
+                            type = QUASATOR.Data.BioMessageType.HERODEBUT;
                             break;
 
                         case 0x2f:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBioSlotAttri;
+                            type = QUASATOR.Data.BioMessageType.NOHERODEBUT;
                             break;
 
                         case 0x30:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBioSummonAttri;
+                            type = QUASATOR.Data.BioMessageType.USEINGDOUNCALL;
                             break;
 
                         case 0x31:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdatePetAreaInfo;
+                            type = QUASATOR.Data.BioMessageType.BEVIRUSMISSILE;
                             break;
 
                         case 50:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdatePetCage;
+                            type = QUASATOR.Data.BioMessageType.BEACCELERATE;
                             break;
 
                         case 0x33:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateResetCount;
+                            type = QUASATOR.Data.BioMessageType.SOULLINK;
                             break;
 
                         case 0x34:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateIndiffAttri;
+                            type = QUASATOR.Data.BioMessageType.BEVIRUSMOISTURE;
                             break;
 
                         case 0x35:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBiochemicalCodeData;
+                            type = QUASATOR.Data.BioMessageType.CHANGEDOUN;
                             break;
 
                         case 0x36:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateUsedBiochemicalCodeIdList;
+                            type = QUASATOR.Data.BioMessageType.CHANGEHEROOVER;
                             break;
 
                         case 0x37:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBiochemicalGlobalRank;
+                            type = QUASATOR.Data.BioMessageType.DOUNLV2;
                             break;
 
                         case 0x38:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBiochemicalFriendRank;
+                            type = QUASATOR.Data.BioMessageType.HAVESHIELD;
                             break;
 
                         case 0x39:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBiochemicalTitle;
+                            type = QUASATOR.Data.BioMessageType.HUMANITYLY1;
                             break;
 
                         case 0x3a:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateTitleGenes;
+                            type = QUASATOR.Data.BioMessageType.NOSOULLINK;
                             break;
 
                         case 0x3b:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBuyTitleGenes;
+                            type = QUASATOR.Data.BioMessageType.ONLV2;
                             break;
 
                         case 60:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateChemCountDay;
+                            type = QUASATOR.Data.BioMessageType.PETRIFIEDLV2;
                             break;
 
                         case 0x3d:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateDailyFreeCount;
+                            type = QUASATOR.Data.BioMessageType.PHANTOMLV2;
                             break;
 
                         case 0x3e:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBattleComList;
+                            type = QUASATOR.Data.BioMessageType.SELFPARASITIC;
                             break;
 
                         case 0x3f:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBiosimBattleState;
+                            type = QUASATOR.Data.BioMessageType.SOULLINK1;
                             break;
 
                         case 0x40:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBlocks;
+                            type = QUASATOR.Data.BioMessageType.SOULLINK2;
                             break;
 
                         case 0x41:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBlockDamage;
+                            type = QUASATOR.Data.BioMessageType.TWINELV2;
                             break;
 
                         case 0x42:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBlockTimeout;
+                            type = QUASATOR.Data.BioMessageType.USESKILLTOPLAYER;
                             break;
 
                         case 0x43:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateTrainEnemyInfo;
+                            type = QUASATOR.Data.BioMessageType.HAVEPHANTOM;
                             break;
 
                         case 0x44:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UploadBiosim8080Info;
+                            type = QUASATOR.Data.BioMessageType.BEPARASITIC;
                             break;
 
                         case 0x45:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UploadBiosim8080BattleInfo;
+                            type = QUASATOR.Data.BioMessageType.BEWILDFIRE;
                             break;
 
                         case 70:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_NewMaxBiosim8080Score;
+                            type = QUASATOR.Data.BioMessageType.NOTPARASITIC;
                             break;
 
                         case 0x47:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateRank_Biosim8080;
+                            type = QUASATOR.Data.BioMessageType.DEATHLV2;
                             break;
 
                         case 0x48:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBuyCountBiosim8080;
+                            type = QUASATOR.Data.BioMessageType.HUMANITYLY2;
                             break;
 
                         case 0x49:
-                            type = QUASATOR.Data.BioMessageType.bC_MESSAGE_UpdateBonusKey;
+                            type = QUASATOR.Data.BioMessageType.WAITPLAYER;
                             break;
 
                         default:

@@ -1,6 +1,7 @@
 using System;
 using ProtoBuf.Meta;
-namespace QUASATOR.Data
+using QUASATOR = SSJJ;
+namespace SSJJ.Data
 {
     public sealed partial class ProtobufSerializer : global::ProtoBuf.Meta.TypeModel
     {
@@ -25,59 +26,59 @@ namespace QUASATOR.Data
                         // with the reader before its fields are filled.
                         if (value == null) { value = new QUASATOR.Data.C4MessageData(); ProtoBuf.ProtoReader.NoteObject(value, source); }
                         // Wire numbers are fixed per member, not taken from the enum's own values.
-                        // For example, Fire is 3, so a Fire type is sent as tag byte 8 ((1 << 3) |
+                        // For example, FINDC4INA is 3, so a FINDC4INA type is sent as tag byte 8 ((1 << 3) |
                         // varint) followed by 3. Renumbering breaks peers, and adding a member
                         // needs a case here and in both Write/Read pairs.
                         int rawValue = source.ReadInt32();
                         switch (rawValue)
                         {
                             case 0:
-                                __type__ = QUASATOR.Data.C4MessageType.Circle;
+                                __type__ = QUASATOR.Data.C4MessageType.FALLING;
                                 break;
                             case 1:
-                                __type__ = QUASATOR.Data.C4MessageType.Connect;
+                                __type__ = QUASATOR.Data.C4MessageType.PICKUP;
                                 break;
                             case 2:
-                                __type__ = QUASATOR.Data.C4MessageType.DisConnect;
+                                __type__ = QUASATOR.Data.C4MessageType.ACTIVE;
                                 break;
                             case 3:
-                                __type__ = QUASATOR.Data.C4MessageType.Fire;
+                                __type__ = QUASATOR.Data.C4MessageType.FINDC4INA;
                                 break;
                             case 4:
-                                __type__ = QUASATOR.Data.C4MessageType.GameStart;
+                                __type__ = QUASATOR.Data.C4MessageType.FINDC4INB;
                                 break;
                             case 5:
-                                __type__ = QUASATOR.Data.C4MessageType.GetRed;
+                                __type__ = QUASATOR.Data.C4MessageType.SINGLEDWINNING;
                                 break;
                             case 6:
-                                __type__ = QUASATOR.Data.C4MessageType.Login;
+                                __type__ = QUASATOR.Data.C4MessageType.AMULTIWIN;
                                 break;
                             case 7:
-                                __type__ = QUASATOR.Data.C4MessageType.LoseRed;
+                                __type__ = QUASATOR.Data.C4MessageType.DEMOLITIONSUCCESS;
                                 break;
                             case 8:
-                                __type__ = QUASATOR.Data.C4MessageType.Move;
+                                __type__ = QUASATOR.Data.C4MessageType.DOWNECHANGEGHOSRKING;
                                 break;
                             case 9:
-                                __type__ = QUASATOR.Data.C4MessageType.Nick;
+                                __type__ = QUASATOR.Data.C4MessageType.CHANGEGHOSRKING;
                                 break;
                             case 10:
-                                __type__ = QUASATOR.Data.C4MessageType.NoReadyTime;
+                                __type__ = QUASATOR.Data.C4MessageType.GHOSTKINGSTATE;
                                 break;
                             case 11:
-                                __type__ = QUASATOR.Data.C4MessageType.Ready;
+                                __type__ = QUASATOR.Data.C4MessageType.NEWGHOSTKING;
                                 break;
                             case 12:
-                                __type__ = QUASATOR.Data.C4MessageType.stop;
+                                __type__ = QUASATOR.Data.C4MessageType.KILLGHOSTKING;
                                 break;
                             case 13:
-                                __type__ = QUASATOR.Data.C4MessageType.TimeMsg;
+                                __type__ = QUASATOR.Data.C4MessageType.NOMONEY;
                                 break;
                             case 14:
-                                __type__ = QUASATOR.Data.C4MessageType.Message;
+                                __type__ = QUASATOR.Data.C4MessageType.HAVELUCKYWEAPON;
                                 break;
                             case 15:
-                                __type__ = QUASATOR.Data.C4MessageType.Damage;
+                                __type__ = QUASATOR.Data.C4MessageType.HAVEEQUIPMENT;
                                 break;
                             default:
                                 // An unknown code throws instead of being stored, so a newer
@@ -138,52 +139,52 @@ namespace QUASATOR.Data
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
             switch (value)
             {
-                case QUASATOR.Data.C4MessageType.Circle:
+                case QUASATOR.Data.C4MessageType.FALLING:
                     ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                     break;
-                case QUASATOR.Data.C4MessageType.Connect:
+                case QUASATOR.Data.C4MessageType.PICKUP:
                     ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                     break;
-                case QUASATOR.Data.C4MessageType.DisConnect:
+                case QUASATOR.Data.C4MessageType.ACTIVE:
                     ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                     break;
-                case QUASATOR.Data.C4MessageType.Fire:
+                case QUASATOR.Data.C4MessageType.FINDC4INA:
                     ProtoBuf.ProtoWriter.WriteInt32(3, dest);
                     break;
-                case QUASATOR.Data.C4MessageType.GameStart:
+                case QUASATOR.Data.C4MessageType.FINDC4INB:
                     ProtoBuf.ProtoWriter.WriteInt32(4, dest);
                     break;
-                case QUASATOR.Data.C4MessageType.GetRed:
+                case QUASATOR.Data.C4MessageType.SINGLEDWINNING:
                     ProtoBuf.ProtoWriter.WriteInt32(5, dest);
                     break;
-                case QUASATOR.Data.C4MessageType.Login:
+                case QUASATOR.Data.C4MessageType.AMULTIWIN:
                     ProtoBuf.ProtoWriter.WriteInt32(6, dest);
                     break;
-                case QUASATOR.Data.C4MessageType.LoseRed:
+                case QUASATOR.Data.C4MessageType.DEMOLITIONSUCCESS:
                     ProtoBuf.ProtoWriter.WriteInt32(7, dest);
                     break;
-                case QUASATOR.Data.C4MessageType.Move:
+                case QUASATOR.Data.C4MessageType.DOWNECHANGEGHOSRKING:
                     ProtoBuf.ProtoWriter.WriteInt32(8, dest);
                     break;
-                case QUASATOR.Data.C4MessageType.Nick:
+                case QUASATOR.Data.C4MessageType.CHANGEGHOSRKING:
                     ProtoBuf.ProtoWriter.WriteInt32(9, dest);
                     break;
-                case QUASATOR.Data.C4MessageType.NoReadyTime:
+                case QUASATOR.Data.C4MessageType.GHOSTKINGSTATE:
                     ProtoBuf.ProtoWriter.WriteInt32(10, dest);
                     break;
-                case QUASATOR.Data.C4MessageType.Ready:
+                case QUASATOR.Data.C4MessageType.NEWGHOSTKING:
                     ProtoBuf.ProtoWriter.WriteInt32(11, dest);
                     break;
-                case QUASATOR.Data.C4MessageType.stop:
+                case QUASATOR.Data.C4MessageType.KILLGHOSTKING:
                     ProtoBuf.ProtoWriter.WriteInt32(12, dest);
                     break;
-                case QUASATOR.Data.C4MessageType.TimeMsg:
+                case QUASATOR.Data.C4MessageType.NOMONEY:
                     ProtoBuf.ProtoWriter.WriteInt32(13, dest);
                     break;
-                case QUASATOR.Data.C4MessageType.Message:
+                case QUASATOR.Data.C4MessageType.HAVELUCKYWEAPON:
                     ProtoBuf.ProtoWriter.WriteInt32(14, dest);
                     break;
-                case QUASATOR.Data.C4MessageType.Damage:
+                case QUASATOR.Data.C4MessageType.HAVEEQUIPMENT:
                     ProtoBuf.ProtoWriter.WriteInt32(15, dest);
                     break;
                 default:
@@ -202,52 +203,52 @@ namespace QUASATOR.Data
             switch (rawValue)
             {
                 case 0:
-                    result = QUASATOR.Data.C4MessageType.Circle;
+                    result = QUASATOR.Data.C4MessageType.FALLING;
                     break;
                 case 1:
-                    result = QUASATOR.Data.C4MessageType.Connect;
+                    result = QUASATOR.Data.C4MessageType.PICKUP;
                     break;
                 case 2:
-                    result = QUASATOR.Data.C4MessageType.DisConnect;
+                    result = QUASATOR.Data.C4MessageType.ACTIVE;
                     break;
                 case 3:
-                    result = QUASATOR.Data.C4MessageType.Fire;
+                    result = QUASATOR.Data.C4MessageType.FINDC4INA;
                     break;
                 case 4:
-                    result = QUASATOR.Data.C4MessageType.GameStart;
+                    result = QUASATOR.Data.C4MessageType.FINDC4INB;
                     break;
                 case 5:
-                    result = QUASATOR.Data.C4MessageType.GetRed;
+                    result = QUASATOR.Data.C4MessageType.SINGLEDWINNING;
                     break;
                 case 6:
-                    result = QUASATOR.Data.C4MessageType.Login;
+                    result = QUASATOR.Data.C4MessageType.AMULTIWIN;
                     break;
                 case 7:
-                    result = QUASATOR.Data.C4MessageType.LoseRed;
+                    result = QUASATOR.Data.C4MessageType.DEMOLITIONSUCCESS;
                     break;
                 case 8:
-                    result = QUASATOR.Data.C4MessageType.Move;
+                    result = QUASATOR.Data.C4MessageType.DOWNECHANGEGHOSRKING;
                     break;
                 case 9:
-                    result = QUASATOR.Data.C4MessageType.Nick;
+                    result = QUASATOR.Data.C4MessageType.CHANGEGHOSRKING;
                     break;
                 case 10:
-                    result = QUASATOR.Data.C4MessageType.NoReadyTime;
+                    result = QUASATOR.Data.C4MessageType.GHOSTKINGSTATE;
                     break;
                 case 11:
-                    result = QUASATOR.Data.C4MessageType.Ready;
+                    result = QUASATOR.Data.C4MessageType.NEWGHOSTKING;
                     break;
                 case 12:
-                    result = QUASATOR.Data.C4MessageType.stop;
+                    result = QUASATOR.Data.C4MessageType.KILLGHOSTKING;
                     break;
                 case 13:
-                    result = QUASATOR.Data.C4MessageType.TimeMsg;
+                    result = QUASATOR.Data.C4MessageType.NOMONEY;
                     break;
                 case 14:
-                    result = QUASATOR.Data.C4MessageType.Message;
+                    result = QUASATOR.Data.C4MessageType.HAVELUCKYWEAPON;
                     break;
                 case 15:
-                    result = QUASATOR.Data.C4MessageType.Damage;
+                    result = QUASATOR.Data.C4MessageType.HAVEEQUIPMENT;
                     break;
                 default:
                     source.ThrowEnumException(typeof(QUASATOR.Data.C4MessageType), rawValue);
@@ -355,10 +356,10 @@ namespace QUASATOR.Data
             // A null list writes nothing, and so does an empty one. Each entry becomes its own
             // field-1 record rather than a packed block, which is what the reading side's loop
             // expects.
-            System.Collections.Generic.List<global::QUASATOR.Data.DamageData> list = value.List;
+            System.Collections.Generic.List<global::SSJJ.Data.DamageData> list = value.List;
             if (list != null)
             {
-                foreach (global::QUASATOR.Data.DamageData fieldValue in list)
+                foreach (global::SSJJ.Data.DamageData fieldValue in list)
                 {
                     ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, dest);
                     // The sub-item token lets the writer emit the length prefix for the nested
@@ -366,7 +367,7 @@ namespace QUASATOR.Data
                     ProtoBuf.SubItemToken fieldToken = ProtoBuf.ProtoWriter.StartSubItem(fieldValue, dest);
                     Write(fieldValue, dest);
                     ProtoBuf.ProtoWriter.EndSubItem(fieldToken, dest);
-                }   // end of foreach (global::QUASATOR.Data.DamageData fieldValue in list)
+                }   // end of foreach (global::SSJJ.Data.DamageData fieldValue in list)
             }   // end of if (list != null)
             ProtoBuf.ProtoWriter.AppendExtensionData(value, dest);
         }
@@ -483,7 +484,7 @@ namespace QUASATOR.Data
             return value;
         }
         /// <summary>
-        /// Writes only non-default fields, so the wire size tracks how much is set. A Circle type,
+        /// Writes only non-default fields, so the wire size tracks how much is set. A RELIVEPLAYERE type,
         /// a null or empty name, a zero int and a 0f float are all left out. -0f compares equal to
         /// 0f, so it is also left out and its sign is lost.
         /// </summary>
@@ -494,48 +495,48 @@ namespace QUASATOR.Data
                 ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(QUASATOR.Data.DeathMatchMessageData), value.GetType());
             }
             QUASATOR.Data.DeathMatchMessageType typeHolder = value.type;
-            // Circle is the zero value and is never written. A reader that sees no field 1 keeps
-            // its own value for type, so Circle must stay the enum's default.
-            if (typeHolder != QUASATOR.Data.DeathMatchMessageType.Circle)
+            // RELIVEPLAYERE is the zero value and is never written. A reader that sees no field 1 keeps
+            // its own value for type, so RELIVEPLAYERE must stay the enum's default.
+            if (typeHolder != QUASATOR.Data.DeathMatchMessageType.RELIVEPLAYER_E)
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 switch (typeHolder)
                 {
-                    case QUASATOR.Data.DeathMatchMessageType.Circle:
+                    case QUASATOR.Data.DeathMatchMessageType.RELIVEPLAYER_E:
                         ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                         break;
-                    case QUASATOR.Data.DeathMatchMessageType.Connect:
+                    case QUASATOR.Data.DeathMatchMessageType.RELIVE_FRIEND:
                         ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                         break;
-                    case QUASATOR.Data.DeathMatchMessageType.DisConnect:
+                    case QUASATOR.Data.DeathMatchMessageType.RELIVE_SELF:
                         ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                         break;
-                    case QUASATOR.Data.DeathMatchMessageType.Fire:
+                    case QUASATOR.Data.DeathMatchMessageType.PLAYER_IS_RELIVEING:
                         ProtoBuf.ProtoWriter.WriteInt32(3, dest);
                         break;
-                    case QUASATOR.Data.DeathMatchMessageType.GameStart:
+                    case QUASATOR.Data.DeathMatchMessageType.NO_PLAYER_RELIVE_YOU:
                         ProtoBuf.ProtoWriter.WriteInt32(4, dest);
                         break;
-                    case QUASATOR.Data.DeathMatchMessageType.GetRed:
+                    case QUASATOR.Data.DeathMatchMessageType.LIMIT_RELIVE:
                         ProtoBuf.ProtoWriter.WriteInt32(5, dest);
                         break;
-                    case QUASATOR.Data.DeathMatchMessageType.Login:
+                    case QUASATOR.Data.DeathMatchMessageType.RELIVE_PLAYER:
                         ProtoBuf.ProtoWriter.WriteInt32(6, dest);
                         break;
-                    case QUASATOR.Data.DeathMatchMessageType.LoseRed:
+                    case QUASATOR.Data.DeathMatchMessageType.SEND_HELP:
                         ProtoBuf.ProtoWriter.WriteInt32(7, dest);
                         break;
-                    case QUASATOR.Data.DeathMatchMessageType.Move:
+                    case QUASATOR.Data.DeathMatchMessageType.CANCEL_HELP:
                         ProtoBuf.ProtoWriter.WriteInt32(8, dest);
                         break;
-                    case QUASATOR.Data.DeathMatchMessageType.Nick:
+                    case QUASATOR.Data.DeathMatchMessageType.RELIVE_SOUND:
                         ProtoBuf.ProtoWriter.WriteInt32(9, dest);
                         break;
                     default:
                         ProtoBuf.ProtoWriter.ThrowEnumException(dest, typeHolder);
                         break;
                 }   // end of switch (typeHolder)
-            }   // end of if (typeHolder != global::QUASATOR.Data.DeathMatchMessageType.Circle)
+            }   // end of if (typeHolder != global::SSJJ.Data.DeathMatchMessageType.RELIVEPLAYER_E)
             string playerNameHolder = value.playerName;
             // Both null and empty names are omitted, so the peer cannot tell an empty name from no
             // name.
@@ -595,7 +596,7 @@ namespace QUASATOR.Data
         /// <summary>
         /// Fills the given instance if one is passed, else creates one at the first field. Fields
         /// missing from the stream are left as they are, which matters because Write drops default
-        /// values. A stream that writes Circle, empty names or zero numbers therefore sends
+        /// values. A stream that writes RELIVEPLAYERE, empty names or zero numbers therefore sends
         /// nothing, and the result keeps whatever the instance already held.
         /// </summary>
         static QUASATOR.Data.DeathMatchMessageData Read(QUASATOR.Data.DeathMatchMessageData value, ProtoBuf.ProtoReader source)
@@ -614,34 +615,34 @@ namespace QUASATOR.Data
                         switch (rawValue)
                         {
                             case 0:
-                                __type__ = QUASATOR.Data.DeathMatchMessageType.Circle;
+                                __type__ = QUASATOR.Data.DeathMatchMessageType.RELIVEPLAYER_E;
                                 break;
                             case 1:
-                                __type__ = QUASATOR.Data.DeathMatchMessageType.Connect;
+                                __type__ = QUASATOR.Data.DeathMatchMessageType.RELIVE_FRIEND;
                                 break;
                             case 2:
-                                __type__ = QUASATOR.Data.DeathMatchMessageType.DisConnect;
+                                __type__ = QUASATOR.Data.DeathMatchMessageType.RELIVE_SELF;
                                 break;
                             case 3:
-                                __type__ = QUASATOR.Data.DeathMatchMessageType.Fire;
+                                __type__ = QUASATOR.Data.DeathMatchMessageType.PLAYER_IS_RELIVEING;
                                 break;
                             case 4:
-                                __type__ = QUASATOR.Data.DeathMatchMessageType.GameStart;
+                                __type__ = QUASATOR.Data.DeathMatchMessageType.NO_PLAYER_RELIVE_YOU;
                                 break;
                             case 5:
-                                __type__ = QUASATOR.Data.DeathMatchMessageType.GetRed;
+                                __type__ = QUASATOR.Data.DeathMatchMessageType.LIMIT_RELIVE;
                                 break;
                             case 6:
-                                __type__ = QUASATOR.Data.DeathMatchMessageType.Login;
+                                __type__ = QUASATOR.Data.DeathMatchMessageType.RELIVE_PLAYER;
                                 break;
                             case 7:
-                                __type__ = QUASATOR.Data.DeathMatchMessageType.LoseRed;
+                                __type__ = QUASATOR.Data.DeathMatchMessageType.SEND_HELP;
                                 break;
                             case 8:
-                                __type__ = QUASATOR.Data.DeathMatchMessageType.Move;
+                                __type__ = QUASATOR.Data.DeathMatchMessageType.CANCEL_HELP;
                                 break;
                             case 9:
-                                __type__ = QUASATOR.Data.DeathMatchMessageType.Nick;
+                                __type__ = QUASATOR.Data.DeathMatchMessageType.RELIVE_SOUND;
                                 break;
                             default:
                                 // Only 0..9 are valid for this enum. Codes 10 and above, which
@@ -699,7 +700,7 @@ namespace QUASATOR.Data
             return value;
         }
         /// <summary>
-        /// Uses the same 0..9 table as the message writer, but always writes field 1, Circle
+        /// Uses the same 0..9 table as the message writer, but always writes field 1, RELIVEPLAYERE
         /// included.
         /// </summary>
         static void Write(QUASATOR.Data.DeathMatchMessageType value, ProtoBuf.ProtoWriter dest)
@@ -707,34 +708,34 @@ namespace QUASATOR.Data
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
             switch (value)
             {
-                case QUASATOR.Data.DeathMatchMessageType.Circle:
+                case QUASATOR.Data.DeathMatchMessageType.RELIVEPLAYER_E:
                     ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                     break;
-                case QUASATOR.Data.DeathMatchMessageType.Connect:
+                case QUASATOR.Data.DeathMatchMessageType.RELIVE_FRIEND:
                     ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                     break;
-                case QUASATOR.Data.DeathMatchMessageType.DisConnect:
+                case QUASATOR.Data.DeathMatchMessageType.RELIVE_SELF:
                     ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                     break;
-                case QUASATOR.Data.DeathMatchMessageType.Fire:
+                case QUASATOR.Data.DeathMatchMessageType.PLAYER_IS_RELIVEING:
                     ProtoBuf.ProtoWriter.WriteInt32(3, dest);
                     break;
-                case QUASATOR.Data.DeathMatchMessageType.GameStart:
+                case QUASATOR.Data.DeathMatchMessageType.NO_PLAYER_RELIVE_YOU:
                     ProtoBuf.ProtoWriter.WriteInt32(4, dest);
                     break;
-                case QUASATOR.Data.DeathMatchMessageType.GetRed:
+                case QUASATOR.Data.DeathMatchMessageType.LIMIT_RELIVE:
                     ProtoBuf.ProtoWriter.WriteInt32(5, dest);
                     break;
-                case QUASATOR.Data.DeathMatchMessageType.Login:
+                case QUASATOR.Data.DeathMatchMessageType.RELIVE_PLAYER:
                     ProtoBuf.ProtoWriter.WriteInt32(6, dest);
                     break;
-                case QUASATOR.Data.DeathMatchMessageType.LoseRed:
+                case QUASATOR.Data.DeathMatchMessageType.SEND_HELP:
                     ProtoBuf.ProtoWriter.WriteInt32(7, dest);
                     break;
-                case QUASATOR.Data.DeathMatchMessageType.Move:
+                case QUASATOR.Data.DeathMatchMessageType.CANCEL_HELP:
                     ProtoBuf.ProtoWriter.WriteInt32(8, dest);
                     break;
-                case QUASATOR.Data.DeathMatchMessageType.Nick:
+                case QUASATOR.Data.DeathMatchMessageType.RELIVE_SOUND:
                     ProtoBuf.ProtoWriter.WriteInt32(9, dest);
                     break;
                 default:
@@ -753,34 +754,34 @@ namespace QUASATOR.Data
             switch (rawValue)
             {
                 case 0:
-                    result = QUASATOR.Data.DeathMatchMessageType.Circle;
+                    result = QUASATOR.Data.DeathMatchMessageType.RELIVEPLAYER_E;
                     break;
                 case 1:
-                    result = QUASATOR.Data.DeathMatchMessageType.Connect;
+                    result = QUASATOR.Data.DeathMatchMessageType.RELIVE_FRIEND;
                     break;
                 case 2:
-                    result = QUASATOR.Data.DeathMatchMessageType.DisConnect;
+                    result = QUASATOR.Data.DeathMatchMessageType.RELIVE_SELF;
                     break;
                 case 3:
-                    result = QUASATOR.Data.DeathMatchMessageType.Fire;
+                    result = QUASATOR.Data.DeathMatchMessageType.PLAYER_IS_RELIVEING;
                     break;
                 case 4:
-                    result = QUASATOR.Data.DeathMatchMessageType.GameStart;
+                    result = QUASATOR.Data.DeathMatchMessageType.NO_PLAYER_RELIVE_YOU;
                     break;
                 case 5:
-                    result = QUASATOR.Data.DeathMatchMessageType.GetRed;
+                    result = QUASATOR.Data.DeathMatchMessageType.LIMIT_RELIVE;
                     break;
                 case 6:
-                    result = QUASATOR.Data.DeathMatchMessageType.Login;
+                    result = QUASATOR.Data.DeathMatchMessageType.RELIVE_PLAYER;
                     break;
                 case 7:
-                    result = QUASATOR.Data.DeathMatchMessageType.LoseRed;
+                    result = QUASATOR.Data.DeathMatchMessageType.SEND_HELP;
                     break;
                 case 8:
-                    result = QUASATOR.Data.DeathMatchMessageType.Move;
+                    result = QUASATOR.Data.DeathMatchMessageType.CANCEL_HELP;
                     break;
                 case 9:
-                    result = QUASATOR.Data.DeathMatchMessageType.Nick;
+                    result = QUASATOR.Data.DeathMatchMessageType.RELIVE_SOUND;
                     break;
                 default:
                     source.ThrowEnumException(typeof(QUASATOR.Data.DeathMatchMessageType), rawValue);
@@ -789,4 +790,4 @@ namespace QUASATOR.Data
             return result;
         }
     }   // end of class ProtobufSerializer
-}  // end of namespace QUASATOR.Data
+}  // end of namespace SSJJ.Data

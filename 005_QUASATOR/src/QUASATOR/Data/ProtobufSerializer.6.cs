@@ -1,4 +1,4 @@
-namespace QUASATOR.Data {
+namespace SSJJ.Data {
     using pb = global::ProtoBuf;
     using pbm = global::ProtoBuf.Meta;
 

@@ -1,6 +1,6 @@
 #pragma warning disable CS1591, CS0612
 
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
 
   public sealed partial class ProtobufSerializer : ProtoBuf.Meta.TypeModel
@@ -8,6 +8,7 @@ namespace QUASATOR.Data
     private static LoginData Read(LoginData instance, ProtoBuf.ProtoReader reader)
     {
       int fieldNumber;
+      int seen = 0;   // one bit per required field read: 1 << 1 .. 1 << 4
       // ReadFieldHeader returns 0 at the end of this message's data, so the loop ends there. A
       // non-positive number is never passed to the switch.
       while ((fieldNumber = reader.ReadFieldHeader()) > 0)
@@ -17,6 +18,7 @@ namespace QUASATOR.Data
       // it with the reader before any field is assigned, so reference tracking sees the same
       // object that is returned.
       case 1:    // RoomId
+        seen |= 1 << 1;
       {  if (instance == null)
           {  instance = new LoginData();ProtoBuf.ProtoReader.NoteObject(instance, reader);  }
         // If a field number repeats in the stream, the later value overwrites the earlier one.
@@ -25,6 +27,7 @@ namespace QUASATOR.Data
             break;
       }
       case 2:    // UserId
+        seen |= 1 << 2;
       {  if (instance == null)
           {  instance = new LoginData();ProtoBuf.ProtoReader.NoteObject(instance, reader);  }
         long __fieldValue = reader.ReadInt64();
@@ -32,6 +35,7 @@ namespace QUASATOR.Data
             break;
       }
       case 3:    // Timestamp
+        seen |= 1 << 3;
       {  if (instance == null)
           {  instance = new LoginData();ProtoBuf.ProtoReader.NoteObject(instance, reader);  }
         string __fieldValue = reader.ReadString();
@@ -40,6 +44,7 @@ namespace QUASATOR.Data
             break;
       }
       case 4:    // Sign
+        seen |= 1 << 4;
       {  if (instance == null)
           {  instance = new LoginData();ProtoBuf.ProtoReader.NoteObject(instance, reader);  }
         string __fieldValue = reader.ReadString();
@@ -56,9 +61,11 @@ namespace QUASATOR.Data
             break;
         }
 
-      // An empty message (no fields at all) still yields a new, registered instance, never null.
+      // The instance is created even for an empty message, which the check below then refuses.
       if (instance == null)
       {  instance = new LoginData();ProtoBuf.ProtoReader.NoteObject(instance, reader);  }
+      // All four fields are required, so a message missing any of them fails to read.
+      if (seen != 0x1E) throw new ProtoBuf.ProtoException("LoginData: a required field is missing");
       return instance;
     }
 
@@ -143,7 +150,7 @@ namespace QUASATOR.Data
       // Enum members map to fixed wire numbers 0 to 4. Any value outside these members, such as a
       // cast integer, throws instead of being written. Renaming members is harmless, but changing
       // a wire number breaks peers.
-      if (instance.TypeSpecified) {  MechWarriorChargeGiftType __value = instance.Type;  ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);   switch (__value) {  case MechWarriorChargeGiftType.MECH_WARRIOR_CHARGE_GIFT_DOUBLE:  ProtoBuf.ProtoWriter.WriteInt32(0, writer);  break;  case MechWarriorChargeGiftType.MECH_WARRIOR_CHARGE_GIFT_THREETIMES:  ProtoBuf.ProtoWriter.WriteInt32(1, writer);  break;  case MechWarriorChargeGiftType.MECH_WARRIOR_CHARGE_GIFT_FIVETIMES:  ProtoBuf.ProtoWriter.WriteInt32(2, writer);  break;  case MechWarriorChargeGiftType.MECH_WARRIOR_CHARGE_GIFT_TENTIMES:  ProtoBuf.ProtoWriter.WriteInt32(3, writer);  break;  case MechWarriorChargeGiftType.MECH_WARRIOR_CHARGE_GIFT_ADDSPEED:  ProtoBuf.ProtoWriter.WriteInt32(4, writer);  break; default: ProtoBuf.ProtoWriter.ThrowEnumException(writer, __value); break;  } }
+      if (instance.TypeSpecified) {  MechWarriorChargeGiftType __value = instance.Type;  ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);   switch (__value) {  case MechWarriorChargeGiftType.NOBUFF:  ProtoBuf.ProtoWriter.WriteInt32(0, writer);  break;  case MechWarriorChargeGiftType.WEAPONNOCONSUMECLIPBUFF:  ProtoBuf.ProtoWriter.WriteInt32(1, writer);  break;  case MechWarriorChargeGiftType.MOVESPEEDBUFF:  ProtoBuf.ProtoWriter.WriteInt32(2, writer);  break;  case MechWarriorChargeGiftType.MAXHPBUFF:  ProtoBuf.ProtoWriter.WriteInt32(3, writer);  break;  case MechWarriorChargeGiftType.SUPERJUMPBUFF:  ProtoBuf.ProtoWriter.WriteInt32(4, writer);  break; default: ProtoBuf.ProtoWriter.ThrowEnumException(writer, __value); break;  } }
       if (instance.TimeSpecified) {  int __value = instance.Time;  ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);   ProtoBuf.ProtoWriter.WriteInt32(__value, writer); }
       ProtoBuf.ProtoWriter.AppendExtensionData(instance, writer);
       
@@ -174,7 +181,7 @@ namespace QUASATOR.Data
         // The enum arrives as a plain varint. Any number outside 0 to 4 throws here, so an unknown
         // gift type fails the whole message rather than being kept as extension data.
         int __enum = reader.ReadInt32();
-            switch (__enum) {  case 0: instance.Type = MechWarriorChargeGiftType.MECH_WARRIOR_CHARGE_GIFT_DOUBLE; break; case 1: instance.Type = MechWarriorChargeGiftType.MECH_WARRIOR_CHARGE_GIFT_THREETIMES; break; case 2: instance.Type = MechWarriorChargeGiftType.MECH_WARRIOR_CHARGE_GIFT_FIVETIMES; break; case 3: instance.Type = MechWarriorChargeGiftType.MECH_WARRIOR_CHARGE_GIFT_TENTIMES; break; case 4: instance.Type = MechWarriorChargeGiftType.MECH_WARRIOR_CHARGE_GIFT_ADDSPEED; break; default: reader.ThrowEnumException(typeof(MechWarriorChargeGiftType), __enum);  break;
+            switch (__enum) {  case 0: instance.Type = MechWarriorChargeGiftType.NOBUFF; break; case 1: instance.Type = MechWarriorChargeGiftType.WEAPONNOCONSUMECLIPBUFF; break; case 2: instance.Type = MechWarriorChargeGiftType.MOVESPEEDBUFF; break; case 3: instance.Type = MechWarriorChargeGiftType.MAXHPBUFF; break; case 4: instance.Type = MechWarriorChargeGiftType.SUPERJUMPBUFF; break; default: reader.ThrowEnumException(typeof(MechWarriorChargeGiftType), __enum);  break;
 }
             // TypeSpecified is set only after a valid mapping, because an invalid value throws
             // before this line.
@@ -210,7 +217,7 @@ namespace QUASATOR.Data
     /// the gift data.
     /// </summary>
     private static void Write(MechWarriorChargeGiftType instance, ProtoBuf.ProtoWriter writer)
-    {ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);   switch (instance) {  case MechWarriorChargeGiftType.MECH_WARRIOR_CHARGE_GIFT_DOUBLE:  ProtoBuf.ProtoWriter.WriteInt32(0, writer);  break;  case MechWarriorChargeGiftType.MECH_WARRIOR_CHARGE_GIFT_THREETIMES:  ProtoBuf.ProtoWriter.WriteInt32(1, writer);  break;  case MechWarriorChargeGiftType.MECH_WARRIOR_CHARGE_GIFT_FIVETIMES:  ProtoBuf.ProtoWriter.WriteInt32(2, writer);  break;  case MechWarriorChargeGiftType.MECH_WARRIOR_CHARGE_GIFT_TENTIMES:  ProtoBuf.ProtoWriter.WriteInt32(3, writer);  break;  case MechWarriorChargeGiftType.MECH_WARRIOR_CHARGE_GIFT_ADDSPEED:  ProtoBuf.ProtoWriter.WriteInt32(4, writer);  break; default: ProtoBuf.ProtoWriter.ThrowEnumException(writer, instance); break;  }}
+    {ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);   switch (instance) {  case MechWarriorChargeGiftType.NOBUFF:  ProtoBuf.ProtoWriter.WriteInt32(0, writer);  break;  case MechWarriorChargeGiftType.WEAPONNOCONSUMECLIPBUFF:  ProtoBuf.ProtoWriter.WriteInt32(1, writer);  break;  case MechWarriorChargeGiftType.MOVESPEEDBUFF:  ProtoBuf.ProtoWriter.WriteInt32(2, writer);  break;  case MechWarriorChargeGiftType.MAXHPBUFF:  ProtoBuf.ProtoWriter.WriteInt32(3, writer);  break;  case MechWarriorChargeGiftType.SUPERJUMPBUFF:  ProtoBuf.ProtoWriter.WriteInt32(4, writer);  break; default: ProtoBuf.ProtoWriter.ThrowEnumException(writer, instance); break;  }}
   }
   public sealed partial class ProtobufSerializer : ProtoBuf.Meta.TypeModel
   {
@@ -433,7 +440,7 @@ namespace QUASATOR.Data
 
       // MechWarriorMessageType members map to wire numbers 0 to 10. Adding a member requires a new
       // case here and in both readers, or writing it will throw.
-      if (instance.TypeSpecified) {  MechWarriorMessageType __value = instance.Type;  ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);   switch (__value) {  case MechWarriorMessageType.Initialize:  ProtoBuf.ProtoWriter.WriteInt32(0, writer);  break;  case MechWarriorMessageType.PlayerReady:  ProtoBuf.ProtoWriter.WriteInt32(1, writer);  break;  case MechWarriorMessageType.StartGame:  ProtoBuf.ProtoWriter.WriteInt32(2, writer);  break;  case MechWarriorMessageType.MechWarriorMove:  ProtoBuf.ProtoWriter.WriteInt32(3, writer);  break;  case MechWarriorMessageType.MechWarriorStop:  ProtoBuf.ProtoWriter.WriteInt32(4, writer);  break;  case MechWarriorMessageType.MechWarriorCharge:  ProtoBuf.ProtoWriter.WriteInt32(5, writer);  break;  case MechWarriorMessageType.MechWarriorEnergyAccumulate:  ProtoBuf.ProtoWriter.WriteInt32(6, writer);  break;  case MechWarriorMessageType.MechWarriorCaused:  ProtoBuf.ProtoWriter.WriteInt32(7, writer);  break;  case MechWarriorMessageType.MechWarriorBeCaused:  ProtoBuf.ProtoWriter.WriteInt32(8, writer);  break;  case MechWarriorMessageType.MechWarriorChargeGiftData:  ProtoBuf.ProtoWriter.WriteInt32(9, writer);  break;  case MechWarriorMessageType.MechWarriorEnergyCritical:  ProtoBuf.ProtoWriter.WriteInt32(10, writer);  break; default: ProtoBuf.ProtoWriter.ThrowEnumException(writer, __value); break;  } }
+      if (instance.TypeSpecified) {  MechWarriorMessageType __value = instance.Type;  ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);   switch (__value) {  case MechWarriorMessageType.INCOVERSKILLUSING:  ProtoBuf.ProtoWriter.WriteInt32(0, writer);  break;  case MechWarriorMessageType.SELFLV5:  ProtoBuf.ProtoWriter.WriteInt32(1, writer);  break;  case MechWarriorMessageType.TARGETLV5:  ProtoBuf.ProtoWriter.WriteInt32(2, writer);  break;  case MechWarriorMessageType.CHANGEDMECH:  ProtoBuf.ProtoWriter.WriteInt32(3, writer);  break;  case MechWarriorMessageType.BEMECHKILL:  ProtoBuf.ProtoWriter.WriteInt32(4, writer);  break;  case MechWarriorMessageType.CHANGEHERO:  ProtoBuf.ProtoWriter.WriteInt32(5, writer);  break;  case MechWarriorMessageType.KILLHERO:  ProtoBuf.ProtoWriter.WriteInt32(6, writer);  break;  case MechWarriorMessageType.NOENERGY:  ProtoBuf.ProtoWriter.WriteInt32(7, writer);  break;  case MechWarriorMessageType.WAITPLAYER:  ProtoBuf.ProtoWriter.WriteInt32(8, writer);  break;  case MechWarriorMessageType.ULTIMATETIMESTART:  ProtoBuf.ProtoWriter.WriteInt32(9, writer);  break;  case MechWarriorMessageType.MECHLEVELUP:  ProtoBuf.ProtoWriter.WriteInt32(10, writer);  break; default: ProtoBuf.ProtoWriter.ThrowEnumException(writer, __value); break;  } }
       if (instance.WaitingPlayerNumSpecified) {  int __value = instance.WaitingPlayerNum;  ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);   ProtoBuf.ProtoWriter.WriteInt32(__value, writer); }
       if (instance.TimeSpecified) {  int __value = instance.Time;  ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);   ProtoBuf.ProtoWriter.WriteInt32(__value, writer); }
       ProtoBuf.ProtoWriter.AppendExtensionData(instance, writer);
@@ -453,7 +460,7 @@ namespace QUASATOR.Data
           {  instance = new MechWarriorMessageData();ProtoBuf.ProtoReader.NoteObject(instance, reader);  }
         // A Type value above 10 or below 0 throws, rejecting the whole message.
         int __enum = reader.ReadInt32();
-            switch (__enum) {  case 0: instance.Type = MechWarriorMessageType.Initialize; break; case 1: instance.Type = MechWarriorMessageType.PlayerReady; break; case 2: instance.Type = MechWarriorMessageType.StartGame; break; case 3: instance.Type = MechWarriorMessageType.MechWarriorMove; break; case 4: instance.Type = MechWarriorMessageType.MechWarriorStop; break; case 5: instance.Type = MechWarriorMessageType.MechWarriorCharge; break; case 6: instance.Type = MechWarriorMessageType.MechWarriorEnergyAccumulate; break; case 7: instance.Type = MechWarriorMessageType.MechWarriorCaused; break; case 8: instance.Type = MechWarriorMessageType.MechWarriorBeCaused; break; case 9: instance.Type = MechWarriorMessageType.MechWarriorChargeGiftData; break; case 10: instance.Type = MechWarriorMessageType.MechWarriorEnergyCritical; break; default: reader.ThrowEnumException(typeof(MechWarriorMessageType), __enum);  break;
+            switch (__enum) {  case 0: instance.Type = MechWarriorMessageType.INCOVERSKILLUSING; break; case 1: instance.Type = MechWarriorMessageType.SELFLV5; break; case 2: instance.Type = MechWarriorMessageType.TARGETLV5; break; case 3: instance.Type = MechWarriorMessageType.CHANGEDMECH; break; case 4: instance.Type = MechWarriorMessageType.BEMECHKILL; break; case 5: instance.Type = MechWarriorMessageType.CHANGEHERO; break; case 6: instance.Type = MechWarriorMessageType.KILLHERO; break; case 7: instance.Type = MechWarriorMessageType.NOENERGY; break; case 8: instance.Type = MechWarriorMessageType.WAITPLAYER; break; case 9: instance.Type = MechWarriorMessageType.ULTIMATETIMESTART; break; case 10: instance.Type = MechWarriorMessageType.MECHLEVELUP; break; default: reader.ThrowEnumException(typeof(MechWarriorMessageType), __enum);  break;
 }
             instance.TypeSpecified = true;
             break;
@@ -495,7 +502,7 @@ namespace QUASATOR.Data
     /// field 1.
     /// </summary>
     private static void Write(MechWarriorMessageType instance, ProtoBuf.ProtoWriter writer)
-    {ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);   switch (instance) {  case MechWarriorMessageType.Initialize:  ProtoBuf.ProtoWriter.WriteInt32(0, writer);  break;  case MechWarriorMessageType.PlayerReady:  ProtoBuf.ProtoWriter.WriteInt32(1, writer);  break;  case MechWarriorMessageType.StartGame:  ProtoBuf.ProtoWriter.WriteInt32(2, writer);  break;  case MechWarriorMessageType.MechWarriorMove:  ProtoBuf.ProtoWriter.WriteInt32(3, writer);  break;  case MechWarriorMessageType.MechWarriorStop:  ProtoBuf.ProtoWriter.WriteInt32(4, writer);  break;  case MechWarriorMessageType.MechWarriorCharge:  ProtoBuf.ProtoWriter.WriteInt32(5, writer);  break;  case MechWarriorMessageType.MechWarriorEnergyAccumulate:  ProtoBuf.ProtoWriter.WriteInt32(6, writer);  break;  case MechWarriorMessageType.MechWarriorCaused:  ProtoBuf.ProtoWriter.WriteInt32(7, writer);  break;  case MechWarriorMessageType.MechWarriorBeCaused:  ProtoBuf.ProtoWriter.WriteInt32(8, writer);  break;  case MechWarriorMessageType.MechWarriorChargeGiftData:  ProtoBuf.ProtoWriter.WriteInt32(9, writer);  break;  case MechWarriorMessageType.MechWarriorEnergyCritical:  ProtoBuf.ProtoWriter.WriteInt32(10, writer);  break; default: ProtoBuf.ProtoWriter.ThrowEnumException(writer, instance); break;  }}
+    {ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);   switch (instance) {  case MechWarriorMessageType.INCOVERSKILLUSING:  ProtoBuf.ProtoWriter.WriteInt32(0, writer);  break;  case MechWarriorMessageType.SELFLV5:  ProtoBuf.ProtoWriter.WriteInt32(1, writer);  break;  case MechWarriorMessageType.TARGETLV5:  ProtoBuf.ProtoWriter.WriteInt32(2, writer);  break;  case MechWarriorMessageType.CHANGEDMECH:  ProtoBuf.ProtoWriter.WriteInt32(3, writer);  break;  case MechWarriorMessageType.BEMECHKILL:  ProtoBuf.ProtoWriter.WriteInt32(4, writer);  break;  case MechWarriorMessageType.CHANGEHERO:  ProtoBuf.ProtoWriter.WriteInt32(5, writer);  break;  case MechWarriorMessageType.KILLHERO:  ProtoBuf.ProtoWriter.WriteInt32(6, writer);  break;  case MechWarriorMessageType.NOENERGY:  ProtoBuf.ProtoWriter.WriteInt32(7, writer);  break;  case MechWarriorMessageType.WAITPLAYER:  ProtoBuf.ProtoWriter.WriteInt32(8, writer);  break;  case MechWarriorMessageType.ULTIMATETIMESTART:  ProtoBuf.ProtoWriter.WriteInt32(9, writer);  break;  case MechWarriorMessageType.MECHLEVELUP:  ProtoBuf.ProtoWriter.WriteInt32(10, writer);  break; default: ProtoBuf.ProtoWriter.ThrowEnumException(writer, instance); break;  }}
   }
   public sealed partial class ProtobufSerializer : ProtoBuf.Meta.TypeModel
   {

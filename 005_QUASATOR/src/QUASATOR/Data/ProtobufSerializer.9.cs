@@ -3,7 +3,7 @@ using ProtoBuf.Meta;
 using System;
 using System.Collections.Generic;
 
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
     public sealed partial class ProtobufSerializer : TypeModel
     {

@@ -1,4 +1,4 @@
-namespace QUASATOR.Data
+namespace SSJJ.Data
 {
     using global::System;
     using global::System.Collections.Generic;
@@ -25,19 +25,19 @@ namespace QUASATOR.Data
                 int num = a.Type;
                 // A varint Int32 is 1 byte for 0..127 and 2 bytes for 300. A negative value is
                 // sign-extended to 10 bytes, so -1 costs 10 bytes.
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
                 ProtoWriter.WriteInt32(num, b);
             }
             if (a.MaxSpecified)
             {
                 int num = a.Max;
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
                 ProtoWriter.WriteInt32(num, b);
             }
             if (a.NowSpecified)
             {
                 int num = a.Now;
-                ProtoWriter.WriteFieldHeader(4, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, b);
                 ProtoWriter.WriteInt32(num, b);
             }
             // Unknown fields kept from an earlier read go after the known ones. Because of this, a
@@ -142,19 +142,19 @@ namespace QUASATOR.Data
             if (a.ExpSpecified)
             {
                 int num = a.Exp;
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
                 ProtoWriter.WriteInt32(num, b);
             }
             if (a.MaxExpSpecified)
             {
                 int num = a.MaxExp;
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
                 ProtoWriter.WriteInt32(num, b);
             }
             if (a.AddExpSpecified)
             {
                 int num = a.AddExp;
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
                 ProtoWriter.WriteInt32(num, b);
             }
             ProtoWriter.AppendExtensionData(a, b);
@@ -460,7 +460,7 @@ namespace QUASATOR.Data
                 ThrowUnexpectedSubtype(typeof(APC), a.GetType());
             // Id has no Specified flag, so a reader always sees field 1 from this writer.
             int id = a.Id;
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             ProtoWriter.WriteInt32(id, b);
             // If ContentSpecified is true but Content is null, nothing is written for field 2.
             if (a.ContentSpecified)
@@ -546,10 +546,10 @@ namespace QUASATOR.Data
             // Fields 1 and 2 are written unconditionally, so a record with default values still
             // costs at least 4 bytes for those two fields.
             int id = a.Id;
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             ProtoWriter.WriteInt32(id, b);
             int etype = a.EType;
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
             ProtoWriter.WriteInt32(etype, b);
             if (a.XSpecified)
             {
@@ -573,13 +573,13 @@ namespace QUASATOR.Data
             if (a.EventIdSpecified)
             {
                 int eventId = a.EventId;
-                ProtoWriter.WriteFieldHeader(6, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(6, WireType.Variant, b);
                 ProtoWriter.WriteInt32(eventId, b);
             }
             if (a.OwnerIdSpecified)
             {
                 int ownerId = a.OwnerId;
-                ProtoWriter.WriteFieldHeader(7, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(7, WireType.Variant, b);
                 ProtoWriter.WriteInt32(ownerId, b);
             }
             ProtoWriter.AppendExtensionData(a, b);
@@ -721,7 +721,7 @@ namespace QUASATOR.Data
             if (a.IdSpecified)
             {
                 int id = a.Id;
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
                 ProtoWriter.WriteInt32(id, b);
             }
             // A name is written only when it is flagged and non-null. A flagged null name is
@@ -752,80 +752,80 @@ namespace QUASATOR.Data
             if (a.ClipSpecified)
             {
                 int clip = a.Clip;
-                ProtoWriter.WriteFieldHeader(5, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(5, WireType.Variant, b);
                 ProtoWriter.WriteInt32(clip, b);
             }
             if (a.CarryClipSpecified)
             {
                 int carryClip = a.CarryClip;
-                ProtoWriter.WriteFieldHeader(6, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(6, WireType.Variant, b);
                 ProtoWriter.WriteInt32(carryClip, b);
             }
             if (a.ShotsFiredSpecified)
             {
                 int shotsFired = a.ShotsFired;
-                ProtoWriter.WriteFieldHeader(7, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(7, WireType.Variant, b);
                 ProtoWriter.WriteInt32(shotsFired, b);
             }
             if (a.DelayFireSpecified)
             {
                 // Booleans are written as varints holding 0 or 1, 1 byte each.
                 bool delayFire = a.DelayFire;
-                ProtoWriter.WriteFieldHeader(8, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(8, WireType.Variant, b);
                 ProtoWriter.WriteBoolean(delayFire, b);
             }
             if (a.DecreaseShotsFiredSpecified)
             {
                 int increaseShotsFired = a.DecreaseShotsFired;
-                ProtoWriter.WriteFieldHeader(9, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(9, WireType.Variant, b);
                 ProtoWriter.WriteInt32(increaseShotsFired, b);
             }
             if (a.DirectionSpecified)
             {
                 bool direction = a.Direction;
-                ProtoWriter.WriteFieldHeader(10, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(10, WireType.Variant, b);
                 ProtoWriter.WriteBoolean(direction, b);
             }
             if (a.SpecialModeSpecified)
             {
                 bool specialMode = a.SpecialMode;
-                ProtoWriter.WriteFieldHeader(11, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(11, WireType.Variant, b);
                 ProtoWriter.WriteBoolean(specialMode, b);
             }
             if (a.DurableSpecified)
             {
                 int durable = a.Durable;
-                ProtoWriter.WriteFieldHeader(12, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(12, WireType.Variant, b);
                 ProtoWriter.WriteInt32(durable, b);
             }
             if (a.IsStartReloadSpecified)
             {
                 bool startReload = a.IsStartReload;
-                ProtoWriter.WriteFieldHeader(13, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(13, WireType.Variant, b);
                 ProtoWriter.WriteBoolean(startReload, b);
             }
             if (a.Clip2Specified)
             {
                 int clip2 = a.Clip2;
-                ProtoWriter.WriteFieldHeader(14, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(14, WireType.Variant, b);
                 ProtoWriter.WriteInt32(clip2, b);
             }
             if (a.CarryClip2Specified)
             {
                 int carryClip2 = a.CarryClip2;
-                ProtoWriter.WriteFieldHeader(15, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(15, WireType.Variant, b);
                 ProtoWriter.WriteInt32(carryClip2, b);
             }
             if (a.PowerSpecified)
             {
                 int power = a.Power;
-                ProtoWriter.WriteFieldHeader(16, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(16, WireType.Variant, b);
                 ProtoWriter.WriteInt32(power, b);
             }
             if (a.MaxPowerSpecified)
             {
                 int maxPower = a.MaxPower;
-                ProtoWriter.WriteFieldHeader(17, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(17, WireType.Variant, b);
                 ProtoWriter.WriteInt32(maxPower, b);
             }
             // AkHero nests the game-mode records of AKHeroRecord as field 18. Its presence is
@@ -843,25 +843,25 @@ namespace QUASATOR.Data
             if (a.KillSpecified)
             {
                 int kill = a.Kill;
-                ProtoWriter.WriteFieldHeader(19, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(19, WireType.Variant, b);
                 ProtoWriter.WriteInt32(kill, b);
             }
             if (a.LevelSpecified)
             {
                 int level = a.Level;
-                ProtoWriter.WriteFieldHeader(20, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(20, WireType.Variant, b);
                 ProtoWriter.WriteInt32(level, b);
             }
             if (a.PermanentSpecified)
             {
                 bool permanent = a.Permanent;
-                ProtoWriter.WriteFieldHeader(21, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(21, WireType.Variant, b);
                 ProtoWriter.WriteBoolean(permanent, b);
             }
             if (a.NotResetSpecialModeSpecified)
             {
                 bool notResetSpecialMode = a.NotResetSpecialMode;
-                ProtoWriter.WriteFieldHeader(22, WireType.Varint, b);
+                ProtoWriter.WriteFieldHeader(22, WireType.Variant, b);
                 ProtoWriter.WriteBoolean(notResetSpecialMode, b);
             }
             // Unknown fields are appended after field 22, so the highest known field is not always

@@ -1,4 +1,5 @@
-namespace QUASATOR.Data {
+using QUASATOR = SSJJ;
+namespace SSJJ.Data {
   using ProtoBuf;
 
   public sealed partial class ProtobufSerializer : ProtoBuf.Meta.TypeModel {
@@ -187,14 +188,14 @@ namespace QUASATOR.Data {
             {
               // The current AkHero is passed in so the nested fields merge into it instead of
               // replacing it.
-              global::QUASATOR.Data.AKHeroRecord current = instance.AkHero;
+              global::SSJJ.Data.AKHeroRecord current = instance.AkHero;
               // StartSubItem limits the nested Read to the length-prefixed bytes of field 18. The
               // EndSubItem call must follow with the same token, or the outer loop would lose its
               // place.
               SubItemToken token = ProtoReader.StartSubItem(source);
-              global::QUASATOR.Data.AKHeroRecord read = Read(current, source);
+              global::SSJJ.Data.AKHeroRecord read = Read(current, source);
               ProtoReader.EndSubItem(token, source);
-              global::QUASATOR.Data.AKHeroRecord val = read;
+              global::SSJJ.Data.AKHeroRecord val = read;
               // AkHero is only replaced when the nested read returned an object. This record type
               // has no Specified flag to set.
               if (val != null)
@@ -241,7 +242,7 @@ namespace QUASATOR.Data {
           // The writers append that data again, so fields from a newer peer survive a round trip.
           default:
             if (instance == null) {
-              instance = new global::QUASATOR.Data.BaseWeaponData();
+              instance = new global::SSJJ.Data.BaseWeaponData();
               ProtoReader.NoteObject(instance, source);
             }
             
@@ -252,7 +253,7 @@ namespace QUASATOR.Data {
       // An empty message, with no fields at all, still yields a new default object. This method
       // never returns null.
       if (instance == null) {
-        instance = new global::QUASATOR.Data.BaseWeaponData();
+        instance = new global::SSJJ.Data.BaseWeaponData();
         ProtoReader.NoteObject(instance, source);
       }
       return instance;
@@ -271,7 +272,7 @@ namespace QUASATOR.Data {
       {
         // BaseEventEntity has no Specified flag. It is written whenever it is non-null, as a
         // length-delimited nested message under field 1.
-        global::QUASATOR.Data.BaseEventEntityData baseEventEntity = instance.BaseEventEntity;
+        global::SSJJ.Data.BaseEventEntityData baseEventEntity = instance.BaseEventEntity;
         if (baseEventEntity != null) {
           ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
           // StartSubItem and EndSubItem bracket the nested write so the length prefix can be
@@ -361,11 +362,11 @@ namespace QUASATOR.Data {
             {
               // The existing BaseEventEntity is merged into, so a message split across several
               // field-1 entries combines them.
-              global::QUASATOR.Data.BaseEventEntityData current = instance.BaseEventEntity;
+              global::SSJJ.Data.BaseEventEntityData current = instance.BaseEventEntity;
               SubItemToken token = ProtoReader.StartSubItem(source);
-              global::QUASATOR.Data.BaseEventEntityData read = Read(current, source);
+              global::SSJJ.Data.BaseEventEntityData read = Read(current, source);
               ProtoReader.EndSubItem(token, source);
-              global::QUASATOR.Data.BaseEventEntityData val = read;
+              global::SSJJ.Data.BaseEventEntityData val = read;
               if (val != null)
                 instance.BaseEventEntity = val;
             }
@@ -470,7 +471,7 @@ namespace QUASATOR.Data {
             break;
           default:
             if (instance == null) {
-              instance = new global::QUASATOR.Data.BeingHitEventEntityData();
+              instance = new global::SSJJ.Data.BeingHitEventEntityData();
               ProtoReader.NoteObject(instance, source);
             }
             
@@ -479,7 +480,7 @@ namespace QUASATOR.Data {
         }
       }
       if (instance == null) {
-        instance = new global::QUASATOR.Data.BeingHitEventEntityData();
+        instance = new global::SSJJ.Data.BeingHitEventEntityData();
         ProtoReader.NoteObject(instance, source);
       }
       return instance;
@@ -498,35 +499,35 @@ namespace QUASATOR.Data {
         // Only the listed members are written. Any other value cast into the enum throws here
         // rather than putting an unknown number on the wire.
         switch (type) {
-          case global::QUASATOR.Data.BigHeadMessageType.kTypePropTimeout:
-            ProtoWriter.WriteInt32(((int)BigHeadMessageType.kTypePropTimeout), dest);
+          case global::SSJJ.Data.BigHeadMessageType.LASTTIME:
+            ProtoWriter.WriteInt32(((int)BigHeadMessageType.LASTTIME), dest);
             break;
-          case global::QUASATOR.Data.BigHeadMessageType.kTypeLaserBit:
-            ProtoWriter.WriteInt32(((int)BigHeadMessageType.kTypeLaserBit), dest);
+          case global::SSJJ.Data.BigHeadMessageType.CANHERODEBUT:
+            ProtoWriter.WriteInt32(((int)BigHeadMessageType.CANHERODEBUT), dest);
             break;
-          case global::QUASATOR.Data.BigHeadMessageType.kTypeHeroSkin1:
-            ProtoWriter.WriteInt32(((int)BigHeadMessageType.kTypeHeroSkin1), dest);
+          case global::SSJJ.Data.BigHeadMessageType.MAXHERO:
+            ProtoWriter.WriteInt32(((int)BigHeadMessageType.MAXHERO), dest);
             break;
-          case global::QUASATOR.Data.BigHeadMessageType.kTypeHeroSkin2:
-            ProtoWriter.WriteInt32(((int)BigHeadMessageType.kTypeHeroSkin2), dest);
+          case global::SSJJ.Data.BigHeadMessageType.HERODEBUT:
+            ProtoWriter.WriteInt32(((int)BigHeadMessageType.HERODEBUT), dest);
             break;
-          case global::QUASATOR.Data.BigHeadMessageType.kTypeHeroSkin3:
-            ProtoWriter.WriteInt32(((int)BigHeadMessageType.kTypeHeroSkin3), dest);
+          case global::SSJJ.Data.BigHeadMessageType.BIGHEADKING:
+            ProtoWriter.WriteInt32(((int)BigHeadMessageType.BIGHEADKING), dest);
             break;
-          case global::QUASATOR.Data.BigHeadMessageType.kTypeHeroSkin4:
-            ProtoWriter.WriteInt32(((int)BigHeadMessageType.kTypeHeroSkin4), dest);
+          case global::SSJJ.Data.BigHeadMessageType.SHOWTREATMENT:
+            ProtoWriter.WriteInt32(((int)BigHeadMessageType.SHOWTREATMENT), dest);
             break;
-          case global::QUASATOR.Data.BigHeadMessageType.kTypeHeroSkin5:
-            ProtoWriter.WriteInt32(((int)BigHeadMessageType.kTypeHeroSkin5), dest);
+          case global::SSJJ.Data.BigHeadMessageType.WATEHERODEBUT:
+            ProtoWriter.WriteInt32(((int)BigHeadMessageType.WATEHERODEBUT), dest);
             break;
-          case global::QUASATOR.Data.BigHeadMessageType.kTypeFirecune1:
-            ProtoWriter.WriteInt32(((int)BigHeadMessageType.kTypeFirecune1), dest);
+          case global::SSJJ.Data.BigHeadMessageType.SHOWHERO:
+            ProtoWriter.WriteInt32(((int)BigHeadMessageType.SHOWHERO), dest);
             break;
-          case global::QUASATOR.Data.BigHeadMessageType.kTypeFirecune2:
-            ProtoWriter.WriteInt32(((int)BigHeadMessageType.kTypeFirecune2), dest);
+          case global::SSJJ.Data.BigHeadMessageType.SELFLEAD:
+            ProtoWriter.WriteInt32(((int)BigHeadMessageType.SELFLEAD), dest);
             break;
-          case global::QUASATOR.Data.BigHeadMessageType.kTypeAdventureNoInput:
-            ProtoWriter.WriteInt32(((int)BigHeadMessageType.kTypeAdventureNoInput), dest);
+          case global::SSJJ.Data.BigHeadMessageType.NEARLEAD:
+            ProtoWriter.WriteInt32(((int)BigHeadMessageType.NEARLEAD), dest);
             break;
           // If a member is added to BigHeadMessageType without a case here, writing it throws.
           default:
@@ -551,7 +552,7 @@ namespace QUASATOR.Data {
     private static BigHeadMessageData Read(BigHeadMessageData instance, ProtoReader source) {
       // Declared outside the loop and reassigned on each field-1 entry. When field 1 repeats, the
       // last value is kept.
-      global::QUASATOR.Data.BigHeadMessageType value;
+      global::SSJJ.Data.BigHeadMessageType value;
       while (source.ReadFieldHeader() > 0) {
         switch (source.FieldNumber) {
           case 1: // type
@@ -564,35 +565,35 @@ namespace QUASATOR.Data {
             // because the default case throws.
             value = (BigHeadMessageType)source.ReadInt32();
             switch (value) {
-              case global::QUASATOR.Data.BigHeadMessageType.kTypePropTimeout:
-                value = BigHeadMessageType.kTypePropTimeout;
+              case global::SSJJ.Data.BigHeadMessageType.LASTTIME:
+                value = BigHeadMessageType.LASTTIME;
                 break;
-              case global::QUASATOR.Data.BigHeadMessageType.kTypeLaserBit:
-                value = BigHeadMessageType.kTypeLaserBit;
+              case global::SSJJ.Data.BigHeadMessageType.CANHERODEBUT:
+                value = BigHeadMessageType.CANHERODEBUT;
                 break;
-              case global::QUASATOR.Data.BigHeadMessageType.kTypeHeroSkin1:
-                value = BigHeadMessageType.kTypeHeroSkin1;
+              case global::SSJJ.Data.BigHeadMessageType.MAXHERO:
+                value = BigHeadMessageType.MAXHERO;
                 break;
-              case global::QUASATOR.Data.BigHeadMessageType.kTypeHeroSkin2:
-                value = BigHeadMessageType.kTypeHeroSkin2;
+              case global::SSJJ.Data.BigHeadMessageType.HERODEBUT:
+                value = BigHeadMessageType.HERODEBUT;
                 break;
-              case global::QUASATOR.Data.BigHeadMessageType.kTypeHeroSkin3:
-                value = BigHeadMessageType.kTypeHeroSkin3;
+              case global::SSJJ.Data.BigHeadMessageType.BIGHEADKING:
+                value = BigHeadMessageType.BIGHEADKING;
                 break;
-              case global::QUASATOR.Data.BigHeadMessageType.kTypeHeroSkin4:
-                value = BigHeadMessageType.kTypeHeroSkin4;
+              case global::SSJJ.Data.BigHeadMessageType.SHOWTREATMENT:
+                value = BigHeadMessageType.SHOWTREATMENT;
                 break;
-              case global::QUASATOR.Data.BigHeadMessageType.kTypeHeroSkin5:
-                value = BigHeadMessageType.kTypeHeroSkin5;
+              case global::SSJJ.Data.BigHeadMessageType.WATEHERODEBUT:
+                value = BigHeadMessageType.WATEHERODEBUT;
                 break;
-              case global::QUASATOR.Data.BigHeadMessageType.kTypeFirecune1:
-                value = BigHeadMessageType.kTypeFirecune1;
+              case global::SSJJ.Data.BigHeadMessageType.SHOWHERO:
+                value = BigHeadMessageType.SHOWHERO;
                 break;
-              case global::QUASATOR.Data.BigHeadMessageType.kTypeFirecune2:
-                value = BigHeadMessageType.kTypeFirecune2;
+              case global::SSJJ.Data.BigHeadMessageType.SELFLEAD:
+                value = BigHeadMessageType.SELFLEAD;
                 break;
-              case global::QUASATOR.Data.BigHeadMessageType.kTypeAdventureNoInput:
-                value = BigHeadMessageType.kTypeAdventureNoInput;
+              case global::SSJJ.Data.BigHeadMessageType.NEARLEAD:
+                value = BigHeadMessageType.NEARLEAD;
                 break;
               default:
                 // An unknown enum number fails the whole read, unlike unknown fields, which are
@@ -625,7 +626,7 @@ namespace QUASATOR.Data {
             break;
           default:
             if (instance == null) {
-              instance = new global::QUASATOR.Data.BigHeadMessageData();
+              instance = new global::SSJJ.Data.BigHeadMessageData();
               ProtoReader.NoteObject(instance, source);
             }
             
@@ -634,7 +635,7 @@ namespace QUASATOR.Data {
         }
       }
       if (instance == null) {
-        instance = new global::QUASATOR.Data.BigHeadMessageData();
+        instance = new global::SSJJ.Data.BigHeadMessageData();
         ProtoReader.NoteObject(instance, source);
       }
       return instance;
@@ -649,35 +650,35 @@ namespace QUASATOR.Data {
       // header is already in the output.
       ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
       switch (instance) {
-        case global::QUASATOR.Data.BigHeadMessageType.kTypePropTimeout:
-          ProtoWriter.WriteInt32(((int)BigHeadMessageType.kTypePropTimeout), dest);
+        case global::SSJJ.Data.BigHeadMessageType.LASTTIME:
+          ProtoWriter.WriteInt32(((int)BigHeadMessageType.LASTTIME), dest);
           break;
-        case global::QUASATOR.Data.BigHeadMessageType.kTypeLaserBit:
-          ProtoWriter.WriteInt32(((int)BigHeadMessageType.kTypeLaserBit), dest);
+        case global::SSJJ.Data.BigHeadMessageType.CANHERODEBUT:
+          ProtoWriter.WriteInt32(((int)BigHeadMessageType.CANHERODEBUT), dest);
           break;
-        case global::QUASATOR.Data.BigHeadMessageType.kTypeHeroSkin1:
-          ProtoWriter.WriteInt32(((int)BigHeadMessageType.kTypeHeroSkin1), dest);
+        case global::SSJJ.Data.BigHeadMessageType.MAXHERO:
+          ProtoWriter.WriteInt32(((int)BigHeadMessageType.MAXHERO), dest);
           break;
-        case global::QUASATOR.Data.BigHeadMessageType.kTypeHeroSkin2:
-          ProtoWriter.WriteInt32(((int)BigHeadMessageType.kTypeHeroSkin2), dest);
+        case global::SSJJ.Data.BigHeadMessageType.HERODEBUT:
+          ProtoWriter.WriteInt32(((int)BigHeadMessageType.HERODEBUT), dest);
           break;
-        case global::QUASATOR.Data.BigHeadMessageType.kTypeHeroSkin3:
-          ProtoWriter.WriteInt32(((int)BigHeadMessageType.kTypeHeroSkin3), dest);
+        case global::SSJJ.Data.BigHeadMessageType.BIGHEADKING:
+          ProtoWriter.WriteInt32(((int)BigHeadMessageType.BIGHEADKING), dest);
           break;
-        case global::QUASATOR.Data.BigHeadMessageType.kTypeHeroSkin4:
-          ProtoWriter.WriteInt32(((int)BigHeadMessageType.kTypeHeroSkin4), dest);
+        case global::SSJJ.Data.BigHeadMessageType.SHOWTREATMENT:
+          ProtoWriter.WriteInt32(((int)BigHeadMessageType.SHOWTREATMENT), dest);
           break;
-        case global::QUASATOR.Data.BigHeadMessageType.kTypeHeroSkin5:
-          ProtoWriter.WriteInt32(((int)BigHeadMessageType.kTypeHeroSkin5), dest);
+        case global::SSJJ.Data.BigHeadMessageType.WATEHERODEBUT:
+          ProtoWriter.WriteInt32(((int)BigHeadMessageType.WATEHERODEBUT), dest);
           break;
-        case global::QUASATOR.Data.BigHeadMessageType.kTypeFirecune1:
-          ProtoWriter.WriteInt32(((int)BigHeadMessageType.kTypeFirecune1), dest);
+        case global::SSJJ.Data.BigHeadMessageType.SHOWHERO:
+          ProtoWriter.WriteInt32(((int)BigHeadMessageType.SHOWHERO), dest);
           break;
-        case global::QUASATOR.Data.BigHeadMessageType.kTypeFirecune2:
-          ProtoWriter.WriteInt32(((int)BigHeadMessageType.kTypeFirecune2), dest);
+        case global::SSJJ.Data.BigHeadMessageType.SELFLEAD:
+          ProtoWriter.WriteInt32(((int)BigHeadMessageType.SELFLEAD), dest);
           break;
-        case global::QUASATOR.Data.BigHeadMessageType.kTypeAdventureNoInput:
-          ProtoWriter.WriteInt32(((int)BigHeadMessageType.kTypeAdventureNoInput), dest);
+        case global::SSJJ.Data.BigHeadMessageType.NEARLEAD:
+          ProtoWriter.WriteInt32(((int)BigHeadMessageType.NEARLEAD), dest);
           break;
         default:
           ProtoWriter.ThrowEnumException(dest, instance);
@@ -691,37 +692,37 @@ namespace QUASATOR.Data {
     private static BigHeadMessageType Read(BigHeadMessageType instance, ProtoReader source) {
       // Reads a single Int32 with no field-header loop. The caller must already have positioned
       // the reader on the value.
-      global::QUASATOR.Data.BigHeadMessageType value = (BigHeadMessageType)source.ReadInt32();
+      global::SSJJ.Data.BigHeadMessageType value = (BigHeadMessageType)source.ReadInt32();
       switch (value) {
-        case global::QUASATOR.Data.BigHeadMessageType.kTypePropTimeout:
-          value = BigHeadMessageType.kTypePropTimeout;
+        case global::SSJJ.Data.BigHeadMessageType.LASTTIME:
+          value = BigHeadMessageType.LASTTIME;
           break;
-        case global::QUASATOR.Data.BigHeadMessageType.kTypeLaserBit:
-          value = BigHeadMessageType.kTypeLaserBit;
+        case global::SSJJ.Data.BigHeadMessageType.CANHERODEBUT:
+          value = BigHeadMessageType.CANHERODEBUT;
           break;
-        case global::QUASATOR.Data.BigHeadMessageType.kTypeHeroSkin1:
-          value = BigHeadMessageType.kTypeHeroSkin1;
+        case global::SSJJ.Data.BigHeadMessageType.MAXHERO:
+          value = BigHeadMessageType.MAXHERO;
           break;
-        case global::QUASATOR.Data.BigHeadMessageType.kTypeHeroSkin2:
-          value = BigHeadMessageType.kTypeHeroSkin2;
+        case global::SSJJ.Data.BigHeadMessageType.HERODEBUT:
+          value = BigHeadMessageType.HERODEBUT;
           break;
-        case global::QUASATOR.Data.BigHeadMessageType.kTypeHeroSkin3:
-          value = BigHeadMessageType.kTypeHeroSkin3;
+        case global::SSJJ.Data.BigHeadMessageType.BIGHEADKING:
+          value = BigHeadMessageType.BIGHEADKING;
           break;
-        case global::QUASATOR.Data.BigHeadMessageType.kTypeHeroSkin4:
-          value = BigHeadMessageType.kTypeHeroSkin4;
+        case global::SSJJ.Data.BigHeadMessageType.SHOWTREATMENT:
+          value = BigHeadMessageType.SHOWTREATMENT;
           break;
-        case global::QUASATOR.Data.BigHeadMessageType.kTypeHeroSkin5:
-          value = BigHeadMessageType.kTypeHeroSkin5;
+        case global::SSJJ.Data.BigHeadMessageType.WATEHERODEBUT:
+          value = BigHeadMessageType.WATEHERODEBUT;
           break;
-        case global::QUASATOR.Data.BigHeadMessageType.kTypeFirecune1:
-          value = BigHeadMessageType.kTypeFirecune1;
+        case global::SSJJ.Data.BigHeadMessageType.SHOWHERO:
+          value = BigHeadMessageType.SHOWHERO;
           break;
-        case global::QUASATOR.Data.BigHeadMessageType.kTypeFirecune2:
-          value = BigHeadMessageType.kTypeFirecune2;
+        case global::SSJJ.Data.BigHeadMessageType.SELFLEAD:
+          value = BigHeadMessageType.SELFLEAD;
           break;
-        case global::QUASATOR.Data.BigHeadMessageType.kTypeAdventureNoInput:
-          value = BigHeadMessageType.kTypeAdventureNoInput;
+        case global::SSJJ.Data.BigHeadMessageType.NEARLEAD:
+          value = BigHeadMessageType.NEARLEAD;
           break;
         default:
           // Any number outside the listed members throws, so the returned value is always a
@@ -783,7 +784,7 @@ namespace QUASATOR.Data {
             break;
           default:
             if (instance == null) {
-              instance = new global::QUASATOR.Data.BigHeadProgressData();
+              instance = new global::SSJJ.Data.BigHeadProgressData();
               ProtoReader.NoteObject(instance, source);
             }
             
@@ -792,7 +793,7 @@ namespace QUASATOR.Data {
         }
       }
       if (instance == null) {
-        instance = new global::QUASATOR.Data.BigHeadProgressData();
+        instance = new global::SSJJ.Data.BigHeadProgressData();
         ProtoReader.NoteObject(instance, source);
       }
       return instance;

@@ -291,7 +291,7 @@ namespace SSJJ.Data {
       }
       if (obj.PlayerIdSpecified) {
         int playerId = obj.PlayerId;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(playerId, writer);
       }
       if (obj.PlayerNameSpecified) {
@@ -305,17 +305,17 @@ namespace SSJJ.Data {
       }
       if (obj.LvSpecified) {
         int lv = obj.Lv;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(lv, writer);
       }
       if (obj.CurKillNumSpecified) {
         int curKillNum = obj.CurKillNum;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, writer);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(curKillNum, writer);
       }
       if (obj.MaxKillNumSpecified) {
         int maxKillNum = obj.MaxKillNum;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, writer);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(maxKillNum, writer);
       }
       // Unknown fields captured by Read are written back after the known ones. This lets a message
@@ -494,7 +494,7 @@ namespace SSJJ.Data {
       }
       if (obj.DamageDataSpecified) {
         int damageData = obj.DamageData;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(damageData, writer);
       }
       if (obj.KillPlayerNameSpecified) {
@@ -506,7 +506,7 @@ namespace SSJJ.Data {
       }
       if (obj.KillDataSpecified) {
         int killData = obj.KillData;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, writer);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(killData, writer);
       }
       if (obj.RelivePlayerNameSpecified) {
@@ -518,7 +518,7 @@ namespace SSJJ.Data {
       }
       if (obj.ReliveDataSpecified) {
         int reliveData = obj.ReliveData;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, writer);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(reliveData, writer);
       }
       global::ProtoBuf.ProtoWriter.AppendExtensionData(obj, writer);
@@ -611,11 +611,11 @@ namespace SSJJ.Data {
         global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(LinkEntityData), obj.GetType());
       }
       int id = obj.Id;
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(id, writer);
       if (obj.ETypeSpecified) {
         int eType = obj.EType;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(eType, writer);
       }
       if (obj.XSpecified) {
@@ -652,12 +652,12 @@ namespace SSJJ.Data {
       }
       if (obj.LinkPlayerIdSpecified) {
         int linkPlayerId = obj.LinkPlayerId;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Varint, writer);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(linkPlayerId, writer);
       }
       if (obj.UsePlayerIdSpecified) {
         int usePlayerId = obj.UsePlayerId;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Varint, writer);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32(usePlayerId, writer);
       }
       global::ProtoBuf.ProtoWriter.AppendExtensionData(obj, writer);
@@ -783,10 +783,10 @@ namespace SSJJ.Data {
         global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(LoginData), obj.GetType());
       }
       long roomId = obj.RoomId;
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt64(roomId, writer);
       long userId = obj.UserId;
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt64(userId, writer);
       string timestamp = obj.Timestamp;
       // Timestamp and Sign are omitted only when null. They are written as given, and nothing here

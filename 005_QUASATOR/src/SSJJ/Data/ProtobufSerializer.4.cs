@@ -12,70 +12,70 @@ namespace SSJJ.Data
             if (obj.TypeSpecified)
             {
                 global::SSJJ.Data.TowerDefenseMessageType __pbn__type = obj.Type;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
                 // The wire number for each kind is spelled out here, not taken from the enum's
                 // underlying value. Reordering or renumbering enum members therefore leaves the
                 // wire format as it is, as long as these cases stay the same. The table in Read
                 // has to mirror this one exactly.
                 switch (__pbn__type)
                 {
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_PlayerAccount: global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_Login: global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_BuildTower: global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_UpgradeTower: global::ProtoBuf.ProtoWriter.WriteInt32((int)3, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_KillMonster: global::ProtoBuf.ProtoWriter.WriteInt32((int)4, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_Report: global::ProtoBuf.ProtoWriter.WriteInt32((int)5, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_Logout: global::ProtoBuf.ProtoWriter.WriteInt32((int)6, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.ANNOUNCEMENT_ADD: global::ProtoBuf.ProtoWriter.WriteInt32((int)7, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.ANNOUNCEMENT_DELETE: global::ProtoBuf.ProtoWriter.WriteInt32((int)8, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.ANNOUNCEMENT_SEND: global::ProtoBuf.ProtoWriter.WriteInt32((int)9, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_DeleteTower: global::ProtoBuf.ProtoWriter.WriteInt32((int)10, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_Start: global::ProtoBuf.ProtoWriter.WriteInt32((int)11, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_ComebackQueue: global::ProtoBuf.ProtoWriter.WriteInt32((int)12, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_ComebackNoQueue: global::ProtoBuf.ProtoWriter.WriteInt32((int)13, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_StartNoQueue: global::ProtoBuf.ProtoWriter.WriteInt32((int)14, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_Pause: global::ProtoBuf.ProtoWriter.WriteInt32((int)15, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_ContinueGame: global::ProtoBuf.ProtoWriter.WriteInt32((int)16, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_ChangeMapMode: global::ProtoBuf.ProtoWriter.WriteInt32((int)17, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_CreateMap: global::ProtoBuf.ProtoWriter.WriteInt32((int)18, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_SyncGame: global::ProtoBuf.ProtoWriter.WriteInt32((int)19, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_BeyondMap: global::ProtoBuf.ProtoWriter.WriteInt32((int)20, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_Restart: global::ProtoBuf.ProtoWriter.WriteInt32((int)21, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_StartCountDown: global::ProtoBuf.ProtoWriter.WriteInt32((int)22, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_SyncTowerContainer: global::ProtoBuf.ProtoWriter.WriteInt32((int)23, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_AddTowerEntity: global::ProtoBuf.ProtoWriter.WriteInt32((int)24, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_DeleteTowerEntity: global::ProtoBuf.ProtoWriter.WriteInt32((int)25, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_SyncTowerEntityContainer: global::ProtoBuf.ProtoWriter.WriteInt32((int)26, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_ModeInfo: global::ProtoBuf.ProtoWriter.WriteInt32((int)27, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_ChangePlayerMode: global::ProtoBuf.ProtoWriter.WriteInt32((int)28, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_Fail: global::ProtoBuf.ProtoWriter.WriteInt32((int)29, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_BuyLottery: global::ProtoBuf.ProtoWriter.WriteInt32((int)30, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_LotteryData: global::ProtoBuf.ProtoWriter.WriteInt32((int)31, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_CanCreateMap: global::ProtoBuf.ProtoWriter.WriteInt32((int)32, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_SyncGameFail: global::ProtoBuf.ProtoWriter.WriteInt32((int)33, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_Request: global::ProtoBuf.ProtoWriter.WriteInt32((int)34, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_Upgrade: global::ProtoBuf.ProtoWriter.WriteInt32((int)35, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_UpdateData: global::ProtoBuf.ProtoWriter.WriteInt32((int)36, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_Success: global::ProtoBuf.ProtoWriter.WriteInt32((int)37, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_ChangeGameStatus: global::ProtoBuf.ProtoWriter.WriteInt32((int)38, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_Boss: global::ProtoBuf.ProtoWriter.WriteInt32((int)39, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_Create: global::ProtoBuf.ProtoWriter.WriteInt32((int)40, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_SelectMonsterTower: global::ProtoBuf.ProtoWriter.WriteInt32((int)41, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_FifthKilled: global::ProtoBuf.ProtoWriter.WriteInt32((int)42, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_FifthChoice: global::ProtoBuf.ProtoWriter.WriteInt32((int)43, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_Win: global::ProtoBuf.ProtoWriter.WriteInt32((int)44, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_LegendaryRatio: global::ProtoBuf.ProtoWriter.WriteInt32((int)45, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_CreatePrivateRoom: global::ProtoBuf.ProtoWriter.WriteInt32((int)46, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_LuckyPoint: global::ProtoBuf.ProtoWriter.WriteInt32((int)47, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_ChallengeLottery: global::ProtoBuf.ProtoWriter.WriteInt32((int)48, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_FreeLottery: global::ProtoBuf.ProtoWriter.WriteInt32((int)49, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_PointMsg: global::ProtoBuf.ProtoWriter.WriteInt32((int)50, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_TowerLowerKill: global::ProtoBuf.ProtoWriter.WriteInt32((int)51, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_CommentMsg: global::ProtoBuf.ProtoWriter.WriteInt32((int)52, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_ExpLevelUpgrade: global::ProtoBuf.ProtoWriter.WriteInt32((int)53, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_ExitGame: global::ProtoBuf.ProtoWriter.WriteInt32((int)54, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_GUIDERESULT: global::ProtoBuf.ProtoWriter.WriteInt32((int)55, writer); break;
-                    case global::SSJJ.Data.TowerDefenseMessageType.TD_ACCOUNT_INFO: global::ProtoBuf.ProtoWriter.WriteInt32((int)56, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.BIOBOMB: global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.BIOTHUMB: global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.ATTACKGATE: global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.GAMESTART: global::ProtoBuf.ProtoWriter.WriteInt32((int)3, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.READY: global::ProtoBuf.ProtoWriter.WriteInt32((int)4, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.ENEMYWAVE: global::ProtoBuf.ProtoWriter.WriteInt32((int)5, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.ENEMYELIMINATED: global::ProtoBuf.ProtoWriter.WriteInt32((int)6, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.ENEMYRETREAT: global::ProtoBuf.ProtoWriter.WriteInt32((int)7, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.TEAMMATEKILLED: global::ProtoBuf.ProtoWriter.WriteInt32((int)8, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.YOUAREUNDERATTACK: global::ProtoBuf.ProtoWriter.WriteInt32((int)9, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.UPGRADE: global::ProtoBuf.ProtoWriter.WriteInt32((int)10, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.AMMUNITIONSUPPLY: global::ProtoBuf.ProtoWriter.WriteInt32((int)11, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.BREASTWALL: global::ProtoBuf.ProtoWriter.WriteInt32((int)12, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.FIRSTAID: global::ProtoBuf.ProtoWriter.WriteInt32((int)13, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.LIGHTNINGBOUND: global::ProtoBuf.ProtoWriter.WriteInt32((int)14, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.AMMUNITIONSUPPLYREADY: global::ProtoBuf.ProtoWriter.WriteInt32((int)15, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.BREASTWALLREADY: global::ProtoBuf.ProtoWriter.WriteInt32((int)16, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.FIRSTAIDREADY: global::ProtoBuf.ProtoWriter.WriteInt32((int)17, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.LIGHTNINGBOUNDREADY: global::ProtoBuf.ProtoWriter.WriteInt32((int)18, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.OUTOFAMMO: global::ProtoBuf.ProtoWriter.WriteInt32((int)19, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.AIMATDEADTEAMMATE: global::ProtoBuf.ProtoWriter.WriteInt32((int)20, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.RELOADAMMO: global::ProtoBuf.ProtoWriter.WriteInt32((int)21, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.LEARNSKILL: global::ProtoBuf.ProtoWriter.WriteInt32((int)22, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.INDANGER: global::ProtoBuf.ProtoWriter.WriteInt32((int)23, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.NOTENOUGHMONEY: global::ProtoBuf.ProtoWriter.WriteInt32((int)24, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.NOTENOUGHGP: global::ProtoBuf.ProtoWriter.WriteInt32((int)25, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.GIVENFIRSTAID: global::ProtoBuf.ProtoWriter.WriteInt32((int)26, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.DEATHGRASP: global::ProtoBuf.ProtoWriter.WriteInt32((int)27, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.KILLBOSS: global::ProtoBuf.ProtoWriter.WriteInt32((int)28, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.RELIVEPLAYER: global::ProtoBuf.ProtoWriter.WriteInt32((int)29, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.SWORDSEELVE: global::ProtoBuf.ProtoWriter.WriteInt32((int)30, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.BOSSBEFALL: global::ProtoBuf.ProtoWriter.WriteInt32((int)31, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.MOREZOMBIE: global::ProtoBuf.ProtoWriter.WriteInt32((int)32, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.PARTICLE: global::ProtoBuf.ProtoWriter.WriteInt32((int)33, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.WEAPONFLASH: global::ProtoBuf.ProtoWriter.WriteInt32((int)34, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.NEARENERGYDEVICE: global::ProtoBuf.ProtoWriter.WriteInt32((int)35, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.TITANRUSH: global::ProtoBuf.ProtoWriter.WriteInt32((int)36, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.TITANJUMPATTACK: global::ProtoBuf.ProtoWriter.WriteInt32((int)37, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.TITANMISSILE: global::ProtoBuf.ProtoWriter.WriteInt32((int)38, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.GETENERGY: global::ProtoBuf.ProtoWriter.WriteInt32((int)39, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.MONEYNOTENOUGH: global::ProtoBuf.ProtoWriter.WriteInt32((int)40, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.STARNOTENOUGH: global::ProtoBuf.ProtoWriter.WriteInt32((int)41, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.PICKUPSCENEWEAPON: global::ProtoBuf.ProtoWriter.WriteInt32((int)42, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.COPYWEAPON: global::ProtoBuf.ProtoWriter.WriteInt32((int)43, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.BECURSE: global::ProtoBuf.ProtoWriter.WriteInt32((int)44, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.ONTRRIGER: global::ProtoBuf.ProtoWriter.WriteInt32((int)45, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.DOORINACTIVE: global::ProtoBuf.ProtoWriter.WriteInt32((int)46, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.DOORACTIVE: global::ProtoBuf.ProtoWriter.WriteInt32((int)47, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.DOORBREAK: global::ProtoBuf.ProtoWriter.WriteInt32((int)48, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.LASTFIVEMNOTICE: global::ProtoBuf.ProtoWriter.WriteInt32((int)49, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.LASTONEMNOTICE: global::ProtoBuf.ProtoWriter.WriteInt32((int)50, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.YINBAODAN: global::ProtoBuf.ProtoWriter.WriteInt32((int)51, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.CHAOSHENGBO: global::ProtoBuf.ProtoWriter.WriteInt32((int)52, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.ZUZHOU: global::ProtoBuf.ProtoWriter.WriteInt32((int)53, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.GOLDWEAPONRELIVE: global::ProtoBuf.ProtoWriter.WriteInt32((int)54, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.HEIGHTLEVELWARNING: global::ProtoBuf.ProtoWriter.WriteInt32((int)55, writer); break;
+                    case global::SSJJ.Data.TowerDefenseMessageType.BOSSKUANGLUANG: global::ProtoBuf.ProtoWriter.WriteInt32((int)56, writer); break;
                     // A value outside the listed kinds, such as an integer cast to the enum,
                     // throws here. By then the field header has already been written, so the
                     // writer is left part-way through a field.
@@ -99,25 +99,25 @@ namespace SSJJ.Data
                 int __pbn__time = obj.Time;
                 // A negative int32 is sign-extended to 64 bits as a varint, so a value like -1
                 // takes 10 bytes on the wire instead of 1. Values 0 to 127 take a single byte.
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(__pbn__time, writer);
             }
             if (obj.LvSpecified)
             {
                 int __pbn__lv = obj.Lv;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(__pbn__lv, writer);
             }
             if (obj.WaveSpecified)
             {
                 int __pbn__wave = obj.Wave;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(__pbn__wave, writer);
             }
             if (obj.PlayerIdSpecified)
             {
                 int __pbn__playerId = obj.PlayerId;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(__pbn__playerId, writer);
             }
             if (obj.WeaponNameSpecified)
@@ -134,7 +134,7 @@ namespace SSJJ.Data
             if (obj.PermanentSpecified)
             {
                 bool __pbn__permanent = obj.Permanent;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, writer);
                 // A bool is written as varint 0 or 1. ReadBoolean on the other side turns it back
                 // into a bool.
                 global::ProtoBuf.ProtoWriter.WriteBoolean(__pbn__permanent, writer);
@@ -168,63 +168,63 @@ namespace SSJJ.Data
                         // A wire number added on one side only will throw on the other side.
                         switch (__pbn__typeValue)
                         {
-                            case 0: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_PlayerAccount; break;
-                            case 1: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_Login; break;
-                            case 2: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_BuildTower; break;
-                            case 3: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_UpgradeTower; break;
-                            case 4: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_KillMonster; break;
-                            case 5: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_Report; break;
-                            case 6: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_Logout; break;
-                            case 7: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.ANNOUNCEMENT_ADD; break;
-                            case 8: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.ANNOUNCEMENT_DELETE; break;
-                            case 9: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.ANNOUNCEMENT_SEND; break;
-                            case 10: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_DeleteTower; break;
-                            case 11: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_Start; break;
-                            case 12: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_ComebackQueue; break;
-                            case 13: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_ComebackNoQueue; break;
-                            case 14: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_StartNoQueue; break;
-                            case 15: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_Pause; break;
-                            case 16: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_ContinueGame; break;
-                            case 17: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_ChangeMapMode; break;
-                            case 18: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_CreateMap; break;
-                            case 19: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_SyncGame; break;
-                            case 20: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_BeyondMap; break;
-                            case 21: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_Restart; break;
-                            case 22: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_StartCountDown; break;
-                            case 23: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_SyncTowerContainer; break;
-                            case 24: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_AddTowerEntity; break;
-                            case 25: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_DeleteTowerEntity; break;
-                            case 26: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_SyncTowerEntityContainer; break;
-                            case 27: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_ModeInfo; break;
-                            case 28: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_ChangePlayerMode; break;
-                            case 29: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_Fail; break;
-                            case 30: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_BuyLottery; break;
-                            case 31: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_LotteryData; break;
-                            case 32: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_CanCreateMap; break;
-                            case 33: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_SyncGameFail; break;
-                            case 34: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_Request; break;
-                            case 35: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_Upgrade; break;
-                            case 36: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_UpdateData; break;
-                            case 37: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_Success; break;
-                            case 38: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_ChangeGameStatus; break;
-                            case 39: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_Boss; break;
-                            case 40: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_Create; break;
-                            case 41: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_SelectMonsterTower; break;
-                            case 42: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_FifthKilled; break;
-                            case 43: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_FifthChoice; break;
-                            case 44: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_Win; break;
-                            case 45: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_LegendaryRatio; break;
-                            case 46: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_CreatePrivateRoom; break;
-                            case 47: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_LuckyPoint; break;
-                            case 48: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_ChallengeLottery; break;
-                            case 49: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_FreeLottery; break;
-                            case 50: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_PointMsg; break;
-                            case 51: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_TowerLowerKill; break;
-                            case 52: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_CommentMsg; break;
-                            case 53: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_ExpLevelUpgrade; break;
-                            case 54: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_ExitGame; break;
-                            case 55: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_GUIDERESULT; break;
-                            case 56: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TD_ACCOUNT_INFO; break;
+                            case 0: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.BIOBOMB; break;
+                            case 1: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.BIOTHUMB; break;
+                            case 2: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.ATTACKGATE; break;
+                            case 3: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.GAMESTART; break;
+                            case 4: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.READY; break;
+                            case 5: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.ENEMYWAVE; break;
+                            case 6: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.ENEMYELIMINATED; break;
+                            case 7: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.ENEMYRETREAT; break;
+                            case 8: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TEAMMATEKILLED; break;
+                            case 9: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.YOUAREUNDERATTACK; break;
+                            case 10: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.UPGRADE; break;
+                            case 11: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.AMMUNITIONSUPPLY; break;
+                            case 12: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.BREASTWALL; break;
+                            case 13: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.FIRSTAID; break;
+                            case 14: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.LIGHTNINGBOUND; break;
+                            case 15: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.AMMUNITIONSUPPLYREADY; break;
+                            case 16: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.BREASTWALLREADY; break;
+                            case 17: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.FIRSTAIDREADY; break;
+                            case 18: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.LIGHTNINGBOUNDREADY; break;
+                            case 19: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.OUTOFAMMO; break;
+                            case 20: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.AIMATDEADTEAMMATE; break;
+                            case 21: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.RELOADAMMO; break;
+                            case 22: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.LEARNSKILL; break;
+                            case 23: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.INDANGER; break;
+                            case 24: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.NOTENOUGHMONEY; break;
+                            case 25: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.NOTENOUGHGP; break;
+                            case 26: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.GIVENFIRSTAID; break;
+                            case 27: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.DEATHGRASP; break;
+                            case 28: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.KILLBOSS; break;
+                            case 29: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.RELIVEPLAYER; break;
+                            case 30: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.SWORDSEELVE; break;
+                            case 31: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.BOSSBEFALL; break;
+                            case 32: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.MOREZOMBIE; break;
+                            case 33: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.PARTICLE; break;
+                            case 34: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.WEAPONFLASH; break;
+                            case 35: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.NEARENERGYDEVICE; break;
+                            case 36: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TITANRUSH; break;
+                            case 37: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TITANJUMPATTACK; break;
+                            case 38: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.TITANMISSILE; break;
+                            case 39: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.GETENERGY; break;
+                            case 40: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.MONEYNOTENOUGH; break;
+                            case 41: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.STARNOTENOUGH; break;
+                            case 42: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.PICKUPSCENEWEAPON; break;
+                            case 43: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.COPYWEAPON; break;
+                            case 44: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.BECURSE; break;
+                            case 45: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.ONTRRIGER; break;
+                            case 46: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.DOORINACTIVE; break;
+                            case 47: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.DOORACTIVE; break;
+                            case 48: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.DOORBREAK; break;
+                            case 49: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.LASTFIVEMNOTICE; break;
+                            case 50: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.LASTONEMNOTICE; break;
+                            case 51: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.YINBAODAN; break;
+                            case 52: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.CHAOSHENGBO; break;
+                            case 53: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.ZUZHOU; break;
+                            case 54: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.GOLDWEAPONRELIVE; break;
+                            case 55: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.HEIGHTLEVELWARNING; break;
+                            case 56: __pbn__type = global::SSJJ.Data.TowerDefenseMessageType.BOSSKUANGLUANG; break;
                             default:
                                 // Unknown message kinds are rejected rather than stored as raw
                                 // integers. A peer that sends a newer kind above 56 therefore
@@ -311,19 +311,19 @@ namespace SSJJ.Data
             if (obj.KillSpecified)
             {
                 int __pbn__kill = obj.Kill;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(__pbn__kill, writer);
             }
             if (obj.HeadshotSpecified)
             {
                 int __pbn__headshot = obj.Headshot;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(__pbn__headshot, writer);
             }
             if (obj.SecondaryKillSpecified)
             {
                 int __pbn__secondaryKill = obj.SecondaryKill;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(__pbn__secondaryKill, writer);
             }
             // Re-emits any unknown fields captured by Read, after fields 1 to 3.
@@ -379,19 +379,19 @@ namespace SSJJ.Data
                 // the value 0 it still costs two bytes: tag byte 0x08 ((1 << 3) | 0) followed by
                 // varint 0.
                 int __pbn__id = obj.Id;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(__pbn__id, writer);
             }
             if (obj.ETypeSpecified)
             {
                 int __pbn__eType = obj.EType;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(__pbn__eType, writer);
             }
             if (obj.HpSpecified)
             {
                 int __pbn__hp = obj.Hp;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(__pbn__hp, writer);
             }
             // X, Y, Z and RotationZ are each written only when their own flag is set. A partial
@@ -421,13 +421,13 @@ namespace SSJJ.Data
             if (obj.StateSpecified)
             {
                 int __pbn__state = obj.State;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(__pbn__state, writer);
             }
             if (obj.MaxHpSpecified)
             {
                 int __pbn__maxHp = obj.MaxHp;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(__pbn__maxHp, writer);
             }
             if (obj.RotationZSpecified)

@@ -110,67 +110,67 @@ namespace SSJJ.Data {
 				// The wire numbers must stay in step with the reader's switch; an enum member
 				// without a case throws here instead of being written.
 				switch (item) {
-				case RecreationGroupMessageType.EG_PERSONAL_ROOM_GROUP:
+				case RecreationGroupMessageType.GETAMMUNITIONPACKAGE:
 					ProtoWriter.WriteInt32(0, dest);
 					break;
-				case RecreationGroupMessageType.EG_PERSONAL_ROOM_PS:
+				case RecreationGroupMessageType.GETMEDICALPACKAGE:
 					ProtoWriter.WriteInt32(1, dest);
 					break;
-				case RecreationGroupMessageType.EG_PERSONAL_ROOM_GROUP_FINISH:
+				case RecreationGroupMessageType.GETFEVER:
 					ProtoWriter.WriteInt32(2, dest);
 					break;
-				case RecreationGroupMessageType.EG_PERSONAL_ROOM_1HIT:
+				case RecreationGroupMessageType.GETACCELERATE:
 					ProtoWriter.WriteInt32(3, dest);
 					break;
-				case RecreationGroupMessageType.EG_GET_READY:
+				case RecreationGroupMessageType.GETPLAYERSKILL:
 					ProtoWriter.WriteInt32(4, dest);
 					break;
-				case RecreationGroupMessageType.EG_PERSONAL_ROOM_FINISH:
+				case RecreationGroupMessageType.PLAYERSKILLLEVERUP:
 					ProtoWriter.WriteInt32(5, dest);
 					break;
-				case RecreationGroupMessageType.EG_ELE_DOOR:
+				case RecreationGroupMessageType.PLAYERSKILLMAX:
 					ProtoWriter.WriteInt32(6, dest);
 					break;
-				case RecreationGroupMessageType.EG_ADD_PAINPOINT:
+				case RecreationGroupMessageType.GETBUFFER:
 					ProtoWriter.WriteInt32(7, dest);
 					break;
-				case RecreationGroupMessageType.EG_REC_BOMB:
+				case RecreationGroupMessageType.PASTIMEGROUPMODE:
 					ProtoWriter.WriteInt32(8, dest);
 					break;
-				case RecreationGroupMessageType.EG_NEXT_COPY:
+				case RecreationGroupMessageType.SCENEBUFREFRESH:
 					ProtoWriter.WriteInt32(9, dest);
 					break;
-				case RecreationGroupMessageType.EG_REINFORCED_BUG:
+				case RecreationGroupMessageType.PLAYERLEVELUP:
 					ProtoWriter.WriteInt32(10, dest);
 					break;
-				case RecreationGroupMessageType.EG_ROB_CHICKEN_STATE:
+				case RecreationGroupMessageType.WAITCHANGEHERO:
 					ProtoWriter.WriteInt32(11, dest);
 					break;
-				case RecreationGroupMessageType.EG_ROB_CHICKEN_ROOM_RECOUNT:
+				case RecreationGroupMessageType.CURRENTHEROCOUNT:
 					ProtoWriter.WriteInt32(12, dest);
 					break;
-				case RecreationGroupMessageType.EG_ROB_CHICKEN_REC_SKILL_NAME:
+				case RecreationGroupMessageType.CHANGEHERO:
 					ProtoWriter.WriteInt32(13, dest);
 					break;
-				case RecreationGroupMessageType.EG_ROB_CHICKEN_REC_SKILL_LV:
+				case RecreationGroupMessageType.KILLHERO:
 					ProtoWriter.WriteInt32(14, dest);
 					break;
-				case RecreationGroupMessageType.EG_ROB_CHICKEN_FINISH:
+				case RecreationGroupMessageType.LASTTIME:
 					ProtoWriter.WriteInt32(15, dest);
 					break;
-				case RecreationGroupMessageType.EG_ROB_CHICKEN_START:
+				case RecreationGroupMessageType.HEROMAX:
 					ProtoWriter.WriteInt32(16, dest);
 					break;
-				case RecreationGroupMessageType.EG_CIS_MAP01_WORK:
+				case RecreationGroupMessageType.GETBIGHEAD:
 					ProtoWriter.WriteInt32(17, dest);
 					break;
-				case RecreationGroupMessageType.EG_CIS_MAP01_WALL:
+				case RecreationGroupMessageType.HEROKILL:
 					ProtoWriter.WriteInt32(18, dest);
 					break;
-				case RecreationGroupMessageType.EG_CIS_MAP01_SKILL:
+				case RecreationGroupMessageType.GETHWEOSWORD:
 					ProtoWriter.WriteInt32(19, dest);
 					break;
-				case RecreationGroupMessageType.EG_CIS_MAP01_GROUND_WORK:
+				case RecreationGroupMessageType.NEARHERO:
 					ProtoWriter.WriteInt32(20, dest);
 					break;
 				default:
@@ -230,67 +230,67 @@ namespace SSJJ.Data {
 					int enumValue = source.ReadInt32();
 					switch (enumValue) {
 					case 0:
-						type = RecreationGroupMessageType.EG_PERSONAL_ROOM_GROUP;
+						type = RecreationGroupMessageType.GETAMMUNITIONPACKAGE;
 						break;
 					case 1:
-						type = RecreationGroupMessageType.EG_PERSONAL_ROOM_PS;
+						type = RecreationGroupMessageType.GETMEDICALPACKAGE;
 						break;
 					case 2:
-						type = RecreationGroupMessageType.EG_PERSONAL_ROOM_GROUP_FINISH;
+						type = RecreationGroupMessageType.GETFEVER;
 						break;
 					case 3:
-						type = RecreationGroupMessageType.EG_PERSONAL_ROOM_1HIT;
+						type = RecreationGroupMessageType.GETACCELERATE;
 						break;
 					case 4:
-						type = RecreationGroupMessageType.EG_GET_READY;
+						type = RecreationGroupMessageType.GETPLAYERSKILL;
 						break;
 					case 5:
-						type = RecreationGroupMessageType.EG_PERSONAL_ROOM_FINISH;
+						type = RecreationGroupMessageType.PLAYERSKILLLEVERUP;
 						break;
 					case 6:
-						type = RecreationGroupMessageType.EG_ELE_DOOR;
+						type = RecreationGroupMessageType.PLAYERSKILLMAX;
 						break;
 					case 7:
-						type = RecreationGroupMessageType.EG_ADD_PAINPOINT;
+						type = RecreationGroupMessageType.GETBUFFER;
 						break;
 					case 8:
-						type = RecreationGroupMessageType.EG_REC_BOMB;
+						type = RecreationGroupMessageType.PASTIMEGROUPMODE;
 						break;
 					case 9:
-						type = RecreationGroupMessageType.EG_NEXT_COPY;
+						type = RecreationGroupMessageType.SCENEBUFREFRESH;
 						break;
 					case 10:
-						type = RecreationGroupMessageType.EG_REINFORCED_BUG;
+						type = RecreationGroupMessageType.PLAYERLEVELUP;
 						break;
 					case 11:
-						type = RecreationGroupMessageType.EG_ROB_CHICKEN_STATE;
+						type = RecreationGroupMessageType.WAITCHANGEHERO;
 						break;
 					case 12:
-						type = RecreationGroupMessageType.EG_ROB_CHICKEN_ROOM_RECOUNT;
+						type = RecreationGroupMessageType.CURRENTHEROCOUNT;
 						break;
 					case 13:
-						type = RecreationGroupMessageType.EG_ROB_CHICKEN_REC_SKILL_NAME;
+						type = RecreationGroupMessageType.CHANGEHERO;
 						break;
 					case 14:
-						type = RecreationGroupMessageType.EG_ROB_CHICKEN_REC_SKILL_LV;
+						type = RecreationGroupMessageType.KILLHERO;
 						break;
 					case 15:
-						type = RecreationGroupMessageType.EG_ROB_CHICKEN_FINISH;
+						type = RecreationGroupMessageType.LASTTIME;
 						break;
 					case 16:
-						type = RecreationGroupMessageType.EG_ROB_CHICKEN_START;
+						type = RecreationGroupMessageType.HEROMAX;
 						break;
 					case 17:
-						type = RecreationGroupMessageType.EG_CIS_MAP01_WORK;
+						type = RecreationGroupMessageType.GETBIGHEAD;
 						break;
 					case 18:
-						type = RecreationGroupMessageType.EG_CIS_MAP01_WALL;
+						type = RecreationGroupMessageType.HEROKILL;
 						break;
 					case 19:
-						type = RecreationGroupMessageType.EG_CIS_MAP01_SKILL;
+						type = RecreationGroupMessageType.GETHWEOSWORD;
 						break;
 					case 20:
-						type = RecreationGroupMessageType.EG_CIS_MAP01_GROUND_WORK;
+						type = RecreationGroupMessageType.NEARHERO;
 						break;
 					default:
 						source.ThrowEnumException(typeof(RecreationGroupMessageType), enumValue);
@@ -386,67 +386,67 @@ namespace SSJJ.Data {
 		static void Write(RecreationGroupMessageType value, ProtoWriter dest) {
 			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			switch (value) {
-			case RecreationGroupMessageType.EG_PERSONAL_ROOM_GROUP:
+			case RecreationGroupMessageType.GETAMMUNITIONPACKAGE:
 				ProtoWriter.WriteInt32(0, dest);
 				break;
-			case RecreationGroupMessageType.EG_PERSONAL_ROOM_PS:
+			case RecreationGroupMessageType.GETMEDICALPACKAGE:
 				ProtoWriter.WriteInt32(1, dest);
 				break;
-			case RecreationGroupMessageType.EG_PERSONAL_ROOM_GROUP_FINISH:
+			case RecreationGroupMessageType.GETFEVER:
 				ProtoWriter.WriteInt32(2, dest);
 				break;
-			case RecreationGroupMessageType.EG_PERSONAL_ROOM_1HIT:
+			case RecreationGroupMessageType.GETACCELERATE:
 				ProtoWriter.WriteInt32(3, dest);
 				break;
-			case RecreationGroupMessageType.EG_GET_READY:
+			case RecreationGroupMessageType.GETPLAYERSKILL:
 				ProtoWriter.WriteInt32(4, dest);
 				break;
-			case RecreationGroupMessageType.EG_PERSONAL_ROOM_FINISH:
+			case RecreationGroupMessageType.PLAYERSKILLLEVERUP:
 				ProtoWriter.WriteInt32(5, dest);
 				break;
-			case RecreationGroupMessageType.EG_ELE_DOOR:
+			case RecreationGroupMessageType.PLAYERSKILLMAX:
 				ProtoWriter.WriteInt32(6, dest);
 				break;
-			case RecreationGroupMessageType.EG_ADD_PAINPOINT:
+			case RecreationGroupMessageType.GETBUFFER:
 				ProtoWriter.WriteInt32(7, dest);
 				break;
-			case RecreationGroupMessageType.EG_REC_BOMB:
+			case RecreationGroupMessageType.PASTIMEGROUPMODE:
 				ProtoWriter.WriteInt32(8, dest);
 				break;
-			case RecreationGroupMessageType.EG_NEXT_COPY:
+			case RecreationGroupMessageType.SCENEBUFREFRESH:
 				ProtoWriter.WriteInt32(9, dest);
 				break;
-			case RecreationGroupMessageType.EG_REINFORCED_BUG:
+			case RecreationGroupMessageType.PLAYERLEVELUP:
 				ProtoWriter.WriteInt32(10, dest);
 				break;
-			case RecreationGroupMessageType.EG_ROB_CHICKEN_STATE:
+			case RecreationGroupMessageType.WAITCHANGEHERO:
 				ProtoWriter.WriteInt32(11, dest);
 				break;
-			case RecreationGroupMessageType.EG_ROB_CHICKEN_ROOM_RECOUNT:
+			case RecreationGroupMessageType.CURRENTHEROCOUNT:
 				ProtoWriter.WriteInt32(12, dest);
 				break;
-			case RecreationGroupMessageType.EG_ROB_CHICKEN_REC_SKILL_NAME:
+			case RecreationGroupMessageType.CHANGEHERO:
 				ProtoWriter.WriteInt32(13, dest);
 				break;
-			case RecreationGroupMessageType.EG_ROB_CHICKEN_REC_SKILL_LV:
+			case RecreationGroupMessageType.KILLHERO:
 				ProtoWriter.WriteInt32(14, dest);
 				break;
-			case RecreationGroupMessageType.EG_ROB_CHICKEN_FINISH:
+			case RecreationGroupMessageType.LASTTIME:
 				ProtoWriter.WriteInt32(15, dest);
 				break;
-			case RecreationGroupMessageType.EG_ROB_CHICKEN_START:
+			case RecreationGroupMessageType.HEROMAX:
 				ProtoWriter.WriteInt32(16, dest);
 				break;
-			case RecreationGroupMessageType.EG_CIS_MAP01_WORK:
+			case RecreationGroupMessageType.GETBIGHEAD:
 				ProtoWriter.WriteInt32(17, dest);
 				break;
-			case RecreationGroupMessageType.EG_CIS_MAP01_WALL:
+			case RecreationGroupMessageType.HEROKILL:
 				ProtoWriter.WriteInt32(18, dest);
 				break;
-			case RecreationGroupMessageType.EG_CIS_MAP01_SKILL:
+			case RecreationGroupMessageType.GETHWEOSWORD:
 				ProtoWriter.WriteInt32(19, dest);
 				break;
-			case RecreationGroupMessageType.EG_CIS_MAP01_GROUND_WORK:
+			case RecreationGroupMessageType.NEARHERO:
 				ProtoWriter.WriteInt32(20, dest);
 				break;
 			default:
@@ -463,67 +463,67 @@ namespace SSJJ.Data {
 			int enumValue = source.ReadInt32();
 			switch (enumValue) {
 			case 0:
-				num = RecreationGroupMessageType.EG_PERSONAL_ROOM_GROUP;
+				num = RecreationGroupMessageType.GETAMMUNITIONPACKAGE;
 				break;
 			case 1:
-				num = RecreationGroupMessageType.EG_PERSONAL_ROOM_PS;
+				num = RecreationGroupMessageType.GETMEDICALPACKAGE;
 				break;
 			case 2:
-				num = RecreationGroupMessageType.EG_PERSONAL_ROOM_GROUP_FINISH;
+				num = RecreationGroupMessageType.GETFEVER;
 				break;
 			case 3:
-				num = RecreationGroupMessageType.EG_PERSONAL_ROOM_1HIT;
+				num = RecreationGroupMessageType.GETACCELERATE;
 				break;
 			case 4:
-				num = RecreationGroupMessageType.EG_GET_READY;
+				num = RecreationGroupMessageType.GETPLAYERSKILL;
 				break;
 			case 5:
-				num = RecreationGroupMessageType.EG_PERSONAL_ROOM_FINISH;
+				num = RecreationGroupMessageType.PLAYERSKILLLEVERUP;
 				break;
 			case 6:
-				num = RecreationGroupMessageType.EG_ELE_DOOR;
+				num = RecreationGroupMessageType.PLAYERSKILLMAX;
 				break;
 			case 7:
-				num = RecreationGroupMessageType.EG_ADD_PAINPOINT;
+				num = RecreationGroupMessageType.GETBUFFER;
 				break;
 			case 8:
-				num = RecreationGroupMessageType.EG_REC_BOMB;
+				num = RecreationGroupMessageType.PASTIMEGROUPMODE;
 				break;
 			case 9:
-				num = RecreationGroupMessageType.EG_NEXT_COPY;
+				num = RecreationGroupMessageType.SCENEBUFREFRESH;
 				break;
 			case 10:
-				num = RecreationGroupMessageType.EG_REINFORCED_BUG;
+				num = RecreationGroupMessageType.PLAYERLEVELUP;
 				break;
 			case 11:
-				num = RecreationGroupMessageType.EG_ROB_CHICKEN_STATE;
+				num = RecreationGroupMessageType.WAITCHANGEHERO;
 				break;
 			case 12:
-				num = RecreationGroupMessageType.EG_ROB_CHICKEN_ROOM_RECOUNT;
+				num = RecreationGroupMessageType.CURRENTHEROCOUNT;
 				break;
 			case 13:
-				num = RecreationGroupMessageType.EG_ROB_CHICKEN_REC_SKILL_NAME;
+				num = RecreationGroupMessageType.CHANGEHERO;
 				break;
 			case 14:
-				num = RecreationGroupMessageType.EG_ROB_CHICKEN_REC_SKILL_LV;
+				num = RecreationGroupMessageType.KILLHERO;
 				break;
 			case 15:
-				num = RecreationGroupMessageType.EG_ROB_CHICKEN_FINISH;
+				num = RecreationGroupMessageType.LASTTIME;
 				break;
 			case 16:
-				num = RecreationGroupMessageType.EG_ROB_CHICKEN_START;
+				num = RecreationGroupMessageType.HEROMAX;
 				break;
 			case 17:
-				num = RecreationGroupMessageType.EG_CIS_MAP01_WORK;
+				num = RecreationGroupMessageType.GETBIGHEAD;
 				break;
 			case 18:
-				num = RecreationGroupMessageType.EG_CIS_MAP01_WALL;
+				num = RecreationGroupMessageType.HEROKILL;
 				break;
 			case 19:
-				num = RecreationGroupMessageType.EG_CIS_MAP01_SKILL;
+				num = RecreationGroupMessageType.GETHWEOSWORD;
 				break;
 			case 20:
-				num = RecreationGroupMessageType.EG_CIS_MAP01_GROUND_WORK;
+				num = RecreationGroupMessageType.NEARHERO;
 				break;
 			default:
 				source.ThrowEnumException(typeof(RecreationGroupMessageType), enumValue);
@@ -593,7 +593,7 @@ namespace SSJJ.Data {
 			return value;
 		}
 		/// <summary>
-		/// Field 1 uses the same strict mapping as the other enums: only RC_START and RC_INFO are
+		/// Field 1 uses the same strict mapping as the other enums: only SECTIONBESTSCORE and UPDATECHECKNUM are
 		/// written, anything else throws.
 		/// </summary>
 		static void Write(RobChickenData value, ProtoWriter dest) {
@@ -605,10 +605,10 @@ namespace SSJJ.Data {
 				RobChickenMessageType item = value.Type;
 				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 				switch (item) {
-				case RobChickenMessageType.RC_START:
+				case RobChickenMessageType.SECTIONBESTSCORE:
 					ProtoWriter.WriteInt32(0, dest);
 					break;
-				case RobChickenMessageType.RC_INFO:
+				case RobChickenMessageType.UPDATECHECKNUM:
 					ProtoWriter.WriteInt32(1, dest);
 					break;
 				default:
@@ -668,10 +668,10 @@ namespace SSJJ.Data {
 					int enumValue = source.ReadInt32();
 					switch (enumValue) {
 					case 0:
-						type = RobChickenMessageType.RC_START;
+						type = RobChickenMessageType.SECTIONBESTSCORE;
 						break;
 					case 1:
-						type = RobChickenMessageType.RC_INFO;
+						type = RobChickenMessageType.UPDATECHECKNUM;
 						break;
 					default:
 						source.ThrowEnumException(typeof(RobChickenMessageType), enumValue);
@@ -795,10 +795,10 @@ namespace SSJJ.Data {
 		static void Write(RobChickenMessageType value, ProtoWriter dest) {
 			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			switch (value) {
-			case RobChickenMessageType.RC_START:
+			case RobChickenMessageType.SECTIONBESTSCORE:
 				ProtoWriter.WriteInt32(0, dest);
 				break;
-			case RobChickenMessageType.RC_INFO:
+			case RobChickenMessageType.UPDATECHECKNUM:
 				ProtoWriter.WriteInt32(1, dest);
 				break;
 			default:
@@ -811,10 +811,10 @@ namespace SSJJ.Data {
 			int enumValue = source.ReadInt32();
 			switch (enumValue) {
 			case 0:
-				num = RobChickenMessageType.RC_START;
+				num = RobChickenMessageType.SECTIONBESTSCORE;
 				break;
 			case 1:
-				num = RobChickenMessageType.RC_INFO;
+				num = RobChickenMessageType.UPDATECHECKNUM;
 				break;
 			default:
 				source.ThrowEnumException(typeof(RobChickenMessageType), enumValue);

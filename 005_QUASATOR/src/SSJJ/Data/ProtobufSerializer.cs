@@ -151,19 +151,19 @@ namespace SSJJ.Data
             if (a.TypeSpecified)
             {
                 GroupKingOfGunMessageType type = a.Type;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
                 // The enum is written by explicit wire numbers (SCORE 0, KILL_NUM 1, RESULT 2),
                 // not by the C# member value. Renumbering the C# enum does not change the wire
                 // format, but a new member needs a case here and in every Read, or it throws.
                 switch (type)
                 {
-                    case GroupKingOfGunMessageType.GROUPKOG_SCORE:
+                    case GroupKingOfGunMessageType.NOGAMESTART:
                         ProtoBuf.ProtoWriter.WriteInt32(0, b);
                         break;
-                    case GroupKingOfGunMessageType.GROUPKOG_KILL_NUM:
+                    case GroupKingOfGunMessageType.GAMESTART:
                         ProtoBuf.ProtoWriter.WriteInt32(1, b);
                         break;
-                    case GroupKingOfGunMessageType.GROUPKOG_RESULT:
+                    case GroupKingOfGunMessageType.PHASESTART:
                         ProtoBuf.ProtoWriter.WriteInt32(2, b);
                         break;
                     // A value that is not a named member throws before any number is written. The
@@ -177,7 +177,7 @@ namespace SSJJ.Data
             if (a.LvSpecified)
             {
                 int lv = a.Lv;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
                 // WriteInt32 sends a negative number as a 10-byte varint. A value of -1, for
                 // example, takes 10 bytes, while 1 takes one byte.
                 ProtoBuf.ProtoWriter.WriteInt32(lv, b);
@@ -185,25 +185,25 @@ namespace SSJJ.Data
             if (a.WinTeamSpecified)
             {
                 int winTeam = a.WinTeam;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(winTeam, b);
             }
             if (a.Team1KillNumSpecified)
             {
                 int team1KillNum = a.Team1KillNum;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(team1KillNum, b);
             }
             if (a.Team2KillNumSpecified)
             {
                 int team2KillNum = a.Team2KillNum;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(team2KillNum, b);
             }
             if (a.ScoreSpecified)
             {
                 int score = a.Score;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(score, b);
             }
             // Extension data kept from an earlier Read is written back after the known fields.
@@ -235,17 +235,17 @@ namespace SSJJ.Data
                             }
                             int num2 = b.ReadInt32();
                             // This must map exactly back to the numbers written in Write. For
-                            // example, 2 becomes GROUPKOG_RESULT, and 3 throws.
+                            // example, 2 becomes PHASESTART, and 3 throws.
                             switch (num2)
                             {
                                 case 0:
-                                    typeSpecified = GroupKingOfGunMessageType.GROUPKOG_SCORE;
+                                    typeSpecified = GroupKingOfGunMessageType.NOGAMESTART;
                                     break;
                                 case 1:
-                                    typeSpecified = GroupKingOfGunMessageType.GROUPKOG_KILL_NUM;
+                                    typeSpecified = GroupKingOfGunMessageType.GAMESTART;
                                     break;
                                 case 2:
-                                    typeSpecified = GroupKingOfGunMessageType.GROUPKOG_RESULT;
+                                    typeSpecified = GroupKingOfGunMessageType.PHASESTART;
                                     break;
                                 default:
                                     b.ThrowEnumException(typeof(GroupKingOfGunMessageType), num2);
@@ -340,16 +340,16 @@ namespace SSJJ.Data
         /// </summary>
         private static void Write(GroupKingOfGunMessageType a, ProtoBuf.ProtoWriter b)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
             switch (a)
             {
-                case GroupKingOfGunMessageType.GROUPKOG_SCORE:
+                case GroupKingOfGunMessageType.NOGAMESTART:
                     ProtoBuf.ProtoWriter.WriteInt32(0, b);
                     break;
-                case GroupKingOfGunMessageType.GROUPKOG_KILL_NUM:
+                case GroupKingOfGunMessageType.GAMESTART:
                     ProtoBuf.ProtoWriter.WriteInt32(1, b);
                     break;
-                case GroupKingOfGunMessageType.GROUPKOG_RESULT:
+                case GroupKingOfGunMessageType.PHASESTART:
                     ProtoBuf.ProtoWriter.WriteInt32(2, b);
                     break;
                 default:
@@ -369,13 +369,13 @@ namespace SSJJ.Data
             switch (num)
             {
                 case 0:
-                    result = GroupKingOfGunMessageType.GROUPKOG_SCORE;
+                    result = GroupKingOfGunMessageType.NOGAMESTART;
                     break;
                 case 1:
-                    result = GroupKingOfGunMessageType.GROUPKOG_KILL_NUM;
+                    result = GroupKingOfGunMessageType.GAMESTART;
                     break;
                 case 2:
-                    result = GroupKingOfGunMessageType.GROUPKOG_RESULT;
+                    result = GroupKingOfGunMessageType.PHASESTART;
                     break;
                 default:
                     b.ThrowEnumException(typeof(GroupKingOfGunMessageType), num);
@@ -397,31 +397,31 @@ namespace SSJJ.Data
             if (a.LvSpecified)
             {
                 int lv = a.Lv;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(lv, b);
             }
             if (a.Team1KillNumSpecified)
             {
                 int team1KillNum = a.Team1KillNum;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(team1KillNum, b);
             }
             if (a.Team2KillNumSpecified)
             {
                 int team2KillNum = a.Team2KillNum;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(team2KillNum, b);
             }
             if (a.MaxKillNumSpecified)
             {
                 int maxKillNum = a.MaxKillNum;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(maxKillNum, b);
             }
             if (a.ScoreSpecified)
             {
                 int score = a.Score;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(score, b);
             }
             ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
@@ -530,13 +530,13 @@ namespace SSJJ.Data
             if (a.RenderTimeSpecified)
             {
                 int renderTime = a.RenderTime;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(renderTime, b);
             }
             if (a.PlayerIdSpecified)
             {
                 int playerId = a.PlayerId;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(playerId, b);
             }
             // An empty string is still written, as a length of zero, and reads back as specified.
@@ -637,19 +637,19 @@ namespace SSJJ.Data
             if (a.IdSpecified)
             {
                 int id = a.Id;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(id, b);
             }
             if (a.TypeSpecified)
             {
                 ShowHpType type = a.Type;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
                 switch (type)
                 {
-                    case ShowHpType.SHOWHP_FULL:
+                    case ShowHpType.TOWER:
                         ProtoBuf.ProtoWriter.WriteInt32(0, b);
                         break;
-                    case ShowHpType.SHOWHP_LACK:
+                    case ShowHpType.BOSS:
                         ProtoBuf.ProtoWriter.WriteInt32(1, b);
                         break;
                     default:
@@ -693,15 +693,15 @@ namespace SSJJ.Data
                                 a = hpTypeData2;
                             }
                             // Must stay the inverse of the mapping in Write. For example, 1
-                            // becomes SHOWHP_LACK.
+                            // becomes BOSS.
                             int num2 = b.ReadInt32();
                             switch (num2)
                             {
                                 case 0:
-                                    typeSpecified = ShowHpType.SHOWHP_FULL;
+                                    typeSpecified = ShowHpType.TOWER;
                                     break;
                                 case 1:
-                                    typeSpecified = ShowHpType.SHOWHP_LACK;
+                                    typeSpecified = ShowHpType.BOSS;
                                     break;
                                 default:
                                     b.ThrowEnumException(typeof(ShowHpType), num2);
@@ -743,7 +743,7 @@ namespace SSJJ.Data
             if (a.DataSpecified)
             {
                 int data = a.Data;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(data, b);
             }
             ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
@@ -804,13 +804,13 @@ namespace SSJJ.Data
             if (a.CurKillNumSpecified)
             {
                 int curKillNum = a.CurKillNum;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(curKillNum, b);
             }
             if (a.KillNumSpecified)
             {
                 int killNum = a.KillNum;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(killNum, b);
             }
             // KillPlayerName, WeaponName and BeKillPlayerName each need both their flag and a
@@ -827,7 +827,7 @@ namespace SSJJ.Data
             if (a.KillTeamSpecified)
             {
                 int killTeam = a.KillTeam;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(killTeam, b);
             }
             if (a.WeaponNameSpecified)
@@ -853,7 +853,7 @@ namespace SSJJ.Data
             if (a.BekillTeamSpecified)
             {
                 int bekillTeam = a.BekillTeam;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(bekillTeam, b);
             }
             // A flagged false is still written as 0. That keeps it distinct from an unset flag,
@@ -861,13 +861,13 @@ namespace SSJJ.Data
             if (a.RevengeSpecified)
             {
                 bool revenge = a.Revenge;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteBoolean(revenge, b);
             }
             if (a.HeadshotSpecified)
             {
                 bool headshot = a.Headshot;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteBoolean(headshot, b);
             }
             // Player ids come after the names and flags as fields 10 and 11, not next to the
@@ -875,91 +875,91 @@ namespace SSJJ.Data
             if (a.KillPlayerIdSpecified)
             {
                 int killPlayerId = a.KillPlayerId;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(killPlayerId, b);
             }
             if (a.BeKillPlayerIdSpecified)
             {
                 int beKillPlayerId = a.BeKillPlayerId;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(beKillPlayerId, b);
             }
             if (a.WallshotSpecified)
             {
                 bool wallshot = a.Wallshot;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(12, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(12, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteBoolean(wallshot, b);
             }
             if (a.WeaponTypeSpecified)
             {
                 int weaponType = a.WeaponType;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(13, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(13, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(weaponType, b);
             }
             if (a.FirstBloodSpecified)
             {
                 bool firstBlood = a.FirstBlood;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(14, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(14, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteBoolean(firstBlood, b);
             }
             if (a.PermanentSpecified)
             {
                 bool permanent = a.Permanent;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(15, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(15, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteBoolean(permanent, b);
             }
             if (a.ChargeSpecified)
             {
                 bool charge = a.Charge;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(16, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(16, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteBoolean(charge, b);
             }
             if (a.IsWomanSpecified)
             {
                 bool isWoman = a.IsWoman;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(17, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(17, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteBoolean(isWoman, b);
             }
             if (a.IsSecondarySpecified)
             {
                 bool isSecondary = a.IsSecondary;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(18, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(18, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteBoolean(isSecondary, b);
             }
             if (a.SpecialAttackSpecified)
             {
                 bool specialAttack = a.SpecialAttack;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(19, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(19, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteBoolean(specialAttack, b);
             }
             if (a.CurInfectionNumSpecified)
             {
                 int curInfectionNum = a.CurInfectionNum;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(20, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(20, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(curInfectionNum, b);
             }
             if (a.IsAwakenKillSpecified)
             {
                 bool isAwakenKill = a.IsAwakenKill;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(21, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(21, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteBoolean(isAwakenKill, b);
             }
             if (a.PveCurKillNumSpecified)
             {
                 int pveCurKillNum = a.PveCurKillNum;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(22, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(22, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(pveCurKillNum, b);
             }
             if (a.FromBackSpecified)
             {
                 bool fromBack = a.FromBack;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(23, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(23, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteBoolean(fromBack, b);
             }
             if (a.WeaponLevelSpecified)
             {
                 int weaponLevel = a.WeaponLevel;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(24, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(24, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(weaponLevel, b);
             }
             // Field 25 is the highest number written. A new field needs a number above 25, or a
@@ -967,7 +967,7 @@ namespace SSJJ.Data
             if (a.DarkkillSpecified)
             {
                 bool darkkill = a.Darkkill;
-                ProtoBuf.ProtoWriter.WriteFieldHeader(25, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(25, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteBoolean(darkkill, b);
             }
             // Unknown fields kept from an earlier read are written back last.

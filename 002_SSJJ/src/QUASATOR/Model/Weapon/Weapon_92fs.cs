@@ -1,11 +1,10 @@
 using System;
-using QUASATOR.Model.Entity;
-using QUASATOR.Net.Handler;
-using QUASATOR.Manager;
+using SSJJ.Model.Entity;
+using SSJJ.Manager;
 using BSPLib.Math;
 using UnityEngine;
 
-namespace QUASATOR.Model.Weapon
+namespace SSJJ.Model.Weapon
 {
 	/// <summary>
 	/// Semi-automatic pistol. ShotsFired caps each trigger press at one shot, and both fire and
@@ -61,7 +60,7 @@ namespace QUASATOR.Model.Weapon
 			// The first shot only records LastFire and leaves Accuracy unchanged.
 			if (this.LastFire == 0.0)
 			{
-				this.LastFire = (double)player.ClientTime;
+				this.LastFire = player.ClientTime;
 			}
 			else
 			{
@@ -77,7 +76,7 @@ namespace QUASATOR.Model.Weapon
 				{
 					this.Accuracy = 0.7f;
 				}
-				this.LastFire = (double)player.ClientTime;
+				this.LastFire = player.ClientTime;
 			}
             fireBullets(player, seed, buttons);
 		}

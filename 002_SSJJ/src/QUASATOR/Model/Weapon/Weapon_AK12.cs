@@ -1,10 +1,9 @@
 using System;
-using QUASATOR.Model.Entity;
-using QUASATOR.Net.Handler;
-using QUASATOR.Manager;
+using SSJJ.Model.Entity;
+using SSJJ.Manager;
 using BSPLib.Math;
 
-namespace QUASATOR.Model.Weapon
+namespace SSJJ.Model.Weapon
 {
 	/// <summary>
 	/// Assault rifle with no bayonet. It fires faster than the AK47 (84 ms between shots against

@@ -1,10 +1,9 @@
 using System;
-using QUASATOR.Model.Entity;
-using QUASATOR.Net.Handler;
-using QUASATOR.Manager;
+using SSJJ.Model.Entity;
+using SSJJ.Manager;
 using BSPLib.Math;
 
-namespace QUASATOR.Model.Weapon
+namespace SSJJ.Model.Weapon
 {
 	/// <summary>
 	/// Bayonet AK47 variant with a 36-round magazine, a 160 stab reach, a 540 speed cap and its own

@@ -1,10 +1,9 @@
 using System;
-using QUASATOR.Model.Entity;
-using QUASATOR.Net.Handler;
-using QUASATOR.Manager;
+using SSJJ.Model.Entity;
+using SSJJ.Manager;
 using BSPLib.Math;
 
-namespace QUASATOR.Model.Weapon
+namespace SSJJ.Model.Weapon
 {
 	/// <summary>
 	/// Bayonet rifle. A secondary attack starts a delayed stab, and the stab is traced with the box

@@ -1,13 +1,13 @@
 using System;
-using QUASATOR.UI;
+using SSJJ.UI;
 using UnityEngine;
 using UnityEngine.UI;
-using QUASATOR.Utility;
-using QUASATOR.Battle;
-using QUASATOR.Manager;
-using QUASATOR.Model.Entity;
+using SSJJ.Utility;
+using SSJJ.Battle;
+using SSJJ.Manager;
+using SSJJ.Model.Entity;
 using DG.Tweening;
-namespace QUASATOR.Render.FX
+namespace SSJJ.Render.FX
 {
     /// <summary>
     /// Drives the crosshair, scope overlay, hit markers and incoming-hit indicators on the shared
@@ -99,7 +99,7 @@ namespace QUASATOR.Render.FX
             var sprite = AimAwpUIObject.transform.FindChild("BeingHitSpriteHold").GetComponent<Image>().sprite;
             // The CircleImage type is resolved through the assembly loader by its full name, so
             // renaming or moving that class breaks this lookup.
-            var type = Loader.AssemblyManager.GetAssemblyType("QUASATOR","QUASATOR.UI.CircleImage");
+            var type = Loader.AssemblyManager.GetAssemblyType("QUASATOR","SSJJ.UI.CircleImage");
             BeingHitMask1 = AimAwpUIObject.transform.FindChild("BeingHitMask1").gameObject.AddComponent(type) as CircleImage;
             BeingHitMask1.sprite = sprite;
             BeingHitMask1.gameObject.SetActive(false);
@@ -631,7 +631,7 @@ namespace QUASATOR.Render.FX
             beHitMask1.DOFade(0, 0.4f).SetDelay(0.1f).SetId(beHitMask1);
             // The clone is handed back after one second. The callback restores its colour and
             // position so a pooled instance starts clean on reuse.
-            QUASATOR.Utility.InstantiateHelper.Instance.Destroy(beHitMask1, 1,
+            SSJJ.Utility.InstantiateHelper.Instance.Destroy(beHitMask1, 1,
                 () =>
                 {
                     beHitMask1.color = Color.white;

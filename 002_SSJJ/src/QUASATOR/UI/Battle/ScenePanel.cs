@@ -3,19 +3,16 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-using QUASATOR.Data;
-using QUASATOR.Event;
-using QUASATOR.Manager;
-using QUASATOR.Manager.Task;
-using QUASATOR.Model;
-using QUASATOR.Model.Entity;
-using QUASATOR.Server;
-using QUASATOR.Server.Protocol;
-using QUASATOR.Server.Protocol.Data;
+using SSJJ.Data;
+using SSJJ.Event;
+using SSJJ.Manager;
+using SSJJ.Model;
+using SSJJ.Model.Entity;
+using SSJJ.Server;
 using System;
-using QUASATOR.Model.Weapon;
+using SSJJ.Model.Weapon;
 
-namespace QUASATOR.UI.Battle
+namespace SSJJ.UI.Battle
 {
     public class ScenePanel : MonoBehaviour
     {

@@ -1,18 +1,15 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using QUASATOR.Data;
-using QUASATOR.Event;
-using QUASATOR.Manager;
-using QUASATOR.Manager.Task;
-using QUASATOR.Model;
-using QUASATOR.Model.Entity;
-using QUASATOR.Server;
-using QUASATOR.Server.Protocol;
-using QUASATOR.Server.Protocol.Data;
-using QUASATOR.Control;
+using SSJJ.Data;
+using SSJJ.Event;
+using SSJJ.Manager;
+using SSJJ.Model;
+using SSJJ.Model.Entity;
+using SSJJ.Server;
+using SSJJ.Control;
 
-namespace QUASATOR.UI.Battle
+namespace SSJJ.UI.Battle
 {
     public class SettingPanel : MonoBehaviour
     {

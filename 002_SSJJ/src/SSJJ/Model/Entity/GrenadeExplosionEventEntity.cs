@@ -1,6 +1,5 @@
 using UnityEngine;
 using SSJJ.Utility;
-using SSJJ.ConfigData;
 using SSJJ.Data;
 using BSPLib.Math;
 

@@ -1,6 +1,5 @@
 using BSPLib.Math;
 using BSPLib.Trace;
-using BSPLib.EntityMove;
 
 namespace SSJJ.Model.Move
 {

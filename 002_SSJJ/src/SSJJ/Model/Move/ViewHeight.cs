@@ -2,7 +2,6 @@ using SSJJ.Model;
 
 namespace SSJJ.Model.Move
 {
-	using Model;
 	public class ViewHeight
 	{
 

@@ -7,20 +7,16 @@ using BSPLib;
 using BSPLib.Math;
 using SSJJ.Utility;
 using SSJJ.Model.Entity.Client;
-using SSJJ.Model.Packet;
 using SSJJ.Render;
 using SSJJ.Model;
 using SSJJ.Model.Constants;
 using SSJJ.Manager;
 using SSJJ.Battle;
-using SSJJ.Utility.Model;
 using SSJJ.Model.Entity;
 using EntityManager = SSJJ.Manager.ClientEntityManager;
 
 using UWL = UnityEngine.Mathf;
 using UnityEngine;
-using SSJJ.Utility.Framework;
-using SSJJ.Kit;
 using Vector3 = UnityEngine.Vector3;
 
 namespace SSJJ.Model.Weapon

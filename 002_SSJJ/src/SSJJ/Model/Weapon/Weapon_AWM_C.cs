@@ -1,13 +1,10 @@
 using UnityEngine;
 using BSPLib.Math;
-using SSJJ.Entity;
 using SSJJ.Model.Entity;
 using SSJJ.Manager;
 using SSJJ.Battle;
-using SSJJ.Audio;
 using SSJJ.Network;
 using SSJJ.UI;
-using SSJJ.Field;
 namespace SSJJ.Model.Weapon
 {
     /// <summary>

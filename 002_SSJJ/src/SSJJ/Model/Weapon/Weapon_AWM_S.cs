@@ -1,6 +1,5 @@
 using System;
 using SSJJ.Data;
-using SSJJ.Data.Entity;
 using SSJJ.Manager;
 using SSJJ.Model.Entity;
 

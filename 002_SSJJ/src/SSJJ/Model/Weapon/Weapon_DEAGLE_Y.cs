@@ -1,12 +1,8 @@
-using SSJJ.Data3;
+using SSJJ.Data;
 using SSJJ.Model.Entity;
 using SSJJ.Manager;
-using SSJJ.Config;
 using UnityEngine;
-using SSJJ.Model.MapData;
 using SSJJ.Util;
-using ElneVo.Mod;
-using ElneVo.Data;
 
 namespace SSJJ.Model.Weapon
 {

@@ -1,6 +1,4 @@
-using ObneNixEngine.Model;
-using ObneNixEngine.Util;
-using SSJJ.Data3;
+using SSJJ.Data;
 using SSJJ.Manager;
 using SSJJ.Model.Entity;
 using UnityEngine;

@@ -1,5 +1,4 @@
-using SSJJ.Config;
-using SSJJ.Data3;
+using SSJJ.Data;
 using SSJJ.Manager;
 using SSJJ.Model.Entity;
 using SSJJ.Network;

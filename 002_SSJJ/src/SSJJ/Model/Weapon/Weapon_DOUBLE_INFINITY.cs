@@ -1,6 +1,5 @@
 using SSJJ.Manager;
 using SSJJ.Model.Entity;
-using SSJJ.Model.Map;
 using UnityEngine;
 
 namespace SSJJ.Model.Weapon

@@ -1,5 +1,4 @@
 using SSJJ.Model.Entity;
-using SSJJ.Model.Map;
 using UnityEngine;
 
 namespace SSJJ.Model.Weapon

@@ -1,7 +1,5 @@
 using SSJJ.Manager;
 using SSJJ.Model.Entity;
-using SSJJ.Model.Map;
-using SSJJ.Utils;
 using UnityEngine;
 
 namespace SSJJ.Model.Weapon

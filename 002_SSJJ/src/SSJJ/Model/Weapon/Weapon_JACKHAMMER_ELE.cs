@@ -1,11 +1,6 @@
 using SSJJ.Model.Entity;
 using SSJJ.Battle;
-using SSJJ.Utils;
-using SSJJ.Net.Connection;
 using SSJJ.Manager;
-using SSJJ.Net.Packet.PlayerPacket;
-using SSJJ.Net.Packet.BattlePacket;
-using SSJJ.Net.Transfer;
 using System;
 using BSPLib.Math;
 

@@ -3,11 +3,6 @@ using SSJJ.Manager;
 using SSJJ.Model.Entity;
 using BSPLib.Math;
 using System;
-using SSJJ.Net.Transfer;
-using SSJJ.Net.Datagram;
-using SSJJ.Net.Connection;
-using SSJJ.Net.Packet.PlayerPacket;
-using SSJJ.Model.MapComponent;
 
 namespace SSJJ.Model.Weapon
 {

@@ -1,7 +1,6 @@
 using System;
 using SSJJ.Battle;
 using SSJJ.Model.Entity;
-using SSJJ.Net;
 using UnityEngine;
 using BSPLib.Math;
 using SSJJ.Manager;

@@ -2,10 +2,6 @@ using System;
 using BSPLib.Math;
 using SSJJ.Model.Entity;
 using SSJJ.Manager;
-using BSPLib.Enum;
-using SSJJ.Model.Service;
-using PmoveTest.Physics;
-using SSJJ.BSP;
 using SSJJ.Data;
 
 namespace SSJJ.Model.Weapon

@@ -2,9 +2,6 @@ using System;
 using BSPLib.Math;
 using SSJJ.Model.Entity;
 using SSJJ.Manager;
-using BSPLib.Enum;
-using SSJJ.Model.Service;
-using SSJJ.Model.Bullet;
 
 namespace SSJJ.Model.Weapon
 {

@@ -2,7 +2,7 @@ using System;
 using SSJJ.Model.Entity;
 using UnityEngine;
 using SSJJ.Manager;
-using SSJJ.Data3;
+using SSJJ.Data;
 
 namespace SSJJ.Model.Weapon
 {

@@ -2,7 +2,6 @@ using System;
 using SSJJ.Model.Entity;
 using SSJJ.Manager;
 using BSPLib.Math;
-using BSPLib.Bsp;
 
 namespace SSJJ.Model.Weapon
 {

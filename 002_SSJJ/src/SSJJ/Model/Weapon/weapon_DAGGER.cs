@@ -1,7 +1,6 @@
 using SSJJ.Data;
 using SSJJ.Manager;
 using SSJJ.Model.Entity;
-using SSJJ.Model.Record;
 using SSJJ.Sound;
 using System;
 using UnityEngine;

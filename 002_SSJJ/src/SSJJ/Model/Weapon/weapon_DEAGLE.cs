@@ -1,6 +1,5 @@
 using SSJJ.Data;
 using SSJJ.Model.Entity;
-using SSJJ.Model.Record;
 using SSJJ.Sound;
 using System;
 

@@ -1,7 +1,5 @@
 using SSJJ.Data;
 using SSJJ.Event;
-using SSJJ.Packet.Message;
-using SSJJ.Packet.Util;
 
 namespace SSJJ.Packet.Handler
 {

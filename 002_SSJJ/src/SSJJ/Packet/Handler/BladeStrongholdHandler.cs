@@ -1,5 +1,3 @@
-using SSJJ.Packet.Message;
-using SSJJ.Packet.Util;
 using SSJJ.Event;
 using SSJJ.Manager;
 using SSJJ.Data;

@@ -2,8 +2,6 @@ using SSJJ.Battle;
 using SSJJ.Data;
 using SSJJ.Event;
 using SSJJ.Manager;
-using SSJJ.Packet.Message;
-using SSJJ.Packet.Util;
 
 namespace SSJJ.Packet.Handler
 {

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using SSJJ.Packet.Message;
-using SSJJ.Packet.Util;
 using SSJJ.Event;
 using SSJJ.Manager;
 using SSJJ.Data;

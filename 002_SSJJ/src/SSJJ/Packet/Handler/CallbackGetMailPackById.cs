@@ -2,7 +2,6 @@ using common.net;
 using SSJJ.Model;
 using SSJJ.Manager;
 using SSJJ.Packet;
-using SSJJ.Service;
 using UnityEngine;
 
 

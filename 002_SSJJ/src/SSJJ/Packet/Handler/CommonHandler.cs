@@ -1,6 +1,5 @@
-using SSJJ.Packet.Message;
+using SSJJ.Data;
 using SSJJ.Event;
-using SSJJ.Packet.Util;
 using SSJJ.Model;
 using common.net;
 

@@ -1,7 +1,6 @@
-using SSJJ.Packet.Message;
+using SSJJ.Data;
 using SSJJ.Event;
 using SSJJ.Manager;
-using SSJJ.Packet.Util;
 using SSJJ.Model;
 using common.net;
 

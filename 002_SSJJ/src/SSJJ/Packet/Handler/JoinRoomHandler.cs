@@ -1,9 +1,8 @@
 using System;
 using System.Text;
-using SSJJ.Packet.Message;
+using SSJJ.Data;
 using SSJJ.Event;
 using SSJJ.Manager;
-using SSJJ.Packet.Util;
 using SSJJ.Model;
 using common.net;
 using System.Collections;

@@ -1,4 +1,3 @@
-using SSJJ.Model.Game;
 using SSJJ.Manager;
 using SSJJ.Data;
 

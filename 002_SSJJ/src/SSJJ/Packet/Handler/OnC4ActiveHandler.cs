@@ -1,4 +1,3 @@
-using KnowYourself.GameCommon;
 using SSJJ.Data;
 using SSJJ.Manager;
 using UnityEngine;

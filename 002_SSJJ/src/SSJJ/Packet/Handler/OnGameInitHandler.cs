@@ -1,4 +1,3 @@
-using KnowYourself.GameCommon;
 using SSJJ.Model.Weapon;
 using UnityEngine;
 using SSJJ.Data;

@@ -1,6 +1,5 @@
 using common.net;
 using SSJJ.UI;
-using SSJJ.Service;
 using SSJJ.Manager;
 using SSJJ.Packet;
 using SSJJ.Model;

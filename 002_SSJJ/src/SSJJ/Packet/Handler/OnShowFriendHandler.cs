@@ -4,7 +4,6 @@ using SSJJ.Model;
 using SSJJ.Manager;
 using System.Collections;
 using SSJJ.Packet;
-using SSJJ.Service;
 
 namespace SSJJ.Packet.Handler
 {

@@ -4,7 +4,6 @@ using SSJJ.Model;
 using SSJJ.Manager;
 using SSJJ.Packet;
 using SSJJ.Data;
-using SSJJ.Service;
 
 namespace SSJJ.Packet.Handler
 {

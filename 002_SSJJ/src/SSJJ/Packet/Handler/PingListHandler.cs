@@ -1,6 +1,3 @@
-using Fps.Model;
-using KnowYourself.GameCommon;
-using SSJJ.Common.Util;
 using SSJJ.Data;
 using SSJJ.Manager;
 

@@ -1,7 +1,4 @@
-using KnowYourself.GameCommon;
-using Fps.Model;
 using Pathfinding;
-using SSJJ.Battle.StatisticsBoard;
 using UnityEngine;
 using common.net;
 using SSJJ.Data;

@@ -1,6 +1,4 @@
-using KnowYourself.GameCommon;
 using SSJJ.Battle;
-using SSJJ.Battle.StatisticsBoard;
 using SSJJ.Manager;
 using UnityEngine;
 using SSJJ.Data;

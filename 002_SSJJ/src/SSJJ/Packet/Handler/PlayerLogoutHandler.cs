@@ -1,7 +1,4 @@
-using KnowYourself.GameCommon;
-using Fps.Model;
 using SSJJ.Battle;
-using SSJJ.Battle.StatisticsBoard;
 using SSJJ.Manager;
 using SSJJ.Data;
 using SSJJ.Model;

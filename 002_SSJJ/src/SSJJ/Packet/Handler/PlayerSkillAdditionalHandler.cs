@@ -1,4 +1,3 @@
-using KnowYourself.GameCommon;
 using SSJJ.Manager;
 using SSJJ.Model.Weapon;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using KnowYourself.GameCommon;
 
 namespace SSJJ.Packet.Handler
 {

@@ -1,5 +1,5 @@
 using System.Text;
-using SSJJ.Packet.Message;
+using SSJJ.Data;
 using SSJJ.Event;
 using SSJJ.Manager;
 

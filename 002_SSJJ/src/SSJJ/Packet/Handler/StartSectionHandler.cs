@@ -4,7 +4,6 @@ using common.net;
 using SSJJ.Data;
 using SSJJ.Utility;
 using SSJJ.Battle;
-using SSJJ.Data3;
 using UnityEngine;
 
 namespace SSJJ.Packet.Handler

@@ -1,6 +1,5 @@
 using SSJJ.Manager;
 using SSJJ.Data;
-using SSJJ.Data3;
 
 namespace SSJJ.Packet.Handler
 {

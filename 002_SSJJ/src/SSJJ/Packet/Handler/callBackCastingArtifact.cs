@@ -1,4 +1,4 @@
-using SSJJ.Packet.Message;
+using SSJJ.Data;
 using SSJJ.Manager;
 using SSJJ.Event;
 using SSJJ.Model;

@@ -3,7 +3,6 @@ using SSJJ.Manager;
 using SSJJ.Utility;
 using common.net;
 using System.Collections;
-using SSJJ.Data3;
 
 namespace SSJJ.Packet.Handler
 {

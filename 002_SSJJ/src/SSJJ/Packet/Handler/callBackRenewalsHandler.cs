@@ -1,6 +1,6 @@
 using common.net;
 using SSJJ.Manager;
-using SSJJ.Data3;
+using SSJJ.Data;
 
 namespace SSJJ.Packet.Handler
 {

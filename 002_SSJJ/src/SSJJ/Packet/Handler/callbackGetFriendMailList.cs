@@ -3,7 +3,6 @@ using SSJJ.Model;
 using SSJJ.Manager;
 using System.Collections;
 using SSJJ.Packet;
-using SSJJ.Service;
 using UnityEngine;
 namespace SSJJ.Packet.Handler
 {

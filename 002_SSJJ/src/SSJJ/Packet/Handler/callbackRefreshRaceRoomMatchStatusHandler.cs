@@ -1,7 +1,6 @@
 using System;
 using common.net;
 using SSJJ.Manager;
-using SSJJ.Common.Util;
 using System.Collections;
 
 namespace SSJJ.Packet.Handler

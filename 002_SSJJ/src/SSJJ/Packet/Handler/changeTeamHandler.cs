@@ -1,8 +1,7 @@
 using System;
-using SSJJ.Packet.Message;
+using SSJJ.Data;
 using SSJJ.Event;
 using SSJJ.Manager;
-using SSJJ.Packet.Util;
 using SSJJ.Model;
 using common.net;
 using System.Collections;

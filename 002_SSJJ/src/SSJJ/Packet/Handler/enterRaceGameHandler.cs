@@ -1,7 +1,6 @@
 using System.Collections;
 using common.net;
 using SSJJ.Manager;
-using SSJJ.Common.Util;
 using SSJJ.Model;
 
 namespace SSJJ.Packet.Handler

@@ -2,7 +2,6 @@ using SSJJ.Manager;
 using common.net;
 using SSJJ.Model;
 using SSJJ.Data;
-using SSJJ.Controller;
 
 namespace SSJJ.Packet.Handler
 {

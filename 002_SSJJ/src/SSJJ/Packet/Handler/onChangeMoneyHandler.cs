@@ -1,7 +1,6 @@
 using SSJJ.Manager;
 using SSJJ.Model;
 using common.net;
-using SSJJ.Controller;
 
 namespace SSJJ.Packet.Handler
 {

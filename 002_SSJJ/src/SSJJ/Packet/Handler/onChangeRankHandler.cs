@@ -1,6 +1,5 @@
 using common.net;
 using SSJJ.Manager;
-using SSJJ.Common.Util;
 using SSJJ.Model;
 
 namespace SSJJ.Packet.Handler

@@ -1,6 +1,5 @@
 using common.net;
 using SSJJ.Manager;
-using SSJJ.Common.Util;
 using System.Collections;
 
 namespace SSJJ.Packet.Handler

@@ -1,6 +1,5 @@
 using common.net;
 using SSJJ.Manager;
-using SSJJ.Common.Util;
 using SSJJ.Model;
 using System.Collections;
 

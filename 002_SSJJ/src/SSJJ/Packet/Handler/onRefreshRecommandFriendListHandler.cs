@@ -4,7 +4,6 @@ using SSJJ.Packet;
 using SSJJ.Model;
 using SSJJ.Manager;
 using SSJJ.Data;
-using SSJJ.Service;
 namespace SSJJ.Packet.Handler
 {
     /// <summary>

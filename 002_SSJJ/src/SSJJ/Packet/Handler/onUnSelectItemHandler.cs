@@ -2,7 +2,6 @@ using SSJJ.Data;
 using SSJJ.Manager;
 using SSJJ.Utility;
 using common.net;
-using SSJJ.Data3;
 
 namespace SSJJ.Packet.Handler
 {

@@ -1,7 +1,6 @@
 using System;
 using common.net;
 using SSJJ.Manager;
-using SSJJ.Common.Util;
 using SSJJ.Model;
 using System.Collections;
 

@@ -1,7 +1,6 @@
 using SSJJ.Manager;
 using common.net;
 using SSJJ.Model;
-using SSJJ.Common.Util;
 using System.Collections;
 
 

@@ -1,7 +1,6 @@
 // AutoGenUiViewFile:LobbyUI2View.cs
 using UnityEngine;
 using UnityEngine.UI;
-using DataLogic;
 namespace SSJJ.UI.View
 {
     /// <summary>

@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using System;
 using System.Security.Cryptography;
 using System.Xml;
-using SSJJ.Xml;
 using SSJJ.Util;
 using System.Reflection;
 using LitJson;

@@ -1,5 +1,4 @@
 using SSJJ.Data;
-using SSJJ.Xml;
 using System.Collections.Generic;
 using SSJJ.Util;
 

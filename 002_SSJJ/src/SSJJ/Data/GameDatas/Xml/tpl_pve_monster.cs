@@ -4,11 +4,8 @@ using System.Xml.XPath;
 using System.Xml.Schema;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using UMeng;
-using CSharpWrapper;
 using SSJJ.Data.GameDatas.Xml;
 using SSJJ.Util;
-using SSJJWrapper;
 namespace SSJJ.Data.GameDatas.Xml
 {
     /// <summary>

@@ -1,0 +1,18 @@
+namespace SSJJ.Data.GameDatas.Xml
+{
+    /// <summary>
+    /// The untyped half of XmlData&lt;T&gt;: loads the table a row class names in its static
+    /// "fileName" field (PrefData does the same for one-object tables).
+    /// </summary>
+    public abstract class XmlData
+    {
+        private static readonly XmlDataController controller = new XmlDataController();
+
+        protected static System.Collections.Generic.Dictionary<int, T> GetDataMap<T>()
+        {
+            var field = typeof(T).GetField("fileName");
+            string name = field != null ? field.GetValue(null) as string : typeof(T).Name;
+            return controller.FormatXMLData<T>(name);
+        }
+    }
+}

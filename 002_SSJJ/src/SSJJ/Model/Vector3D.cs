@@ -1,0 +1,94 @@
+using System;
+
+namespace SSJJ.Model
+{
+    /// <summary>
+    /// A mutable float vector in the game's own (z-up) space, filled in place by the math helpers
+    /// (Math3D, MathUtility, Maths). X/Y/Z are the same values as x/y/z.
+    /// </summary>
+    public class Vector3D
+    {
+        public float x;
+        public float y;
+        public float z;
+
+        public Vector3D()
+        {
+        }
+
+        public Vector3D(float x, float y, float z)
+        {
+            this.x = x;
+            this.y = y;
+            this.z = z;
+        }
+
+        public float X { get { return x; } set { x = value; } }
+        public float Y { get { return y; } set { y = value; } }
+        public float Z { get { return z; } set { z = value; } }
+
+        public void Scale(float factor)
+        {
+            x *= factor;
+            y *= factor;
+            z *= factor;
+        }
+
+        public void setTo(float x, float y, float z)
+        {
+            this.x = x;
+            this.y = y;
+            this.z = z;
+        }
+
+        public void copyFrom(Vector3D other)
+        {
+            x = other.x;
+            y = other.y;
+            z = other.z;
+        }
+
+        public float length
+        {
+            get { return (float)Math.Sqrt(x * x + y * y + z * z); }
+        }
+
+        /// <summary>Scales to unit length and returns the length it had (0 stays 0).</summary>
+        public float Normalize()
+        {
+            float len = length;
+            if (len != 0)
+            {
+                float inv = 1f / len;
+                x *= inv;
+                y *= inv;
+                z *= inv;
+            }
+            return len;
+        }
+
+        public override string ToString()
+        {
+            return "(" + x + ", " + y + ", " + z + ")";
+        }
+    }
+
+    /// <summary>A mutable double vector: the shot direction math that must not lose precision.</summary>
+    public class Vector3Double
+    {
+        public double x;
+        public double y;
+        public double z;
+
+        public Vector3Double()
+        {
+        }
+
+        public Vector3Double(double x, double y, double z)
+        {
+            this.x = x;
+            this.y = y;
+            this.z = z;
+        }
+    }
+}

@@ -1,0 +1,64 @@
+// Stand-in for the scenes of the Unity project (not shipped): a scene loaded by name is built as the object
+// holding its script. Loader: an object "Splash" with a RawImage and an object with Loader.LoaderScene. Every
+// other scene: an object with Loader.ScriptLoader whose ScriptName is the scene's script from the table below
+// (Unity sets the serialized ScriptName before Awake, so the object is built inactive and then activated).
+// The scripts make the rest: objects they look up by name are made on first look-up.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Player
+{
+    static class Scenes
+    {
+        /// <summary>Scene name → script (type name in Assembly-CSharp).</summary>
+        static readonly Dictionary<string, string> Scripts = new Dictionary<string, string>
+        {
+            { "Start", "Start.StartScene" },
+            { "Login", "SSJJ.Login.LoginScene" },
+            { "Loading", "SSJJ.Loading.LoadingScene" },
+            { "NewBieLoading", "SSJJ.Loading.NewBieLoadingScene" },
+            { "Lobby", "SSJJ.Lobby.LobbyScene" },
+            { "Battle", "SSJJ.Battle.BattleScene" },
+            { "Map", "SSJJ.Map.MapScene" },
+            { "PveScene", "SSJJ.Pve.PveScene" },
+            { "NewBieScen2", "SSJJ.Battle.NewBieScene" },
+        };
+
+        /// <summary>The build list (build index = position): Loader first, as the first scene Unity opens.</summary>
+        public static readonly string[] Names = { "Loader", "Start", "Login", "Loading", "NewBieLoading", "Lobby", "Battle", "Map", "PveScene", "NewBieScen2" };
+
+        public static void Build(string name, LoadSceneMode mode)
+        {
+            if (name == "Loader")
+            {
+                Program.Log("scene Loader");
+                var splash = new GameObject("Splash");
+                splash.AddComponent<UnityEngine.UI.RawImage>();
+                AddScript(new GameObject("Loader"), "Loader.LoaderScene, Loader");
+                return;
+            }
+            if (!Scripts.TryGetValue(name, out var script))
+            {
+                Program.Log("scene " + name + " (" + mode + "): no script, left empty");
+                return;
+            }
+            Program.Log("scene " + name + " (" + mode + "), script " + script);
+            var loaderType = Type.GetType("Loader.ScriptLoader, Loader");
+            if (loaderType == null) { Program.Log("Loader.ScriptLoader not found: scene " + name + " stays empty"); return; }
+            var go = new GameObject(script.Substring(script.LastIndexOf('.') + 1));
+            go.SetActive(false);
+            var c = go.AddComponent(loaderType);
+            loaderType.GetField("ScriptName").SetValue(c, script);
+            go.SetActive(true);
+        }
+
+        static void AddScript(GameObject go, string typeName)
+        {
+            var t = Type.GetType(typeName);
+            if (t == null) { Program.Log(typeName + " not found"); return; }
+            go.AddComponent(t);
+        }
+    }
+}

@@ -1,0 +1,134 @@
+// Stand-in for UnityEngine.Application: the platform (a Windows player), the paths (streamingAssetsPath = the
+// repo's StreamingAssets/, persistentDataPath = a folder outside the repo), level loading by name, log events.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public enum RuntimePlatform
+    {
+        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, OSXDashboardPlayer = 4, WindowsWebPlayer = 5,
+        WindowsEditor = 7, IPhonePlayer = 8, XBOX360 = 10, PS3 = 9, Android = 11, NaCl = 12, LinuxPlayer = 13,
+        FlashPlayer = 15, LinuxEditor = 16, WebGLPlayer = 17, MetroPlayerX86 = 18, WSAPlayerX86 = 18, MetroPlayerX64 = 19,
+        WSAPlayerX64 = 19, MetroPlayerARM = 20, WSAPlayerARM = 20, WP8Player = 21, BlackBerryPlayer = 22, TizenPlayer = 23,
+        PSP2 = 24, PS4 = 25, PSM = 26, XboxOne = 27, SamsungTVPlayer = 28, WiiU = 30, tvOS = 31, Switch = 32
+    }
+
+    public enum SystemLanguage
+    {
+        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian,
+        Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean,
+        Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian,
+        Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown,
+        Hungarian = Hugarian
+    }
+
+    public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
+    public enum ApplicationInstallMode { Unknown = 0, Store = 1, DeveloperBuild = 2, Adhoc = 3, Enterprise = 4, Editor = 5 }
+    public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
+
+    public sealed partial class Application
+    {
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+        public static event LogCallback logMessageReceived;
+        public static event LogCallback logMessageReceivedThreaded;
+        public static void RegisterLogCallback(LogCallback handler) { logMessageReceived += handler; }
+        public static void RegisterLogCallbackThreaded(LogCallback handler) { logMessageReceivedThreaded += handler; }
+        [ThreadStatic] static bool inLogCallback;
+        internal static void RaiseLog(string condition, string stack, LogType type)
+        {
+            if (inLogCallback) return;
+            inLogCallback = true;
+            try { logMessageReceivedThreaded?.Invoke(condition, stack, type); logMessageReceived?.Invoke(condition, stack, type); }
+            catch (Exception) { }
+            finally { inLogCallback = false; }
+        }
+
+        /// <summary>Called by the host when the program ends (Application.Quit or the end of its run).</summary>
+        public static event Action quitting;
+        /// <summary>Set by Application.Quit; the host stops its frames when it sees it.</summary>
+        public static bool QuitRequested { get; private set; }
+        public static void Quit()
+        {
+            Debug.Log("Application.Quit");
+            QuitRequested = true;
+        }
+        internal static void RaiseQuitting() { quitting?.Invoke(); }
+        public static void Quit(int exitCode) { Quit(); }
+
+        public static RuntimePlatform platform { get { return RuntimePlatform.WindowsPlayer; } }
+        public static bool isEditor { get { return false; } }
+        public static bool isPlaying { get { return true; } }
+        public static bool isMobilePlatform { get { return false; } }
+        public static bool isConsolePlatform { get { return false; } }
+        public static bool isFocused { get { return true; } }
+        public static bool runInBackground { get; set; }
+        public static int targetFrameRate { get; set; } = -1;
+        public static string version { get; set; } = "1.0.0";
+        public static string bundleIdentifier { get { return identifier; } }
+        public static string identifier { get; set; } = "com.ssjj.client";
+        public static string productName { get { return "SSJJ"; } }
+        public static string companyName { get { return "SSJJ"; } }
+        public static string unityVersion { get { return "5.6.0f3"; } }
+        public static string cloudProjectId { get { return ""; } }
+        public static SystemLanguage systemLanguage { get { return SystemLanguage.ChineseSimplified; } }
+        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
+        public static ApplicationInstallMode installMode { get { return ApplicationInstallMode.Store; } }
+        public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.Normal;
+
+        // ---- paths ----
+        static string rootPath, persistentPath;
+        /// <summary>The folder holding the repo (SSJJ_ROOT, else the folder above the program holding SSJJ.sln).</summary>
+        public static string RootFolder
+        {
+            get
+            {
+                if (rootPath != null) return rootPath;
+                var env = Environment.GetEnvironmentVariable("SSJJ_ROOT");
+                if (!string.IsNullOrEmpty(env)) return rootPath = Path.GetFullPath(env);
+                foreach (var start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
+                    for (var d = new DirectoryInfo(start); d != null; d = d.Parent)
+                        if (File.Exists(Path.Combine(d.FullName, "SSJJ.sln"))) return rootPath = d.FullName;
+                return rootPath = Directory.GetCurrentDirectory();
+            }
+        }
+        public static string dataPath { get { return RootFolder.Replace('\\', '/'); } }
+        public static string streamingAssetsPath { get { return Path.Combine(RootFolder, "StreamingAssets").Replace('\\', '/'); } }
+        public static string persistentDataPath
+        {
+            get
+            {
+                if (persistentPath != null) return persistentPath;
+                var env = Environment.GetEnvironmentVariable("SSJJ_DATA");
+                var p = !string.IsNullOrEmpty(env) ? env
+                    : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile, Environment.SpecialFolderOption.DoNotVerify) is string h && h.Length > 0 ? h : Path.GetTempPath(), ".ssjj");
+                p = Path.GetFullPath(p);
+                Directory.CreateDirectory(p);
+                return persistentPath = p.Replace('\\', '/');
+            }
+        }
+        public static string temporaryCachePath
+        {
+            get { var p = Path.Combine(persistentDataPath, "cache"); Directory.CreateDirectory(p); return p.Replace('\\', '/'); }
+        }
+
+        // ---- levels (the old names of SceneManager's calls) ----
+        public static int loadedLevel { get { return SceneManagement.SceneManager.GetActiveScene().buildIndex; } }
+        public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
+        public static int levelCount { get { return SceneManagement.SceneManager.sceneCountInBuildSettings; } }
+        public static bool isLoadingLevel { get { return SceneManagement.SceneManager.IsLoading; } }
+        public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
+        public static void LoadLevel(int index) { SceneManagement.SceneManager.LoadScene(index); }
+        public static void LoadLevelAdditive(string name) { SceneManagement.SceneManager.LoadScene(name, SceneManagement.LoadSceneMode.Additive); }
+        public static AsyncOperation LoadLevelAsync(string name) { return SceneManagement.SceneManager.LoadSceneAsync(name); }
+        public static AsyncOperation LoadLevelAsync(int index) { return SceneManagement.SceneManager.LoadSceneAsync(index); }
+        public static AsyncOperation LoadLevelAdditiveAsync(string name) { return SceneManagement.SceneManager.LoadSceneAsync(name, SceneManagement.LoadSceneMode.Additive); }
+        public static bool UnloadLevel(string name) { return SceneManagement.SceneManager.UnloadScene(name); }
+
+        public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
+        public static void CaptureScreenshot(string filename) { }
+        public static void CaptureScreenshot(string filename, int superSize) { }
+        public static bool CanStreamedLevelBeLoaded(string levelName) { return true; }
+        public static void ExternalCall(string functionName, params object[] args) { }
+    }
+}

@@ -1,0 +1,379 @@
+// Stand-in for UnityEngine.GameObject: the scene graph's objects, their components, activation, Find (an
+// object a scene would hold is made empty on first look-up), prefab placeholders and cloning for Instantiate.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    public sealed partial class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        Transform transformComponent;
+        bool activeSelfFlag = true;
+        /// <summary>A prefab or other asset: outside the scene, its scripts never wake.</summary>
+        internal bool isAsset;
+        /// <summary>Made in place of an object a scene would hold: a component asked of it is added.</summary>
+        internal bool standIn;
+        internal bool dontDestroyOnLoad;
+        internal int sceneHandle;
+
+        static readonly List<GameObject> sceneObjects = new List<GameObject>();
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name) : this(name, false) { }
+        public GameObject(string name, params Type[] components) : this(name, false)
+        {
+            foreach (var t in components) AddComponent(t);
+        }
+
+        GameObject(string name, bool asset)
+        {
+            this.name = name;
+            isAsset = asset;
+            transformComponent = new RectTransform();
+            transformComponent.gameObjectRef = this;
+            components.Add(transformComponent);
+            if (!asset) { sceneHandle = SceneManager.activeHandle; sceneObjects.Add(this); }
+        }
+
+        internal static GameObject CreateAsset(string name)
+        {
+            return new GameObject(name, true) { standIn = true };
+        }
+
+        internal static GameObject CreateStandIn(string name, Transform parent)
+        {
+            var go = new GameObject(name, parent != null && parent.gameObject.isAsset) { standIn = true };
+            if (parent != null) go.transform.SetParent(parent, false);
+            return go;
+        }
+
+        /// <summary>An asset (prefab placeholder) put under a scene object becomes part of the scene.</summary>
+        internal void AdoptIntoScene()
+        {
+            if (!isAsset) return;
+            isAsset = false;
+            sceneHandle = SceneManager.activeHandle;
+            sceneObjects.Add(this);
+            foreach (var c in transform.Children()) c.gameObject.AdoptIntoScene();
+        }
+
+        internal static List<GameObject> SceneObjects() { return new List<GameObject>(sceneObjects); }
+        internal static void ForgetSceneObject(GameObject go) { sceneObjects.Remove(go); }
+
+        public GameObject gameObject { get { return this; } }
+        public Transform transform { get { return transformComponent; } }
+        public bool activeSelf { get { return activeSelfFlag; } }
+        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
+        public bool activeInHierarchy
+        {
+            get
+            {
+                if (!activeSelfFlag) return false;
+                var p = transformComponent.parent;
+                return p == null || p.gameObject.activeInHierarchy;
+            }
+        }
+        public bool isStatic { get; set; }
+        public int layer { get; set; }
+        string tagValue = "Untagged";
+        public string tag { get { return tagValue; } set { tagValue = value ?? "Untagged"; } }
+        public bool CompareTag(string tag) { return tagValue == tag; }
+        public Scene scene { get { return new Scene(sceneHandle); } }
+
+        internal bool InScene { get { return !isAsset && !destroyed; } }
+
+        public void SetActive(bool value)
+        {
+            if (activeSelfFlag == value) return;
+            bool was = activeInHierarchy;
+            activeSelfFlag = value;
+            bool now = activeInHierarchy;
+            if (was != now && InScene) EngineLoop.HierarchyActivationChanged(this, now);
+        }
+        public void SetActiveRecursively(bool state)
+        {
+            SetActive(state);
+            foreach (Transform c in transform.Children()) c.gameObject.SetActiveRecursively(state);
+        }
+
+        // ---- components ----
+        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+        public Component AddComponent(Type componentType)
+        {
+            if (componentType == null) return null;
+            if (typeof(Transform).IsAssignableFrom(componentType)) return transformComponent;
+            if (componentType.IsAbstract || !typeof(Component).IsAssignableFrom(componentType))
+            {
+                Debug.LogError("AddComponent asking for invalid type " + componentType.FullName);
+                return null;
+            }
+            foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (var rt in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+                    if (rt != null && !rt.IsAbstract && FindComponent(rt) == null) AddComponent(rt);
+            if (typeof(DisallowMultipleComponent).IsAssignableFrom(componentType)) { }
+            var c = (Component)Activator.CreateInstance(componentType, true);
+            c.gameObjectRef = this;
+            components.Add(c);
+            if (InScene && activeInHierarchy) EngineLoop.ComponentAdded(c);
+            return c;
+        }
+
+        internal Component FindComponent(Type type)
+        {
+            foreach (var c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
+            return null;
+        }
+
+        internal Component FindOrAdd(Type type)
+        {
+            var c = FindComponent(type);
+            if (c == null && standIn && type != null && !type.IsAbstract && !type.IsInterface && typeof(Component).IsAssignableFrom(type))
+                c = AddComponent(type);
+            return c;
+        }
+
+        public T GetComponent<T>() { return (T)(object)FindOrAdd(typeof(T)); }
+        public Component GetComponent(Type type) { return FindOrAdd(type); }
+        public Component GetComponent(string type)
+        {
+            foreach (var c in components) if (c.GetType().Name == type || c.GetType().FullName == type) return c;
+            return null;
+        }
+        public T[] GetComponents<T>()
+        {
+            var l = new List<T>();
+            foreach (var c in components) if (c is T t && !c.destroyed) l.Add(t);
+            return l.ToArray();
+        }
+        public void GetComponents<T>(List<T> results)
+        {
+            results.Clear();
+            results.AddRange(GetComponents<T>());
+        }
+        public Component[] GetComponents(Type type)
+        {
+            var l = new List<Component>();
+            foreach (var c in components) if (type.IsInstanceOfType(c) && !c.destroyed) l.Add(c);
+            return l.ToArray();
+        }
+
+        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
+        public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
+        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
+        public Component GetComponentInChildren(Type type, bool includeInactive)
+        {
+            var found = SearchDown(type, includeInactive);
+            return found ?? FindOrAdd(type);
+        }
+        Component SearchDown(Type type, bool includeInactive)
+        {
+            if (!includeInactive && !activeInHierarchy && !isAsset) return null;
+            var c = FindComponent(type);
+            if (c != null) return c;
+            foreach (var child in transform.Children())
+            {
+                c = child.gameObject.SearchDown(type, includeInactive);
+                if (c != null) return c;
+            }
+            return null;
+        }
+        public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
+        public Component GetComponentInParent(Type type)
+        {
+            for (var t = transform; t != null; t = t.parent)
+            {
+                var c = t.gameObject.FindComponent(type);
+                if (c != null) return c;
+            }
+            return FindOrAdd(type);
+        }
+        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            var l = new List<T>();
+            CollectDown(l, includeInactive);
+            return l.ToArray();
+        }
+        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result)
+        {
+            result.Clear();
+            CollectDown(result, includeInactive);
+        }
+        public void GetComponentsInChildren<T>(List<T> result) { GetComponentsInChildren(false, result); }
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
+        {
+            var l = new List<Component>();
+            CollectDown(l, includeInactive);
+            return l.FindAll(type.IsInstanceOfType).ToArray();
+        }
+        void CollectDown<T>(List<T> l, bool includeInactive)
+        {
+            if (!includeInactive && !activeInHierarchy && !isAsset) return;
+            foreach (var c in components) if (c is T t && !c.destroyed) l.Add(t);
+            foreach (var child in transform.Children()) child.gameObject.CollectDown(l, includeInactive);
+        }
+        public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
+        public T[] GetComponentsInParent<T>(bool includeInactive)
+        {
+            var l = new List<T>();
+            for (var t = transform; t != null; t = t.parent)
+            {
+                if (!includeInactive && !t.gameObject.activeInHierarchy && !isAsset) continue;
+                foreach (var c in t.gameObject.components) if (c is T x && !c.destroyed) l.Add(x);
+            }
+            return l.ToArray();
+        }
+
+        // ---- messages ----
+        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            bool any = false;
+            foreach (var c in components.ToArray())
+                if (c is MonoBehaviour mb && !c.destroyed) any |= EngineLoop.InvokeMessage(mb, methodName, value, true);
+            if (!any && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            for (var t = transform; t != null; t = t.parent) t.gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
+        }
+        public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
+        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+        public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
+        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
+        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
+        {
+            if (!activeInHierarchy) return;
+            SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
+            foreach (var child in transform.Children()) child.gameObject.BroadcastMessage(methodName, parameter, options);
+        }
+
+        // ---- find ----
+        /// <summary>Finds an object by name or path ("A/B"); an object no scene built is made empty, at the root
+        /// (or under the found part of the path), and answers GetComponent by adding what is asked.</summary>
+        public static GameObject Find(string name)
+        {
+            if (string.IsNullOrEmpty(name)) return null;
+            var parts = name.TrimStart('/').Split('/');
+            GameObject root = FindRoot(parts[0], true) ?? FindRoot(parts[0], false);
+            if (root == null) root = CreateStandIn(parts[0], null);
+            if (parts.Length == 1) return root;
+            return root.transform.Find(string.Join("/", parts, 1, parts.Length - 1)).gameObject;
+        }
+        static GameObject FindRoot(string name, bool activeOnly)
+        {
+            // a bare name is searched through the whole scene, a path starts at a root
+            foreach (var go in sceneObjects)
+                if (go.name == name && !go.destroyed && (!activeOnly || go.activeInHierarchy)) return go;
+            return null;
+        }
+        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
+        public static GameObject FindGameObjectWithTag(string tag)
+        {
+            foreach (var go in sceneObjects) if (go.tagValue == tag && go.activeInHierarchy) return go;
+            var made = CreateStandIn(tag, null);
+            made.tag = tag;
+            return made;
+        }
+        public static GameObject[] FindGameObjectsWithTag(string tag)
+        {
+            var l = new List<GameObject>();
+            foreach (var go in sceneObjects) if (go.tagValue == tag && go.activeInHierarchy) l.Add(go);
+            return l.ToArray();
+        }
+        public static GameObject CreatePrimitive(PrimitiveType type)
+        {
+            return new GameObject(type.ToString());
+        }
+
+        // ---- destroy / clone ----
+        internal override void DestroyNow()
+        {
+            if (destroyed) return;
+            if (InScene && activeInHierarchy) EngineLoop.HierarchyActivationChanged(this, false);
+            DestroyTree();
+            var p = transformComponent.parent;
+            if (p != null) p.RemoveChild(transformComponent);
+        }
+        void DestroyTree()
+        {
+            foreach (var child in transformComponent.Children()) child.gameObject.DestroyTree();
+            foreach (var c in components.ToArray()) EngineLoop.ComponentDestroyed(c);
+            destroyed = true;
+            foreach (var c in components) c.destroyed = true;
+            sceneObjects.Remove(this);
+        }
+
+        internal static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)
+        {
+            var pairs = new List<KeyValuePair<Component, Component>>();
+            var root = CloneNode(src, null, map, pairs);
+            foreach (var p in pairs) CopyFields(p.Key, p.Value, map);
+            return root;
+        }
+        static GameObject CloneNode(GameObject src, Transform parent, Dictionary<Object, Object> map, List<KeyValuePair<Component, Component>> pairs)
+        {
+            var go = new GameObject(src.name, false) { standIn = src.standIn, layer = src.layer, tagValue = src.tagValue };
+            go.activeSelfFlag = src.activeSelfFlag;
+            map[src] = go;
+            map[src.transformComponent] = go.transformComponent;
+            go.transformComponent.CopyLocal(src.transformComponent);
+            if (parent != null) go.transformComponent.SetParentRaw(parent);
+            foreach (var c in src.components)
+            {
+                if (c is Transform || c.destroyed) continue;
+                var copy = (Component)Activator.CreateInstance(c.GetType(), true);
+                copy.gameObjectRef = go;
+                go.components.Add(copy);
+                map[c] = copy;
+                pairs.Add(new KeyValuePair<Component, Component>(c, copy));
+            }
+            foreach (var child in src.transformComponent.Children()) CloneNode(child.gameObject, go.transformComponent, map, pairs);
+            return go;
+        }
+        static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
+        {
+            for (var t = from.GetType(); t != null && t != typeof(Component); t = t.BaseType)
+            {
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsInitOnly || f.IsNotSerialized) continue;
+                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) continue;
+                    f.SetValue(to, Remap(f.GetValue(from), map));
+                }
+            }
+            if (from is Behaviour bf && to is Behaviour bt) bt.enabledFlag = bf.enabledFlag;
+        }
+        static object Remap(object v, Dictionary<Object, Object> map)
+        {
+            if (v is Object o) return map.TryGetValue(o, out var m) ? m : v;
+            if (v is Array a && !(v is byte[]))
+            {
+                var copy = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
+                for (int i = 0; i < a.Length; i++) copy.SetValue(Remap(a.GetValue(i), map), i);
+                return copy;
+            }
+            if (v is IList list && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>))
+            {
+                var copy = (IList)Activator.CreateInstance(v.GetType());
+                foreach (var e in list) copy.Add(Remap(e, map));
+                return copy;
+            }
+            return v;
+        }
+        internal static void AwakeTree(GameObject go)
+        {
+            if (go.InScene && go.activeInHierarchy) EngineLoop.HierarchyActivationChanged(go, true);
+        }
+    }
+
+    public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
+    public enum PrimitiveType { Sphere = 0, Capsule = 1, Cylinder = 2, Cube = 3, Plane = 4, Quad = 5 }
+}

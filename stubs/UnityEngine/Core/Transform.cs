@@ -1,0 +1,259 @@
+// Stand-in for UnityEngine.Transform and UnityEngine.RectTransform: the scene graph's tree (parent, children,
+// Find by name/path - a child a scene would hold is made empty on first look-up - sibling order) and the
+// position/rotation/scale arithmetic; RectTransform keeps the UI layout values (anchors, pivot, size).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum Space { World = 0, Self = 1 }
+
+    public partial class Transform : Component, IEnumerable
+    {
+        Transform parentRef;
+        readonly List<Transform> children = new List<Transform>();
+        Vector3 localPos = Vector3.zero;
+        Quaternion localRot = Quaternion.identity;
+        Vector3 localScl = Vector3.one;
+
+        internal Transform() { }
+
+        internal List<Transform> Children() { return new List<Transform>(children); }
+        internal void RemoveChild(Transform t) { children.Remove(t); if (t.parentRef == this) t.parentRef = null; }
+        internal void SetParentRaw(Transform p) { parentRef = p; p.children.Add(this); }
+        internal void CopyLocal(Transform t) { localPos = t.localPos; localRot = t.localRot; localScl = t.localScl; if (this is RectTransform a && t is RectTransform b) a.CopyRect(b); }
+
+        public bool hasChanged { get; set; }
+        public Transform parent { get { return parentRef; } set { SetParent(value, true); } }
+        public Transform root { get { var t = this; while (t.parentRef != null) t = t.parentRef; return t; } }
+        public int childCount { get { return children.Count; } }
+        public int hierarchyCount { get { int n = 1; foreach (var c in children) n += c.hierarchyCount; return n; } }
+
+        public void SetParent(Transform p) { SetParent(p, true); }
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            if (p == parentRef) return;
+            for (var t = p; t != null; t = t.parentRef) if (t == this) return;
+            var go = gameObject;
+            bool wasActive = go.activeInHierarchy && go.InScene;
+            Vector3 wp = position; Quaternion wr = rotation; Vector3 ws = lossyScale;
+            if (parentRef != null) parentRef.children.Remove(this);
+            parentRef = p;
+            if (p != null) p.children.Add(this);
+            if (go.isAsset && p != null && !p.gameObject.isAsset) go.AdoptIntoScene();
+            if (worldPositionStays)
+            {
+                position = wp; rotation = wr;
+                var ps = p != null ? p.lossyScale : Vector3.one;
+                localScl = new Vector3(ps.x != 0 ? ws.x / ps.x : ws.x, ps.y != 0 ? ws.y / ps.y : ws.y, ps.z != 0 ? ws.z / ps.z : ws.z);
+            }
+            bool isActive = go.activeInHierarchy && go.InScene;
+            if (wasActive != isActive) EngineLoop.HierarchyActivationChanged(go, isActive);
+        }
+
+        public Transform GetChild(int index)
+        {
+            if (index < 0) throw new UnityException("Transform child out of bounds");
+            while (index >= children.Count && gameObject.standIn) GameObject.CreateStandIn("Child" + children.Count, this);
+            if (index >= children.Count) throw new UnityException("Transform child out of bounds");
+            return children[index];
+        }
+
+        /// <summary>Finds a child by name or path ("a/b"); a child no scene built is made empty under this one.</summary>
+        public Transform Find(string n)
+        {
+            if (n == null) return null;
+            var t = this;
+            foreach (var part in n.Split('/'))
+            {
+                if (part.Length == 0) continue;
+                Transform next = null;
+                if (part == "..") next = t.parentRef;
+                else foreach (var c in t.children) if (c.gameObject.name == part && !c.destroyed) { next = c; break; }
+                if (next == null) next = GameObject.CreateStandIn(part, t).transform;
+                t = next;
+            }
+            return t;
+        }
+        public Transform FindChild(string n) { return Find(n); }
+        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentRef) if (t == p) return true; return false; }
+        public void DetachChildren() { foreach (var c in Children()) c.SetParent(null, true); }
+        public int GetSiblingIndex() { return parentRef != null ? parentRef.children.IndexOf(this) : SceneManagement.SceneManager.RootIndex(gameObject); }
+        public void SetSiblingIndex(int index)
+        {
+            if (parentRef == null) return;
+            parentRef.children.Remove(this);
+            parentRef.children.Insert(Math.Max(0, Math.Min(index, parentRef.children.Count)), this);
+        }
+        public void SetAsFirstSibling() { SetSiblingIndex(0); }
+        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
+        public IEnumerator GetEnumerator() { return Children().GetEnumerator(); }
+
+        // ---- local values ----
+        public Vector3 localPosition { get { return localPos; } set { localPos = value; hasChanged = true; } }
+        public Quaternion localRotation { get { return localRot; } set { localRot = value; hasChanged = true; } }
+        public Vector3 localScale { get { return localScl; } set { localScl = value; hasChanged = true; } }
+        public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
+
+        // ---- world values ----
+        public Matrix4x4 localToWorldMatrix
+        {
+            get
+            {
+                var m = Matrix4x4.TRS(localPos, localRot, localScl);
+                return parentRef != null ? parentRef.localToWorldMatrix * m : m;
+            }
+        }
+        public Matrix4x4 worldToLocalMatrix { get { return localToWorldMatrix.inverse; } }
+        public Vector3 position
+        {
+            get { return parentRef != null ? parentRef.TransformPoint(localPos) : localPos; }
+            set { localPosition = parentRef != null ? parentRef.InverseTransformPoint(value) : value; }
+        }
+        public Quaternion rotation
+        {
+            get { return parentRef != null ? parentRef.rotation * localRot : localRot; }
+            set { localRotation = parentRef != null ? Quaternion.Inverse(parentRef.rotation) * value : value; }
+        }
+        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+        public Vector3 lossyScale
+        {
+            get { var s = localScl; if (parentRef != null) s = Vector3.Scale(parentRef.lossyScale, s); return s; }
+        }
+        public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+        public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
+        public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
+
+        public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
+        public Vector3 TransformPoint(Vector3 p) { return localToWorldMatrix.MultiplyPoint3x4(p); }
+        public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
+        public Vector3 InverseTransformPoint(Vector3 p) { return worldToLocalMatrix.MultiplyPoint3x4(p); }
+        public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
+        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
+        public Vector3 TransformDirection(float x, float y, float z) { return TransformDirection(new Vector3(x, y, z)); }
+        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
+        public Vector3 InverseTransformDirection(float x, float y, float z) { return InverseTransformDirection(new Vector3(x, y, z)); }
+        public Vector3 TransformVector(Vector3 v) { return localToWorldMatrix.MultiplyVector(v); }
+        public Vector3 InverseTransformVector(Vector3 v) { return worldToLocalMatrix.MultiplyVector(v); }
+
+        public void Translate(Vector3 t) { Translate(t, Space.Self); }
+        public void Translate(Vector3 t, Space relativeTo) { position += relativeTo == Space.World ? t : TransformDirection(t); }
+        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
+        public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
+        public void Translate(Vector3 t, Transform relativeTo) { position += relativeTo != null ? relativeTo.TransformDirection(t) : t; }
+        public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
+        public void Rotate(Vector3 euler, Space relativeTo)
+        {
+            var q = Quaternion.Euler(euler);
+            if (relativeTo == Space.Self) localRotation = localRot * q;
+            else rotation = q * rotation;
+        }
+        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
+        public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
+        public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
+        public void Rotate(Vector3 axis, float angle, Space relativeTo)
+        {
+            if (relativeTo == Space.Self) localRotation = localRot * Quaternion.AngleAxis(angle, axis);
+            else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
+        }
+        public void RotateAround(Vector3 point, Vector3 axis, float angle)
+        {
+            var q = Quaternion.AngleAxis(angle, axis);
+            position = point + q * (position - point);
+            rotation = q * rotation;
+        }
+        public void RotateAround(Vector3 axis, float angle) { Rotate(axis, angle, Space.World); }
+        public void LookAt(Transform target) { if (target != null) LookAt(target.position, Vector3.up); }
+        public void LookAt(Transform target, Vector3 worldUp) { if (target != null) LookAt(target.position, worldUp); }
+        public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
+        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+        {
+            var d = worldPosition - position;
+            if (d.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(d, worldUp);
+        }
+    }
+
+    public partial class RectTransform : Transform
+    {
+        public enum Axis { Horizontal = 0, Vertical = 1 }
+        public enum Edge { Left = 0, Right = 1, Top = 2, Bottom = 3 }
+
+        Vector2 anchorMinV = new Vector2(0.5f, 0.5f), anchorMaxV = new Vector2(0.5f, 0.5f), pivotV = new Vector2(0.5f, 0.5f);
+        Vector2 sizeDeltaV = new Vector2(100f, 100f);
+
+        internal RectTransform() { }
+        internal void CopyRect(RectTransform r) { anchorMinV = r.anchorMinV; anchorMaxV = r.anchorMaxV; pivotV = r.pivotV; sizeDeltaV = r.sizeDeltaV; }
+
+        public Vector2 anchorMin { get { return anchorMinV; } set { anchorMinV = value; } }
+        public Vector2 anchorMax { get { return anchorMaxV; } set { anchorMaxV = value; } }
+        public Vector2 pivot { get { return pivotV; } set { pivotV = value; } }
+        public Vector2 sizeDelta { get { return sizeDeltaV; } set { sizeDeltaV = value; } }
+        public Vector2 anchoredPosition
+        {
+            get { return new Vector2(localPosition.x, localPosition.y); }
+            set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
+        }
+        public Vector3 anchoredPosition3D { get { return localPosition; } set { localPosition = value; } }
+
+        Vector2 ParentSize()
+        {
+            if (parent is RectTransform p) { var r = p.rect; return new Vector2(r.width, r.height); }
+            return new Vector2(Screen.width, Screen.height);
+        }
+        Vector2 Size()
+        {
+            var ps = ParentSize();
+            return new Vector2(sizeDeltaV.x + ps.x * (anchorMaxV.x - anchorMinV.x), sizeDeltaV.y + ps.y * (anchorMaxV.y - anchorMinV.y));
+        }
+        public Rect rect
+        {
+            get { var s = Size(); return new Rect(-pivotV.x * s.x, -pivotV.y * s.y, s.x, s.y); }
+        }
+        public Vector2 offsetMin
+        {
+            get { var s = Size(); return anchoredPosition - new Vector2(s.x * pivotV.x, s.y * pivotV.y); }
+            set { var d = value - offsetMin; sizeDeltaV -= d; anchoredPosition += new Vector2(d.x * (1 - pivotV.x), d.y * (1 - pivotV.y)); }
+        }
+        public Vector2 offsetMax
+        {
+            get { var s = Size(); return anchoredPosition + new Vector2(s.x * (1 - pivotV.x), s.y * (1 - pivotV.y)); }
+            set { var d = value - offsetMax; sizeDeltaV += d; anchoredPosition += new Vector2(d.x * pivotV.x, d.y * pivotV.y); }
+        }
+        public void SetSizeWithCurrentAnchors(Axis axis, float size)
+        {
+            var ps = ParentSize();
+            int i = (int)axis;
+            var sd = sizeDeltaV;
+            sd[i] = size - ps[i] * (anchorMaxV[i] - anchorMinV[i]);
+            sizeDeltaV = sd;
+        }
+        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
+        {
+            int axis = (edge == Edge.Top || edge == Edge.Bottom) ? 1 : 0;
+            bool end = edge == Edge.Top || edge == Edge.Right;
+            var amin = anchorMinV; var amax = anchorMaxV;
+            amin[axis] = end ? 1 : 0; amax[axis] = amin[axis];
+            anchorMinV = amin; anchorMaxV = amax;
+            var sd = sizeDeltaV; sd[axis] = size; sizeDeltaV = sd;
+            var ap = anchoredPosition;
+            ap[axis] = end ? -inset - size * (1 - pivotV[axis]) : inset + size * pivotV[axis];
+            anchoredPosition = ap;
+        }
+        public void GetLocalCorners(Vector3[] fourCornersArray)
+        {
+            var r = rect;
+            fourCornersArray[0] = new Vector3(r.xMin, r.yMin, 0);
+            fourCornersArray[1] = new Vector3(r.xMin, r.yMax, 0);
+            fourCornersArray[2] = new Vector3(r.xMax, r.yMax, 0);
+            fourCornersArray[3] = new Vector3(r.xMax, r.yMin, 0);
+        }
+        public void GetWorldCorners(Vector3[] fourCornersArray)
+        {
+            GetLocalCorners(fourCornersArray);
+            var m = localToWorldMatrix;
+            for (int i = 0; i < 4; i++) fourCornersArray[i] = m.MultiplyPoint3x4(fourCornersArray[i]);
+        }
+        public void ForceUpdateRectTransforms() { }
+    }
+}

@@ -1,0 +1,23 @@
+// Stand-in for UnityEngine.WWW: the art a download gives (textures, audio clips), as blank placeholders.
+using System.IO;
+
+namespace UnityEngine
+{
+    public partial class WWW
+    {
+        public Texture2D texture { get { return textureNonReadable; } }
+        public Texture2D textureNonReadable
+        {
+            get
+            {
+                var t = (Texture2D)Object.CreatePlaceholder(typeof(Texture2D), Path.GetFileNameWithoutExtension(urlValue ?? ""));
+                return t;
+            }
+        }
+        public void LoadImageIntoTexture(Texture2D tex) { }
+        public AudioClip GetAudioClip() { return (AudioClip)Object.CreatePlaceholder(typeof(AudioClip), Path.GetFileNameWithoutExtension(urlValue ?? "")); }
+        public AudioClip GetAudioClip(bool threeD) { return GetAudioClip(); }
+        public AudioClip GetAudioClip(bool threeD, bool stream) { return GetAudioClip(); }
+        public AudioClip audioClip { get { return GetAudioClip(); } }
+    }
+}

@@ -1,0 +1,62 @@
+// Stand-in for the Unity engine's input: no keyboard, mouse, touch screen or sensors are attached, so nothing is ever pressed or touched (the Player drives the UI by name instead).
+using System;
+
+namespace UnityEngine
+{
+    public enum KeyCode
+    {
+        None = 0, Space = 32,
+        Alpha1 = 49, Alpha2 = 50, Alpha3 = 51, Alpha4 = 52, Alpha5 = 53, Alpha6 = 54, Alpha7 = 55, Alpha8 = 56, Alpha9 = 57,
+        A = 97, B = 98, D = 100, E = 101, F = 102, G = 103, P = 112, Q = 113, R = 114, S = 115, T = 116, U = 117, W = 119, Y = 121,
+        Escape = 27,
+        Keypad1 = 257, Keypad2 = 258, Keypad3 = 259, Keypad4 = 260, Keypad5 = 261, Keypad6 = 262, Keypad7 = 263, Keypad8 = 264, Keypad9 = 265,
+        KeypadEnter = 271, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Home = 278, F1 = 282,
+        CapsLock = 301, LeftShift = 304, Menu = 319
+    }
+
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+    public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
+
+    public partial struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public TouchPhase phase { get; set; }
+    }
+
+    public partial class Gyroscope
+    {
+        public bool enabled { get; set; }
+        public float updateInterval { get; set; }
+        public Vector3 gravity { get { return new Vector3(0f, -1f, 0f); } }
+        public Vector3 rotationRate { get { return Vector3.zero; } }
+        public Vector3 rotationRateUnbiased { get { return Vector3.zero; } }
+        public Vector3 userAcceleration { get { return Vector3.zero; } }
+        public Quaternion attitude { get { return Quaternion.identity; } }
+    }
+
+    public static partial class Input
+    {
+        static readonly Gyroscope s_Gyro = new Gyroscope();
+        public static Gyroscope gyro { get { return s_Gyro; } }
+        public static Vector3 acceleration { get { return Vector3.zero; } }
+        public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.Unknown; } }
+        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        public static bool anyKey { get { return false; } }
+        public static int touchCount { get { return 0; } }
+        public static Touch[] touches { get { return new Touch[0]; } }
+        public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
+        public static float GetAxis(string axisName) { return 0f; }
+        public static bool GetKey(KeyCode key) { return false; }
+        public static bool GetKey(string name) { return false; }
+        public static bool GetKeyDown(KeyCode key) { return false; }
+        public static bool GetKeyDown(string name) { return false; }
+        public static bool GetKeyUp(KeyCode key) { return false; }
+        public static bool GetKeyUp(string name) { return false; }
+        public static bool GetMouseButton(int button) { return false; }
+        public static bool GetMouseButtonDown(int button) { return false; }
+        public static bool GetMouseButtonUp(int button) { return false; }
+    }
+}

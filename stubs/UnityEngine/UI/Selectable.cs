@@ -1,0 +1,164 @@
+// Stand-in for the Unity engine's UnityEngine.UI controls: Selectable, Button, Toggle, Slider, InputField, Dropdown, whose values and events really work.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public partial class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
+    {
+        public enum Transition { None, ColorTint, SpriteSwap, Animation }
+        public bool interactable { get; set; } = true;
+        public Graphic targetGraphic { get; set; }
+        public Transition transition { get; set; } = Transition.ColorTint;
+        public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
+        public SpriteState spriteState { get; set; }
+        public virtual bool IsInteractable() { return interactable; }
+        public virtual void OnPointerDown(PointerEventData eventData) { }
+        public virtual void OnPointerUp(PointerEventData eventData) { }
+        public virtual void OnPointerEnter(PointerEventData eventData) { }
+        public virtual void OnPointerExit(PointerEventData eventData) { }
+    }
+
+    public partial struct SpriteState
+    {
+        public Sprite highlightedSprite { get; set; }
+        public Sprite pressedSprite { get; set; }
+        public Sprite disabledSprite { get; set; }
+    }
+
+    public partial class Button : Selectable, IPointerClickHandler
+    {
+        [Serializable]
+        public partial class ButtonClickedEvent : UnityEvent { }
+        ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
+
+        // A click reaches the listeners only while the button is active and interactable, as in the engine.
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (!IsActive() || !IsInteractable()) return;
+            m_OnClick.Invoke();
+        }
+    }
+
+    public partial class Toggle : Selectable, IPointerClickHandler
+    {
+        [Serializable]
+        public partial class ToggleEvent : UnityEvent<bool> { }
+        public ToggleEvent onValueChanged = new ToggleEvent();
+
+        bool m_IsOn;
+        public bool isOn
+        {
+            get { return m_IsOn; }
+            set
+            {
+                if (m_IsOn == value) return;
+                m_IsOn = value;
+                onValueChanged.Invoke(m_IsOn);
+            }
+        }
+
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (!IsActive() || !IsInteractable()) return;
+            isOn = !isOn;
+        }
+    }
+
+    public partial class Slider : Selectable
+    {
+        [Serializable]
+        public partial class SliderEvent : UnityEvent<float> { }
+        public enum Direction { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
+        public SliderEvent onValueChanged = new SliderEvent();
+        public Direction direction { get; set; }
+        public RectTransform fillRect { get; set; }
+        public float minValue { get; set; } = 0f;
+        public float maxValue { get; set; } = 1f;
+        public bool wholeNumbers { get; set; }
+        float m_Value;
+        public virtual float value
+        {
+            get { return m_Value; }
+            set
+            {
+                float v = Mathf.Clamp(value, minValue, maxValue);
+                if (wholeNumbers) v = Mathf.Round(v);
+                if (m_Value == v) return;
+                m_Value = v;
+                onValueChanged.Invoke(v);
+            }
+        }
+    }
+
+    public partial class InputField : Selectable
+    {
+        public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
+        [Serializable]
+        public partial class SubmitEvent : UnityEvent<string> { }
+        [Serializable]
+        public partial class OnChangeEvent : UnityEvent<string> { }
+
+        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
+        public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
+        public ContentType contentType { get; set; }
+        public Graphic placeholder { get; set; }
+        public Text textComponent { get; set; }
+
+        string m_Text = string.Empty;
+        public string text
+        {
+            get { return m_Text; }
+            set
+            {
+                string v = value ?? string.Empty;
+                if (m_Text == v) return;
+                m_Text = v;
+                if (textComponent != null) textComponent.text = v;
+                onValueChanged.Invoke(v);
+            }
+        }
+    }
+
+    public partial class Dropdown : Selectable
+    {
+        [Serializable]
+        public partial class OptionData
+        {
+            public OptionData() { }
+            public OptionData(string text) { this.text = text; }
+            public OptionData(Sprite image) { this.image = image; }
+            public OptionData(string text, Sprite image) { this.text = text; this.image = image; }
+            public string text { get; set; }
+            public Sprite image { get; set; }
+        }
+        [Serializable]
+        public partial class DropdownEvent : UnityEvent<int> { }
+
+        public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
+        List<OptionData> m_Options = new List<OptionData>();
+        public List<OptionData> options { get { return m_Options; } set { m_Options = value; } }
+        public Text itemText { get; set; }
+
+        int m_Value;
+        public int value
+        {
+            get { return m_Value; }
+            set
+            {
+                int v = Mathf.Clamp(value, 0, options.Count - 1);
+                if (m_Value == v) return;
+                m_Value = v;
+                onValueChanged.Invoke(v);
+            }
+        }
+
+        public void ClearOptions() { options.Clear(); m_Value = 0; }
+        public void AddOptions(List<OptionData> options) { this.options.AddRange(options); }
+        public void AddOptions(List<string> options) { foreach (var s in options) this.options.Add(new OptionData(s)); }
+        public void AddOptions(List<Sprite> options) { foreach (var s in options) this.options.Add(new OptionData(s)); }
+    }
+}

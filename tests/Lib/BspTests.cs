@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using BSPLib.Loader;
+using BSPLib.Math;
+using BSPLib.Trace;
+using Xunit;
+
+namespace Tests.Lib
+{
+    /// <summary>
+    /// A map's BSP data loaded (BSPClipMapLoader) and traced (BSPTrace) by BSPLib. The map is made here: one solid
+    /// box x 100..200, y -100..100, z -100..100 in a tree of one node (plane x = 100) with an empty leaf behind it
+    /// and the box's leaf in front.
+    /// </summary>
+    public class BspTests
+    {
+        const int Solid = 1;
+
+        static byte[] MakeMap()
+        {
+            var lumps = new MemoryStream[19];
+            for (int i = 0; i < lumps.Length; i++) lumps[i] = new MemoryStream();
+            var w = new Func<int, BinaryWriter>(i => new BinaryWriter(lumps[i]));
+
+            byte[] entities = Encoding.ASCII.GetBytes("{ \"classname\" \"worldspawn\" \"gridsize\" \"64 64 128\" }");
+            lumps[0].Write(entities, 0, entities.Length);
+
+            var tex = w(1); tex.Write(new byte[64]); tex.Write(0); tex.Write(Solid);
+
+            var planes = w(2);
+            float[][] p = {
+                new float[] { 1, 0, 0, 100 },                                  // node
+                new float[] { -1, 0, 0, -100 }, new float[] { 1, 0, 0, 200 },  // box sides
+                new float[] { 0, -1, 0, 100 }, new float[] { 0, 1, 0, 100 },
+                new float[] { 0, 0, -1, 100 }, new float[] { 0, 0, 1, 100 },
+            };
+            foreach (float[] f in p) foreach (float v in f) planes.Write(v);
+
+            var node = w(3);
+            foreach (int v in new[] { 0, -2, -1, -512, -512, -512, 512, 512, 512 }) node.Write(v);
+
+            var leaves = w(4);
+            foreach (int v in new[] { 0, 0, -512, -512, -512, 100, 512, 512, 0, 0, 0, 0 }) leaves.Write(v);
+            foreach (int v in new[] { 0, 0, 100, -512, -512, 512, 512, 512, 0, 0, 0, 1 }) leaves.Write(v);
+
+            w(6).Write(0);
+
+            var model = w(7);
+            foreach (float v in new float[] { -512, -512, -512, 512, 512, 512 }) model.Write(v);
+            foreach (int v in new[] { 0, 0, 0, 1 }) model.Write(v);
+
+            var brush = w(8); brush.Write(0); brush.Write(6); brush.Write(0);
+            var sides = w(9); for (int i = 1; i <= 6; i++) { sides.Write(i); sides.Write(0); }
+
+            var file = new MemoryStream();
+            var head = new BinaryWriter(file);
+            head.Write(Encoding.ASCII.GetBytes("IBSP"));
+            head.Write(46);
+            int offset = 4 + 4 + 19 * 8;
+            foreach (MemoryStream l in lumps) { head.Write(offset); head.Write((int)l.Length); offset += (int)l.Length; }
+            foreach (MemoryStream l in lumps) l.WriteTo(file);
+            return file.ToArray();
+        }
+
+        [Fact]
+        public void LoadsAMapAndStopsATraceAtItsWall()
+        {
+            var map = new BSPClipMap();
+            BSPClipMapLoader.Load(MakeMap(), map);
+            Assert.Equal(1, map.numNodes);
+            Assert.Equal(6, map.brushes[0].BrushSides.Count);
+
+            var trace = new BSPTrace();
+            trace.CM = map;
+            var zero = new Vector3(0, 0, 0);
+            var hit = trace.getTraces(new Vector3(0, 0, 0), new Vector3(300, 0, 0), zero, zero, null, Solid);
+            Assert.True(hit.fraction < 0.34f && hit.fraction > 0.32f);
+            Assert.Equal(-1f, hit.plane.Normal.X);
+
+            var miss = trace.getTraces(new Vector3(0, 300, 0), new Vector3(300, 300, 0), zero, zero, null, Solid);
+            Assert.Equal(1f, miss.fraction);
+        }
+    }
+}
