@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace Loader
 {
-    public class ObjectUtility
+    public static class ObjectUtility
     {
         public static GameObject FindObject(string name)
         {
@@ -38,7 +38,7 @@ namespace Loader
             return obj != null ? obj.GetComponent<T>() : default(T);
         }
 
-        public static T FindComponentInChild<T>(Transform ancestorNode, string name)
+        public static T FindComponentInChild<T>(this Transform ancestorNode, string name)
         {
             var obj = FindObjectInChild(ancestorNode, name);
             return obj != null ? obj.GetComponent<T>() : default(T);
@@ -49,7 +49,7 @@ namespace Loader
         /// shallower match in a later sibling. The ancestor itself is never checked, and
         /// ancestorNode must not be null.
         /// </summary>
-        public static GameObject FindObjectInChild(Transform ancestorNode, string name)
+        public static GameObject FindObjectInChild(this Transform ancestorNode, string name)
         {
             for (var i = 0; i < ancestorNode.childCount; i++)
             {

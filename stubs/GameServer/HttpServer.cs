@@ -6,7 +6,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
+using System.Text.Encodings.Web;
 using System.Text.Json;
+using System.Text.Unicode;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -37,9 +39,11 @@ namespace GameServer
         public string ContentType = "application/json; charset=utf-8";
         public byte[] Body = new byte[0];
 
+        static readonly JsonSerializerOptions jsonOptions = new JsonSerializerOptions { Encoder = JavaScriptEncoder.Create(UnicodeRanges.All) };
+
         public static HttpReply Json(object value)
         {
-            return new HttpReply { Body = JsonSerializer.SerializeToUtf8Bytes(value) };
+            return new HttpReply { Body = JsonSerializer.SerializeToUtf8Bytes(value, jsonOptions) };
         }
 
         public static HttpReply Text(string text, int status = 200)
@@ -56,7 +60,8 @@ namespace GameServer
     public static partial class HttpServer
     {
         public const string Address = "127.0.0.1";
-        public const int Port = 18080;
+        /// <summary>18080, or GAMESERVER_HTTP_PORT (the tests run the program on a free port).</summary>
+        public static int Port = int.TryParse(Environment.GetEnvironmentVariable("GAMESERVER_HTTP_PORT"), out var p) ? p : 18080;
 
         /// <summary>Exact paths, and prefixes ending in '/' (longest prefix wins).</summary>
         public static readonly Dictionary<string, Func<HttpRequest, HttpReply>> Routes =
@@ -82,6 +87,7 @@ namespace GameServer
             {
                 routesAdded = true;
                 AddStatusRoutes();
+                AddPaymentRoutes();
                 AddRoutes();
             }
             listener = new HttpListener();

@@ -74,8 +74,8 @@ namespace GameServer
             }
             else if (compareVersion(appVer, Version) < 0)
             {
+                // no text: the Start scene then shows the download progress without its update panel
                 code = 2;
-                msg = "发现新的资源 " + Version;
                 var zip = packZip(Version);
                 if (zip != null) packs.Add(new { name = "pack_" + Version + ".zip", size = zip.Length, download_dir = Version });
             }

@@ -24,6 +24,7 @@ namespace Player
         static readonly ConcurrentQueue<string> lines = new ConcurrentQueue<string>();
         static double waitUntil;
         public static bool QuitRequested { get; private set; }
+        public static void Quit() { QuitRequested = true; }
 
         public static void StartReading()
         {

@@ -57,6 +57,7 @@ namespace Player
             EngineLoop.SceneBuilder = Scenes.Build;
             SceneManager.LoadScene("Loader");
             Commands.StartReading();
+            Console.CancelKeyPress += (sender, e) => { e.Cancel = true; Commands.Quit(); };
 
             var clock = Stopwatch.StartNew();
             double last = -1.0 / fps;
@@ -67,7 +68,8 @@ namespace Player
                     double now = clock.Elapsed.TotalSeconds;
                     if (seconds > 0 && now >= seconds) { Log("time limit of " + seconds + " s reached"); break; }
                     Commands.Process(now);
-                    EngineLoop.Frame((float)(now - last));
+                    try { EngineLoop.Frame((float)(now - last)); }
+                    catch (Exception e) { UnityEngine.Debug.LogException(e); }
                     last = now;
                     int rate = Application.targetFrameRate > 0 ? Application.targetFrameRate : fps;
                     double next = now + 1.0 / rate;

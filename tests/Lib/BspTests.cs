@@ -82,5 +82,26 @@ namespace Tests.Lib
             var miss = trace.getTraces(new Vector3(0, 300, 0), new Vector3(300, 300, 0), zero, zero, null, Solid);
             Assert.Equal(1f, miss.fraction);
         }
+
+        [Fact]
+        public void ATraceInsideTheWallIsAllSolid()
+        {
+            var map = new BSPClipMap();
+            BSPClipMapLoader.Load(MakeMap(), map);
+            var trace = new BSPTrace();
+            trace.CM = map;
+            var box = new Vector3(16, 16, 16);
+            var negBox = new Vector3(-16, -16, -16);
+
+            var inside = trace.getTraces(new Vector3(150, 0, 0), new Vector3(160, 0, 0), negBox, box, null, Solid);
+            Assert.True(inside.allsolid);
+            Assert.Equal(0f, inside.fraction);
+
+            // Leaving the wall is not blocked: only the start is solid.
+            var leaving = trace.getTraces(new Vector3(150, 0, 0), new Vector3(400, 0, 0), negBox, box, null, Solid);
+            Assert.True(leaving.startsolid);
+            Assert.False(leaving.allsolid);
+            Assert.Equal(1f, leaving.fraction);
+        }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the DOTween plug-in (namespace DG.Tweening), which no package registry serves.
 // Only the members the game calls: DOTween.To/Sequence/Kill/Shake, the Tween/Tweener/Sequence settings
-// (SetEase, SetLoops, SetDelay, SetId, SetRelative, From, OnComplete, Append, Insert, Kill) and the
+// (SetEase, SetLoops, SetDelay, SetId, SetRelative, From, OnStart, OnComplete, Append, Insert, Kill) and the
 // shortcut extensions on Transform, RectTransform, Graphic, Outline, CanvasGroup and Material.
 // Tweens really run: a hidden object advances them every frame by Time.deltaTime, applies the eased
 // value through the setter and calls OnComplete at the end.
@@ -49,6 +49,7 @@ namespace DG.Tweening
         internal bool inSequence;
         internal float elapsed;
         internal TweenCallback onComplete;
+        internal TweenCallback onStart;
 
         /// <summary>Length of all loops (infinite loops count as one).</summary>
         internal float FullDuration { get { return duration * (loops < 0 ? 1 : Math.Max(1, loops)); } }
@@ -60,7 +61,7 @@ namespace DG.Tweening
         internal bool Goto(float time)
         {
             if (killed) return true;
-            if (!started) { started = true; Startup(); }
+            if (!started) { started = true; Startup(); if (onStart != null) onStart(); }
             bool done = false;
             int loop = 0;
             float local;
@@ -182,6 +183,7 @@ namespace DG.Tweening
         public static T SetId<T>(this T t, object id) where T : Tween { t.id = id; return t; }
         public static T SetRelative<T>(this T t, bool isRelative = true) where T : Tween { t.isRelative = isRelative; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
+        public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { t.onStart = action; return t; }
         public static T From<T>(this T t) where T : Tweener { t.isFrom = true; return t; }
 
         public static Sequence Append(this Sequence s, Tween t)

@@ -1,5 +1,5 @@
 // Stand-in for the DOTween plug-in (namespace DG.Tweening): the shortcut extensions the game calls
-// (DOMove*, DOLocalMove*, DOScale, DORotate, DOLocalRotate, DOLookAt, DOAnchorPosX/Y, DOFade, DOColor,
+// (DOMove*, DOLocalMove*, DOScale, DORotate, DOLocalRotate, DOLookAt, DOAnchorPosX/Y, DOFade, DOColor (also of a named material colour),
 // DOFloat, DOKill). Each one builds a tween on the matching property, with the object as its target.
 using UnityEngine;
 using UnityEngine.UI;
@@ -112,6 +112,11 @@ namespace DG.Tweening
         public static Tweener DOColor(this Material target, Color endValue, float duration)
         {
             return Target(DOTween.To(() => target.color, c => target.color = c, endValue, duration), target);
+        }
+
+        public static Tweener DOColor(this Material target, Color endValue, string property, float duration)
+        {
+            return Target(DOTween.To(() => target.GetColor(property), c => target.SetColor(property, c), endValue, duration), target);
         }
 
         public static Tweener DOFloat(this Material target, float endValue, string property, float duration)

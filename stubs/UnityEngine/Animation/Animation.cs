@@ -6,16 +6,10 @@ namespace UnityEngine
 {
     public partial class RuntimeAnimatorController : Object { }
     public partial class AnimatorOverrideController : RuntimeAnimatorController { }
-    public partial class AnimationClip : Object
-    {
-        public float length { get; set; }
-    }
 
     public partial struct AnimatorStateInfo
     {
-        public int fullPathHash { get; set; }
         public int shortNameHash { get; set; }
-        public float normalizedTime { get; set; }
         public float length { get; set; }
         public bool IsName(string name) { return false; }
     }

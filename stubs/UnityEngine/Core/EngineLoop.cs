@@ -217,8 +217,9 @@ namespace UnityEngine
                     if (co.stack.Count == 0) { Finish(co); return; }
                     var top = co.stack.Peek();
                     bool moved;
+                    // an exception ends the routine that threw it (logged); a routine waiting on it goes on
                     try { moved = top.MoveNext(); }
-                    catch (Exception e) { Debug.LogException(e, co.owner); Finish(co); return; }
+                    catch (Exception e) { Debug.LogException(e, co.owner); moved = false; }
                     if (co.done) return;
                     if (!moved) { if (co.stack.Count > 0 && co.stack.Peek() == top) co.stack.Pop(); continue; }
                     var cur = top.Current;
@@ -237,6 +238,9 @@ namespace UnityEngine
             co.done = true;
             co.stack.Clear();
             co.owner?.coroutines.Remove(co);
+            // a coroutine waiting on this one goes on in the same frame, as in the engine
+            foreach (var waiting in coroutines.ToArray())
+                if (!waiting.done && !waiting.running && ReferenceEquals(waiting.wait, co) && waiting.owner) Step(waiting);
         }
 
         static bool Ready(Coroutine co, Phase phase)
@@ -245,10 +249,12 @@ namespace UnityEngine
             if (w is WaitForEndOfFrame) return phase == Phase.EndOfFrame;
             if (w is WaitForFixedUpdate) return phase == Phase.Fixed;
             if (phase != Phase.Update) return false;
-            if (w is WaitForSeconds) return Time.time >= co.waitUntilTime;
             if (w is Coroutine c) return c.done;
+            // any other wait lasts at least until the next frame
+            if (co.steppedFrame == Time.frameCount) return false;
+            if (w is WaitForSeconds) return Time.time >= co.waitUntilTime;
             if (w is AsyncOperation op) return op.isDone;
-            return co.steppedFrame != Time.frameCount;
+            return true;
         }
 
         static void StepCoroutines(Phase phase)

@@ -234,6 +234,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
+            if (!activeInHierarchy) return;
             bool any = false;
             foreach (var c in components.ToArray())
                 if (c is MonoBehaviour mb && !c.destroyed) any |= EngineLoop.InvokeMessage(mb, methodName, value, true);
@@ -338,18 +339,37 @@ namespace UnityEngine
             foreach (var child in src.transformComponent.Children()) CloneNode(child.gameObject, go.transformComponent, map, pairs);
             return go;
         }
+        /// <summary>Instantiate's copy of a component: the engine's own components whole, a script's serialized
+        /// fields (public or [SerializeField], of types the engine serializes); references into the copied tree
+        /// point at the copies; events start without listeners.</summary>
         static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
         {
-            for (var t = from.GetType(); t != null && t != typeof(Component); t = t.BaseType)
+            for (var t = from.GetType(); t != null && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
             {
+                bool engineType = t.Namespace != null && t.Namespace.StartsWith("UnityEngine");
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized) continue;
-                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) continue;
+                    if (f.IsInitOnly || f.IsNotSerialized && !engineType) continue;
+                    if (!engineType && (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true) || !Serializable(f.FieldType))) continue;
+                    if (IsEvent(f.FieldType)) { var e = f.GetValue(from); f.SetValue(to, e == null ? null : Activator.CreateInstance(e.GetType(), true)); continue; }
                     f.SetValue(to, Remap(f.GetValue(from), map));
                 }
             }
             if (from is Behaviour bf && to is Behaviour bt) bt.enabledFlag = bf.enabledFlag;
+        }
+        static bool IsEvent(Type t)
+        {
+            for (; t != null; t = t.BaseType) if (t.Name == "UnityEventBase") return true;
+            return false;
+        }
+        static bool Serializable(Type t)
+        {
+            if (t.IsArray) return Serializable(t.GetElementType());
+            if (t.IsGenericType) return t.GetGenericTypeDefinition() == typeof(List<>) && Serializable(t.GetGenericArguments()[0]);
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
+            if (typeof(Delegate).IsAssignableFrom(t) || t.IsInterface || t.IsAbstract && !typeof(Object).IsAssignableFrom(t)) return false;
+            if (t.Namespace != null && t.Namespace.StartsWith("UnityEngine")) return true;
+            return t.IsSerializable;
         }
         static object Remap(object v, Dictionary<Object, Object> map)
         {

@@ -141,11 +141,33 @@ namespace UnityEngine
             if (typeof(ScriptableObject).IsAssignableFrom(type)) o = ScriptableObject.CreateInstance(type);
             else
             {
-                try { o = (Object)Activator.CreateInstance(type, true); }
-                catch { o = (Object)RuntimeHelpers.GetUninitializedObject(type); }
+                try { o = (Object)Activator.CreateInstance(type, true) ?? throw new MissingMethodException(); }
+                catch (MissingMethodException) when (TryFewestArgs(type, out o)) { }
+                catch
+                {
+                    o = (Object)RuntimeHelpers.GetUninitializedObject(type);
+                    o.instanceId = System.Threading.Interlocked.Increment(ref nextInstanceId);
+                }
             }
             o.name = name;
             return o;
+        }
+    }
+
+    public partial class Object
+    {
+        /// <summary>A type with no constructor without arguments is made with its shortest one, given empty values.</summary>
+        static bool TryFewestArgs(Type type, out Object o)
+        {
+            o = null;
+            ConstructorInfo best = null;
+            foreach (var c in type.GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                if (best == null || c.GetParameters().Length < best.GetParameters().Length) best = c;
+            if (best == null) return false;
+            var ps = best.GetParameters();
+            var args = new object[ps.Length];
+            for (int i = 0; i < ps.Length; i++) args[i] = ps[i].ParameterType.IsValueType ? Activator.CreateInstance(ps[i].ParameterType) : null;
+            try { o = (Object)best.Invoke(args); return true; } catch { return false; }
         }
     }
 

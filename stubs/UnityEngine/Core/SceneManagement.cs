@@ -118,7 +118,8 @@ namespace UnityEngine.SceneManagement
         /// <summary>Run by the frame loop at the end of each frame: performs the loads asked for.</summary>
         internal static void RunPendingLoads()
         {
-            while (pending.Count > 0)
+            // a load asked for while these scenes are built waits for the next frame, as in the engine
+            for (int n = pending.Count; n > 0 && pending.Count > 0; n--)
             {
                 var p = pending[0];
                 if (p.op != null && !p.op.allowActivation)

@@ -8,8 +8,8 @@ namespace UnityEngine
 
     public static partial class Physics
     {
-        public const int DefaultRaycastLayers = -5;
-        public const int AllLayers = -1;
+        const int DefaultRaycastLayers = -5;
+        const int AllLayers = -1;
 
         public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) { return false; }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) { hitInfo = default(RaycastHit); return false; }
@@ -52,7 +52,6 @@ namespace UnityEngine
                 return s_Layers.Count - 1;
             }
         }
-        public static string LayerToName(int layer) { lock (s_Layers) return layer >= 0 && layer < s_Layers.Count ? s_Layers[layer] : ""; }
         public static int GetMask(params string[] layerNames)
         {
             int mask = 0;
@@ -72,9 +71,6 @@ namespace UnityEngine
         public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
     }
-    public partial class SphereCollider : Collider { }
-    public partial class CapsuleCollider : Collider { }
-    public partial class MeshCollider : Collider { }
 
     public partial class Rigidbody : Component
     {

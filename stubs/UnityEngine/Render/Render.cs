@@ -20,26 +20,17 @@ namespace UnityEngine
             }
         }
         public float fieldOfView { get; set; } = 60f;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
         public float depth { get; set; }
         public int cullingMask { get; set; } = -1;
-        public bool orthographic { get; set; }
-        public float orthographicSize { get; set; } = 5f;
         public float aspect { get { return Screen.height == 0 ? 1f : (float)Screen.width / Screen.height; } }
         public Color backgroundColor { get; set; }
-        public RenderTexture targetTexture { get; set; }
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-        public int pixelWidth { get { return Screen.width; } }
-        public int pixelHeight { get { return Screen.height; } }
 
-        // Projections through the camera's transform and field of view onto the screen's size.
+        // Perspective projections through the camera's transform and field of view onto the screen's size.
         float TanHalfFov { get { return Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); } }
         public Vector3 WorldToViewportPoint(Vector3 position)
         {
             Vector3 p = transform.InverseTransformPoint(position);
-            if (orthographic)
-                return new Vector3(p.x / (orthographicSize * aspect) * 0.5f + 0.5f, p.y / orthographicSize * 0.5f + 0.5f, p.z);
             float t = TanHalfFov;
             if (p.z == 0f || t == 0f) return new Vector3(0.5f, 0.5f, p.z);
             return new Vector3(p.x / (p.z * t * aspect) * 0.5f + 0.5f, p.y / (p.z * t) * 0.5f + 0.5f, p.z);
@@ -47,36 +38,31 @@ namespace UnityEngine
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             Vector3 v = WorldToViewportPoint(position);
-            return new Vector3(v.x * pixelWidth, v.y * pixelHeight, v.z);
+            return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
         }
         public Vector3 ViewportToWorldPoint(Vector3 position)
         {
-            float x = (position.x - 0.5f) * 2f, y = (position.y - 0.5f) * 2f;
-            Vector3 local = orthographic
-                ? new Vector3(x * orthographicSize * aspect, y * orthographicSize, position.z)
-                : new Vector3(x * position.z * TanHalfFov * aspect, y * position.z * TanHalfFov, position.z);
+            float t = TanHalfFov;
+            var local = new Vector3((position.x - 0.5f) * 2f * position.z * t * aspect, (position.y - 0.5f) * 2f * position.z * t, position.z);
             return transform.TransformPoint(local);
         }
         public Ray ScreenPointToRay(Vector3 position)
         {
-            float w = Mathf.Max(1, pixelWidth), h = Mathf.Max(1, pixelHeight);
+            float w = Mathf.Max(1, Screen.width), h = Mathf.Max(1, Screen.height);
             Vector3 far = ViewportToWorldPoint(new Vector3(position.x / w, position.y / h, 1f));
-            Vector3 origin = orthographic ? ViewportToWorldPoint(new Vector3(position.x / w, position.y / h, 0f)) : transform.position;
-            return new Ray(origin, far - origin);
+            return new Ray(transform.position, far - transform.position);
         }
     }
 
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
+    public enum CameraClearFlags { Skybox = 1, SolidColor = 2 }
 
     public partial class Renderer : Component
     {
         public bool enabled { get; set; } = true;
         Material[] m_Materials = new Material[] { new Material((Shader)null) };
         public Material material { get { return m_Materials.Length > 0 ? m_Materials[0] : null; } set { m_Materials = new[] { value }; } }
-        public Material sharedMaterial { get { return material; } set { material = value; } }
         public Material[] materials { get { return m_Materials; } set { m_Materials = value ?? new Material[0]; } }
         public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
-        public bool isVisible { get { return false; } }
         public int sortingOrder { get; set; }
     }
     public partial class MeshRenderer : Renderer { }
@@ -85,11 +71,6 @@ namespace UnityEngine
         public Transform rootBone { get; set; }
         public Bounds localBounds { get; set; }
     }
-    public partial class SpriteRenderer : Renderer
-    {
-        public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
-    }
     public partial class TrailRenderer : Renderer
     {
         public float time { get; set; } = 5f;
@@ -97,7 +78,6 @@ namespace UnityEngine
         public float endWidth { get; set; } = 1f;
         public bool autodestruct { get; set; }
     }
-    public partial class LineRenderer : Renderer { }
 
     public partial class Shader : Object
     {
@@ -165,13 +145,6 @@ namespace UnityEngine
         }
     }
 
-    public partial class Mesh : Object { }
-    public partial class MeshFilter : Component
-    {
-        public Mesh mesh { get; set; }
-        public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
-    }
-
     public partial class Light : Behaviour
     {
         public int cullingMask { get; set; } = -1;
@@ -193,7 +166,6 @@ namespace UnityEngine
         public float alpha { get; set; } = 1f;
         public bool interactable { get; set; } = true;
         public bool blocksRaycasts { get; set; } = true;
-        public bool ignoreParentGroups { get; set; }
     }
 
     public partial class CanvasRenderer : Component

@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         public Font font;
         public int fontSize;
-        public Vector2 generationExtents;
         public float scaleFactor;
     }
 
@@ -39,7 +38,7 @@ namespace UnityEngine.UI
     {
         public TextGenerationSettings GetGenerationSettings(Vector2 extents)
         {
-            return new TextGenerationSettings { font = font, fontSize = fontSize, generationExtents = extents, scaleFactor = 1f };
+            return new TextGenerationSettings { font = font, fontSize = fontSize, scaleFactor = 1f };
         }
     }
 }

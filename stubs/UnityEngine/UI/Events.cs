@@ -16,7 +16,6 @@ namespace UnityEngine.Events
         protected void Add(Delegate call) { if (call != null) listeners.Add(call); }
         protected void Remove(Delegate call) { listeners.Remove(call); }
         public void RemoveAllListeners() { listeners.Clear(); }
-        public int GetPersistentEventCount() { return 0; }
         // Snapshot, so a listener may add or remove listeners while the event runs.
         protected Delegate[] Calls() { return listeners.ToArray(); }
     }

@@ -19,12 +19,9 @@ namespace UnityEngine.UI
         // Every graphic has a CanvasRenderer beside it, as the engine's RequireComponent gives it.
         public CanvasRenderer canvasRenderer { get { var r = GetComponent<CanvasRenderer>(); return r != null ? r : gameObject.AddComponent<CanvasRenderer>(); } }
         public virtual Texture mainTexture { get { return null; } }
-        public virtual void SetAllDirty() { }
         public virtual void SetVerticesDirty() { }
-        public virtual void SetMaterialDirty() { }
         public virtual void SetNativeSize() { }
         public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha) { color = targetColor; }
-        protected virtual void OnPopulateMesh(VertexHelper vh) { vh.Clear(); }
     }
 
     public abstract partial class MaskableGraphic : Graphic { }
@@ -70,25 +67,17 @@ namespace UnityEngine.UI
         public virtual float preferredHeight { get { return fontSize; } }
     }
 
-    public abstract partial class BaseMeshEffect : UIBehaviour, IMeshModifier
+    public abstract partial class BaseMeshEffect : UIBehaviour
     {
         Graphic m_Graphic;
         protected Graphic graphic { get { if (m_Graphic == null) m_Graphic = GetComponent<Graphic>(); return m_Graphic; } }
-        public virtual void ModifyMesh(Mesh mesh) { }
         public abstract void ModifyMesh(VertexHelper vh);
-    }
-
-    public interface IMeshModifier
-    {
-        void ModifyMesh(Mesh mesh);
-        void ModifyMesh(VertexHelper verts);
     }
 
     public partial class Shadow : BaseMeshEffect
     {
         public Color effectColor { get; set; } = new Color(0f, 0f, 0f, 0.5f);
         public Vector2 effectDistance { get; set; } = new Vector2(1f, -1f);
-        public bool useGraphicAlpha { get; set; } = true;
         public override void ModifyMesh(VertexHelper vh) { }
     }
 
@@ -98,8 +87,6 @@ namespace UnityEngine.UI
     {
         public bool showMaskGraphic { get; set; } = true;
     }
-
-    public partial class RectMask2D : UIBehaviour { }
 
     // Holds the vertices and triangle indices of a UI mesh.
     public partial class VertexHelper : IDisposable
@@ -127,11 +114,7 @@ namespace UnityEngine
     public partial struct UIVertex
     {
         public Vector3 position;
-        public Vector3 normal;
-        public Vector4 tangent;
         public Color32 color;
-        public Vector2 uv0;
-        public Vector2 uv1;
     }
 
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }

@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public partial class ScrollRect : UIBehaviour, IInitializePotentialDragHandler, IBeginDragHandler, IEndDragHandler, IDragHandler, IScrollHandler
+    public partial class ScrollRect : UIBehaviour, IBeginDragHandler, IEndDragHandler, IDragHandler, IScrollHandler
     {
         [Serializable]
         public partial class ScrollRectEvent : UnityEvent<Vector2> { }
@@ -18,17 +18,13 @@ namespace UnityEngine.UI
         public Vector2 velocity { get; set; }
         public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
 
+        // The scroll position (0..1 each way); a change is reported to onValueChanged.
         Vector2 m_Normalized;
-        public Vector2 normalizedPosition
-        {
-            get { return m_Normalized; }
-            set { if (m_Normalized == value) return; m_Normalized = value; onValueChanged.Invoke(value); }
-        }
-        public float horizontalNormalizedPosition { get { return m_Normalized.x; } set { normalizedPosition = new Vector2(value, m_Normalized.y); } }
-        public float verticalNormalizedPosition { get { return m_Normalized.y; } set { normalizedPosition = new Vector2(m_Normalized.x, value); } }
+        void SetNormalized(Vector2 value) { if (m_Normalized == value) return; m_Normalized = value; onValueChanged.Invoke(value); }
+        public float horizontalNormalizedPosition { get { return m_Normalized.x; } set { SetNormalized(new Vector2(value, m_Normalized.y)); } }
+        public float verticalNormalizedPosition { get { return m_Normalized.y; } set { SetNormalized(new Vector2(m_Normalized.x, value)); } }
 
         public void StopMovement() { velocity = Vector2.zero; }
-        public virtual void OnInitializePotentialDrag(PointerEventData eventData) { velocity = Vector2.zero; }
         public virtual void OnBeginDrag(PointerEventData eventData) { }
         public virtual void OnDrag(PointerEventData eventData) { }
         public virtual void OnEndDrag(PointerEventData eventData) { }

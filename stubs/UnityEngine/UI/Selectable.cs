@@ -6,26 +6,29 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public partial class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
+    public partial class Selectable : UIBehaviour
     {
         public enum Transition { None, ColorTint, SpriteSwap, Animation }
         public bool interactable { get; set; } = true;
         public Graphic targetGraphic { get; set; }
         public Transition transition { get; set; } = Transition.ColorTint;
-        public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
+        // A control's target graphic is the Image on its own object, as the prefabs set it up.
+        public Image image
+        {
+            get
+            {
+                if (targetGraphic == null) { var i = GetComponent<Image>(); targetGraphic = i != null ? i : gameObject.AddComponent<Image>(); }
+                return targetGraphic as Image;
+            }
+            set { targetGraphic = value; }
+        }
         public SpriteState spriteState { get; set; }
         public virtual bool IsInteractable() { return interactable; }
-        public virtual void OnPointerDown(PointerEventData eventData) { }
-        public virtual void OnPointerUp(PointerEventData eventData) { }
-        public virtual void OnPointerEnter(PointerEventData eventData) { }
-        public virtual void OnPointerExit(PointerEventData eventData) { }
     }
 
     public partial struct SpriteState
     {
-        public Sprite highlightedSprite { get; set; }
         public Sprite pressedSprite { get; set; }
-        public Sprite disabledSprite { get; set; }
     }
 
     public partial class Button : Selectable, IPointerClickHandler
@@ -78,7 +81,6 @@ namespace UnityEngine.UI
         public RectTransform fillRect { get; set; }
         public float minValue { get; set; } = 0f;
         public float maxValue { get; set; } = 1f;
-        public bool wholeNumbers { get; set; }
         float m_Value;
         public virtual float value
         {
@@ -86,7 +88,6 @@ namespace UnityEngine.UI
             set
             {
                 float v = Mathf.Clamp(value, minValue, maxValue);
-                if (wholeNumbers) v = Mathf.Round(v);
                 if (m_Value == v) return;
                 m_Value = v;
                 onValueChanged.Invoke(v);

@@ -3,6 +3,7 @@ using System.IO;
 using System.Text;
 using BSPLib.Math;
 using BSPLib.Model;
+using Vector2 = UnityEngine.Vector2;
 
 namespace BSPLib.Loader
 {
@@ -90,8 +91,8 @@ namespace BSPLib.Loader
 		public static Vector2 ReadVector2 (Stream stream)
 		{
 			return new Vector2 {
-	            X = ReadFloat(stream),
-	            Y = ReadFloat(stream),
+	            x = ReadFloat(stream),
+	            y = ReadFloat(stream),
 	        };
 		 }
 		

@@ -1,4 +1,5 @@
 using BSPLib.Math;
+using Vector2 = UnityEngine.Vector2;
 
 namespace BSPLib.Model
 {

@@ -115,7 +115,7 @@ namespace SSJJ.Battle
 		//步骤17-1
 		IEnumerator Step17_1 ()
 		{
-			Scene.boss.SetDisplay (false);
+			Scene.Boss.gameObject.SetActive (false);
 			hasFire = true;
 			Qin.SetBool ("RUNNING", false);
 			Qin.PlayInFixedTime ("Take 001 456", 3, 0f);
@@ -313,7 +313,7 @@ namespace SSJJ.Battle
 			Sindy.SetBool ("Back", true);
 			ButtonUI.ButtonSkillQ.SetActive (true);
 			ButtonUI.JoystickSKill.gameObject.SetActive (true);
-			gameObject.GetOrAddComponent<NewBieUIController> ().ShowSkillGuide ();
+			gameObject.TryGetComponent<NewBieUIController> ().ShowSkillGuide ();
 			StartCoroutine (Step214 ());
 			yield return null;
 
@@ -583,7 +583,7 @@ namespace SSJJ.Battle
 
 		public IEnumerator Step215 ()
 		{
-			UI.ShowPrompt (NewBieGuideManager.Instance.NewBieDataDic [(int)LanguageManager.Instance.Type] [1]);
+			UI.ShowPrompt (NewBieGuideManager.Instance.NewBieDataDic [(int)LanguageManager.currentLanguage] [1]);
 			SendGuideLogWithLabel (23, LogManager.Label.Start);
 			Transform t = GameObject.Find ("XMShowPoint").transform;
 			while (true) {

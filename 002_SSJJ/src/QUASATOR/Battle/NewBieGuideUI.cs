@@ -17,7 +17,7 @@ namespace SSJJ.Battle
     /// subtitles, the boss health bar and the ultimate-skill energy meter. Awake must run before
     /// any public method, since every field used below is looked up there.
     /// </summary>
-    public class NewBieGuideUI : MonoBehaviour
+    public partial class NewBieGuideUI : MonoBehaviour
     {
         /// <summary>
         /// Direction flags are single bits, so callers can combine them; for example UP | LEFT = 5

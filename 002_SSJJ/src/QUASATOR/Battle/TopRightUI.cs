@@ -14,7 +14,7 @@ using SSJJ.Event;
 
 namespace SSJJ.Battle
 {
-    public class TopRightUI : MonoBehaviour
+    public partial class TopRightUI : MonoBehaviour
     {
         public GameObject topRigthPanel;
         private int killInfoShowTime = 30;

@@ -553,7 +553,7 @@ namespace SSJJ.Lobby
                 LoginManager.TimeStamp = (string)apc.parameters[4];
                 LoginManager.Sign = (string)apc.parameters[5];
 
-                ClientRoom rn = LobbyManager.Instance.RoomInfo;
+                RoomInfo rn = LobbyManager.Instance.RoomInfo;
 
                 LoginManager.SceneID = rn.sceneId;
                 LoginManager.IsTestLogin = false;

@@ -17,6 +17,13 @@ namespace SSJJ.Model
     public class GameModeProxy
     {
         public static GameModeProxy Instance { get { return instance; } }
+
+        /// <summary>The two rules of the ladder races: a normal (ranked) race and a warm-up race.</summary>
+        public enum RaceTypeDefine
+        {
+            RaceRule_Normal = 1,
+            RaceRule_WarmUp = 2,
+        }
         public Hashtable roomIdMap = new Hashtable();
         private static GameModeProxy instance = new GameModeProxy();
         public ArrayList timeDp = new ArrayList();

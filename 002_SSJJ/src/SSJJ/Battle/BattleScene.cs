@@ -112,7 +112,7 @@ namespace SSJJ.Battle
             {
                 AssetBundle uj = Loader.AssetManager.GetBundle("Scenes/scene_battle_asset_observermode");
                 AddUI(uj, "Scenes/scene_battle_asset_observermode", "ObserverModeUI");
-                if (BattleGameManager.Instance.RaceType == Rule.RaceType.BiblicalFinalBattle)
+                if (BattleGameManager.Instance.RaceType == RaceType.BiblicalFinalBattle)
                 {
                     AssetBundle ak = Loader.AssetManager.GetBundle("Scenes/scene_battle_asset_finalbio");
                     AddUI(ak, "Scenes/scene_battle_asset_finalbio", "FinalBioUI");
@@ -151,7 +151,7 @@ namespace SSJJ.Battle
                 if (Rule.isBioMode(BattleGameManager.Instance.RaceType))
                 {
                     AddUI(ub, "Scenes/scene_battle_asset_bio", "BioUI");
-                    if (BattleGameManager.Instance.RaceType == Rule.RaceType.BiblicalFinalBattle)
+                    if (BattleGameManager.Instance.RaceType == RaceType.BiblicalFinalBattle)
                     {
                         AssetBundle ak = Loader.AssetManager.GetBundle("Scenes/scene_battle_asset_finalbio");
                         AddUI(ak, "Scenes/scene_battle_asset_finalbio", "FinalBioUI");
@@ -270,17 +270,17 @@ namespace SSJJ.Battle
                     raderMapUI = AddUI(ua, "Scenes/scene_battle_asset", "BioRaderMap");
                     smallMapUI = AddUI(ua, "Scenes/scene_battle_asset", "BioSmallMap");
                 }
-                else if (BattleGameManager.Instance.RaceType == Rule.RaceType.Blade)
+                else if (BattleGameManager.Instance.RaceType == RaceType.Blade)
                 {
                     raderMapUI = AddUI(ua, "Scenes/scene_battle_asset", "BladeRaderMap");
                     smallMapUI = AddUI(ua, "Scenes/scene_battle_asset", "BladeSmallMap");
                 }
-                else if (BattleGameManager.Instance.RaceType == Rule.RaceType.TeamDeathMatch)
+                else if (BattleGameManager.Instance.RaceType == RaceType.TeamDeathMatch)
                 {
                     raderMapUI = AddUI(ua, "Scenes/scene_battle_asset", "DeathMatchRaderMap");
                     smallMapUI = AddUI(ua, "Scenes/scene_battle_asset", "DeathMatchSmallMap");
                 }
-                else if (BattleGameManager.Instance.RaceType == Rule.RaceType.DeathMatch)
+                else if (BattleGameManager.Instance.RaceType == RaceType.DeathMatch)
                 {
                     raderMapUI = AddUI(ua, "Scenes/scene_battle_asset", "DeathMatchRaderMap");
                     smallMapUI = AddUI(ua, "Scenes/scene_battle_asset", "DeathMatchSmallMap");

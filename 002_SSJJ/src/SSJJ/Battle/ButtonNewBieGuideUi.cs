@@ -9,7 +9,7 @@ using SSJJ.Sound;
 namespace SSJJ.Battle
 {
     // Shows and hides the guide's button panels when the weapon, C4, bag, knife or skill mode changes.
-    public class ButtonNewBieGuideUi : MonoBehaviour
+    public partial class ButtonNewBieGuideUi : MonoBehaviour
     {
         /// <summary>
         /// Mode starts as None and currentMode as Empty, so the first updateWeaponMode call always

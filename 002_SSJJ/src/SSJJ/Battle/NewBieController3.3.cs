@@ -199,7 +199,7 @@ namespace SSJJ.Battle
         {
             step172timer = 0f;
             curLookAtTimer = 0f;
-            yield return StartCoroutine(Wait(1, delegate
+            yield return StartCoroutine(WaitToDo(1, delegate
             {
                 maxTime = ((AudioClip)Resources.Load("BGM/Step3")).length;
                 maxWaitTime = maxTime;
@@ -242,7 +242,7 @@ namespace SSJJ.Battle
                 });
             }));
 
-            yield return StartCoroutine(Wait(1, delegate
+            yield return StartCoroutine(WaitToDo(1, delegate
             {
                 Speek(8, delegate
                 {
@@ -275,7 +275,7 @@ namespace SSJJ.Battle
                 });
             }));
 
-            yield return StartCoroutine(Wait(1, delegate
+            yield return StartCoroutine(WaitToDo(1, delegate
             {
                 Speek(9, delegate
                 {
@@ -307,7 +307,7 @@ namespace SSJJ.Battle
                     Zombie2StartMove(11);
                 });
             }));
-            yield return StartCoroutine(Wait(1, delegate
+            yield return StartCoroutine(WaitToDo(1, delegate
             {
                 Speek(10, delegate
                 {
@@ -340,7 +340,7 @@ namespace SSJJ.Battle
                 });
             }));
 
-            yield return StartCoroutine(Wait(1, delegate
+            yield return StartCoroutine(WaitToDo(1, delegate
             {
                 Speek(11, delegate
                 {
@@ -373,7 +373,7 @@ namespace SSJJ.Battle
                 });
             }));
 
-            yield return StartCoroutine(Wait(3, delegate
+            yield return StartCoroutine(WaitToDo(3, delegate
             {
                 Scene.Step6Zombie.SetFloat("AttackSpeed", AttackSpeed);
 
@@ -452,7 +452,7 @@ namespace SSJJ.Battle
 
             // The boss only attacks while it exists and its "Boss01" health is above zero. The
             // lookup throws if "Boss01" was never registered.
-            if (Scene.Boss.ToString() != "null" && (int)CurrentHp["Boss01"] > 0) Boos_Attack();
+            if (Scene.Boss.ToString() != "null" && (int)CurrentHp["Boss01"] > 0) BossLegsAttack();
             yield return new WaitForSeconds(1);
 
             Speek(23);
@@ -557,8 +557,8 @@ namespace SSJJ.Battle
                     // The command holds pitch and yaw in hundredths of a degree, with pitch
                     // negated and yaw measured from 90, so both are turned into Unity Euler angles
                     // before they are compared.
-                    float pitch = -cmd.CameraPitch / 100f;
-                    float yaw = 90 - cmd.CameraYaw / 100f;
+                    float pitch = (float)(-cmd.CameraPitch / 100f);
+                    float yaw = (float)(90 - cmd.CameraYaw / 100f);
 
                     Quaternion r1 = Quaternion.LookRotation(hitPos - firePos);
                     Quaternion r2 = Quaternion.Euler(pitch, yaw, 0);

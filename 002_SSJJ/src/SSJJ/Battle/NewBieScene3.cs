@@ -17,7 +17,7 @@ namespace SSJJ.Battle
     /// public methods are called step by step to play landings, arrows, aim targets, boss skills
     /// and missiles.
     /// </summary>
-    public class NewBieScene3 : MonoBehaviour
+    public partial class NewBieScene3 : MonoBehaviour
     {
         /// <summary>
         /// Direction flags are distinct bits (1, 2, 4, 8), so they can be OR-ed together, e.g. UP |

@@ -825,7 +825,7 @@ namespace SSJJ.Control
 
 			// Treated as scoped when the sniper's Fov is not 90. Pitch is returned as an X/Y
 			// sensitivity ratio.
-			if (weapon.Type == WeaponType.Sniper && entity.Fov != 90)
+			if (weapon.Type == WeaponType.WEAPONTYPE_SNIPER_RIFLE && entity.Fov != 90)
 			{
 				// A drag more than twice as horizontal as vertical gives 0, which locks pitch
 				// while scoped or in precision mode.
@@ -873,7 +873,7 @@ namespace SSJJ.Control
 				PlayerEntity entity = MyPlayerManager.Instance.MyEntity;
 
 				if (weapon != null && entity != null
-				    && weapon.Type == WeaponType.Sniper && entity.Fov != 90)
+				    && weapon.Type == WeaponType.WEAPONTYPE_SNIPER_RIFLE && entity.Fov != 90)
 				{
 
 					return BattleConfig.SensitivityXRifle;
@@ -907,7 +907,7 @@ namespace SSJJ.Control
 			BaseWeapon weapon = MyPlayerManager.Instance.CurrentWeapon;
 			PlayerEntity entity = MyPlayerManager.Instance.MyEntity;
 			if (weapon != null && entity != null
-			    && weapon.Type == WeaponType.Sniper && entity.Fov != 90)
+			    && weapon.Type == WeaponType.WEAPONTYPE_SNIPER_RIFLE && entity.Fov != 90)
 			{
 				return sniperRifleSpeedFactor(distance, halfScreen);
 			}

@@ -105,6 +105,14 @@ namespace SSJJ.Lobby
 
         }
 
+        /// <summary>
+        /// Called by ActivityUI once ActID and currentActivityId are set; Start builds the panel
+        /// from them on the next frame, so nothing more is needed here.
+        /// </summary>
+        public void inited()
+        {
+        }
+
         public void Start()
         {
             // Same midnight-after-OpenDay calculation as the gift pack panel.

@@ -1,5 +1,6 @@
 using common;
 using common.net;
+using APC = common.net.APC;
 using Loader;
 using SSJJ;
 using SSJJ.Battle;

@@ -101,7 +101,8 @@ namespace SSJJ.Lobby
         }
     }
 
-    /// <summary>Pictures downloaded from the web (ad pages), kept by address until unloaded.</summary>
+    /// <summary>Pictures downloaded from the web (ad pages), kept by address until unloaded, and the
+    /// place on the device where downloaded files are kept.</summary>
     public static class WWWImageManger
     {
         private static readonly Dictionary<string, Texture2D> textures = new Dictionary<string, Texture2D>();
@@ -120,6 +121,12 @@ namespace SSJJ.Lobby
                 }
             }
             if (done != null) done(tex);
+        }
+
+        /// <summary>Where a downloaded file of that name is kept on the device.</summary>
+        public static string PersistentFilePath(string fileName)
+        {
+            return System.IO.Path.Combine(Application.persistentDataPath, fileName);
         }
 
         public static Texture2D getTexture2D(string url)
@@ -243,6 +250,45 @@ namespace SSJJ.Data
                 if (p.product_id.ToString() == productId)
                     return p;
             return null;
+        }
+    }
+}
+
+namespace SSJJ.Lobby
+{
+    /// <summary>Where the client goes after the current screen.</summary>
+    public enum GotoFlag
+    {
+        None,
+        Battle,
+    }
+
+    /// <summary>Remembers where to go next (read when the lobby is left).</summary>
+    public static class SceneGotoManager
+    {
+        public static GotoFlag Next { get; private set; }
+
+        public static void SetNext(GotoFlag flag)
+        {
+            Next = flag;
+        }
+    }
+
+    /// <summary>The lobby scene of the desktop layout, which has a title button of its own.</summary>
+    public partial class LobbySceneDesktop : LobbyScene
+    {
+        public GameObject titleButton;
+    }
+}
+
+namespace CaldeFen.Sound
+{
+    /// <summary>Plays a sound effect by id at a transform, through the game's sound manager.</summary>
+    public static class AudioManager
+    {
+        public static void Play(int soundId, Transform at)
+        {
+            SSJJ.Sound.SoundManager.PlaySound(soundId.ToString(), 1f);
         }
     }
 }

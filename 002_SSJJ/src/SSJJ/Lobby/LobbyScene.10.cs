@@ -12,7 +12,6 @@ using SSJJ.Channel;
 using System;
 using SSJJ.Utility;
 using SSJJ;
-using UnityEngine.Networking;
 using System.Text;
 
 namespace SSJJ.Lobby

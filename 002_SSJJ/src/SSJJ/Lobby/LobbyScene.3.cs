@@ -387,10 +387,9 @@ namespace SSJJ.Lobby
 			animator.SetBool ("IsWaiting", false);
 			animator.SetBool ("IsLoadFinish", true);
 			this.animator = animator;
-			// A new LobbySceneSpecialGun component is added on every call. Earlier ones remain on
-			// this object.
-			lobbySceneSpecialGun = this.gameObject.AddComponent<LobbySceneSpecialGun> ();
-			lobbySceneSpecialGun.animator = this.animator;
+			// A new LobbySceneSpecialGun is made on every call; it reaches the animator through
+			// this scene.
+			lobbySceneSpecialGun = new LobbySceneSpecialGun(this);
 			specialGunType = typeof(LobbySceneSpecialGun);
 			yield return null;
 		}

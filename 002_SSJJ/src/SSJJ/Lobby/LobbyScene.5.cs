@@ -16,7 +16,6 @@ using DG.Tweening;
 using SSJJ.Network;
 using System.Xml.Serialization;
 using UnityEngine.Events;
-using UnityEngine.Networking;
 using UnityEngine.Sprites;
 using SSJJ.Data;
 using Gradient = SSJJ.UI.Gradient;

@@ -545,7 +545,7 @@ namespace SSJJ.Lobby
                 {
                     if (i != 0)
                         WeaponName.Append("、");
-                    WeaponName.Append(TplManager.Instance.getShopAvatar()[AvatarId[i]].title);
+                    WeaponName.Append(TplManager.Instance.getShopAvatar()[AvatarId[i]].name);
                     if (AvatarKind[i] == 1||weaponWeaponUpdate[i]!=0)
                         weaponnotice.Append(getStr(3674));//更好的装备等你来选择
                     else

@@ -85,6 +85,26 @@ namespace SSJJ.Lobby
             GotoUISync(LobbyState.TrainField);
         }
 
+        /// <summary>Starts a battle of the given lobby state after the delay (the level-up screen's buttons).</summary>
+        IEnumerator AutoStartBattle(float delay, LobbyState state)
+        {
+            yield return new WaitForSeconds(delay);
+            LobbyManager.Instance.State = state;
+            GotoUISync(state);
+        }
+
+        /// <summary>Goes to a special destination (e.g. straight into a battle) from a lobby button.</summary>
+        void GotoSpecial(GotoFlag flag, int btnsys = 0)
+        {
+            SceneGotoManager.SetNext(flag);
+        }
+
+        /// <summary>Shows the object if it is hidden and hides it if it is shown.</summary>
+        void ChangeActiveGameObject(GameObject go)
+        {
+            if (go != null) go.SetActive(!go.activeSelf);
+        }
+
         void PowerPurchaseFailed()
         {
             ShowError("充值失败，请联系管理员!");

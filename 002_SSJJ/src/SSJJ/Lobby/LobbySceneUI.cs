@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Text;
 using common;
 using common.net;
+using APC = common.net.APC;
 using SSJJ.Channel;
 using SSJJ.Data;
 using SSJJ.Login;
@@ -27,7 +28,7 @@ namespace SSJJ.Lobby
     /// Lobby screen controller: wires every lobby button in Awake, fills currencies, name and level
     /// in Start, and reacts to named events from EventManager until OnDestroy unsubscribes.
     /// </summary>
-    public class LobbySceneUI : MonoBehaviour
+    public partial class LobbySceneUI : MonoBehaviour
     {
         //UI
         LobbyUIView v = new LobbyUIView();
@@ -1745,7 +1746,7 @@ namespace SSJJ.Lobby
             if (LobbyManager.Instance.CDTaskBean == null || LobbyManager.Instance.CDTaskBean.dailyTaskArr == null)
                 return;
             Hashtable taskTable = LobbyManager.Instance.tpDataList["taskperday"] as Hashtable;
-            foreach (var task_bean in LobbyManager.Instance.CDTaskBean.dailyTaskArr)
+            foreach (DailyTaskData task_bean in LobbyManager.Instance.CDTaskBean.dailyTaskArr)
             {
                 if (task_bean.taskId > 0)
                 {

@@ -1478,11 +1478,11 @@ namespace SSJJ.Lobby {
         void drawUIFade() {
             if ((LobbyTimeManager.Instance.getServerTime() - BeginShowTime).TotalSeconds > 0.2) {
                 if (Atime < 0.97f) {
-                    Atime = Utility.iTween.FloatUpdate(Atime, 2, 0.5f);
+                    Atime = iTween.FloatUpdate(Atime, 2, 0.5f);
                     fastGrid.GetComponent<CanvasGroup>().alpha = Atime;
                 }
                 if (Btime < 0.97f) {
-                    Btime = Utility.iTween.FloatUpdate(Btime, 2, 0.5f);
+                    Btime = iTween.FloatUpdate(Btime, 2, 0.5f);
                     baseGrid.GetComponent<CanvasGroup>().alpha = Btime;
                 }
             }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using SSJJ.Manager;
 using UnityEngine;
-using UnityEngine.Networking;
 using UnityEngine.UI;
 
 namespace SSJJ.Lobby

@@ -395,7 +395,7 @@ namespace SSJJ.Lobby
             var c = gameObject.GetComponent<Canvas>();
             c.enabled = true;
 
-            this.GenEvent();
+            EventBehavior.GenEvent(this);
 
             levelBtnList.Clear();
             for (int i = 1; i <= MaxLevelNum; i++) {
@@ -467,7 +467,7 @@ namespace SSJJ.Lobby
 
         private void OnDestroy()
         {
-            this.ClearEvent();
+            EventBehavior.ClearEvent(this);
             EventManager.Instance.Event -= eventHandler;
         }
 

@@ -435,8 +435,8 @@ namespace SSJJ.Manager
             userCmd.ClientTime = TimeManager.Instance.ClientRealTime;
             userCmd.FrameInterval = TimeManager.Instance.FrameInterval;
             //处理本地玩家的操作
-            if (SSJJ.Control.ControlManager.Instance.Controller != null)
-                SSJJ.Control.ControlManager.Instance.Controller.CreateUserCmd (userCmd);
+            if (SSJJ.Manager.ControlManager.Instance.Controller != null)
+                SSJJ.Manager.ControlManager.Instance.Controller.CreateUserCmd (userCmd);
             //保存操作
             UserCmdManager.Instance.SaveUserCmd (userCmd);
 
@@ -460,8 +460,8 @@ namespace SSJJ.Manager
             userCmd.ClientTime = TimeManager.Instance.ClientRealTime;
             userCmd.FrameInterval = TimeManager.Instance.FrameInterval;
             //处理本地玩家的操作
-            if (SSJJ.Control.ControlManager.Instance.Controller != null)
-                SSJJ.Control.ControlManager.Instance.Controller.CreateUserCmd (userCmd);
+            if (SSJJ.Manager.ControlManager.Instance.Controller != null)
+                SSJJ.Manager.ControlManager.Instance.Controller.CreateUserCmd (userCmd);
             //保存操作
             UserCmdManager.Instance.SaveUserCmd (userCmd);
             

@@ -261,7 +261,7 @@ namespace SSJJ.Manager
                     if (!((PlayerPartEntity)entity).IsFootstep) return;
                     //是否在梯子
                     inArea = ((PlayerPartEntity)entity).OnLadder;
-                    SoundManager.attachFootstepsSound(inArea, vDis, true, 100f, currentPlayer.ViewYaw, entity.ID);
+                    SoundManager.attachFootstepsSound(inArea, vDis, true, 100f, (float)currentPlayer.ViewYaw, entity.ID);
                 }
                 else if (entity.EType == EntityType.PLAYER_ENTITY)
                 {
@@ -289,7 +289,7 @@ namespace SSJJ.Manager
                         // 350. Otherwise they must be on the ground with 2D speed over 350.
                         if (otherPlayer.Velocity.Length > 350f && otherPlayer.Moving)
                         {
-                            SoundManager.attachFootstepsSound(inArea, vDis, false, volume, currentPlayer.ViewYaw, entity.ID);
+                            SoundManager.attachFootstepsSound(inArea, vDis, false, volume, (float)currentPlayer.ViewYaw, entity.ID);
                         }
                     }
                     else
@@ -297,7 +297,7 @@ namespace SSJJ.Manager
                         volume = 120 - MyPlayerManager.Instance.GetMaxSpeed(currentPlayer) * 0.15f;
                         if (currSpeed > 350f && otherPlayer.OnGround)
                         {
-                            SoundManager.attachFootstepsSound(inArea, vDis, false, volume, currentPlayer.ViewYaw, entity.ID);
+                            SoundManager.attachFootstepsSound(inArea, vDis, false, volume, (float)currentPlayer.ViewYaw, entity.ID);
                         }
                     }
                 }

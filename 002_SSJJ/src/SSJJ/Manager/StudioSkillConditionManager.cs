@@ -1,5 +1,6 @@
 using SSJJ.Data;
 using SSJJ.Model;
+using SSJJ.Model.Entity;
 using System;
 using System.Collections.Generic;
 

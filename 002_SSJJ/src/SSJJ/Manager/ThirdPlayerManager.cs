@@ -173,7 +173,7 @@ namespace SSJJ.Manager
                 {
                     DeathSurroundEffect(item);
                 }
-                if (PlayerCareerConstant.isHero(career) && BattleGameManager.Instance.RaceType.isBigHeadMode())
+                if (PlayerCareerConstant.isHero(career) && Rule.isBigHeadMode(BattleGameManager.Instance.RaceType))
                 {
                     HeroSurroundEffect(item);
                 }

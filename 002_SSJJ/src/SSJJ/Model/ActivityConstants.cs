@@ -153,7 +153,7 @@ namespace SSJJ.Model
     /// Animation ids shared by the torso and legs layers. 57 to 65 are unused, and 66 and 67 are
     /// out of order.
     /// </summary>
-    public class AnimationConstant
+    public partial class AnimationConstant
     {
         public const int LEGS_RUN = 1;
         public const int LEGS_RUNB = 2;

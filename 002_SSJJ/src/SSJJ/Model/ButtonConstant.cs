@@ -1,6 +1,6 @@
 namespace SSJJ.Model
 {
-	public class ButtonConstant
+	public partial class ButtonConstant
 	{
 		public static int ISACTIVIT
 		{

@@ -238,3 +238,13 @@ namespace SSJJ.Model.Entity
         public const int EntityType_Player = EntityType.PlayerEntity;
     }
 }
+
+namespace SSJJ.Model
+{
+    /// <summary>ClientRoomUser.readyGame values: above 0 is ready.</summary>
+    public static class RoomUserStatus
+    {
+        public const int NoReady = 0;
+        public const int Ready = 1;
+    }
+}

@@ -5,7 +5,7 @@ namespace SSJJ.Model
     /// <summary>
     /// 玩家状态字段标志
     /// </summary>
-    public class PlayerStateTypeConstant
+    public partial class PlayerStateTypeConstant
     {
         /// <summary>
         /// 无跳

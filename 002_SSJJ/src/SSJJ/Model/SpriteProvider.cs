@@ -3,6 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.Sprites;
 using UnityEngine.UI;
 using Loader;
+using SSJJ.Manager;
 using System.Collections.Generic;
 
 namespace SSJJ.Model

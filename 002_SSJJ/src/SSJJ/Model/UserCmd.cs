@@ -7,7 +7,7 @@ namespace SSJJ.Model
 	/// One frame of player input. Seq orders the commands, and the remaining fields are what gets
 	/// sent between frames.
 	/// </summary>
-	public class UserCmd
+	public partial class UserCmd
 	{
 		 
 		public float NormalizedMoveForward

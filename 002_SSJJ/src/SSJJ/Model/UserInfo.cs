@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using SSJJ.Model.Constants;
 using SSJJ.Manager;
+using Loader;
 using UnityEngine;
 using System.Security.Cryptography;
 using System.Text;

@@ -48,6 +48,51 @@ namespace SSJJ.Model
             z = other.z;
         }
 
+        public void Copy(Vector3D other)
+        {
+            copyFrom(other);
+        }
+
+        public void Set(float x, float y, float z)
+        {
+            setTo(x, y, z);
+        }
+
+        public void Zero()
+        {
+            x = y = z = 0;
+        }
+
+        public void Add(Vector3D other)
+        {
+            x += other.x;
+            y += other.y;
+            z += other.z;
+        }
+
+        public void Sub(Vector3D other)
+        {
+            x -= other.x;
+            y -= other.y;
+            z -= other.z;
+        }
+
+        public float Length
+        {
+            get { return length; }
+        }
+
+        public float lengthSquared
+        {
+            get { return x * x + y * y + z * z; }
+        }
+
+        /// <summary>The length on the ground plane (x, y).</summary>
+        public float LengthXY
+        {
+            get { return (float)Math.Sqrt(x * x + y * y); }
+        }
+
         public float length
         {
             get { return (float)Math.Sqrt(x * x + y * y + z * z); }
@@ -89,6 +134,20 @@ namespace SSJJ.Model
             this.x = x;
             this.y = y;
             this.z = z;
+        }
+
+        public void Scale(double factor)
+        {
+            x *= factor;
+            y *= factor;
+            z *= factor;
+        }
+
+        public void Add(Vector3Double other)
+        {
+            x += other.x;
+            y += other.y;
+            z += other.z;
         }
     }
 }

@@ -88,7 +88,7 @@ namespace SSJJ.Packet
         /// Free-text info from the server, the answer channel of PacketType.DebugInfo; outside the
         /// range -1..1000 that the framework reserves.
         /// </summary>
-        ReceiveStringInfo = (int)PacketType.DebugInfo
+        ReceiveStringInfo = (int)SSJJ.Server.PacketType.DebugInfo
     }
 
     /// <summary>The battle server's UDP ids: ClientUdpMethod (to the client) and ServerUdpMethod (to the server).</summary>
@@ -98,16 +98,19 @@ namespace SSJJ.Packet
         Snapshot = ClientUdpMethod.Shapshot,
         UserCmd = ServerUdpMethod.OnUserCmd
     }
+}
 
+namespace SSJJ.Server
+{
     /// <summary>The TCP messages the client sends to the battle server (ServerTcpMethod).</summary>
     public enum PacketType
     {
-        LoadingSuccess = ServerTcpMethod.LoadingSuccess,
-        DisConnect = ServerTcpMethod.disConnected,
-        TacticsSound = ServerTcpMethod.tacticsSound,
-        SceneMasteryPlayerSelected = ServerTcpMethod.selectPlayerID,
-        StudioSkillName = ServerTcpMethod.StudioSkillName,
-        UseControlItem = ServerTcpMethod.BuyItem,
+        LoadingSuccess = SSJJ.Packet.ServerTcpMethod.LoadingSuccess,
+        DisConnect = SSJJ.Packet.ServerTcpMethod.disConnected,
+        TacticsSound = SSJJ.Packet.ServerTcpMethod.tacticsSound,
+        SceneMasteryPlayerSelected = SSJJ.Packet.ServerTcpMethod.selectPlayerID,
+        StudioSkillName = SSJJ.Packet.ServerTcpMethod.StudioSkillName,
+        UseControlItem = SSJJ.Packet.ServerTcpMethod.BuyItem,
         /// <summary>Client diagnostics; outside the range -1..1000 that the framework reserves.</summary>
         DebugInfo = 1001
     }

@@ -1,4 +1,5 @@
 using System;
+using Loader;
 using UnityEngine;
 using System.Collections;
 using SSJJ.Manager;

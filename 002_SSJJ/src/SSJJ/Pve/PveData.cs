@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using SSJJ.Data;
 using SSJJ.Data.GameDatas.Xml;
+using GameDatas = SSJJ.Data.GameDatas;
 using SSJJ.Model;
 using SSJJ.Util;
 using UnityEngine;

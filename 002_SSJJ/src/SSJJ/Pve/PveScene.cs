@@ -1,6 +1,8 @@
 using System;
 using Loader;
 using SSJJ.Battle;
+using SSJJ.Scene;
+using SSJJ.WizzardEngineLibraryCommon;
 using SSJJ.Manager;
 using SSJJ.Login;
 using SSJJ.Model;

@@ -354,12 +354,12 @@ namespace SSJJ.Pve
 			// swing, anything else as primary.
 			int buttons = playerEntity.ViewAnim == 20 ? 512 : 64;
 			if ((buttons & 64) > 0) {
-				WeaponAttackData attackData = weapon.fire (playerEntity, cmdSeq, cmd.Buttons,SceneMoveConst.getIsWeightlessness());
+				weapon.fire (playerEntity, cmdSeq, cmd.Buttons,SceneMoveConst.getIsWeightlessness());
 			}
 			// Fire or secondary fire happens before kickBack, and the matching post-call comes
 			// after it.
 			if ((buttons & 512) > 0) {//只有刀有右键攻击
-				WeaponAttackData attackData = weapon.secondaryFire (playerEntity, cmdSeq, cmd.Buttons);
+				weapon.secondaryFire (playerEntity, cmdSeq, cmd.Buttons);
 			}
 			weapon.kickBack (playerEntity, cmdSeq, SceneMoveConst.getIsWeightlessness());
 			if ((buttons & 64) > 0) {
@@ -411,7 +411,7 @@ namespace SSJJ.Pve
                 // Marks a shot so the next PlayAnimation call shows the muzzle flash; Shoot clears
                 // the flag again.
                 isShoot = true;
-                WeaponAttackData attackData = weapon.fire(player, cmdSeq, cmd.Buttons, SceneMoveConst.getIsWeightlessness());
+                weapon.fire(player, cmdSeq, cmd.Buttons, SceneMoveConst.getIsWeightlessness());
                 weapon.setFireAnim(player);
 				weapon.kickBack(player, cmdSeq, SceneMoveConst.getIsWeightlessness());
             }
@@ -437,7 +437,7 @@ namespace SSJJ.Pve
             }
             else
             {
-                WeaponAttackData attackData = weapon.secondaryFire(player, cmdSeq, cmd.Buttons);
+                weapon.secondaryFire(player, cmdSeq, cmd.Buttons);
             }
         }
 

@@ -7,5 +7,8 @@ namespace SSJJ.Server
     public class BaseClient
     {
         public int ConnectionID { get; set; }
+
+        /// <summary>The client's connection.</summary>
+        public SSJJ.Network.TcpSocket TcpSocket { get; set; }
     }
 }

@@ -12,7 +12,7 @@ namespace SSJJ.UI
         MiddleCenter,
         MiddleRight,
         BottomLeft,
-        BottomCenter,
+        BottonCenter,
         BottomRight,
     }
 
@@ -32,7 +32,7 @@ namespace SSJJ.UI
                 case AnchorPresets.MiddleCenter: x = 0.5f; y = 0.5f; break;
                 case AnchorPresets.MiddleRight: x = 1; y = 0.5f; break;
                 case AnchorPresets.BottomLeft: x = 0; y = 0; break;
-                case AnchorPresets.BottomCenter: x = 0.5f; y = 0; break;
+                case AnchorPresets.BottonCenter: x = 0.5f; y = 0; break;
                 case AnchorPresets.BottomRight: x = 1; y = 0; break;
             }
             source.anchorMin = new Vector2(x, y);

@@ -7,10 +7,10 @@ namespace SSJJ.UI
     /// <summary>
     /// Sets a weapon label's display text and its rarity gradient.
     /// </summary>
-    public class WeaponNameColor
+    public static class WeaponNameColor
     {
         //自动取得名字
-        public static void SetColorName(GameObject g, string weaponName)
+        public static void SetColorName(this GameObject g, string weaponName)
         {
             //服务器id变化了 导致codename不同的可能性很多（如普通类型的翻译名称改变），
             //所以在客户端，只用codename做关联
@@ -31,7 +31,7 @@ namespace SSJJ.UI
         }
 
         //根据颜色ID设置颜色
-        public static void SetColorName(GameObject g, int colorID)
+        public static void SetColorName(this GameObject g, int colorID)
         {
             // Reuses the object's Gradient or adds one, so calling again only recolours.
             Gradient GrdUsd = g.GetComponent<Gradient>() ?? g.AddComponent<Gradient>();
@@ -65,7 +65,7 @@ namespace SSJJ.UI
         }
 
         //根据颜色ID设置颜色 带描边
-        public static void SetColorNameWithOutline(GameObject g, int colorID)
+        public static void SetColorNameWithOutline(this GameObject g, int colorID)
         {
             // Same mapping as SetColorName(GameObject, int) plus a black Outline; change both
             // together.

@@ -85,11 +85,12 @@ namespace SSJJ.Util
 
         /// <summary>
         /// Runs the action every interval seconds, times times (a negative count repeats until the
-        /// task is stopped or its bound object destroyed).
+        /// task is stopped or its bound object destroyed). firstDelay, when not negative, is the
+        /// wait before the first run (0: at once) instead of one interval.
         /// </summary>
-        public CoroutineTask LoopTodoByTime(Action action, float interval, int times = -1, object bindObject = null)
+        public CoroutineTask LoopTodoByTime(Action action, float interval, int times = -1, object bindObject = null, float firstDelay = -1f)
         {
-            return AddTask(LoopRoutine(action, interval, times), null, bindObject);
+            return AddTask(LoopRoutine(action, interval, times, firstDelay), null, bindObject);
         }
 
         private static IEnumerator WaitRoutine(Action action, float seconds)
@@ -99,11 +100,13 @@ namespace SSJJ.Util
                 action();
         }
 
-        private static IEnumerator LoopRoutine(Action action, float interval, int times)
+        private static IEnumerator LoopRoutine(Action action, float interval, int times, float firstDelay)
         {
             for (int i = 0; times < 0 || i < times; i++)
             {
-                yield return new WaitForSeconds(interval);
+                float wait = i == 0 && firstDelay >= 0 ? firstDelay : interval;
+                if (wait > 0)
+                    yield return new WaitForSeconds(wait);
                 if (action != null)
                     action();
             }

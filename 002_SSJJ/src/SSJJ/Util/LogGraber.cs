@@ -163,7 +163,7 @@ namespace SSJJ.Util
                 builder.Append("&gameVersion=").Append(Loader.ConfigManager.ConfigFile.Version);
             builder.Append("&message=").Append(bean.message);
             var globalServerID = SSJJ.Login.LoginScene.Instance.globalServerID;
-            Server server = null;
+            Loader.Model.Server server = null;
             if (globalServerID >= 0)
             {
                 server = AppManager.Status.servers[globalServerID];

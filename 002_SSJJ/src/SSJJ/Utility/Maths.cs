@@ -2,7 +2,7 @@ using BSPLib.Math;
 
 namespace SSJJ.Utility
 {
-    public class Maths
+    public partial class Maths
     {
         public  const float RAD = 0.01745329251994f;
 

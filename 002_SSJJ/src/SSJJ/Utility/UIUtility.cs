@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace SSJJ.Utility
 {
-    public class UIUtility
+    public partial class UIUtility
     {
         public static Rect GetRect(int width, int height, float x, float y)
         {

@@ -272,11 +272,11 @@ namespace SSJJ.Render.FX
                     type = AimType.Awp;
                     break;
 					case AimState.Awp_Hero:
-					type = Model.Entity.AimType.Awp_Hero;
+					type = AimType.Awp_Hero;
 					break;
 				// AN94 maps to Point, and the Point case leaves every object as it was.
 				case AimState.AN94:
-					type = Model.Entity.AimType.Point;
+					type = AimType.Point;
 					break;
             }
 

@@ -5,7 +5,7 @@ namespace SSJJ.Model.Entity
 	/// values (9 and 5) compared with NetEntityType, so translate between the tables rather than
 	/// casting one to the other.
 	/// </summary>
-	public class EntityType
+	public partial class EntityType
 	{
 		public const int PlayerEntity = 1;
 		public const int PlayerPartEntity = 2;

@@ -10,7 +10,7 @@ namespace SSJJ.Model.Entity
     /// <summary>
     /// <para>玩家实体，角色静态信息由PlayerCommonEntity提供</para>
     /// </summary>
-    public class PlayerEntity : Entity
+    public partial class PlayerEntity : Entity
     {
         public string PlayerName = "";                          // 玩家名称
         public string Career = "DUMMY";                         // 玩家职业

@@ -2,7 +2,7 @@ using System;
 using BSPLib.Math;
 using BSPLib.Trace;
 using SSJJ.Model.Entity;
-using SSJJ.LorvotoEngineLibraryCommon;
+using SSJJ.WizzardEngineLibraryCommon;
 
 namespace SSJJ.Model.Move
 {
@@ -120,7 +120,7 @@ namespace SSJJ.Model.Move
                 var duckMax = BoundBoxConfig.getBoundsMaxForPlayer(entity.Career, DuckState.DUCKED);
                 end.z += standMax.z - duckMax.z;
             }
-            Trace trace = EngineProxy.engine.getBoxTraceWithFlag(start, end, standMin, standMax, null, PlayerSolidMask, entity.ID, 0);
+            BSPLib.Trace.Trace trace = EngineProxy.engine.getBoxTraceWithFlag(start, end, standMin, standMax, null, PlayerSolidMask, entity.ID, 0);
             return !trace.allsolid && !trace.startsolid && trace.fraction >= 1f;
         }
 
@@ -204,7 +204,7 @@ namespace SSJJ.Model.Move
         private void groundTrace()
         {
             var end = new Vector3(Position.x, Position.y, Position.z - 0.25f);
-            Trace trace = trace_(Position, end);
+            BSPLib.Trace.Trace trace = trace_(Position, end);
             Pml.groundTrace.copyTrace(trace);
             if (trace.allsolid || trace.fraction >= 1f || Velocity.z > 0 && Velocity.dotProduct(trace.plane.Normal) > 10)
             {
@@ -218,7 +218,7 @@ namespace SSJJ.Model.Move
                 Velocity.z = 0;
         }
 
-        private Trace trace_(Vector3 start, Vector3 end)
+        private BSPLib.Trace.Trace trace_(Vector3 start, Vector3 end)
         {
             return EngineProxy.engine.getBoxTraceWithFlag(start, end, Min, Max, null, PlayerSolidMask, PlayerEntityId, 0);
         }
@@ -260,7 +260,7 @@ namespace SSJJ.Model.Move
             {
                 var end = new Vector3();
                 end.MA(Position, timeLeft, Velocity);
-                Trace trace = trace_(Position, end);
+                BSPLib.Trace.Trace trace = trace_(Position, end);
                 if (trace.allsolid)
                 {
                     Velocity.z = 0;
@@ -335,7 +335,7 @@ namespace SSJJ.Model.Move
                 velocity.z -= Gravity * Pml.frametime * 0.5f;
             var end = new Vector3();
             end.MA(Position, Pml.frametime, velocity);
-            Trace trace = trace_(Position, end);
+            BSPLib.Trace.Trace trace = trace_(Position, end);
             if (trace.allsolid || trace.startsolid || trace.fraction < 1f)
                 return false;
             Position.copyFrom(trace.endpos);
@@ -356,7 +356,7 @@ namespace SSJJ.Model.Move
 
             var down = startPos.Clone();
             down.z -= StepSize;
-            Trace trace = trace_(startPos, down);
+            BSPLib.Trace.Trace trace = trace_(startPos, down);
             // Not on the ground and rising: no stepping.
             if (startVel.z > 0 && (trace.fraction >= 1f || trace.plane.Normal.z < MinWalkNormal))
                 return;

@@ -21,7 +21,7 @@ using Vector3 = UnityEngine.Vector3;
 
 namespace SSJJ.Model.Weapon
 {
-    public class BaseWeapon {
+    public partial class BaseWeapon {
         public const int UPMAX_LENGTH2D = 300;
 
         public int WeaponID = 0;

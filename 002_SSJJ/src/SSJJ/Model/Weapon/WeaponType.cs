@@ -4,7 +4,7 @@ namespace SSJJ.Model.Weapon
 	/// Weapon category codes. ACCIDENT_AREA shares this numbering, so a new weapon type must not
 	/// take the value 7.
 	/// </summary>
-	public class WeaponType
+	public partial class WeaponType
 	{
 		// 武器类型
 		public const int WEAPONTYPE_PISTOL = 0;

@@ -50,12 +50,12 @@ namespace SSJJ.Model.Weapon
 			if (specialMode == true)
 			{
 				AnimationManager.Instance.PlayTorsoAnimation(player, 15);
-				AnimationManager.Instance.PlayMyAnimation(player, 29, loop: true);
+				AnimationManager.Instance.PlayMyAnimation(player, 29, true);
 			}
 			else
 			{
 				AnimationManager.Instance.PlayTorsoAnimation(player, 15);
-				AnimationManager.Instance.PlayMyAnimation(player, 31, loop: true);
+				AnimationManager.Instance.PlayMyAnimation(player, 31, true);
 			}
 		}
 

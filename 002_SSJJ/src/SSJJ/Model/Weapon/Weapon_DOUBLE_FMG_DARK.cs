@@ -161,7 +161,7 @@ namespace SSJJ.Model.Weapon
             if (notResetSpecialMode == true)
 			{
 				// In burst mode, animation 20 plays every time without alternating hands.
-				AnimationManager.Instance.PlayMyAnimation(player, 20, loop: true);
+				AnimationManager.Instance.PlayMyAnimation(player, 20, true);
 				AnimationManager.Instance.PlayTorsoAnimation(player, 15);
                 return;
 			}

@@ -54,7 +54,7 @@ namespace SSJJ.Model.Weapon
             // AttackInterval.
             duration = AnimationManager.Instance.GetViewAnimDuration(player, 25);
             NextAttackTimer = player.ClientTime + duration;
-            AnimationManager.Instance.PlayMyAnimation(player, 25, useTimer: true);
+            AnimationManager.Instance.PlayMyAnimation(player, 25, true);
 
             Sound.SoundManager.PlayGunSound(this.WeaponName, 20, 1f, true);
         }

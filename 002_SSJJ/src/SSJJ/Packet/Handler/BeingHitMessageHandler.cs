@@ -12,7 +12,7 @@ namespace SSJJ.Packet.Handler
             // The cast gives null when the payload is not BeingHitEventEntityData, and that null
             // goes on to CreateBeingHitEventEntity.
             BeingHitEventEntityData entityData = packet.GetAPCData("BeingHitEventEntityData") as BeingHitEventEntityData;
-            BeingHitEventEntity beingHitEventEntity = BeingHitEventEntity.CreateBeingHitEventEntity(entityData);
+            BeingHitEventEntity beingHitEventEntity = BeingHitEventEntity.CreateBeingHitEventEntity(entityData, null);
             // The hit is handled by the local player manager directly; no event is raised for it.
             MyPlayerManager.Instance.BeingHitProcess(beingHitEventEntity);
         }

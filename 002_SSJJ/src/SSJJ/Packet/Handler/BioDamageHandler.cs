@@ -1,5 +1,6 @@
 using SSJJ.Data;
 using SSJJ.Event;
+using SSJJ.Manager;
 
 namespace SSJJ.Packet.Handler
 {

@@ -14,7 +14,7 @@ namespace SSJJ.Packet.Handler
             APC apc = packet.GetAPCData();
             if (apc != null)
             {
-                object[] args = apc.parameters;
+                object[] args = apc.parameters.ToArray();
                 // The flag arrives as text; int.Parse throws when it is not a whole number.
                 LobbyManager.Instance.userInfo.isadult = int.Parse(args[0] as string);
                 EventManager.Instance.RaiseEvent("callbackFcmHandler", args[0]);

@@ -1,4 +1,3 @@
-using SSJJ.Data;
 using SSJJ.Event;
 using SSJJ.Manager;
 using SSJJ.Model;

@@ -15,7 +15,7 @@ namespace SSJJ.Packet.Handler
             APC apc = packet.GetAPCData();
             if (apc != null)
             {
-                object[] args = apc.parameters;
+                object[] args = apc.parameters.ToArray();
                 // The id arrives boxed as a double, so it is unboxed as double first and then
                 // narrowed to long.
                 double id = (double)args[0];

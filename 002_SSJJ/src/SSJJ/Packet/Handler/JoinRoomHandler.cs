@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using SSJJ.Data;
 using SSJJ.Event;
 using SSJJ.Manager;
 using SSJJ.Model;

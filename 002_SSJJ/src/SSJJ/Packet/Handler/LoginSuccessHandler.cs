@@ -27,7 +27,7 @@ namespace SSJJ.Packet.Handler
 
 				int currentServer = SSJJ.Login.LoginScene.Instance.globalServerID;
 
-				Server server = null;
+				Loader.Model.Server server = null;
 
 				// A negative index means no server is selected, so nothing is saved.
 				if (currentServer >=0)

@@ -1,6 +1,5 @@
 using common.net;
 using SSJJ.Manager;
-using SSJJ.Data;
 using SSJJ.Packet;
 namespace SSJJ.Packet.Handler
 {

@@ -17,7 +17,7 @@ namespace SSJJ.Packet.Handler
             APC apc = packet.GetAPCData();
             if (apc != null)
             {
-                object[] args = apc.parameters;
+                var args = apc.parameters;
                 // The whole parameter array is handed over, so addTempUser decides what each
                 // position means.
                 LobbyManager.Instance.friendProxy.addTempUser(args);

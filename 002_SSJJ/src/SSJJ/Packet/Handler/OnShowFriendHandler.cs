@@ -18,7 +18,7 @@ namespace SSJJ.Packet.Handler
             APC apc = packet.GetAPCData();
             if (apc != null)
             {
-                object[] args = apc.parameters;
+                object[] args = apc.parameters.ToArray();
                 // A first parameter that is not an ArrayList reaches setFriends as null.
                 LobbyManager.Instance.setFriends(args[0] as ArrayList);              
             }

@@ -3,7 +3,6 @@ using common.net;
 using SSJJ.Model;
 using SSJJ.Manager;
 using SSJJ.Packet;
-using SSJJ.Data;
 
 namespace SSJJ.Packet.Handler
 {

@@ -1,6 +1,5 @@
 using System.Collections;
 using common.net;
-using SSJJ.Data;
 using SSJJ.Model;
 using SSJJ.Manager;
 using UnityEngine;
@@ -17,7 +16,7 @@ namespace SSJJ.Packet.Handler
         public override void HandleTcpPacket(TcpPacket packet)
         {
             // A failed cast passes null on to the "upgradeWeaponLv" listeners.
-            KingOfGunScoreData data = packet.GetAPCData("KingOfGunScoreData") as KingOfGunScoreData;
+            SSJJ.Data.KingOfGunScoreData data = packet.GetAPCData("KingOfGunScoreData") as SSJJ.Data.KingOfGunScoreData;
             
             EventManager.Instance.RaiseEvent("upgradeWeaponLv", data);
         }

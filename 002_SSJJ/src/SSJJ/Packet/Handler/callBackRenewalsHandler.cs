@@ -1,6 +1,5 @@
 using common.net;
 using SSJJ.Manager;
-using SSJJ.Data;
 
 namespace SSJJ.Packet.Handler
 {

@@ -1,6 +1,5 @@
 using SSJJ.Manager;
 using common.net;
-using SSJJ.Data;
 using System.Collections;
 namespace SSJJ.Packet.Handler
 {

@@ -1,5 +1,4 @@
 using System;
-using SSJJ.Data;
 using SSJJ.Event;
 using SSJJ.Manager;
 using SSJJ.Model;

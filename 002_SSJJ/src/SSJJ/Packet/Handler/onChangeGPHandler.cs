@@ -1,7 +1,6 @@
 using SSJJ.Manager;
 using common.net;
 using SSJJ.Model;
-using SSJJ.Data;
 
 namespace SSJJ.Packet.Handler
 {

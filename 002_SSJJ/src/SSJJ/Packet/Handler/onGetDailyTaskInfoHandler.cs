@@ -1,4 +1,3 @@
-using SSJJ.Data;
 using SSJJ.Manager;
 using SSJJ.Utility;
 using common.net;

@@ -3,7 +3,6 @@ using common.net;
 using SSJJ.Packet;
 using SSJJ.Model;
 using SSJJ.Manager;
-using SSJJ.Data;
 namespace SSJJ.Packet.Handler
 {
     /// <summary>

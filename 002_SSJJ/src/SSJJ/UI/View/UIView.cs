@@ -40,6 +40,16 @@ namespace SSJJ.UI.View
             }
         }
 
+        /// <summary>The component of type T on the widget of that name under the owner (added when missing).</summary>
+        public T GetUIByName<T>(string name) where T : Component
+        {
+            Transform child = FindChild(Owner.transform, name) ?? Owner.transform.Find(name);
+            if (child == null) return null;
+            T c = child.GetComponent<T>();
+            if (c == null) c = child.gameObject.AddComponent<T>();
+            return c;
+        }
+
         private static Transform FindChild(Transform parent, string name)
         {
             for (int i = 0; i < parent.childCount; i++)

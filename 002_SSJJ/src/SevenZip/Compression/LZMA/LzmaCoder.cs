@@ -14,8 +14,8 @@ namespace SevenZip.Compression.LZMA
 
         public void WriteCoderProperties(Stream outStream)
         {
-            byte[] props = new SharpCompress.Compressors.LZMA.LzmaStream(properties, false, new MemoryStream()).Properties;
-            outStream.Write(props, 0, props.Length);
+            using (var lzma = new SharpCompress.Compressors.LZMA.LzmaStream(properties, false, new MemoryStream()))
+                outStream.Write(lzma.Properties, 0, lzma.Properties.Length);
         }
 
         /// <summary>

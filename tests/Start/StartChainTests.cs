@@ -1,0 +1,118 @@
+using System.IO;
+using Xunit;
+
+namespace Tests.Start
+{
+    /// <summary>
+    /// The start chain as the start command runs it: Loader → Start → Login, with the update check against the
+    /// stand-in HTTP server.
+    /// </summary>
+    [Collection("Start")]
+    public class StartChainTests
+    {
+        static void AssertInOrder(string log, params string[] parts)
+        {
+            int at = 0;
+            foreach (var part in parts)
+            {
+                int i = log.IndexOf(part, at, System.StringComparison.Ordinal);
+                Assert.True(i >= 0, "missing after position " + at + ": " + part + "\n" + log);
+                at = i + part.Length;
+            }
+        }
+
+        [Fact]
+        public void FirstStart_PlaysTheIntro_ChecksForUpdates_AndLoadsLogin()
+        {
+            using (var run = new PlayerRun())
+            {
+                var log = run.RunToLogin();
+                AssertInOrder(log, "[Player] scene Loader", "SceneManager go to scene : Start success", "[Player] scene Start",
+                    "Moive Start", "Movie OVER", "/app/status?os=pc", "app status code : 0", "check update complete",
+                    "SceneManager go to scene : Login", "[Player] scene Login", "for SSJJ.Login.LoginScene");
+                Assert.Contains("\"PlayCG\"", File.ReadAllText(Path.Combine(run.Data, "PlayerPrefs.json")));
+            }
+        }
+
+        [Fact]
+        public void StartWithPlayCG_SkipsTheIntro()
+        {
+            using (var run = new PlayerRun())
+            {
+                run.PlayerPrefs("{\"PlayCG\":1}");
+                var log = run.RunToLogin();
+                AssertInOrder(log, "[Player] scene Start", "app status code : 0", "[Player] scene Login");
+                Assert.DoesNotContain("Moive Start", log);
+            }
+        }
+
+        [Fact]
+        public void ServerDown_ShowsTheError_AndStaysInStart()
+        {
+            using (var run = new PlayerRun())
+            {
+                run.PlayerPrefs("{\"PlayCG\":1}");
+                var log = run.Run(line => line == "check update complete" ? "show\nquit" : null, 30, "--no-server");
+                AssertInOrder(log, "[Player] scene Start", "failed : 3", "check update complete", "ErrorText text=\"连接服务器失败，请点击屏幕重试\"");
+                Assert.DoesNotContain("[Player] scene Login", log);
+            }
+        }
+
+        [Fact]
+        public void HotUpdate_UnpacksThePackIntoPersistentData_AndRewritesConfig()
+        {
+            using (var run = new PlayerRun())
+            {
+                run.PlayerPrefs("{\"PlayCG\":1}");
+                run.Env["GAMESERVER_VERSION"] = "1.0.1";
+                var log = run.RunToLogin();
+                AssertInOrder(log, "app status code : 2, ver : 1.0.1", "/update/1.0.1/pack_1.0.1.zip", "persistent config path", "[Player] scene Login");
+                Assert.True(File.Exists(Path.Combine(run.Data, "special_devices.json")));
+                Assert.False(File.Exists(Path.Combine(run.Data, "UpdateFiles", "pack_1.0.1.zip")));
+                Assert.Contains("<version>1.0.1</version>", File.ReadAllText(Path.Combine(run.Data, "config.xml")));
+            }
+        }
+
+        [Fact]
+        public void LanguageFromPlayerPrefs_IntroInThatLanguage()
+        {
+            using (var run = new PlayerRun())
+            {
+                run.PlayerPrefs("{\"Language\":\"eng\"}");
+                var log = run.Run(line =>
+                {
+                    if (line.StartsWith("[Player] scene Start")) return "wait 2.5\nshow";
+                    if (line.StartsWith("[Player] scene Login")) return "quit";
+                    return null;
+                });
+                AssertInOrder(log, "Language/language_eng.json", "text=\"The war", "[Player] scene Login");
+            }
+        }
+
+        [Fact]
+        public void StatusCodeAbove2_ShowsItsMessage_AndStaysInStart()
+        {
+            using (var run = new PlayerRun())
+            {
+                run.PlayerPrefs("{\"PlayCG\":1}");
+                run.Env["GAMESERVER_STATUS_CODE"] = "3";
+                run.Env["GAMESERVER_STATUS_MSG"] = "maintenance until noon";
+                var log = run.Run(line => line == "check update complete" ? "wait 0.2\nshow\nquit" : null, 30);
+                AssertInOrder(log, "app status code : 3", "ErrorText text=\"maintenance until noon\"");
+                Assert.DoesNotContain("[Player] scene Login", log);
+            }
+        }
+
+        [Fact]
+        public void FirstServerDown_TheNextServerOfConfigIsAsked()
+        {
+            using (var run = new PlayerRun())
+            {
+                run.PlayerPrefs("{\"PlayCG\":1}");
+                run.Config = run.Config.Replace("<server>127.0.0.1:" + run.Port + "</server>", "<server>127.0.0.1:1,127.0.0.1:" + run.Port + "</server>");
+                var log = run.RunToLogin();
+                AssertInOrder(log, "http://127.0.0.1:1/app/status", "try next server 127.0.0.1:" + run.Port, "app status code : 0", "[Player] scene Login");
+            }
+        }
+    }
+}
