@@ -7,7 +7,7 @@ using Loader.AssetBundles;
 
 namespace Loader
 {
-	public class AssetManager
+	public partial class AssetManager
 	{
 		#region object command
 		/// <summary>

@@ -51,10 +51,19 @@ namespace Loader
         /// </summary>
         public static GameObject FindObjectInChild(this Transform ancestorNode, string name)
         {
+            // A child that no scene holds is left to Transform.Find (the host makes it on first look-up).
+            var found = searchChild(ancestorNode, name);
+            if (found != null) return found;
+            var child = ancestorNode.Find(name);
+            return child != null ? child.gameObject : null;
+        }
+
+        private static GameObject searchChild(Transform ancestorNode, string name)
+        {
             for (var i = 0; i < ancestorNode.childCount; i++)
             {
                 if (ancestorNode.GetChild(i).name == name) return ancestorNode.GetChild(i).gameObject;
-                var result = FindObjectInChild(ancestorNode.GetChild(i), name);
+                var result = searchChild(ancestorNode.GetChild(i), name);
                 if (result != null) return result;
             }
             return null;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Loader;
+using SSJJ.Utility;
 
 //训练场
 public class TrainingMiddlePanaleUI

@@ -1,4 +1,5 @@
 using Loader;
+using SSJJ.Utility;
 using UnityEngine;
 using UnityEngine.UI;
 

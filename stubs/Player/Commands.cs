@@ -84,7 +84,7 @@ namespace Player
         static string PathOf(GameObject go)
         {
             var sb = new StringBuilder(go.name);
-            for (var t = go.transform.parent; t != null; t = t.parent) sb.Insert(0, t.name + "/");
+            for (var t = go.transform.parentRaw; t != null; t = t.parentRaw) sb.Insert(0, t.name + "/");
             return sb.ToString();
         }
 
@@ -104,7 +104,7 @@ namespace Player
 
         static GameObject HandlerUp<T>(GameObject go) where T : class
         {
-            for (var t = go.transform; t != null; t = t.parent)
+            for (var t = go.transform; t != null; t = t.parentRaw)
                 foreach (var c in t.gameObject.GetComponents<T>())
                     if (!(c is Behaviour b) || b.isActiveAndEnabled) return t.gameObject;
             return null;

@@ -39,7 +39,7 @@ namespace Player
                 }
             }
             Console.OutputEncoding = Encoding.UTF8;
-            Log("root " + Application.dataPath + ", persistent data " + Application.persistentDataPath);
+            Log("streaming assets " + Application.streamingAssetsPath + ", persistent data " + Application.persistentDataPath);
 
             foreach (var name in GameAssemblies)
             {

@@ -63,14 +63,14 @@ namespace Tests.Start
             foreach (var d in Directory.GetDirectories(from)) copy(d, Path.Combine(to, Path.GetFileName(d)));
         }
 
+        /// <summary>Next to the tests (a reference), else where the same build put it (artifacts or bin/&lt;config&gt;/&lt;tfm&gt;).</summary>
         static string playerDll()
         {
-            var baseDir = AppContext.BaseDirectory;
-            var config = new DirectoryInfo(baseDir.TrimEnd(Path.DirectorySeparatorChar)).Name;
+            var leaf = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
             foreach (var p in new[] {
-                Path.Combine(baseDir, "Player.dll"),
-                Path.Combine(baseDir, "..", "..", "Player", config, "Player.dll"),
-                Path.Combine(RepoRoot(), "stubs", "Player", "bin", "Debug", "net10.0", "Player.dll") })
+                Path.Combine(leaf.FullName, "Player.dll"),
+                Path.Combine(leaf.Parent.Parent.FullName, "Player", leaf.Name, "Player.dll"),
+                Path.Combine(RepoRoot(), "stubs", "Player", "bin", leaf.Parent.Name, leaf.Name, "Player.dll") })
                 if (File.Exists(p)) return Path.GetFullPath(p);
             throw new FileNotFoundException("Player.dll not found next to the tests");
         }

@@ -116,7 +116,7 @@ namespace Loader.Model
 		public string tag;
 	}
 
-	public class ConfigFile
+	public partial class ConfigFile
 	{
 		static private AndroidJavaObject javaObject = null;
 

@@ -1,6 +1,6 @@
 // Stand-in for the iTween tweening plug-in (a Unity asset, not served by any package registry).
 // Written from the calls the game makes: MoveTo, MoveAdd, ScaleTo, ColorTo, RotateAdd, LookTo,
-// LookUpdate, ValueTo (with "onupdate"/"onupdatetarget" and "oncomplete"/"oncompletetarget"),
+// LookUpdate, FloatUpdate, ValueTo (with "onupdate"/"onupdatetarget" and "oncomplete"/"oncompletetarget"),
 // Stop, Pause, Resume, Hash and the two ease types used. Each tween is an iTween component on the
 // target that moves its value from the start to the end over "time" seconds (or at "speed" units a
 // second) in Update, then removes itself.
@@ -114,6 +114,15 @@ public class iTween : MonoBehaviour
         iTween tween = Launch(target, Kind.Value, args, 0f);
         tween.fromValue = args["from"];
         tween.toValue = args["to"];
+    }
+
+    /// <summary>
+    /// Called every frame: moves current toward target by speed times the frame's time, so it
+    /// closes the gap gradually (RoomUI fades its grids in this way).
+    /// </summary>
+    public static float FloatUpdate(float current, float target, float speed)
+    {
+        return current + (target - current) * Mathf.Clamp01(speed * Time.deltaTime);
     }
 
     /// <summary>Ends every tween on the target without finishing it.</summary>

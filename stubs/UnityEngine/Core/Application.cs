@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Application: the platform (a Windows player), the paths (streamingAssetsPath = the
-// repo's StreamingAssets/, persistentDataPath = a folder outside the repo), level loading by name, log events.
+// repo's StreamingAssets/, persistentDataPath = a folder outside the repo, dataPath under it), level loading by name, log events.
 using System;
 using System.IO;
 
@@ -79,7 +79,7 @@ namespace UnityEngine
         // ---- paths ----
         static string rootPath, persistentPath;
         /// <summary>The folder holding the repo (SSJJ_ROOT, else the folder above the program holding SSJJ.sln).</summary>
-        public static string RootFolder
+        internal static string RootFolder
         {
             get
             {
@@ -92,7 +92,12 @@ namespace UnityEngine
                 return rootPath = Directory.GetCurrentDirectory();
             }
         }
-        public static string dataPath { get { return RootFolder.Replace('\\', '/'); } }
+        /// <summary>The player's data folder, which the code writes into on PC (downloaded images): kept outside
+        /// the repo, under persistentDataPath.</summary>
+        public static string dataPath
+        {
+            get { var p = Path.Combine(persistentDataPath, "Data"); Directory.CreateDirectory(p); return p.Replace('\\', '/'); }
+        }
         public static string streamingAssetsPath { get { return Path.Combine(RootFolder, "StreamingAssets").Replace('\\', '/'); } }
         public static string persistentDataPath
         {

@@ -18,6 +18,8 @@ namespace UnityEngine
         /// <summary>Made in place of an object a scene would hold: a component asked of it is added.</summary>
         internal bool standIn;
         internal bool dontDestroyOnLoad;
+        /// <summary>Made up at the root by GameObject.Find: its parent is made up on first look-up.</summary>
+        internal bool madeByFind;
         internal int sceneHandle;
 
         static readonly List<GameObject> sceneObjects = new List<GameObject>();
@@ -46,7 +48,7 @@ namespace UnityEngine
 
         internal static GameObject CreateStandIn(string name, Transform parent)
         {
-            var go = new GameObject(name, parent != null && parent.gameObject.isAsset) { standIn = true };
+            var go = new GameObject(name, parent != null && parent.gameObject.isAsset) { standIn = true, madeByFind = parent == null };
             if (parent != null) go.transform.SetParent(parent, false);
             return go;
         }
@@ -73,7 +75,7 @@ namespace UnityEngine
             get
             {
                 if (!activeSelfFlag) return false;
-                var p = transformComponent.parent;
+                var p = transformComponent.parentRaw;
                 return p == null || p.gameObject.activeInHierarchy;
             }
         }
@@ -131,7 +133,8 @@ namespace UnityEngine
         internal Component FindOrAdd(Type type)
         {
             var c = FindComponent(type);
-            if (c == null && standIn && type != null && !type.IsAbstract && !type.IsInterface && typeof(Component).IsAssignableFrom(type))
+            if (c == null && standIn && type != null && !type.IsAbstract && !type.IsInterface && typeof(Component).IsAssignableFrom(type)
+                && type != typeof(Component) && type != typeof(Behaviour) && type != typeof(MonoBehaviour))
                 c = AddComponent(type);
             return c;
         }
@@ -184,7 +187,7 @@ namespace UnityEngine
         public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
         public Component GetComponentInParent(Type type)
         {
-            for (var t = transform; t != null; t = t.parent)
+            for (var t = transform; t != null; t = t.parentRaw)
             {
                 var c = t.gameObject.FindComponent(type);
                 if (c != null) return c;
@@ -220,7 +223,7 @@ namespace UnityEngine
         public T[] GetComponentsInParent<T>(bool includeInactive)
         {
             var l = new List<T>();
-            for (var t = transform; t != null; t = t.parent)
+            for (var t = transform; t != null; t = t.parentRaw)
             {
                 if (!includeInactive && !t.gameObject.activeInHierarchy && !isAsset) continue;
                 foreach (var c in t.gameObject.components) if (c is T x && !c.destroyed) l.Add(x);
@@ -243,7 +246,7 @@ namespace UnityEngine
         }
         public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
-            for (var t = transform; t != null; t = t.parent) t.gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
+            for (var t = transform; t != null; t = t.parentRaw) t.gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
         }
         public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
         public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
@@ -258,13 +261,19 @@ namespace UnityEngine
 
         // ---- find ----
         /// <summary>Finds an object by name or path ("A/B"); an object no scene built is made empty, at the root
-        /// (or under the found part of the path), and answers GetComponent by adding what is asked.</summary>
+        /// (or under the found part of the path), and answers GetComponent by adding what is asked - unless the
+        /// game's code makes an object of that name itself (CodeMadeNames): then null, until it has.</summary>
         public static GameObject Find(string name)
         {
             if (string.IsNullOrEmpty(name)) return null;
             var parts = name.TrimStart('/').Split('/');
             GameObject root = FindRoot(parts[0], true) ?? FindRoot(parts[0], false);
-            if (root == null) root = CreateStandIn(parts[0], null);
+            if (root == null)
+            {
+                // an object the code makes itself is not made up: the code's own null check makes it
+                if (CodeMadeNames.Contains(parts[0])) return null;
+                root = CreateStandIn(parts[0], null);
+            }
             if (parts.Length == 1) return root;
             return root.transform.Find(string.Join("/", parts, 1, parts.Length - 1)).gameObject;
         }
@@ -300,7 +309,7 @@ namespace UnityEngine
             if (destroyed) return;
             if (InScene && activeInHierarchy) EngineLoop.HierarchyActivationChanged(this, false);
             DestroyTree();
-            var p = transformComponent.parent;
+            var p = transformComponent.parentRaw;
             if (p != null) p.RemoveChild(transformComponent);
         }
         void DestroyTree()

@@ -22,7 +22,7 @@ namespace UnityEngine.SceneManagement
         public GameObject[] GetRootGameObjects()
         {
             var l = new List<GameObject>();
-            foreach (var go in GameObject.SceneObjects()) if (go.sceneHandle == handleValue && go.transform.parent == null) l.Add(go);
+            foreach (var go in GameObject.SceneObjects()) if (go.sceneHandle == handleValue && go.transform.parentRaw == null) l.Add(go);
             return l.ToArray();
         }
         public override int GetHashCode() { return handleValue; }
@@ -62,7 +62,7 @@ namespace UnityEngine.SceneManagement
         internal static int RootIndex(GameObject go)
         {
             int i = 0;
-            foreach (var g in GameObject.SceneObjects()) if (g.transform.parent == null) { if (g == go) return i; i++; }
+            foreach (var g in GameObject.SceneObjects()) if (g.transform.parentRaw == null) { if (g == go) return i; i++; }
             return -1;
         }
 
@@ -110,7 +110,7 @@ namespace UnityEngine.SceneManagement
         static void Unload(int handle)
         {
             foreach (var go in GameObject.SceneObjects())
-                if (go.sceneHandle == handle && go.transform.parent == null && !go.dontDestroyOnLoad) go.DestroyNow();
+                if (go.sceneHandle == handle && go.transform.parentRaw == null && !go.dontDestroyOnLoad) go.DestroyNow();
             loaded.Remove(handle);
             if (activeHandle == handle) { foreach (var k in loaded.Keys) { activeHandle = k; break; } }
         }
@@ -140,7 +140,7 @@ namespace UnityEngine.SceneManagement
             if (mode == LoadSceneMode.Single)
             {
                 foreach (var go in GameObject.SceneObjects())
-                    if (go.transform.parent == null && !go.dontDestroyOnLoad && !go.destroyed) go.DestroyNow();
+                    if (go.transform.parentRaw == null && !go.dontDestroyOnLoad && !go.destroyed) go.DestroyNow();
                 foreach (var kv in new List<KeyValuePair<int, string>>(loaded))
                     loaded.Remove(kv.Key);
                 // objects kept across the load move to the new scene

@@ -25,7 +25,25 @@ namespace UnityEngine
         internal void CopyLocal(Transform t) { localPos = t.localPos; localRot = t.localRot; localScl = t.localScl; if (this is RectTransform a && t is RectTransform b) a.CopyRect(b); }
 
         public bool hasChanged { get; set; }
-        public Transform parent { get { return parentRef; } set { SetParent(value, true); } }
+        internal Transform parentRaw { get { return parentRef; } }
+        /// <summary>The parent; an object GameObject.Find made up (no scene built it) gets a made-up parent on
+        /// first look-up too, as a scene object sits under one (a UI element under its panel/canvas).</summary>
+        public Transform parent
+        {
+            get
+            {
+                var go = gameObjectRef;
+                if (parentRef == null && go != null && go.madeByFind && !go.destroyed)
+                {
+                    go.madeByFind = false;
+                    var p = GameObject.CreateStandIn(go.name + " (parent)", null);
+                    p.sceneHandle = go.sceneHandle;
+                    if (!go.isAsset) SetParentRaw(p.transform);
+                }
+                return parentRef;
+            }
+            set { SetParent(value, true); }
+        }
         public Transform root { get { var t = this; while (t.parentRef != null) t = t.parentRef; return t; } }
         public int childCount { get { return children.Count; } }
         public int hierarchyCount { get { int n = 1; foreach (var c in children) n += c.hierarchyCount; return n; } }
@@ -198,7 +216,7 @@ namespace UnityEngine
 
         Vector2 ParentSize()
         {
-            if (parent is RectTransform p) { var r = p.rect; return new Vector2(r.width, r.height); }
+            if (parentRaw is RectTransform p) { var r = p.rect; return new Vector2(r.width, r.height); }
             return new Vector2(Screen.width, Screen.height);
         }
         Vector2 Size()

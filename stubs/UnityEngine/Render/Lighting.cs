@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's lightmaps and immediate-mode GUI: LightmapData/LightmapSettings hold their textures; GUI draws nothing and no GUI button is ever pressed.
+// Stand-in for the Unity engine's lightmaps and immediate-mode GUI: LightmapData/LightmapSettings hold their textures; GUI draws nothing and no GUI button is ever pressed; GUIUtility's clipboard is held in memory.
 namespace UnityEngine
 {
     public partial class LightmapData
@@ -17,5 +17,11 @@ namespace UnityEngine
         public static Color color { get; set; } = Color.white;
         public static bool Button(Rect position, string text) { return false; }
         public static void Label(Rect position, string text) { }
+    }
+
+    // The system clipboard, held in memory.
+    public partial class GUIUtility
+    {
+        public static string systemCopyBuffer { get; set; } = "";
     }
 }

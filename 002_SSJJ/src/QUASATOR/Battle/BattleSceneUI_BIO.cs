@@ -393,7 +393,7 @@ namespace SSJJ.Battle
             BioMessageData messageData = args as BioMessageData;
             switch (messageData.Type)
             {
-                case BioMessageData.MessageType.biochemicalserum:
+                case SSJJ.Data.BioMessageType.GETVIRUSY:
                     // The serum result depends on whether the local player is human when the
                     // message arrives. A human gets the success banner, anyone else the failure
                     // banner.
@@ -431,7 +431,7 @@ namespace SSJJ.Battle
                     break;
 
                 // Both branches show the button. BecomeHero only adds setting isAutoBecomeHero.
-                case BioMessageData.MessageType.ChangeToHero:
+                case SSJJ.Data.BioMessageType.CHANGEHERO:
                     if (PlayerCareerConstant.isHumanity(MyPlayerManager.Instance.MyEntity.Career))
                     {
                         if (BattleConfig.BecomeHero)

@@ -299,28 +299,28 @@ namespace SSJJ.Battle
 		public void C4Message(object args)
 		{
 			C4MessageData c4MessageData = args as C4MessageData;
-			if (c4MessageData.Type == C4MessageType.StartFire)
+			if (c4MessageData.Type == C4MessageType.ACTIVE)
 			{
 				SoundManager.PlaySound("c4active",1f,true);
 				this.SetTextInfo("C4炸弹已埋放!");
 			}
 			else
 			{
-				if (c4MessageData.Type == C4MessageType.FindC4A)
+				if (c4MessageData.Type == C4MessageType.FINDC4INA)
 				{
 					SoundManager.PlaySound("findc4a",1f,true);
 					this.SetTextInfo("A区发现C4!");
 				}
 				else
 				{
-					if (c4MessageData.Type == C4MessageType.FindC4B)
+					if (c4MessageData.Type == C4MessageType.FINDC4INB)
 					{
 						SoundManager.PlaySound("findc4b",1f,true);
 						this.SetTextInfo("B区发现C4!");
 					}
 					else
 					{
-						if (c4MessageData.Type == C4MessageType.PlayerDropC4)
+						if (c4MessageData.Type == C4MessageType.FALLING)
 						{
 							SoundManager.PlaySound("fallc4",1f,true);
 							// Drop and pickup text is shown only to team 1, but the sound plays
@@ -332,7 +332,7 @@ namespace SSJJ.Battle
 						}
 						else
 						{
-							if (c4MessageData.Type == C4MessageType.PlayerPickupC4)
+							if (c4MessageData.Type == C4MessageType.PICKUP)
 							{
 								if (MyPlayerManager.Instance.MyEntity.Team == 1)
 								{
@@ -342,13 +342,13 @@ namespace SSJJ.Battle
 							}
 							else
 							{
-								if (c4MessageData.Type == C4MessageType.SinglesedVictory)
+								if (c4MessageData.Type == C4MessageType.SINGLEDWINNING)
 								{
 									this.ShowSingledVictory();
 								}
 								else
 								{
-									if (c4MessageData.Type == C4MessageType.OneWinMore)
+									if (c4MessageData.Type == C4MessageType.AMULTIWIN)
 									{
 										this.ShowOneWinMore();
 									}
@@ -367,7 +367,7 @@ namespace SSJJ.Battle
 			ProgressData progressData = args as ProgressData;
 			switch(progressData.Type)
 			{
-				case ProgressType.ActiveC4:
+				case ProgressType.ACTIVE:
 				if (progressData.Time == 0)
 				{
 					this.c4ActiveProgress = false;
@@ -386,7 +386,7 @@ namespace SSJJ.Battle
 				}
 				break;
 
-				case ProgressType.DemolitionC4:
+				case ProgressType.DEMOLITION:
 				if (progressData.Time == 0)
 				{
 					this.c4DemolitionProgress = false;

@@ -226,7 +226,7 @@ namespace SSJJ.Battle
             // Also stores the level on BattleGameManager so code outside this overlay can read the
             // current stage.
             BattleGameManager.Instance.GroupGunkingCurrentLv = data.Lv;
-            if (data.Type == GroupKingOfGunMessageType.List)
+            if (data.Type == GroupKingOfGunMessageType.GAMESTART)
             {
                 ScoreMessagePanel.SetActive(false);                
                 WeaponMessagePanel.SetActive(true);
@@ -235,7 +235,7 @@ namespace SSJJ.Battle
                 // List message.
                 Invoke("updateWeaponImage", 5);
             }
-            else if (data.Type == GroupKingOfGunMessageType.Score)
+            else if (data.Type == GroupKingOfGunMessageType.PHASESTART)
             {
                 // Starts both the countdown image and the score-panel timer from this moment.
                 this.BeginShowTime1 = DateTime.Now;

@@ -191,8 +191,8 @@ namespace SSJJ.Battle
 				MyPlayerManager.Instance.MyEntity.Y = player.position.z;
 				MyPlayerManager.Instance.MyEntity.Z = player.position.y;
 
-				MyPlayerManager.Instance.MyEntity.ViewYaw = MathUtility.makeAngleInRange(TransformUtility.UnityYawToQUASATORYaw(body.transform.localEulerAngles.y));
-				MyPlayerManager.Instance.MyEntity.ViewPitch = MathUtility.makeAngleInRange(TransformUtility.UnityPitchToQUASATORPitch(eye.transform.localEulerAngles.x));
+				MyPlayerManager.Instance.MyEntity.ViewYaw = MathUtility.makeAngleInRange(TransformUtility.UnityYawToSSJJYaw(body.transform.localEulerAngles.y));
+				MyPlayerManager.Instance.MyEntity.ViewPitch = MathUtility.makeAngleInRange(TransformUtility.UnityPitchToSSJJPitch(eye.transform.localEulerAngles.x));
 
 				UserCmdManager.Instance.Pitch = MyPlayerManager.Instance.MyEntity.ViewPitch;
 				UserCmdManager.Instance.Yaw = MyPlayerManager.Instance.MyEntity.ViewYaw;
@@ -228,7 +228,7 @@ namespace SSJJ.Battle
 			if (((currentRotateDirection & UP) <= 0 && UserCmdManager.Instance.LastUserCmd.CameraPitch > MyPlayerManager.Instance.MyEntity.ViewPitch * 100)
 			   || ((currentRotateDirection & DOWN) <= 0 && UserCmdManager.Instance.LastUserCmd.CameraPitch < MyPlayerManager.Instance.MyEntity.ViewPitch * 100))
 			{
-				MyPlayerManager.Instance.MyEntity.ViewPitch = MathUtility.makeAngleInRange(TransformUtility.UnityPitchToQUASATORPitch(eye.transform.localEulerAngles.x));
+				MyPlayerManager.Instance.MyEntity.ViewPitch = MathUtility.makeAngleInRange(TransformUtility.UnityPitchToSSJJPitch(eye.transform.localEulerAngles.x));
 				UserCmdManager.Instance.Pitch = MyPlayerManager.Instance.MyEntity.ViewPitch;
 				UserCmdManager.Instance.LastUserCmd.CameraPitch = UserCmdManager.Instance.Pitch * 100;
 			}
@@ -253,7 +253,7 @@ namespace SSJJ.Battle
 			if (((currentRotateDirection & LEFT) <= 0 && cameraYaw > viewYaw)
 			   || ((currentRotateDirection & RIGHT) <= 0 && cameraYaw < viewYaw))
 			{
-				MyPlayerManager.Instance.MyEntity.ViewYaw = MathUtility.makeAngleInRange(TransformUtility.UnityYawToQUASATORYaw(body.transform.localEulerAngles.y));
+				MyPlayerManager.Instance.MyEntity.ViewYaw = MathUtility.makeAngleInRange(TransformUtility.UnityYawToSSJJYaw(body.transform.localEulerAngles.y));
 				UserCmdManager.Instance.Yaw = MyPlayerManager.Instance.MyEntity.ViewYaw;
 				UserCmdManager.Instance.LastUserCmd.CameraYaw = UserCmdManager.Instance.Yaw * 100;
 			}
@@ -276,7 +276,7 @@ namespace SSJJ.Battle
 				pitch = Mathf.Clamp(pitch, -20f, 200f);
 				eye.transform.localEulerAngles = new Vector3(pitch, 0, 0);
 
-				MyPlayerManager.Instance.MyEntity.ViewPitch = MathUtility.makeAngleInRange(TransformUtility.UnityPitchToQUASATORPitch(pitch));
+				MyPlayerManager.Instance.MyEntity.ViewPitch = MathUtility.makeAngleInRange(TransformUtility.UnityPitchToSSJJPitch(pitch));
 				UserCmdManager.Instance.Pitch = MyPlayerManager.Instance.MyEntity.ViewPitch;
 				UserCmdManager.Instance.LastUserCmd.CameraPitch = UserCmdManager.Instance.Pitch * 100;
 			}
@@ -987,7 +987,7 @@ namespace SSJJ.Battle
 			handCamera.transform.localPosition = Vector3.zero;
 
 			var handCameraCamera = handCamera.GetComponent<Camera>();
-			handCameraCamera.fieldOfView = TransformUtility.QUASATORFovToUnityFov(75f, Screen.width, Screen.height);
+			handCameraCamera.fieldOfView = TransformUtility.SSJJFovToUnityFov(75f, Screen.width, Screen.height);
 
 			//生成开火特效;
 			var firePoint = AnchorConstant.GetRightWeaponAnchorFireTransform(instanceWeaponObj.transform, weapon);

@@ -29,6 +29,27 @@ namespace SSJJ.Battle
         private Image dialogueBackground;
         private Image capDialogueBackground;
         private MonsterBarUI monsterBar;
+        private Image blood;
+        private Text bloodValueText;
+
+        /// <summary>The player's own health display.</summary>
+        public Image Blood
+        {
+            get
+            {
+                if (blood == null)
+                    blood = ObjectUtility.FindComponent<Image>("Blood");
+                return blood;
+            }
+        }
+
+        /// <summary>Writes the player's health as "current/max" on the health display.</summary>
+        public void ShowBloodValue(string current, string max)
+        {
+            if (bloodValueText == null)
+                bloodValueText = ObjectUtility.FindComponent<Text>("BloodValueText");
+            bloodValueText.text = current + "/" + max;
+        }
 
         public Image DialogueBackground
         {

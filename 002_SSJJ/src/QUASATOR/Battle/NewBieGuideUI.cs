@@ -1,5 +1,6 @@
 using DG.Tweening;
 using Loader;
+using SSJJ.Utility;
 using SSJJ.Channel;
 using SSJJ.Render.FX;
 using SSJJ.Sound;

@@ -6,6 +6,7 @@ using SSJJ.Manager;
 using SSJJ.Model;
 using SSJJ.Model.Weapon;
 using Loader;
+using SSJJ.Utility;
 
 namespace SSJJ.Battle
 {

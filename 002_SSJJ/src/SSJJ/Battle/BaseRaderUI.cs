@@ -269,7 +269,7 @@ namespace SSJJ.Battle
             foreach (int entID in SnapshotManager.Instance.NowSnapshot.Entities.Keys)
             {
                 var ent = SnapshotManager.Instance.NowSnapshot.Entities[entID] as Entity;
-                if (ent.EType == Entity.EntityType.Player)
+                if (ent.EType == EntityType.PlayerEntity)
                 {
                     var other = ent as PlayerEntity;
                     //对于同一阵营的敌人才绘画显示
@@ -288,7 +288,7 @@ namespace SSJJ.Battle
 
                     }
                 }
-                else if (ent.EType == Entity.EntityType.PlayerPart)
+                else if (ent.EType == EntityType.PlayerPartEntity)
                 {
                     var other = ent as PlayerPartEntity;
                     if (other.Team == Self.Team)
@@ -298,13 +298,13 @@ namespace SSJJ.Battle
                     }
                 }
                 //场上放的道具
-                else if (ent.EType == Entity.EntityType.SceneBuff)
+                else if (ent.EType == EntityType.SceneBuffetEntity)
                 {
                     UpdateSceneBufPoint((SceneBuffEntity)ent);
                 }
 
                 //炸弹，在反恐阵营的雷达上显示
-                if (ent.EType == Entity.EntityType.SceneWeapon)
+                if (ent.EType == EntityType.SceneWeaponEntity)
                 {
                     var sceneWeaponEnt = ent as SceneWeaponEntity;
                     // The bomb is only passed on when the viewer is on the blue team.
@@ -334,7 +334,7 @@ namespace SSJJ.Battle
             Vector3 worldPosition = Vector3.zero;
             Vector3 vec = Vector3.zero;
             int team = 0;
-            if (otherEntity.EType == Entity.EntityType.Player)
+            if (otherEntity.EType == EntityType.PlayerEntity)
             {
                 PlayerEntity otherPlayer = otherEntity as PlayerEntity;
                 isDead = otherPlayer.IsDead;
@@ -351,7 +351,7 @@ namespace SSJJ.Battle
                     StartCoroutine(ShowPlayerSpeakImage(playerOrgImage[index].gameObject));
                 }
             }
-            else if (otherEntity.EType == Entity.EntityType.PlayerPart)
+            else if (otherEntity.EType == EntityType.PlayerPartEntity)
             {
                 PlayerPartEntity otherPlayer = otherEntity as PlayerPartEntity;
                 isDead = otherPlayer.IsDead;

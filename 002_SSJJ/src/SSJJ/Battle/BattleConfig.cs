@@ -51,6 +51,11 @@ namespace SSJJ.Battle
         public const float FOVAWP_1Default = 5f;
         public const float FOVRifleDefault = 30f;
         /// <summary>
+        /// The horizontal view angle of a sniper scope at its second zoom step (the weapons set the
+        /// player Fov to 40 and then 10).
+        /// </summary>
+        public const int SNIPER_H_ANGLE_1 = 10;
+        /// <summary>
         /// Stored as a float under "battle_music_on", not as a bool. Load and Reset use the literal
         /// 0.5f, which matches this value.
         /// </summary>

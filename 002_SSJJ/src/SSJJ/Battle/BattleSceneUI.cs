@@ -4,6 +4,7 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 using Loader;
+using SSJJ.Utility;
 using SSJJ;
 using SSJJ.Model;
 using SSJJ.Model.Entity;
@@ -436,7 +437,7 @@ namespace SSJJ.Battle
             {
                 changeWeaponSprite.gameObject.SetActive(true);
                 changeWeaponSprite.sprite = sp;
-                changeWeaponSprite.setImageSize(new Vector2(199, 68), true);
+                SpriteProvider.setImageSize(changeWeaponSprite, new Vector2(199, 68), true);
             }
             else
             {

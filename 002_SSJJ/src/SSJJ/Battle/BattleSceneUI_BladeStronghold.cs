@@ -178,7 +178,7 @@ namespace SSJJ.Battle
                         {
                             // Indexes EffectPositions by the EffectNames count, so the two lists
                             // must be the same length.
-                            strongholdVector3s.Add(i,helpInfo.EffectPositions[i].SSJJVector3ToUnityVector3());
+                            strongholdVector3s.Add(i,TransformUtility.SSJJVector3ToUnityVector3(helpInfo.EffectPositions[i]));
                         }
                     }
                 }

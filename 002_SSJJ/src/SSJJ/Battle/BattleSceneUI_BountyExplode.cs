@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Loader;
+using SSJJ.Utility;
 using SSJJ.Data;
 using SSJJ.Event;
 using SSJJ.Manager;
@@ -447,7 +448,7 @@ namespace SSJJ.Battle {
 						trans.GetComponent<Button>().onClick.AddListener(() => {
 							// A sniper buy sets the current main weapon's clip to 1 when
 							// affordable.
-							if(weaponType == (int)WeaponType.WEAPONTYPE_SNIPER_RIFLE && Ins.Bounty > price) {
+							if(weaponType == (int)SSJJ.Model.Weapon.WeaponType.WEAPONTYPE_SNIPER_RIFLE && Ins.Bounty > price) {
 								if(MyPlayerManager.Instance.CurrentBag.GetWeapon((int)WeaponSlotType.Main) != null) {
 									MyPlayerManager.Instance.CurrentBag.GetWeapon((int)WeaponSlotType.Main).Clip = 1;
 								}

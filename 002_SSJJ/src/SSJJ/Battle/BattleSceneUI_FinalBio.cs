@@ -247,7 +247,7 @@ namespace SSJJ.Battle
                     {
                         dicisivePanel.SetActive(true);
                         msgData = new BioMessageData();
-                        msgData.Type = BioMessageType.DecisiveTime;
+                        msgData.Type = SSJJ.Data.BioMessageType.DecisiveTime;
                         EventManager.Instance.RaiseEvent("BioMessage", msgData, null, true);
                     }
                 }
@@ -512,7 +512,7 @@ namespace SSJJ.Battle
                         StartCoroutine(ShowAntidote());
                     }
                     break;
-                case FinalBioMessageType.StartAccumulate:
+                case FinalBioMessageType.GENERATION:
                     from = 0;
                     to = 1f;
                     by = 12;
@@ -528,12 +528,12 @@ namespace SSJJ.Battle
                         StartCoroutine(ChangeEnergy(ondone));
                     }
                     break;
-                case FinalBioMessageType.AccumulateDone:
+                case FinalBioMessageType.GENERATIONOVER:
                     break;
                 case FinalBioMessageType.AccumulateSuccess:
 
                     break;
-                case FinalBioMessageType.AccumulateCanceled:
+                case FinalBioMessageType.INTERRUPT:
                     Animator.SetBool("Blink", false);
                     EnergyDone_Img.gameObject.SetActive(false);
                     from = 1;
@@ -543,7 +543,7 @@ namespace SSJJ.Battle
                         StartCoroutine(ChangeEnergy());
 
                     break;
-                case FinalBioMessageType.UseDrugSuccess:
+                case FinalBioMessageType.PLAYERUSEANTIDOTE:
 
                     break;
                 case FinalBioMessageType.Use2ResetDone:
@@ -565,7 +565,7 @@ namespace SSJJ.Battle
 
             switch (data.Type)
             {
-                case (BioMessageType.DecisiveTime):
+                case (SSJJ.Data.BioMessageType.DecisiveTime):
                     isDecisiveTime = true;
                     Energy.SetActive(false);
                     // This assumes MyEntity is set when the message arrives, because player is not
@@ -593,12 +593,12 @@ namespace SSJJ.Battle
                         }
                     }
                     break;
-                case (BioMessageType.ToMopherCooldown):
-                case (BioMessageType.AccumulateCanceled):
-                case (BioMessageType.BonusBigStrikeReadyFailed):
-                case (BioMessageType.BonusSpecialAtk):
-                case (BioMessageType.ReDoAntidote):
-                case (BioMessageType.ReDoQueenEnergy):
+                case (SSJJ.Data.BioMessageType.ToMopherCooldown):
+                case (SSJJ.Data.BioMessageType.AccumulateCanceled):
+                case (SSJJ.Data.BioMessageType.BonusBigStrikeReadyFailed):
+                case (SSJJ.Data.BioMessageType.BonusSpecialAtk):
+                case (SSJJ.Data.BioMessageType.ReDoAntidote):
+                case (SSJJ.Data.BioMessageType.ReDoQueenEnergy):
                 default:
                     break;
             }

@@ -88,7 +88,7 @@ namespace SSJJ.Battle
             {
                 case C4MessageType.FriendlyFire:
                     break;
-                case C4MessageType.ExplodeSwitch:
+                case C4MessageType.CHANGEGHOSRKING:
                     ChangeGhost.SetActive(true);
                     ChangeText.enabled = true;
                     StartCoroutine(Delay(4.5f, () =>
@@ -121,7 +121,7 @@ namespace SSJJ.Battle
                     }
 
                     break;
-                case C4MessageType.BeEatenMessage:
+                case C4MessageType.NEWGHOSTKING:
                     // The player name is joined straight to text id 115 with no separator.
                     NewGhost.text = data.PlayerName + LanguageManager.GetString(115);
                     NewGhost.enabled = true;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using Loader;
+using SSJJ.Utility;
 using SSJJ.Data;
 using SSJJ.Event;
 using UnityEngine.UI;
@@ -184,7 +185,7 @@ namespace SSJJ.Battle
             // not trigger it.
             if (mechLvUpData.lv == 4 && mechLvUpData.currentExp == mechLvUpData.maxExp)
             {
-                DealMsg(MechWarriorMessageType.ReadyForChange);
+                DealMsg(MechWarriorMessageType.SELFLV5);
             }
         }
 
@@ -269,13 +270,13 @@ namespace SSJJ.Battle
                     WarriorMessageBg.SetActive(true);
                     HideMsgText();
                     break;
-                case MechWarriorMessageType.ReadyForChange:
+                case MechWarriorMessageType.SELFLV5:
                     ChangeMech.gameObject.SetActive(true);
                     MsgText.text = LanguageManager.GetString(2798);
                     WarriorMessageBg.SetActive(true);
                     HideMsgText();
                     break;
-                case MechWarriorMessageType.KillMech:
+                case MechWarriorMessageType.KILLHERO:
                     EventManager.Instance.RaiseEvent("KillMech");
                     break;
                 case MechWarriorMessageType.DestroyingFortress:
@@ -283,7 +284,7 @@ namespace SSJJ.Battle
                     WarriorMessageBg.SetActive(true);
                     HideMsgText();
                     break;
-                case MechWarriorMessageType.DestroyingMech:
+                case MechWarriorMessageType.ULTIMATETIMESTART:
                     MsgText.text = LanguageManager.GetString(2800);
                     DecisiveMiddlePanel.SetActive(true);
                     WarriorMessageBg.SetActive(true);
@@ -293,7 +294,7 @@ namespace SSJJ.Battle
                     break;
                 case MechWarriorMessageType.UserEnemyFailUseHero:
                     break;
-                case MechWarriorMessageType.HaveInQueueUser:
+                case MechWarriorMessageType.WAITPLAYER:
                     // A zero or negative queue count hides the message bar instead of showing it.
                     if (waitPlayerNum > 0)
                     {
@@ -346,7 +347,7 @@ namespace SSJJ.Battle
                     WarriorMessageBg.SetActive(true);
                     HideMsgText();
                     break;
-                case MechWarriorChargeGiftType.Hide:
+                case MechWarriorChargeGiftType.NOBUFF:
                     // A zero duration ends the wait loop on its first check, so the message is
                     // cleared on the next frame, unless another hide is already running.
                     HideMsgText(0);
@@ -775,9 +776,9 @@ namespace SSJJ.Battle
     public class GiftData
     {
         /// <summary>
-        /// Defaults to Hide, so a message without a type just clears the current text.
+        /// Defaults to NOBUFF, so a message without a type just clears the current text.
         /// </summary>
-        public MechWarriorChargeGiftType type = MechWarriorChargeGiftType.Hide;
+        public MechWarriorChargeGiftType type = MechWarriorChargeGiftType.NOBUFF;
         public int time;
 
         public void Copy(MechWarriorChargeGiftData data)

@@ -142,7 +142,7 @@ namespace SSJJ.Battle
             BioMessageData data = args as BioMessageData;
             // Only RobChickenClick messages carrying a count affect the waiting panel; a count of
             // 0 or less hides it.
-            if (data.TypeSpecified && data.Type == BioMessageType.RobChickenClick)
+            if (data.TypeSpecified && data.Type == SSJJ.Data.BioMessageType.WAITPLAYER)
             {
                 if (data.NumSpecified)
                 {
@@ -177,7 +177,7 @@ namespace SSJJ.Battle
         public void RobChickenMessage(object args)
         {
             RobChickenData data = args as RobChickenData;
-            if (data.TypeSpecified && data.Type == RobChickenMessageType.ISUpdate)
+            if (data.TypeSpecified && data.Type == RobChickenMessageType.UPDATECHECKNUM)
             {
                 if (data.SectionChickenNumSpecified)
                 {
@@ -229,7 +229,7 @@ namespace SSJJ.Battle
                     TotalRobChickenHpNum.text = data.AddHp.ToString();
                 }
             }
-            if (data.TypeSpecified && data.Type == RobChickenMessageType.FinalResult)
+            if (data.TypeSpecified && data.Type == RobChickenMessageType.SECTIONBESTSCORE)
             {
                 // Raises this canvas above others and hides the first-person crosshair while the
                 // result board is shown.

@@ -3,6 +3,7 @@ using SSJJ.Manager;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using Loader;
+using SSJJ.Utility;
 using SSJJ.Battle;
 using DG.Tweening;
 using SSJJ.Event;

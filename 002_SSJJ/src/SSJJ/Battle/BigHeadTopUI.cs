@@ -196,7 +196,7 @@ namespace SSJJ.Battle
             base.GeneratePlayerLifeBar();
             if (myEntity.Team==entity.Team&&myEntity.CharacterID!=entity.CharacterID)
             {
-                Slider lifebarSlider = PlayerTopUIManager.AddUISlider("LifeBar");
+                Slider lifebarSlider = PlayerTopUIManager.AddUISlider("LifeBar", false);
                 AddWorldUI(lifebarSlider.GetComponent<RectTransform>());
             }
         }

@@ -141,7 +141,7 @@ namespace SSJJ.Battle
                 HideHeroImage(maxHeroNum);
             }
 
-            if (data.Type == BigHeadMessageType.hero_omit)
+            if (data.Type == SSJJ.Data.BigHeadMessageType.hero_omit)
             {
                 havNumber.sprite = Loader.AssetManager.GetSprite("Scenes/scene_battle_asset", "redNumber_" + (data.BigHeadKingNum).ToString());
                 maxNumber.sprite = Loader.AssetManager.GetSprite("Scenes/scene_battle_asset", "redNumber_" + (data.MaxHeroNum).ToString());
@@ -158,7 +158,7 @@ namespace SSJJ.Battle
                 }
 
             }
-            else if (data.Type == BigHeadMessageType.hero_need)
+            else if (data.Type == SSJJ.Data.BigHeadMessageType.CANHERODEBUT)
             {
                 // When BattleConfig.BecomeHero is set, the hero prompt is skipped and the switch
                 // is flagged as automatic.
@@ -173,26 +173,26 @@ namespace SSJJ.Battle
                     updateMessageImage(1);
                 }
             }
-            else if (data.Type == BigHeadMessageType.all_bighead_ready)
+            else if (data.Type == SSJJ.Data.BigHeadMessageType.MAXHERO)
             {
                 _canChangeHero = false;
                 updateMessageImage(2);
             }
-            else if (data.Type == BigHeadMessageType.become_bighead_king || data.Type == BigHeadMessageType.become_bighead_hero)
+            else if (data.Type == SSJJ.Data.BigHeadMessageType.BIGHEADKING || data.Type == SSJJ.Data.BigHeadMessageType.HERODEBUT)
             {
                 return;
             }
-            else if (data.Type == BigHeadMessageType.remind_bighead_king || data.Type == BigHeadMessageType.broadcast_bighead_hero)
+            else if (data.Type == SSJJ.Data.BigHeadMessageType.remind_bighead_king || data.Type == SSJJ.Data.BigHeadMessageType.SHOWHERO)
             {
                 return;
             }
-            else if (data.Type == BigHeadMessageType.remind_debut)
+            else if (data.Type == SSJJ.Data.BigHeadMessageType.WATEHERODEBUT)
             {
                 waitChangeHeroImage.text =
                     string.Format("<color=#FFB0B0FF>{0}</color>",  Loader.LanguageManager.GetString(53));
                 wateHeroDebut = true;
             }
-            else if (data.Type == BigHeadMessageType.last_sceen_wait || data.Type == BigHeadMessageType.last_section)
+            else if (data.Type == SSJJ.Data.BigHeadMessageType.LASTTIME || data.Type == SSJJ.Data.BigHeadMessageType.last_section)
             {
                 isTheLastTime = true;
                 updateMessageImage(0);

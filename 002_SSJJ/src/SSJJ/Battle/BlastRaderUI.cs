@@ -126,7 +126,7 @@ namespace SSJJ.Battle
             bool hasC4 = false;
             string playerName = "";
             bool isSos = false;
-            if (otherEntity.EType == EntityType.Player)
+            if (otherEntity.EType == EntityType.PlayerEntity)
             {
                 PlayerEntity player = otherEntity as PlayerEntity;
                 isDead = player.IsDead;
@@ -135,7 +135,7 @@ namespace SSJJ.Battle
                 // Bit 19 of PlayerStateFlag marks a call for help.
                 isSos = (player.PlayerStateFlag & (1 << 19)) != 0;
             }
-            else if (otherEntity.EType == EntityType.PlayerPart)
+            else if (otherEntity.EType == EntityType.PlayerPartEntity)
             {
                 PlayerPartEntity partner = otherEntity as PlayerPartEntity;
                 isDead = partner.IsDead;

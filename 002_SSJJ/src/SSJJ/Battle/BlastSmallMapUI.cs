@@ -137,7 +137,7 @@ namespace SSJJ.Battle
             bool isDead = false;
             string playerName = "";
             bool isSos = false;
-            if (otherEntity.EType == Entity.Type.PLAYER)
+            if (otherEntity.EType == EntityType.PlayerEntity)
             {
                 PlayerEntity entity = otherEntity as PlayerEntity;
                 isDead = entity.IsDead;
@@ -145,7 +145,7 @@ namespace SSJJ.Battle
                 playerName = entity.PlayerName;
                 isSos = (entity.PlayerStateFlag & Define.Player_SecondChance_Flag) > 0;
             }
-            else if (otherEntity.EType == Entity.Type.PLAYERPART)
+            else if (otherEntity.EType == EntityType.PlayerPartEntity)
             {
                 PlayerPartEntity entity = otherEntity as PlayerPartEntity;
                 isDead = entity.IsDead;

@@ -4,6 +4,7 @@ using SSJJ.Manager;
 using SSJJ.Model.Weapon;
 using SSJJ.Model;
 using Loader;
+using SSJJ.Utility;
 using SSJJ.Sound;
 
 namespace SSJJ.Battle

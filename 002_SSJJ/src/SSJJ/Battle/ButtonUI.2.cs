@@ -5,6 +5,7 @@ using SSJJ.UI;
 using SSJJ.Manager;
 using SSJJ.Control;
 using Loader;
+using SSJJ.Utility;
 using SSJJ.Event;
 using SSJJ.Model.Weapon;
 using System;

@@ -20,14 +20,14 @@ namespace SSJJ.Battle
             bool isDead = false;
             bool isSos = false;
             string playerName = "";
-            if (otherEntity.EType == EntityType.Player)
+            if (otherEntity.EType == EntityType.PlayerEntity)
             {
                 PlayerEntity player = otherEntity as PlayerEntity;
                 isDead = player.IsDead;
                 playerName = player.PlayerName;
                 isSos = (player.PlayerStateFlag & (1 << 19)) != 0;
             }
-            else if (otherEntity.EType == EntityType.PlayerPart)
+            else if (otherEntity.EType == EntityType.PlayerPartEntity)
             {
                 PlayerPartEntity partner = otherEntity as PlayerPartEntity;
                 isDead = partner.IsDead;

@@ -21,14 +21,14 @@ namespace SSJJ.Battle
             bool isDead = false;
             bool isSos = false;
             string playerName = "";
-            if (otherEntity.EType == Entity.Type.PLAYER)
+            if (otherEntity.EType == EntityType.PlayerEntity)
             {
                 PlayerEntity entity = otherEntity as PlayerEntity;
                 isDead = entity.IsDead;
                 playerName = entity.PlayerName;
                 isSos = (entity.PlayerStateFlag & Define.Player_SecondChance_Flag) > 0;
             }
-            else if (otherEntity.EType == Entity.Type.PLAYERPART)
+            else if (otherEntity.EType == EntityType.PlayerPartEntity)
             {
                 PlayerPartEntity entity = otherEntity as PlayerPartEntity;
                 isDead = entity.IsDead;

@@ -147,7 +147,7 @@ namespace SSJJ.Battle
             ProgressData progressData = args as ProgressData;
             switch (progressData.Type)
             {
-                case ProgressType.RELIVE_ME:
+                case ProgressType.PLAYERRELIVEME:
                     // A time of zero cancels the bar at once; any other value restarts it from
                     // zero.
                     if (progressData.Time == 0)
@@ -165,7 +165,7 @@ namespace SSJJ.Battle
                         playerrelivemeTime = progressData.Time / 1000;
                     }
                     break;
-                case ProgressType.MERELIVE_PLAYER:
+                case ProgressType.MERELIVEPLAYER:
                     if (progressData.Time == 0)
                     {
                         mereliveplayerProgress = false;
@@ -214,7 +214,7 @@ namespace SSJJ.Battle
                     killPlayerInfoData.KillTeam = killPlayerInfoData.BekillTeam = deathMatchMessageData.team;
                     EventManager.Instance.RaiseEvent("KillPlayerInfo", killPlayerInfoData, null, true);
                     break;
-                case DeathMatchMessageType.HELP_PLAYER:
+                case DeathMatchMessageType.SEND_HELP:
                     if (MyPlayerManager.Instance.isObserver)//观察者不显示
                         return;
                     string helpMessage = BattleMessageConstant.GetHelpMessage(deathMatchMessageData.randSay);
@@ -225,12 +225,12 @@ namespace SSJJ.Battle
                     helpmessageQuene.Add(message2);
                     StartCoroutine(RefreshHelpMessage());
                     break;
-                case DeathMatchMessageType.HELP_PLAYER_DISCONNECT:
+                case DeathMatchMessageType.CANCEL_HELP:
                     if (MyPlayerManager.Instance.isObserver)
                         return;
                     RemoveHelpMessage(deathMatchMessageData.id);
                     break;
-                case DeathMatchMessageType.HELP_PLAYER_SOUND:
+                case DeathMatchMessageType.RELIVE_SOUND:
                     AudioClip helpclip = SoundManager.GetSound("helpRelive", "Sound/sound_death");
                     StartCoroutine(PlayReliveSound(helpclip, MyPlayerManager.Instance.MyEntity, deathMatchMessageData));
                     break;
@@ -244,12 +244,12 @@ namespace SSJJ.Battle
                         break;
                     Show(LimitRelive);
                     break;
-                case DeathMatchMessageType.RELIVE_ME:
+                case DeathMatchMessageType.RELIVE_SELF:
                     // The time argument is ignored by Show; each panel's hide delay is fixed
                     // inside it.
                     Show(Reliving, 3);
                     break;
-                case DeathMatchMessageType.BE_RELIVE:
+                case DeathMatchMessageType.RELIVE_FRIEND:
                     if (MyPlayerManager.Instance.isObserver)
                         return;
                     AudioClip clip = SoundManager.GetSound("relive", "Sound/sound_death");
@@ -257,12 +257,12 @@ namespace SSJJ.Battle
                     ReliveFriendSuccessed_PlayerName.text = "成功救助 " + deathMatchMessageData.playerName;
                     Show(ReliveFriendSuccessed);
                     break;
-                case DeathMatchMessageType.NO_RELIVE:
+                case DeathMatchMessageType.NO_PLAYER_RELIVE_YOU:
                     if (MyPlayerManager.Instance.isObserver)
                         return;
                     Show(NoRelive);
                     break;
-                case DeathMatchMessageType.RELIVE_PLAYER_ME:
+                case DeathMatchMessageType.RELIVEPLAYER_E:
                     if (MyPlayerManager.Instance.isObserver)
                         return;
                     SoundManager.PlaySound("relive", 1f, true);

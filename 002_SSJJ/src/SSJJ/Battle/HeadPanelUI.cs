@@ -1,5 +1,6 @@
 using UnityEngine;
 using Loader;
+using SSJJ.Utility;
 using SSJJ.Data;
 using SSJJ.Event;
 using SSJJ.Manager;

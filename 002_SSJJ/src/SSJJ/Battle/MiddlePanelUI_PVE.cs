@@ -418,7 +418,7 @@ namespace SSJJ.Battle
         {
             PveMessageData data = args as PveMessageData;
             TowerDefenseMessageType type = data.Type;
-            if (type == TowerDefenseMessageType.StartPVEPop)
+            if (type == TowerDefenseMessageType.GAMESTART)
             {
                 // timePast becomes the countdown in seconds, which DrawCountDown then decreases
                 // each frame.
@@ -429,7 +429,7 @@ namespace SSJJ.Battle
                     gameStart.SetActive(true);
                 }
             }
-            else if (type == TowerDefenseMessageType.PVEKillScoreBoard)
+            else if (type == TowerDefenseMessageType.AIMATDEADTEAMMATE)
             {
                 // Picked up by UpdateReliveTeammateButton on the next frame.
                 aimAtLast = data.PlayerId;

@@ -1176,7 +1176,7 @@ namespace SSJJ.Battle
             float pitch = (float)SSJJ.Manager.MyPlayerManager.Instance.MyEntity.ViewPitch;
             Vector3D direction = new Vector3D();
             Maths.anglesToVector(yaw, pitch, direction);
-            Trace trace = CameraManager.calculateViewEndEntityID(yaw, pitch, new BSPLib.Math.Vector3(eye.transform.position.x, eye.transform.position.z, eye.transform.position.y), BattleGameManager.Instance.World, 10000f);
+            BSPLib.Trace.Trace trace = CameraManager.calculateViewEndEntityID(yaw, pitch, new BSPLib.Math.Vector3(eye.transform.position.x, eye.transform.position.z, eye.transform.position.y), BattleGameManager.Instance.World, 10000f, ClientEntityManager.Instance._clipMoveEntityList);
             if (trace.entityNum == -2)
             {
                 BulletHoleManager.Instance.AddClientBulletHole(new Vector3(trace.endpos.x, trace.endpos.z, trace.endpos.y), new Vector3(trace.plane.normal.x, trace.plane.normal.z, trace.plane.normal.y), 0);

@@ -55,6 +55,12 @@ namespace SSJJ.Battle
         private bool hasAutoRotate = false;
         private bool restrict303Pitch = false;
 
+        /// <summary>The player's state in the guide's fight: dead or not, time in it, health and lives.</summary>
+        private bool dead = false;
+        private float time = 0f;
+        private int max_hp = 0;
+        private int life = 0;
+
         /// <summary>
         /// Shows line id with the given voice clip instead of the line's own voice; with no clip it
         /// is the plain Speek.
@@ -79,7 +85,7 @@ namespace SSJJ.Battle
         }
 
         /// <summary>Records the start or finish of guide step id in the log.</summary>
-        private void SendGuideLogWithLabel(int id, object label)
+        private void SendGuideLogWithLabel(int id, LogManager.Label label)
         {
             LogManager.Instance.AddLog("NewBieGuide " + id + " " + label);
         }

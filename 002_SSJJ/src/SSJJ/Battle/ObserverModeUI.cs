@@ -114,7 +114,7 @@ namespace SSJJ.Battle
             LeftTeamInfo = Loader.ObjectUtility.FindObject("LeftTeamInfo");
             LeftTeamContent = Loader.ObjectUtility.FindObject("LeftTeamContent");
             LeftSelectItem = Loader.ObjectUtility.FindObject("LeftSelectItem");
-            LeftButton = Loader.UIUtility.FindButton("LeftButton", OnClickLeftButton);
+            LeftButton = SSJJ.Utility.UIUtility.FindButton("LeftButton", OnClickLeftButton);
             // The side panels slide by animator triggers, so LeftTeamInfo and RightTeamInfo need
             // an Animator.
             LeftAnimator = LeftTeamInfo.GetComponent<Animator>();
@@ -122,16 +122,16 @@ namespace SSJJ.Battle
             RightTeamInfo = Loader.ObjectUtility.FindObject("RightTeamInfo");
             RightTeamContent = Loader.ObjectUtility.FindObject("RightTeamContent");
             RightSelectItem = Loader.ObjectUtility.FindObject("RightSelectItem");
-            RightButton = Loader.UIUtility.FindButton("RightButton", OnClickRightButton);
+            RightButton = SSJJ.Utility.UIUtility.FindButton("RightButton", OnClickRightButton);
             RightAnimator = RightTeamInfo.GetComponent<Animator>();
 
 
-            PriorOne = Loader.UIUtility.FindButton("PriorOne", OnClickPriorOne);
-            LastOne = Loader.UIUtility.FindButton("LastOne", OnClickLastOne);
-            ObserverSetting = Loader.UIUtility.FindButton("ObserverSetting", OnClickObserverSetting);
+            PriorOne = SSJJ.Utility.UIUtility.FindButton("PriorOne", OnClickPriorOne);
+            LastOne = SSJJ.Utility.UIUtility.FindButton("LastOne", OnClickLastOne);
+            ObserverSetting = SSJJ.Utility.UIUtility.FindButton("ObserverSetting", OnClickObserverSetting);
             SettingAnimator = ObserverSetting.GetComponent<Animator>();
-            Perspective = Loader.UIUtility.FindButton("Perspective", OnClickPerspective);
-            HideName = Loader.UIUtility.FindButton("HideName", OnClickHideName);
+            Perspective = SSJJ.Utility.UIUtility.FindButton("Perspective", OnClickPerspective);
+            HideName = SSJJ.Utility.UIUtility.FindButton("HideName", OnClickHideName);
             HideNameCheckBox = Loader.ObjectUtility.FindComponentInChild<Image>(HideName.transform, "HideNameCheckBox");
             // A checked box means names are hidden, so it starts as the inverse of
             // BattleConfig.ShowName.
@@ -141,7 +141,7 @@ namespace SSJJ.Battle
             HP = Loader.ObjectUtility.FindComponentInChild<Text>(CurrentObserverInfo.transform, "HP");
             MyKillNum = Loader.ObjectUtility.FindComponentInChild<Text>(CurrentObserverInfo.transform, "MyKillNum");
             MyDeadNum = Loader.ObjectUtility.FindComponentInChild<Text>(CurrentObserverInfo.transform, "MyDeadNum");
-            ChangeMode = Loader.UIUtility.FindButton("ChangeMode", OnClickChangeMode);
+            ChangeMode = SSJJ.Utility.UIUtility.FindButton("ChangeMode", OnClickChangeMode);
         }
 
         public void OnEnable()

@@ -32,13 +32,13 @@ namespace SSJJ.Battle
         public void Awake()
         {
             ObserverGo = Loader.ObjectUtility.FindObject("ObserverRoot");
-            PlayerNameText = Loader.UIUtility.FindText("PlayerName");
-            PlayerLv = Loader.UIUtility.FindText("PlayerLv");
-            PlayerRank = Loader.UIUtility.FindText("PlayerRank");
-            ScoreText = Loader.UIUtility.FindText("ScoreText");
-            CurrentScore = Loader.UIUtility.FindText("CurrentScore");
-            WeaponName = Loader.UIUtility.FindText("WeaponName");
-            WeaponIcon = Loader.UIUtility.FindImage("WeaponIcon");
+            PlayerNameText = SSJJ.Utility.UIUtility.FindText("PlayerName");
+            PlayerLv = SSJJ.Utility.UIUtility.FindText("PlayerLv");
+            PlayerRank = SSJJ.Utility.UIUtility.FindText("PlayerRank");
+            ScoreText = SSJJ.Utility.UIUtility.FindText("ScoreText");
+            CurrentScore = SSJJ.Utility.UIUtility.FindText("CurrentScore");
+            WeaponName = SSJJ.Utility.UIUtility.FindText("WeaponName");
+            WeaponIcon = SSJJ.Utility.UIUtility.FindImage("WeaponIcon");
             ObserverGo.SetActive(false);
             // Registration spans Awake to OnDestroy, not enable and disable.
             EventBehavior.GenEvent(this);

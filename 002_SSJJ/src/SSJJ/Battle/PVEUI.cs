@@ -1561,9 +1561,9 @@ namespace SSJJ.Battle
             HpTypeData data = args as HpTypeData;
             // Updates the static tower or boss id. A non-zero BossID is what lets
             // UpdateBossWarning start.
-            if (data.Type == ShowHpType.Tower)
+            if (data.Type == ShowHpType.TOWER)
                 TowerID = data.Id;
-            if (data.Type == ShowHpType.Boss)
+            if (data.Type == ShowHpType.BOSS)
                 BossID = data.Id;
         }
 
@@ -1588,20 +1588,20 @@ namespace SSJJ.Battle
             PveMessageData data = args as PveMessageData;
             switch (data.Type)
             {
-                case TowerDefenseMessageType.ChangeWave:
+                case TowerDefenseMessageType.ENEMYWAVE:
                     // The wave number is kept for the later HighLevelThreat text. The wave banner
                     // waits 1 second before showing.
                     currentWave = data.Wave;
                     EnemyWave_Info.text = LanguageManager.GetString(1815) + " " + data.Wave;
                     AddDicUI(EnemyWave, 3f, 1f);
                     break;
-                case TowerDefenseMessageType.MoreZombie:
+                case TowerDefenseMessageType.MOREZOMBIE:
                     AddDicUI(MoreZombie, 3f);
                     break;
-                case TowerDefenseMessageType.LightningBreak:
+                case TowerDefenseMessageType.LIGHTNINGBOUND:
                     AddDicUI(LightningBound, 3f);
                     break;
-                case TowerDefenseMessageType.UpdateLv:
+                case TowerDefenseMessageType.UPGRADE:
                     string text = string.Format("{0}\n{1}{2}", LanguageManager.GetString(1818), LanguageManager.GetString(1820), "<color=#797FFFFF><size=32>" + data.Lv + "</size> </color>");
                     // At level 5 the level-up text is replaced by a single string. The check uses
                     // lastLV from the last poll, not data.Lv.
@@ -1610,42 +1610,42 @@ namespace SSJJ.Battle
                     Upgrade_Info.text = text;
                     AddDicUI(Upgrade, 3f);
                     break;
-                case TowerDefenseMessageType.WaveHalf:
+                case TowerDefenseMessageType.ENEMYRETREAT:
                     AddDicUI(EnemyRetreat, 3f);
                     break;
-                case TowerDefenseMessageType.WaveEnd:
+                case TowerDefenseMessageType.READY:
                     // The Ready banner and its timer show for 10 seconds. UpdateUIActiveState
                     // refreshes the countdown on the banner text.
                     AddDicUI(Ready, 10f);
                     AddDicUI(ReadyTime, 10f);
                     break;
-                case TowerDefenseMessageType.LightningBound:
+                case TowerDefenseMessageType.LIGHTNINGBOUNDREADY:
                     AddDicUI(LightningBoundReady, 3f);
                     break;
-                case TowerDefenseMessageType.AmmunitionSupply:
+                case TowerDefenseMessageType.AMMUNITIONSUPPLY:
                     AddDicUI(AmmunitionSupply, 3f);
                     break;
-                case TowerDefenseMessageType.AmmunitionSupplyReady:
+                case TowerDefenseMessageType.AMMUNITIONSUPPLYREADY:
                     AddDicUI(AmmunitionSupplyReady, 3f);
                     break;
-                case TowerDefenseMessageType.BreastWall:
+                case TowerDefenseMessageType.BREASTWALL:
                     AddDicUI(BreastWall, 3f);
                     break;
-                case TowerDefenseMessageType.BreastWallReady:
+                case TowerDefenseMessageType.BREASTWALLREADY:
                     AddDicUI(BreastWallReady, 3f);
                     break;
-                case TowerDefenseMessageType.FirstAid:
+                case TowerDefenseMessageType.FIRSTAID:
                     AddDicUI(FirstAid, 3f);
                     break;
-                case TowerDefenseMessageType.FirstAidReady:
+                case TowerDefenseMessageType.FIRSTAIDREADY:
                     AddDicUI(FirstAidReady, 3f);
                     break;
-                case TowerDefenseMessageType.AttackTower:
+                case TowerDefenseMessageType.ATTACKGATE:
                     break;
-                case TowerDefenseMessageType.Reload:
+                case TowerDefenseMessageType.RELOADAMMO:
                     AddDicUI(OutOfAmmo, 3f);
                     break;
-                case TowerDefenseMessageType.NotEnoughGp:
+                case TowerDefenseMessageType.NOTENOUGHGP:
                     // The shortage notice follows whichever revive panel is showing: GP when the
                     // GP panel is up, gold otherwise.
                     if (GpPanel.activeSelf)
@@ -1657,32 +1657,32 @@ namespace SSJJ.Battle
                         AddDicUI(NotEnoughGold, 3f);
                     }
                     break;
-                case TowerDefenseMessageType.NotEnoughMoney:
+                case TowerDefenseMessageType.NOTENOUGHMONEY:
                     AddDicUI(NotEnoughMoney, 3f);
                     break;
-                case TowerDefenseMessageType.HighLevelThreat:
+                case TowerDefenseMessageType.HEIGHTLEVELWARNING:
                     HightLevelThreat_Info.text = LanguageManager.GetString(1825) + " " + currentWave;
                     AddDicUI(HighLevelThreat, 3f);
                     break;
-                case TowerDefenseMessageType.Bomb:
+                case TowerDefenseMessageType.BIOBOMB:
                     AddDicUI(BioBomb, 3f);
                     break;
-                case TowerDefenseMessageType.Sword:
+                case TowerDefenseMessageType.SWORDSEELVE:
                     AddDicUI(Sword, 3f);
                     break;
-                case TowerDefenseMessageType.BioThumb:
+                case TowerDefenseMessageType.BIOTHUMB:
                     AddDicUI(BioThumb, 3f);
                     break;
-                case TowerDefenseMessageType.DeathGrasp:
+                case TowerDefenseMessageType.DEATHGRASP:
                     AddDicUI(DeathGrasp, 3f);
                     break;
-                case TowerDefenseMessageType.InDangerTower:
+                case TowerDefenseMessageType.INDANGER:
                     AddDicUI(InDanger, 3f);
                     break;
-                case TowerDefenseMessageType.EnemyBeingAttacked:
+                case TowerDefenseMessageType.YOUAREUNDERATTACK:
                     AddDicUI(YouAreUnderAttack, 3f);
                     break;
-                case TowerDefenseMessageType.GameOver:
+                case TowerDefenseMessageType.ENEMYELIMINATED:
                     int pveLevel = BattleGameManager.Instance.RoomData.PveLevel;
                     // Difficulty 1 or lower is normal, 2 is difficult and 3 is nightmare. A value
                     // above 3 shows no banner.
@@ -1693,24 +1693,24 @@ namespace SSJJ.Battle
                     else if (pveLevel <= 3)//噩梦难度
                         AddDicUI(EnemyEliminatedNightmare, 3f);
                     break;
-                case TowerDefenseMessageType.ParticleTrace:
+                case TowerDefenseMessageType.PARTICLE:
                     AddDicUI(ParticleTrace, 3f);
                     break;
-                case TowerDefenseMessageType.PveReliveFriend:
+                case TowerDefenseMessageType.RELIVEPLAYER:
                     PVE_ReliveFriend_Text.text = data.PlayerName;
                     AddDicUI(PVE_ReliveFriend, 3f);
                     break;
-                case TowerDefenseMessageType.PveBossKill:
+                case TowerDefenseMessageType.KILLBOSS:
                     PVE_BossKill_Text.text = data.PlayerName;
                     AddDicUI(PVE_BossKill, 3f);
                     break;
-                case TowerDefenseMessageType.PveReliveTip:
+                case TowerDefenseMessageType.AIMATDEADTEAMMATE:
                     // Records which player the next revive offer targets. BeKill reads this value
                     // together with the gold weapon flag.
                     aimAtLast = data.PlayerId;
                     goldWeaponRelive = false;
                     break;
-                case TowerDefenseMessageType.PveGoldWeaponReliveTip:
+                case TowerDefenseMessageType.GOLDWEAPONRELIVE:
                     aimAtLast = data.PlayerId;
                     goldWeaponRelive = true;
                     break;

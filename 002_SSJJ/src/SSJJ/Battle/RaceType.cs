@@ -1,7 +1,7 @@
 namespace SSJJ.Battle
 {
     /// <summary>
-    /// Race (game mode) ids under the names ScoreManager, SceneResource and BattleScene use; the
+    /// Race (game mode) ids under the names ScoreManager, PlayerFlagManager, SceneResource and BattleScene use; the
     /// values are Rule's. The bomb modes are the explode rule, its recreation variant ("new") and
     /// the death explode rule; the death match that BattleScene gives the bomb-style death match
     /// radar is the death explode rule, the team death match the death match rule, and the final
@@ -14,6 +14,7 @@ namespace SSJJ.Battle
         public const int ENTER_BOMB_NEW = Rule.RECREATION_EXPLODE;
         public const int ENTER_BOMB_DIE = Rule.DEATH_EXPLODE;
         public const int FINAL_BIO = Rule.FINAL_BIOCHEMICAL;
+        public const int FinalBio = Rule.FINAL_BIOCHEMICAL;
         public const int MILITARY_CONFLICT = 28;
         public const int BiblicalFinalBattle = Rule.FINAL_BIOCHEMICAL;
         public const int Blade = Rule.BLADE;

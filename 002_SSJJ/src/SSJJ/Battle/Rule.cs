@@ -6,7 +6,7 @@ namespace SSJJ.Battle
     /// Integer rule ids for game modes; the helpers below group them. GROUP_RECHARGE is 32 although
     /// it is listed among the low ids.
     /// </summary>
-    public class Rule
+    public static class Rule
     {
         public const int EXPLODE = 2;
         public const int GROUP = 3;
@@ -74,7 +74,7 @@ namespace SSJJ.Battle
         }
 
         //是否啄食鸡模式
-        public static bool isRobChickenRule(int rule)
+        public static bool isRobChickenRule(this int rule)
         {
             if (rule == ROB_CHICKEN)
                 return true;
@@ -85,7 +85,7 @@ namespace SSJJ.Battle
         /// <summary>
         /// 是否竞技模式
         /// </summary>
-        public static bool isDeathRule(int rule)
+        public static bool isDeathRule(this int rule)
         {
 
             // Competitive rules. DEATH_EXPLODE and GHOST_EXPLODE are here and also in isExploade,
@@ -120,7 +120,7 @@ namespace SSJJ.Battle
             return false;
         }
 
-        public static bool isPve(int raceType)
+        public static bool isPve(this int raceType)
         {
             if (raceType == TD || raceType == TITAN_LABORATORY)
             {
@@ -185,7 +185,7 @@ namespace SSJJ.Battle
         }
 
         //念头玩法
-        public static bool isBigHeadMode(int rule)
+        public static bool isBigHeadMode(this int rule)
         {
             if (rule == BIGHEAD || rule == BIG_HEAD_KNIFE || rule == BIG_HEAD_SNIPER)
             {
@@ -194,7 +194,7 @@ namespace SSJJ.Battle
             return false;
         }
 
-        public static bool isBioMode(int rule)
+        public static bool isBioMode(this int rule)
         {
             if (rule == BIOCHEMICAL || rule == HEROCRAFT || rule == FINAL_BIOCHEMICAL || rule == SUPER_BIOCHEMICAL || rule == GHOST_BIOCHEMICAL)
             {
@@ -248,7 +248,7 @@ namespace SSJJ.Battle
             return rule == PERSONAL;
         }
 
-        public static bool isGhostExpode(int rule)
+        public static bool isGhostExpode(this int rule)
         {
             return rule == GHOST_EXPLODE;
         }

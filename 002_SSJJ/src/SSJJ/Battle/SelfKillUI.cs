@@ -1820,7 +1820,7 @@ namespace SSJJ.Battle
         /// </summary>
         public static bool isVnm()
         {
-            return LanguageManager.currentLanguage == LanguageManager.Language.VN;
+            return LanguageManager.currentLanguage == LanguageManager.Language.vnm;
         }
     }
 }

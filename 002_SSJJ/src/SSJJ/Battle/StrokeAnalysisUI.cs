@@ -152,7 +152,7 @@ namespace SSJJ.Battle
 
                 }
                 // The icon is fitted into a 280x80 box.
-                KilledPlayerWeapon.setImageSize(new Vector2(280, 80), true);
+                SpriteProvider.setImageSize(KilledPlayerWeapon, new Vector2(280, 80), true);
                 GameObject killedWeaponName = KilledPlayerWeaponName.gameObject;
                 // This runs for the mapped name as well, so the remapped kills are coloured as
                 // "death".

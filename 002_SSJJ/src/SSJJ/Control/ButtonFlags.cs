@@ -3,26 +3,24 @@ using SSJJ.Model;
 namespace SSJJ.Control
 {
     /// <summary>
-    /// Bits of UserCmd.Buttons set by the touch controls. Where ButtonConstant names the bit it is
-    /// used (attack 64, jump 32, duck 128, reload 256, secondary attack 512, use/demolition 2048,
-    /// skill 4096, hero skill 16384, tactics sound 262144); the touch-only actions take bits
-    /// ButtonConstant leaves free.
+    /// Bits of UserCmd.Buttons set by the touch controls: the same bits the PC controls set through
+    /// UserCmd's IN_ constants.
     /// </summary>
     public enum ButtonFlags
     {
-        BTN_JUMP = ButtonConstant.JUMP,
-        BTN_ATTACK = ButtonConstant.ATTACK,
-        BTN_DUCK = ButtonConstant.DUCK,
-        BTN_RELOAD = ButtonConstant.RELOAD,
-        BTN_ATTACK2 = ButtonConstant.ATTACK2,
-        BTN_USE = ButtonConstant.DEMOLITION,
-        BTN_SKILL2 = ButtonConstant.SKILL,
-        BTN_OPTIONAL_WEAPON = ButtonConstant.HEROSKILL,
-        BTN_TACICS = ButtonConstant.TACTICSSOUND,
-        BTN_TWOSIZE = 1 << 16,
-        BTN_CLOSE_ATTACK = 1 << 17,
-        BTN_GOLD_SKILL = 1 << 19,
-        BTN_GoodGame = 1 << 20,
-        BTN_PVERESURGENCE = 1 << 21
+        BTN_JUMP = UserCmd.IN_JUMP,
+        BTN_ATTACK = UserCmd.IN_ATTACK,
+        BTN_DUCK = UserCmd.IN_DUCK,
+        BTN_RELOAD = UserCmd.IN_RELOAD,
+        BTN_ATTACK2 = UserCmd.IN_ATTACK2,
+        BTN_USE = UserCmd.IN_SCRIPT0,
+        BTN_SKILL2 = UserCmd.IN_SKILLBTN1,
+        BTN_OPTIONAL_WEAPON = UserCmd.IN_SKILLBTN2,
+        BTN_TACICS = UserCmd.IN_TACTICSSOUND,
+        BTN_TWOSIZE = UserCmd.IN_PRIMARYFIRE_FIRST,
+        BTN_CLOSE_ATTACK = UserCmd.IN_PRIMARYFIRE_SECOND,
+        BTN_GOLD_SKILL = UserCmd.IN_GOLD_SKILL,
+        BTN_GoodGame = UserCmd.IN_GOODGAME,
+        BTN_PVERESURGENCE = UserCmd.IN_PVE_RELIVE
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Loader;
+using SSJJ.Utility;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -39,7 +39,13 @@ namespace SSJJ.Data
             if (dataMap == null)
                 return result;
             foreach (var row in dataMap)
-                result[row.Key] = (T)ParserStringDict2Class(typeof(T), row.Value);
+            {
+                object item = ParserStringDict2Class(typeof(T), row.Value);
+                var xmlRow = item as XmlData;
+                if (xmlRow != null && !row.Value.ContainsKey("id"))
+                    xmlRow.id = row.Key;
+                result[row.Key] = (T)item;
+            }
             return result;
         }
 

@@ -17,7 +17,7 @@ namespace SSJJ.Language
 		/// </summary>
 		[SerializeField]
 		private List<ComponentValues> valuesList = new List<ComponentValues>();
-		public LanguageManager.Language language = LanguageManager.Language.CHINESS;
+		public LanguageManager.Language language = LanguageManager.Language.chs;
 		/// <summary>
 		/// This uses the global current language, not this component's language field.
 		/// </summary>
@@ -32,7 +32,7 @@ namespace SSJJ.Language
 		public void Init()
 		{
 			// Chinese, English and WORLD share one entry, so this snapshot also serves those two.
-			ComponentValues cV = getComponentValues(LanguageManager.Language.CHINESS);
+			ComponentValues cV = getComponentValues(LanguageManager.Language.chs);
 			cV.GetValue(gameObject);
 		}
 		/// <summary>
@@ -66,13 +66,13 @@ namespace SSJJ.Language
 		private ComponentValues getComponentValues(LanguageManager.Language language)
 		{
 			LanguageManager.Language postfix;
-			// Chinese, English and WORLD map to the Chinese entry; every other language keeps its
+			// Chinese, English and the default (world) language map to the Chinese entry; every other language keeps its
 			// own entry.
-			if (language == LanguageManager.Language.CHINESS ||
-				language == LanguageManager.Language.ENGLISH ||
-				language == LanguageManager.Language.WORLD)
+			if (language == LanguageManager.Language.chs ||
+				language == LanguageManager.Language.eng ||
+				language == LanguageManager.Language.defaule)
 			{
-				postfix = LanguageManager.Language.CHINESS;
+				postfix = LanguageManager.Language.chs;
 			}
 			else
 			{
@@ -112,7 +112,7 @@ namespace SSJJ.Language
 	[Serializable]
 	public class ComponentValues
 	{
-		public LanguageManager.Language language = LanguageManager.Language.CHINESS;
+		public LanguageManager.Language language = LanguageManager.Language.chs;
 		public Vector3 postion = Vector3.zero;
 		public Quaternion rotation = Quaternion.identity;
 		public Vector3 scale = Vector3.one;

@@ -443,7 +443,7 @@ namespace SSJJ.Loading {
             WarningText = GameObject.Find("WarningText");
             // The warning is shown only when arriving from Login in a language other than English.
             WarningText.SetActive(LoadingManager.OldSceneName == "Login" &&
-                                  LanguageManager.currentLanguage != LanguageManager.Language.English);
+                                  LanguageManager.currentLanguage != LanguageManager.Language.eng);
 
             // The helper type is resolved by name through AssemblyManager and created only if no
             // InstantiateHelper object already exists.

@@ -650,7 +650,7 @@ namespace SSJJ.Lobby
                                 // Declining to bind still lets the player recharge; binding
                                 // instead starts the channel join, with a three-second loading
                                 // screen.
-                                LobbyManager.Instance.callRemote("joinChannel", "01", "", "", -1000, 0, 0);
+                                LobbyManager.Instance.callRemoteParams("joinChannel", "01", "", "", -1000, 0, 0);
                             }, () =>
                             {
                                 showRecharge();

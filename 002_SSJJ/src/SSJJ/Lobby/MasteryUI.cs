@@ -161,7 +161,7 @@ namespace SSJJ.Lobby
             btnText = StudyBtn.transform.GetChild(0).GetComponent<Text>();
             // The first draw skips loading grid icon sprites.
             DrawAllList(true);
-            if (LanguageManager.currentLanguage == LanguageManager.Language.VIETNAM) {
+            if (LanguageManager.currentLanguage == LanguageManager.Language.vnm) {
                 VietnamChange();
             }
             // Must be removed in OnDestroy, or the shared EventManager keeps calling into a

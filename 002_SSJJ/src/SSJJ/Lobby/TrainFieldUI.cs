@@ -118,7 +118,7 @@ namespace SSJJ.Lobby
                 rewardItemTitle = go.transform.FindComponentInChild<Text>("RewardItemTitle");
                 rewardItemStar = go.transform.FindComponentInChild<Text>("RewardItemStar");
                 getRewardItemBtn = go.transform.FindComponentInChild<Button>("GetRewardItemBtn");
-                itemContent = go.transform.FindObjectInChild("RewardItemContent");
+                itemContent = go.transform.FindObjectInChild("RewardItemContent").transform;
             }
 
             public void Init(TrainFieldUIView v, tpl_pve_chapter chapterData, int starNum, int rewardId)

@@ -249,7 +249,7 @@ namespace SSJJ.Login
             OKBtn = ObjectUtility.FindComponent<UnityEngine.UI.Button>("OKBtn");
             OKBtn.onClick.AddListener(onOKButtonClick);
             EditionText = GameObject.Find("EditionText");
-            EditionText.SetActive(LanguageManager.currentLanguage != LanguageManager.Language.Vietnam);
+            EditionText.SetActive(LanguageManager.currentLanguage != LanguageManager.Language.vnm);
             QQBtn = ObjectUtility.FindComponent<UnityEngine.UI.Button>("QQBtn");
             QQBtn.onClick.AddListener(onQQButtonClick_yyb);
             QQBtn.gameObject.SetActive(false);
@@ -1384,18 +1384,18 @@ namespace SSJJ.Login
 
         private void onLanguageButton()
         {
-            LanguageManager.SetLanguage(LanguageManager.Language.SimplifiedChinese);
+            LanguageManager.SetLanguage(LanguageManager.Language.chs);
             StartCoroutine(LanguageManager.LoadLanguageAsset());
         }
         private void onLanguageButton1()
         {
             Debug.Log("越南文");
-            LanguageManager.SetLanguage(LanguageManager.Language.Vietnam);
+            LanguageManager.SetLanguage(LanguageManager.Language.vnm);
             StartCoroutine(LanguageManager.LoadLanguageAsset());
         }
         private void onLanguageButton0()
         {
-            LanguageManager.SetLanguage(LanguageManager.Language.English);
+            LanguageManager.SetLanguage(LanguageManager.Language.eng);
             StartCoroutine(LanguageManager.LoadLanguageAsset());
         }
         public void onTestButton()

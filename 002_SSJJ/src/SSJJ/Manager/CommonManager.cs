@@ -11,7 +11,7 @@ namespace SSJJ.Manager
     /// <summary>
     /// 准备过程中的公用UI界面管理类
     /// </summary>
-    public class CommonManager  : MonoBehaviour
+    public partial class CommonManager  : MonoBehaviour
     {
         /// <summary>
         /// The instance is made with new on a MonoBehaviour, so it has no GameObject and Unity
@@ -166,7 +166,7 @@ namespace SSJJ.Manager
         /// <summary>
         /// 在指定高度弹出飘字
         /// </summary>
-        public void popWordY(string s, float y)
+        public void popWordY(string s, float y = -100f)
         {
             if (_commonUI == null)
                 return;

@@ -15,7 +15,7 @@ using Loader;
 
 namespace SSJJ.Manager
 {
-    public class LobbyManager
+    public partial class LobbyManager
     {
         public static long sysTime = 20150728;
         public static string md5key = "YOUR_MD5_KEY";

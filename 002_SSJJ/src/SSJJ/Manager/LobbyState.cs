@@ -56,5 +56,8 @@ namespace SSJJ.Manager {
         Artifact,
         TrainField,
         Information,
+        SingleTower,//单人塔防
+        SceneUI,//场景界面
+        openRecharge,//充值
     }
 }

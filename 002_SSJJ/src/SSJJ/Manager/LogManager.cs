@@ -1,5 +1,5 @@
 namespace SSJJ.Manager {
-    public class LogManager {
+    public partial class LogManager {
 
         private static LogManager instance = new LogManager ();
         public LogDelegate LogEvent;

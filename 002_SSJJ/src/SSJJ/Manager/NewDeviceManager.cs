@@ -4,7 +4,7 @@ using SSJJ.Manager;
 namespace SSJJ.Manager
 {
     // 设备管理
-    public class NewDeviceManager
+    public partial class NewDeviceManager
     {
         /// <summary>
         /// -100 is a sentinel meaning no level has been computed or set yet; real levels are 1 to

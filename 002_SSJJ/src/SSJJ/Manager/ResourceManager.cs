@@ -15,7 +15,7 @@ namespace SSJJ.Manager
     /// Tracks which weapon, body, sound and accessory assets have been preloaded, and unloads an
     /// asset bundle once every part that needs it is recorded. Clear it with Reset between matches.
     /// </summary>
-    public class ResourceManager
+    public partial class ResourceManager
     {
         public const int PRELOADFIRSTWEAPON = 0;
         public const int PRELOADTHIRDEAPON = 1;

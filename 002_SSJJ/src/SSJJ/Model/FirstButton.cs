@@ -17,5 +17,7 @@ namespace SSJJ.Model {
         newweapon = 2,
         goldweapon = 3,
         heroweapon = 4,
+        /// <summary>Count of the tabs from common (0) on: loops run to it.</summary>
+        end,
     }
 }

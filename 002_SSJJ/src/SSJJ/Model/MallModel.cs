@@ -14,6 +14,8 @@ namespace SSJJ.Model {
         weapon,//武器分页
         role,    //角色分页
         tool, //配件分页
+        /// <summary>Count of the tabs: loops run to it.</summary>
+        end,
     };
 
     /// <summary>

@@ -11,6 +11,8 @@ namespace SSJJ.Model
 		public int id = 0;
 		public int kind = 0;
 		public int itemId = 0;
+		public int openLv = 0;//开放等级
+		public int stage = 0;//品阶
 		public int tab = 0;//显示在商城哪个点装备下
 
 		/**推荐*/

@@ -11,7 +11,7 @@ namespace SSJJ.Model
 /// <summary>
 /// Looks up item icons from the shop templates and scales UI images to fit.
 /// </summary>
-class SpriteProvider
+partial class SpriteProvider
 {
 
 	private static string imageName;

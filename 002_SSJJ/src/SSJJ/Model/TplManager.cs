@@ -12,7 +12,7 @@ namespace SSJJ.Model {
     /// the rest of the session. There is no locking, so first use is meant to happen from one
     /// thread.
     /// </summary>
-    public class TplManager {
+    public partial class TplManager {
         private static TplManager instance = new TplManager();
 
         public static TplManager Instance {

@@ -193,7 +193,7 @@ namespace SSJJ.Model
 	/// <summary>每个玩家登录后，服务器端会缓存需要在全局广播的数据包到本类中，当玩家身上的信息发生改变时就不断的更新本类变量
 	/// </summary>
 	/// <class>GameUser</class>
-    public class UserInfo
+    public partial class UserInfo
 	{
         public string isp;
         //服务器上对应的（从客户端发来的）IP地址

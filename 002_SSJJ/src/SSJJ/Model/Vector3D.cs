@@ -149,5 +149,10 @@ namespace SSJJ.Model
             y += other.y;
             z += other.z;
         }
+
+        public float dotProduct(BSPLib.Math.Vector3 other)
+        {
+            return (float)(x * other.x + y * other.y + z * other.z);
+        }
     }
 }

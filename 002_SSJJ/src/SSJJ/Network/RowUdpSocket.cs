@@ -14,8 +14,6 @@ namespace SSJJ.Network
         private Socket socket;
         private IPEndPoint remoteEndPoint;
         private readonly byte[] receiveBuffer = new byte[64 * 1024];
-        private bool autoRebind;
-        private int localBindPort;
 
         public UdpSocketReceiveDelegate ReceiveEvent;
         public UdpSocketErrorDelegate ErrorEvent;
@@ -31,8 +29,6 @@ namespace SSJJ.Network
         public bool BindRemoteEndPoint(string remoteAddress, int remotePort, int localPort, bool autoRebind)
         {
             Stop();
-            this.autoRebind = autoRebind;
-            this.localBindPort = localPort;
             IPAddress address;
             if (!IPAddress.TryParse(remoteAddress, out address))
             {

@@ -124,7 +124,7 @@ namespace SSJJ.Pve
             task = MonoSingleton<CoroutineTaskManager>.Instance.LoopTodoByTime(()=>
                 {
                     RefreshMonster();
-                }, rule.interval);
+                }, (float)rule.interval);
         }
 
         [GenEventable("MonsterKilled")]

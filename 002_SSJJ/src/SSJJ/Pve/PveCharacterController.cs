@@ -201,8 +201,8 @@ namespace SSJJ.Pve
                     MyPlayerManager.Instance.MyEntity.X = player.position.x;
                     MyPlayerManager.Instance.MyEntity.Y = player.position.z;
                     MyPlayerManager.Instance.MyEntity.Z = player.position.y;
-                    MyPlayerManager.Instance.MyEntity.ViewYaw = body.transform.localEulerAngles.y.UnityYawToSSJJYaw().makeAngleInRange();
-                    MyPlayerManager.Instance.MyEntity.ViewPitch = eye.transform.localEulerAngles.x.UnityPitchToSSJJPitch().makeAngleInRange();
+                    MyPlayerManager.Instance.MyEntity.ViewYaw = MathUtility.makeAngleInRange(TransformUtility.UnityYawToSSJJYaw(body.transform.localEulerAngles.y));
+                    MyPlayerManager.Instance.MyEntity.ViewPitch = MathUtility.makeAngleInRange(TransformUtility.UnityPitchToSSJJPitch(eye.transform.localEulerAngles.x));
                     UserCmdManager.Instance.Pitch = MyPlayerManager.Instance.MyEntity.ViewPitch;
                     UserCmdManager.Instance.Yaw = MyPlayerManager.Instance.MyEntity.ViewYaw;
                     // User commands hold angles as hundredths of a degree.
@@ -234,7 +234,7 @@ namespace SSJJ.Pve
 			if ( ( currentRotateDirection & UP ) <= 0 && UserCmdManager.Instance.LastUserCmd.CameraPitch > MyPlayerManager.Instance.MyEntity.ViewPitch * 100d ||
 				( currentRotateDirection & DOWN ) <= 0 && UserCmdManager.Instance.LastUserCmd.CameraPitch < MyPlayerManager.Instance.MyEntity.ViewPitch * 100d )
 			{
-				MyPlayerManager.Instance.MyEntity.ViewPitch = eye.transform.localEulerAngles.x.UnityPitchToSSJJPitch().makeAngleInRange();
+				MyPlayerManager.Instance.MyEntity.ViewPitch = MathUtility.makeAngleInRange(TransformUtility.UnityPitchToSSJJPitch(eye.transform.localEulerAngles.x));
 				UserCmdManager.Instance.Pitch = MyPlayerManager.Instance.MyEntity.ViewPitch;
 				UserCmdManager.Instance.LastUserCmd.CameraPitch = UserCmdManager.Instance.Pitch * 100d;
 			}
@@ -245,15 +245,15 @@ namespace SSJJ.Pve
 		private void SavePlayerYaw()
 		{
 			float yaw = ( float )UserCmdManager.Instance.LastUserCmd.CameraYaw / 100f;
-			yaw = yaw.makeAngleInRange();
+			yaw = MathUtility.makeAngleInRange(yaw);
 			// Normalises the command yaw into 0..360 before comparing it with the entity yaw, in
 			// the same way as SavePlayerPitch.
 			if ( yaw < 0 ) yaw += 360f;
-			float a = ( ( float )MyPlayerManager.Instance.MyEntity.ViewYaw ).makeAngleInRange();
+			float a = MathUtility.makeAngleInRange(( ( float )MyPlayerManager.Instance.MyEntity.ViewYaw ));
 			if ( ( currentRotateDirection & LEFT ) <= 0 && yaw > a ||
 			( currentRotateDirection & RIGHT ) <= 0 && yaw < a )
 			{
-				MyPlayerManager.Instance.MyEntity.ViewYaw = body.transform.localEulerAngles.y.UnityYawToSSJJYaw().makeAngleInRange();
+				MyPlayerManager.Instance.MyEntity.ViewYaw = MathUtility.makeAngleInRange(TransformUtility.UnityYawToSSJJYaw(body.transform.localEulerAngles.y));
 				UserCmdManager.Instance.Yaw = MyPlayerManager.Instance.MyEntity.ViewYaw;
 				UserCmdManager.Instance.LastUserCmd.CameraYaw = UserCmdManager.Instance.Yaw * 100d;
 			}

@@ -4,6 +4,7 @@ using SSJJ.Util;
 using UnityEngine;
 using SSJJ.Data;
 using SSJJ.Data.GameDatas.Xml;
+using GameDatas = SSJJ.Data.GameDatas;
 using SSJJ.Model;
 using SSJJ.Login;
 using SSJJ.Scene;

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Loader;
+using SSJJ.Utility;
 using SSJJ.Pve;
 using UnityEngine;
 using UnityEngine.UI;

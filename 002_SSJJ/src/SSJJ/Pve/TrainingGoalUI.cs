@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Loader;
+using SSJJ.Utility;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,5 @@
 using Loader;
+using SSJJ.Utility;
 using SSJJ.Util;
 using UnityEngine;
 using UnityEngine.UI;

@@ -115,7 +115,7 @@ namespace SSJJ.Pve
             {
                 // Rifles show a scope crosshair only at Fov 40 or 10. At 90 they show none, and
                 // any other Fov is logged and also shows none.
-                if (weapon.Type == (int)WeaponType.Rifle)
+                if (weapon.Type == (int)WeaponType.WEAPONTYPE_RIFLE)
                 {
                     if (entity.Fov == 40 || entity.Fov == 10)
                     {

@@ -5,7 +5,7 @@ namespace SSJJ.Pve
 {
     /// <summary>
     /// A pool of reusable objects built from four callbacks: create a new item, destroy an item,
-    /// prepare an item handed out by Get, and put away an item given back by Release.
+    /// prepare an item handed out by Get, and put away an item given back by Return.
     /// Destroy destroys every item the pool has made.
     /// </summary>
     public class UniversalPool<T> where T : class
@@ -34,7 +34,7 @@ namespace SSJJ.Pve
             return item;
         }
 
-        public void Release(T item)
+        public void Return(T item)
         {
             if (item == null || free.Contains(item)) return;
             if (onRelease != null) onRelease(item);

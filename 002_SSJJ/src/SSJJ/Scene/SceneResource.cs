@@ -13,7 +13,7 @@ namespace SSJJ.Scene
     /// Builds the lists of asset bundle paths to load for the login screen, lobby, map screen,
     /// tutorial and battle. Paths are "Folder/bundle" strings with no extension.
     /// </summary>
-    public class SceneResource
+    public partial class SceneResource
     {
         public static List<string> LobbySceneBundleList = new List<string>
         {

@@ -735,7 +735,7 @@ namespace SSJJ.Sound
 			}
 		}
 
-        public static void PlaySound(string clipName, float vol, bool useBrocastAudio = true)
+        public static void PlaySound(string clipName, float vol = 1f, bool useBrocastAudio = true)
 		{
 			AudioClip clip = GetNormalSound(clipName);
             if (useBrocastAudio)

@@ -30,7 +30,7 @@ namespace SSJJ.Util
         public string path { get; private set; }
         public StreamWriter sw { get; private set; }
         private FileStream fs { get; set; }
-        public static List<string> breadCrumbs { get; private set; }
+        public static List<string> breadCrumbs { get; private set; } = new List<string>();
         private string lastStacktrace;
         private string lastMessage;
         private static string lastCrumb;

@@ -24,5 +24,23 @@ namespace SSJJ.Utility
         {
             return Loader.ObjectUtility.FindComponent<Image>(name);
         }
+
+        /// <summary>The Toggle of that name, with onValueChanged wired to the action.</summary>
+        public static Toggle FindToggle(string name, UnityAction<bool> onChanged = null)
+        {
+            Toggle toggle = Loader.ObjectUtility.FindComponent<Toggle>(name);
+            if (toggle != null && onChanged != null)
+                toggle.onValueChanged.AddListener(onChanged);
+            return toggle;
+        }
+
+        /// <summary>The Slider of that name, with onValueChanged wired to the action.</summary>
+        public static Slider FindSlider(string name, UnityAction<float> onChanged = null)
+        {
+            Slider slider = Loader.ObjectUtility.FindComponent<Slider>(name);
+            if (slider != null && onChanged != null)
+                slider.onValueChanged.AddListener(onChanged);
+            return slider;
+        }
     }
 }

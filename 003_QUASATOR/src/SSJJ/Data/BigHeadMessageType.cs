@@ -32,7 +32,18 @@ namespace SSJJ.Data
 		[global::ProtoBuf.ProtoEnum(Name = @"SELF_LEAD", Value = 8)]
 		SELFLEAD = 8,
 		[global::ProtoBuf.ProtoEnum(Name = @"NEAR_LEAD", Value = 9)]
-		NEARLEAD = 9
+		NEARLEAD = 9,
+		/// <summary>
+		/// Members the battle UIs of Assembly-CSharp handle that this version of the protocol has no
+		/// number for; each takes the next free number. The precompiled serializer (SSJJ.Serializer3)
+		/// has no case for them: it throws on writing them or on reading their numbers.
+		/// </summary>
+		[global::ProtoBuf.ProtoEnum(Name = @"hero_omit", Value = 10)]
+		hero_omit = 10,
+		[global::ProtoBuf.ProtoEnum(Name = @"remind_bighead_king", Value = 11)]
+		remind_bighead_king = 11,
+		[global::ProtoBuf.ProtoEnum(Name = @"last_section", Value = 12)]
+		last_section = 12
 	}
 
 }

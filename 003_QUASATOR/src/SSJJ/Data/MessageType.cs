@@ -40,6 +40,19 @@ namespace SSJJ.Data {
 		PLAYERUSEANTIDOTE = 6,
 		[ProtoEnum(Name = @"PLAYERBREAKANTIDOTE", Value = 7)]
 		PLAYERBREAKANTIDOTE = 7,
+		/// <summary>
+		/// Members the battle UIs of Assembly-CSharp handle that this version of the protocol has no
+		/// number for; each takes the next free number. The precompiled serializer (SSJJ.Serializer3)
+		/// has no case for them: it throws on writing them or on reading their numbers.
+		/// </summary>
+		[ProtoEnum(Name = @"AntidoteCD", Value = 8)]
+		AntidoteCD = 8,
+		[ProtoEnum(Name = @"DrugUseCD", Value = 9)]
+		DrugUseCD = 9,
+		[ProtoEnum(Name = @"AccumulateSuccess", Value = 10)]
+		AccumulateSuccess = 10,
+		[ProtoEnum(Name = @"Use2ResetDone", Value = 11)]
+		Use2ResetDone = 11,
 	}
 	/// <summary>
 	/// NOBUFF holds zero, so an unset or default charge gift reads as "no buff". Keep the no-effect
@@ -57,6 +70,19 @@ namespace SSJJ.Data {
 		MAXHPBUFF = 3,
 		[ProtoEnum(Name = @"SUPER_JUMP_BUFF", Value = 4)]
 		SUPERJUMPBUFF = 4,
+		/// <summary>
+		/// Members the battle UIs of Assembly-CSharp handle that this version of the protocol has no
+		/// number for; each takes the next free number. The precompiled serializer (SSJJ.Serializer3)
+		/// has no case for them: it throws on writing them or on reading their numbers.
+		/// </summary>
+		[ProtoEnum(Name = @"Start", Value = 5)]
+		Start = 5,
+		[ProtoEnum(Name = @"End", Value = 6)]
+		End = 6,
+		[ProtoEnum(Name = @"GetEnergy", Value = 7)]
+		GetEnergy = 7,
+		[ProtoEnum(Name = @"MissGiveEnergy", Value = 8)]
+		MissGiveEnergy = 8,
 	}
 	/// <summary>
 	/// Codes here run contiguously from 0 to 73. New codes should take the next free number rather
@@ -226,6 +252,25 @@ namespace SSJJ.Data {
 		HUMANITYLY2 = 72,
 		[ProtoEnum(Name = @"WAIT_PLAYER", Value = 73)]
 		WAITPLAYER = 73,
+		/// <summary>
+		/// Members the battle UIs of Assembly-CSharp handle that this version of the protocol has no
+		/// number for; each takes the next free number. The precompiled serializer (SSJJ.Serializer3)
+		/// has no case for them: it throws on writing them or on reading their numbers.
+		/// </summary>
+		[ProtoEnum(Name = @"DecisiveTime", Value = 74)]
+		DecisiveTime = 74,
+		[ProtoEnum(Name = @"ToMopherCooldown", Value = 75)]
+		ToMopherCooldown = 75,
+		[ProtoEnum(Name = @"AccumulateCanceled", Value = 76)]
+		AccumulateCanceled = 76,
+		[ProtoEnum(Name = @"BonusBigStrikeReadyFailed", Value = 77)]
+		BonusBigStrikeReadyFailed = 77,
+		[ProtoEnum(Name = @"BonusSpecialAtk", Value = 78)]
+		BonusSpecialAtk = 78,
+		[ProtoEnum(Name = @"ReDoAntidote", Value = 79)]
+		ReDoAntidote = 79,
+		[ProtoEnum(Name = @"ReDoQueenEnergy", Value = 80)]
+		ReDoQueenEnergy = 80,
 	}
 	/// <summary>
 	/// Several member names also appear in other enums with different numbers. For example,
@@ -306,6 +351,13 @@ namespace SSJJ.Data {
 		CANCEL_HELP = 8,
 		[ProtoEnum(Name = @"RELIVE_SOUND", Value = 9)]
 		RELIVE_SOUND = 9,
+		/// <summary>
+		/// Members the battle UIs of Assembly-CSharp handle that this version of the protocol has no
+		/// number for; each takes the next free number. The precompiled serializer (SSJJ.Serializer3)
+		/// has no case for them: it throws on writing them or on reading their numbers.
+		/// </summary>
+		[ProtoEnum(Name = @"CLEAN_ALL_MESSAGE", Value = 10)]
+		CLEAN_ALL_MESSAGE = 10,
 	}
 	/// <summary>
 	/// There are only two codes. A number outside 0–1 from a peer has no member here.
@@ -359,6 +411,23 @@ namespace SSJJ.Data {
 		HAVELUCKYWEAPON = 14,
 		[ProtoEnum(Name = @"HAVE_EQUIPMENT", Value = 15)]
 		HAVEEQUIPMENT = 15,
+		/// <summary>
+		/// Members the battle UIs of Assembly-CSharp handle that this version of the protocol has no
+		/// number for; each takes the next free number. The precompiled serializer (SSJJ.Serializer3)
+		/// has no case for them: it throws on writing them or on reading their numbers.
+		/// </summary>
+		[ProtoEnum(Name = @"PlantCancel", Value = 16)]
+		PlantCancel = 16,
+		[ProtoEnum(Name = @"DestoryCancel", Value = 17)]
+		DestoryCancel = 17,
+		[ProtoEnum(Name = @"GameOverForBoomed", Value = 18)]
+		GameOverForBoomed = 18,
+		[ProtoEnum(Name = @"FriendlyFire", Value = 19)]
+		FriendlyFire = 19,
+		[ProtoEnum(Name = @"BeSelfEat", Value = 20)]
+		BeSelfEat = 20,
+		[ProtoEnum(Name = @"GhostExplode", Value = 21)]
+		GhostExplode = 21,
 	}
 	/// <summary>
 	/// These are the kinds of progress bar, not message codes. ACTIVE at zero is what an unset
@@ -380,6 +449,15 @@ namespace SSJJ.Data {
 		PLAYERRELIVEME = 3,
 		[ProtoEnum(Name = @"ADDSTARS", Value = 4)]
 		ADDSTARS = 4,
+		/// <summary>
+		/// Members the battle UIs of Assembly-CSharp handle that this version of the protocol has no
+		/// number for; each takes the next free number. The precompiled serializer (SSJJ.Serializer3)
+		/// has no case for them: it throws on writing them or on reading their numbers.
+		/// </summary>
+		[ProtoEnum(Name = @"UnActiveC4", Value = 5)]
+		UnActiveC4 = 5,
+		[ProtoEnum(Name = @"UnDemolitionC4", Value = 6)]
+		UnDemolitionC4 = 6,
 	}
 	/// <summary>
 	/// CHANGEHERO (5), KILLHERO (6) and WAIT_PLAYER (8) here share wire names with BioMessageType
@@ -410,6 +488,25 @@ namespace SSJJ.Data {
 		ULTIMATETIMESTART = 9,
 		[ProtoEnum(Name = @"MECH_LEVEL_UP", Value = 10)]
 		MECHLEVELUP = 10,
+		/// <summary>
+		/// Members the battle UIs of Assembly-CSharp handle that this version of the protocol has no
+		/// number for; each takes the next free number. The precompiled serializer (SSJJ.Serializer3)
+		/// has no case for them: it throws on writing them or on reading their numbers.
+		/// </summary>
+		[ProtoEnum(Name = @"NextUserShow", Value = 11)]
+		NextUserShow = 11,
+		[ProtoEnum(Name = @"NoHeroUserHero", Value = 12)]
+		NoHeroUserHero = 12,
+		[ProtoEnum(Name = @"SuccessUserHero", Value = 13)]
+		SuccessUserHero = 13,
+		[ProtoEnum(Name = @"DestroyingFortress", Value = 14)]
+		DestroyingFortress = 14,
+		[ProtoEnum(Name = @"UserEnemySuccessUseHero", Value = 15)]
+		UserEnemySuccessUseHero = 15,
+		[ProtoEnum(Name = @"UserEnemyFailUseHero", Value = 16)]
+		UserEnemyFailUseHero = 16,
+		[ProtoEnum(Name = @"EnergyFull", Value = 17)]
+		EnergyFull = 17,
 	}
 	/// <summary>
 	/// NOGAMESTART holds zero, so an unset field reads as "not started".

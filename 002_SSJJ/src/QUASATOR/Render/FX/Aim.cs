@@ -116,10 +116,10 @@ namespace SSJJ.Render.FX
             PointAim.SetActive(false);
 
             CrossAim = AimAwpUIObject.transform.FindChild("CrossAim").gameObject;
-            CrossAimUp = Loader.UIUtility.FindImage("CrossAimUpBg");
-            CrossAimRight = Loader.UIUtility.FindImage("CrossAimRightBg");
-            CrossAimDown = Loader.UIUtility.FindImage("CrossAimDownBg");
-            CrossAimLeft = Loader.UIUtility.FindImage("CrossAimLeftBg");
+            CrossAimUp = SSJJ.Utility.UIUtility.FindImage("CrossAimUpBg");
+            CrossAimRight = SSJJ.Utility.UIUtility.FindImage("CrossAimRightBg");
+            CrossAimDown = SSJJ.Utility.UIUtility.FindImage("CrossAimDownBg");
+            CrossAimLeft = SSJJ.Utility.UIUtility.FindImage("CrossAimLeftBg");
 
             // Rest positions of the four cross arms, captured before any spread is applied;
             // SetCrossAimSize always offsets from these, so the arms never drift.
@@ -132,10 +132,10 @@ namespace SSJJ.Render.FX
 
             AimImage = NormalAim.GetComponent<Image>();
 
-            DamageAim1 = Loader.UIUtility.FindImage("DamageAim1");
-            DamageAim2 = Loader.UIUtility.FindImage("DamageAim2");
-            DamageAim3 = Loader.UIUtility.FindImage("DamageAim3");
-            DamageAim4 = Loader.UIUtility.FindImage("DamageAim4");
+            DamageAim1 = SSJJ.Utility.UIUtility.FindImage("DamageAim1");
+            DamageAim2 = SSJJ.Utility.UIUtility.FindImage("DamageAim2");
+            DamageAim3 = SSJJ.Utility.UIUtility.FindImage("DamageAim3");
+            DamageAim4 = SSJJ.Utility.UIUtility.FindImage("DamageAim4");
 
             NormalBig = Loader.AssetManager.GetSprite("FX/fx_asset", "aim_normal_big", "aim");
             NormalMedium = Loader.AssetManager.GetSprite("FX/fx_asset", "aim_normal_medium", "aim");

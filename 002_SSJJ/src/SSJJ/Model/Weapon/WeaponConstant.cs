@@ -16,7 +16,7 @@ namespace SSJJ.Model.Weapon
 	/// only falls back to the hard-coded switches when no row exists. Fixing the data therefore
 	/// means editing the template table, not only this class.
 	/// </summary>
-	public class WeaponConstant
+	public partial class WeaponConstant
 	{
 		public const string C4 = "c4";
 

@@ -83,7 +83,7 @@ namespace SSJJ.Model.Weapon
 
                     // This value is not read again.
                     float time = player.ClientTime - NextAttackTimer;
-                    AnimationManager.Instance.PlayMyAnimation(player, 15,useTimer:true);
+                    AnimationManager.Instance.PlayMyAnimation(player, 15,true);
                     float curTime = AnimationManager.Instance.GetViewAnimDuration(player, 15);
                     // After release, the next attack waits for animation 15 to end.
                     NextAttackTimer = player.ClientTime + curTime;

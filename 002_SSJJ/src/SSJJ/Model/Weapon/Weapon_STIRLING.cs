@@ -63,11 +63,11 @@ namespace SSJJ.Model.Weapon
             // After the fourth shot in a burst, sustained-fire animation 32 replaces 15.
             if (ShotsFired > 3)
             {
-                AnimationManager.Instance.PlayMyAnimation(player, 32,useTimer:true);
+                AnimationManager.Instance.PlayMyAnimation(player, 32,true);
             }
             else
             {
-                AnimationManager.Instance.PlayMyAnimation(player, 15,useTimer:true);
+                AnimationManager.Instance.PlayMyAnimation(player, 15,true);
             }
             AnimationManager.Instance.PlayTorsoAnimation(player, 15);
         }

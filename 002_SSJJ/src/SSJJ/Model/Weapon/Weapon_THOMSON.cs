@@ -54,11 +54,11 @@ namespace SSJJ.Model.Weapon
         {
             if (ShotsFired > 3)
             {
-                AnimationManager.Instance.PlayMyAnimation(player, 32,useTimer:true);
+                AnimationManager.Instance.PlayMyAnimation(player, 32,true);
             }
             else
             {
-                AnimationManager.Instance.PlayMyAnimation(player, 15,useTimer:true);
+                AnimationManager.Instance.PlayMyAnimation(player, 15,true);
             }
             AnimationManager.Instance.PlayTorsoAnimation(player, 15);
         }

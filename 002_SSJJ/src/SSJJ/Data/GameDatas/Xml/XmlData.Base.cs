@@ -6,6 +6,9 @@ namespace SSJJ.Data.GameDatas.Xml
     /// </summary>
     public abstract class XmlData
     {
+        /// <summary>The row's key in the table (1, 2, 3… in file order).</summary>
+        public int id;
+
         private static readonly XmlDataController controller = new XmlDataController();
 
         protected static System.Collections.Generic.Dictionary<int, T> GetDataMap<T>()

@@ -1,0 +1,31 @@
+using SSJJ.Battle;
+using SSJJ.Data;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests.Battle
+{
+    /// <summary>
+    /// Battle messages as the server's enums (SSJJ.Data3) name them, handled by the battle UIs.
+    /// </summary>
+    public class BattleMessageUITests
+    {
+        [Fact]
+        public void PhaseStartOfGroupKingOfGunShowsTheFinishedPhasesScores()
+        {
+            var ui = new GameObject("GroupGunkingUI").AddComponent<GroupGunkingUI>();
+            ui.GroupKingOfGunMessage(new GroupKingOfGunMessageData
+            {
+                Type = GroupKingOfGunMessageType.PHASESTART, Lv = 2, WinTeam = 1, Team1KillNum = 5, Team2KillNum = 3
+            });
+
+            Assert.True(GameObject.Find("ScoreMessagePanel").activeSelf);
+            // The left side is team 2, the right side team 1; stage 1's points (scoresArray[1]) are shown.
+            Assert.Equal("3", GameObject.Find("leftScore").GetComponent<Text>().text);
+            Assert.Equal("5", GameObject.Find("rightScore").GetComponent<Text>().text);
+            Assert.Equal("2", GameObject.Find("Score").GetComponent<Text>().text);
+            Assert.Equal(2, SSJJ.Manager.BattleGameManager.Instance.GroupGunkingCurrentLv);
+        }
+    }
+}
