@@ -11,7 +11,7 @@ using System.Threading;
 
 namespace GameServer
 {
-    public class BattleServer : GameServerTcp
+    public partial class BattleServer : GameServerTcp
     {
         // Message ids (the client's ServerTcpMethod / ClientTcpMethod / ClientUdpMethod).
         public const int TestLogin = 0;
@@ -69,6 +69,7 @@ namespace GameServer
                     // CallBackLoginData { res = true }
                     Send(stream, CallbackLogin, Field(1, 1));
                 }
+                OnBattleMessage(stream, id, content);
             }
         }
 

@@ -46,7 +46,7 @@ namespace GameServer
         public long boom3;
     }
 
-    public class LobbyServer : GameServerTcp
+    public partial class LobbyServer : GameServerTcp
     {
         const string PolicyRequest = "<policy-file-request/>";
         const string PolicyAnswer = "<?xml version='1.0'?><cross-domain-policy><allow-access-from domain=\"*\" to-ports=\"*\" /></cross-domain-policy>";
@@ -163,6 +163,7 @@ namespace GameServer
                     break;
                 default:
                     // heartBeat, setDeviceLevel and the lobby's many other calls get no answer here.
+                    HandleScreens(session, function, args);
                     break;
             }
         }

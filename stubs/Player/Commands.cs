@@ -1,6 +1,7 @@
 // Stand-in for the player's input (touches and typing): lines on standard input, one command a frame.
 //   click NAME        a pointer click on the active object NAME (or path A/B): down, up, click handlers,
 //                     which is how a Button's onClick and a Toggle fire
+//   touch             one finger touches the screen in the next frame (Input.touchCount)
 //   type NAME TEXT    sets an InputField's text (onValueChanged) and ends the edit (onEndEdit)
 //   show              prints the active objects, with their texts, buttons, toggles and input fields
 //   wait SECONDS      runs frames for that long before the next command
@@ -53,6 +54,7 @@ namespace Player
                 switch (parts[0].ToLowerInvariant())
                 {
                     case "click": Click(arg); break;
+                    case "touch": Input.TouchFrame = Time.frameCount + 1; break;
                     case "type":
                         var p = arg.Split(new[] { ' ' }, 2);
                         Type(p[0], p.Length > 1 ? p[1] : "");

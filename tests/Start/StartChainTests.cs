@@ -47,13 +47,15 @@ namespace Tests.Start
         }
 
         [Fact]
-        public void ServerDown_ShowsTheError_AndStaysInStart()
+        public void ServerDown_ShowsTheError_AndATouchRetries()
         {
             using (var run = new PlayerRun())
             {
                 run.PlayerPrefs("{\"PlayCG\":1}");
-                var log = run.Run(line => line == "check update complete" ? "show\nquit" : null, 30, "--no-server");
-                AssertInOrder(log, "[Player] scene Start", "failed : 3", "check update complete", "ErrorText text=\"连接服务器失败，请点击屏幕重试\"");
+                int checks = 0;
+                var log = run.Run(line => line == "check update complete" ? (++checks == 1 ? "show\ntouch" : "quit") : null, 40, "--no-server");
+                AssertInOrder(log, "[Player] scene Start", "failed : 3", "check update complete", "ErrorText text=\"连接服务器失败，请点击屏幕重试\"",
+                    "touched", "failed : 3", "check update complete");
                 Assert.DoesNotContain("[Player] scene Login", log);
             }
         }

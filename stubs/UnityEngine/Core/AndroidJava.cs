@@ -21,9 +21,6 @@ namespace UnityEngine
         public FieldType Get<FieldType>(string fieldName) { return Empty<FieldType>(); }
         public void Set<FieldType>(string fieldName, FieldType val) { }
         public FieldType GetStatic<FieldType>(string fieldName) { return Empty<FieldType>(); }
-        public void SetStatic<FieldType>(string fieldName, FieldType val) { }
-        public IntPtr GetRawObject() { return IntPtr.Zero; }
-        public IntPtr GetRawClass() { return IntPtr.Zero; }
         public void Dispose() { }
 
         static T Empty<T>()
@@ -54,9 +51,4 @@ namespace UnityEngine
         public AndroidJavaProxy(string javaInterface) { javaInterfaceName = javaInterface; }
     }
 
-    public sealed partial class AndroidJNI
-    {
-        public static int AttachCurrentThread() { return 0; }
-        public static int DetachCurrentThread() { return 0; }
-    }
 }

@@ -14,17 +14,6 @@ namespace UnityEngine
         PSP2 = 24, PS4 = 25, PSM = 26, XboxOne = 27, SamsungTVPlayer = 28, WiiU = 30, tvOS = 31, Switch = 32
     }
 
-    public enum SystemLanguage
-    {
-        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian,
-        Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean,
-        Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian,
-        Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown,
-        Hungarian = Hugarian
-    }
-
-    public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
-    public enum ApplicationInstallMode { Unknown = 0, Store = 1, DeveloperBuild = 2, Adhoc = 3, Enterprise = 4, Editor = 5 }
     public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
 
     public sealed partial class Application
@@ -32,8 +21,6 @@ namespace UnityEngine
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
         public static event LogCallback logMessageReceived;
         public static event LogCallback logMessageReceivedThreaded;
-        public static void RegisterLogCallback(LogCallback handler) { logMessageReceived += handler; }
-        public static void RegisterLogCallbackThreaded(LogCallback handler) { logMessageReceivedThreaded += handler; }
         [ThreadStatic] static bool inLogCallback;
         internal static void RaiseLog(string condition, string stack, LogType type)
         {
@@ -57,24 +44,12 @@ namespace UnityEngine
         public static void Quit(int exitCode) { Quit(); }
 
         public static RuntimePlatform platform { get { return RuntimePlatform.WindowsPlayer; } }
-        public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
-        public static bool isMobilePlatform { get { return false; } }
-        public static bool isConsolePlatform { get { return false; } }
-        public static bool isFocused { get { return true; } }
-        public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
         public static string version { get; set; } = "1.0.0";
         public static string bundleIdentifier { get { return identifier; } }
         public static string identifier { get; set; } = "com.ssjj.client";
         public static string productName { get { return "SSJJ"; } }
-        public static string companyName { get { return "SSJJ"; } }
-        public static string unityVersion { get { return "5.6.0f3"; } }
-        public static string cloudProjectId { get { return ""; } }
-        public static SystemLanguage systemLanguage { get { return SystemLanguage.ChineseSimplified; } }
-        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
-        public static ApplicationInstallMode installMode { get { return ApplicationInstallMode.Store; } }
-        public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.Normal;
 
         // ---- paths ----
         static string rootPath, persistentPath;
@@ -112,28 +87,18 @@ namespace UnityEngine
                 return persistentPath = p.Replace('\\', '/');
             }
         }
-        public static string temporaryCachePath
-        {
-            get { var p = Path.Combine(persistentDataPath, "cache"); Directory.CreateDirectory(p); return p.Replace('\\', '/'); }
-        }
 
         // ---- levels (the old names of SceneManager's calls) ----
         public static int loadedLevel { get { return SceneManagement.SceneManager.GetActiveScene().buildIndex; } }
         public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
-        public static int levelCount { get { return SceneManagement.SceneManager.sceneCountInBuildSettings; } }
-        public static bool isLoadingLevel { get { return SceneManagement.SceneManager.IsLoading; } }
         public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
         public static void LoadLevel(int index) { SceneManagement.SceneManager.LoadScene(index); }
-        public static void LoadLevelAdditive(string name) { SceneManagement.SceneManager.LoadScene(name, SceneManagement.LoadSceneMode.Additive); }
         public static AsyncOperation LoadLevelAsync(string name) { return SceneManagement.SceneManager.LoadSceneAsync(name); }
         public static AsyncOperation LoadLevelAsync(int index) { return SceneManagement.SceneManager.LoadSceneAsync(index); }
         public static AsyncOperation LoadLevelAdditiveAsync(string name) { return SceneManagement.SceneManager.LoadSceneAsync(name, SceneManagement.LoadSceneMode.Additive); }
-        public static bool UnloadLevel(string name) { return SceneManagement.SceneManager.UnloadScene(name); }
 
         public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
         public static void CaptureScreenshot(string filename) { }
         public static void CaptureScreenshot(string filename, int superSize) { }
-        public static bool CanStreamedLevelBeLoaded(string levelName) { return true; }
-        public static void ExternalCall(string functionName, params object[] args) { }
     }
 }

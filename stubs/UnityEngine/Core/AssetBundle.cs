@@ -60,11 +60,8 @@ namespace UnityEngine
         public static AssetBundle LoadFromMemory(byte[] binary, uint crc) { return LoadFromMemory(binary); }
         public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) { return new AssetBundleCreateRequest(LoadFromMemory(binary)); }
         public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary, uint crc) { return LoadFromMemoryAsync(binary); }
-        public static AssetBundle CreateFromMemoryImmediate(byte[] binary) { return LoadFromMemory(binary); }
-        public static AssetBundle CreateFromFile(string path) { return LoadFromFile(path); }
 
         public Object mainAsset { get { return null; } }
-        public bool isStreamedSceneAssetBundle { get { return false; } }
 
         string FindFile(string assetName)
         {
@@ -91,7 +88,6 @@ namespace UnityEngine
                     if (Path.GetFileName(f) != ".gitkeep") l.Add(Path.GetRelativePath(folder, f).Replace('\\', '/').ToLowerInvariant());
             return l.ToArray();
         }
-        public string[] GetAllScenePaths() { return new string[0]; }
 
         public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
         public T LoadAsset<T>(string name) where T : Object { return LoadAsset(name, typeof(T)) as T; }
@@ -139,7 +135,6 @@ namespace UnityEngine
                 foreach (var o in loaded.Values) if (o is GameObject) { } else o.destroyed = true;
             loaded.Clear();
         }
-        public static void UnloadAllAssetBundles(bool unloadAllObjects) { }
     }
 
     public partial class AssetBundleCreateRequest : AsyncOperation

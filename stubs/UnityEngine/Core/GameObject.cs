@@ -64,7 +64,6 @@ namespace UnityEngine
         }
 
         internal static List<GameObject> SceneObjects() { return new List<GameObject>(sceneObjects); }
-        internal static void ForgetSceneObject(GameObject go) { sceneObjects.Remove(go); }
 
         public GameObject gameObject { get { return this; } }
         public Transform transform { get { return transformComponent; } }
@@ -291,12 +290,6 @@ namespace UnityEngine
             var made = CreateStandIn(tag, null);
             made.tag = tag;
             return made;
-        }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            var l = new List<GameObject>();
-            foreach (var go in sceneObjects) if (go.tagValue == tag && go.activeInHierarchy) l.Add(go);
-            return l.ToArray();
         }
         public static GameObject CreatePrimitive(PrimitiveType type)
         {

@@ -14,10 +14,5 @@ namespace UnityEngine
             Debug.Log("Handheld.PlayFullScreenMovie " + path + " (no movie player: ends at once)");
             return true;
         }
-        public static void Vibrate() { }
-        public static void SetActivityIndicatorStyle(int style) { }
-        public static void StartActivityIndicator() { }
-        public static void StopActivityIndicator() { }
-        public static bool use32BitDisplayBuffer { get; set; }
     }
 }

@@ -24,11 +24,6 @@ namespace UnityEngine
                 return o;
             }
         }
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            if (string.IsNullOrEmpty(json) || objectToOverwrite == null) return;
-            using (var doc = JsonDocument.Parse(json)) Fill(objectToOverwrite, doc.RootElement);
-        }
         public static string ToJson(object obj) { return ToJson(obj, false); }
         public static string ToJson(object obj, bool prettyPrint)
         {

@@ -8,10 +8,9 @@ namespace UnityEngine
 {
     public partial class MonoBehaviour : Behaviour
     {
-        internal bool awoken, started, enableDelivered, startScheduled;
+        internal bool awoken, started, enableDelivered;
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 
-        public bool useGUILayout { get; set; } = true;
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -33,7 +32,6 @@ namespace UnityEngine
             if (gameObjectRef == null || !gameObjectRef.activeInHierarchy) { Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!"); return null; }
             return EngineLoop.StartCoroutine(this, e, methodName);
         }
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 
         public void StopCoroutine(IEnumerator routine)
         {

@@ -67,7 +67,6 @@ namespace UnityEngine
             }
         }
         public static bool HasKey(string key) { lock (gate) return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { lock (gate) { Values.Remove(key); Save(); } }
         public static void DeleteAll() { lock (gate) { Values.Clear(); Save(); } }
         public static void Save()
         {

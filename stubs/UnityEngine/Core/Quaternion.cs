@@ -64,13 +64,6 @@ namespace UnityEngine
             float h = angle * Mathf.Deg2Rad * 0.5f, s = (float)Math.Sin(h);
             return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(h));
         }
-        public void ToAngleAxis(out float angle, out Vector3 axis)
-        {
-            var q = Normalize(this);
-            angle = 2f * (float)Math.Acos(Mathf.Clamp(q.w, -1f, 1f)) * Mathf.Rad2Deg;
-            float s = (float)Math.Sqrt(Math.Max(0f, 1f - q.w * q.w));
-            axis = s > 0.0001f ? new Vector3(q.x / s, q.y / s, q.z / s) : Vector3.right;
-        }
         public static Quaternion Euler(float x, float y, float z)
         {
             // Unity applies Z, then X, then Y: q = qy * qx * qz
@@ -101,7 +94,6 @@ namespace UnityEngine
             set { this = Euler(value); }
         }
         static float Wrap(float a) { a %= 360f; if (a < 0f) a += 360f; return a; }
-        public void SetEulerAngles(Vector3 euler) { this = Euler(euler); }
 
         public static Quaternion FromToRotation(Vector3 fromDirection, Vector3 toDirection)
         {
@@ -117,7 +109,6 @@ namespace UnityEngine
             var c = Vector3.Cross(a, b);
             return Normalize(new Quaternion(c.x, c.y, c.z, 1f + d));
         }
-        public void SetFromToRotation(Vector3 fromDirection, Vector3 toDirection) { this = FromToRotation(fromDirection, toDirection); }
         public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
         public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
         {

@@ -15,13 +15,6 @@ namespace UnityEngine
         {
             get { while (true) { var v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f)); if (v.sqrMagnitude <= 1f) return v; } }
         }
-        public static Vector2 insideUnitCircle
-        {
-            get { while (true) { var v = new Vector2(Range(-1f, 1f), Range(-1f, 1f)); if (v.sqrMagnitude <= 1f) return v; } }
-        }
-        public static Vector3 onUnitSphere { get { var v = insideUnitSphere; return v.sqrMagnitude > 0 ? v.normalized : Vector3.up; } }
         public static Quaternion rotation { get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); } }
-        public static Quaternion rotationUniform { get { return rotation; } }
-        public static Color ColorHSV() { return Color.HSVToRGB(value, value, value); }
     }
 }

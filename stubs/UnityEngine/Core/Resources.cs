@@ -53,7 +53,6 @@ namespace UnityEngine
         public static Object[] LoadAll(string path) { return new Object[0]; }
         public static T[] LoadAll<T>(string path) where T : Object { return new T[0]; }
         public static Object[] LoadAll(string path, Type systemTypeInstance) { return new Object[0]; }
-        public static T GetBuiltinResource<T>(string path) where T : Object { return (T)Object.CreatePlaceholder(typeof(T), path); }
         public static void UnloadAsset(Object assetToUnload) { }
         public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }
         public static Object[] FindObjectsOfTypeAll(Type type) { return Object.FindObjectsOfType(type); }

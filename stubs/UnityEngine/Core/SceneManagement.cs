@@ -18,7 +18,6 @@ namespace UnityEngine.SceneManagement
         public int buildIndex { get { return SceneManager.BuildIndexOf(name); } }
         public bool isLoaded { get { return SceneManager.IsLoaded(handleValue); } }
         public bool IsValid() { return handleValue != 0; }
-        public int rootCount { get { return GetRootGameObjects().Length; } }
         public GameObject[] GetRootGameObjects()
         {
             var l = new List<GameObject>();
@@ -43,7 +42,6 @@ namespace UnityEngine.SceneManagement
 
         internal static string NameOf(int handle) { return loaded.TryGetValue(handle, out var n) ? n : ""; }
         internal static bool IsLoaded(int handle) { return loaded.ContainsKey(handle); }
-        internal static bool IsLoading { get { return pending.Count > 0; } }
         /// <summary>Build index of a scene: the host's table (EngineLoop.SceneNames), else the order of first load.</summary>
         internal static int BuildIndexOf(string name)
         {
@@ -59,17 +57,9 @@ namespace UnityEngine.SceneManagement
             index -= EngineLoop.SceneNames.Count;
             return index >= 0 && index < buildOrder.Count ? buildOrder[index] : index.ToString();
         }
-        internal static int RootIndex(GameObject go)
-        {
-            int i = 0;
-            foreach (var g in GameObject.SceneObjects()) if (g.transform.parentRaw == null) { if (g == go) return i; i++; }
-            return -1;
-        }
 
         public static int sceneCount { get { return loaded.Count; } }
-        public static int sceneCountInBuildSettings { get { return Math.Max(EngineLoop.SceneNames.Count, 1); } }
         public static Scene GetActiveScene() { return new Scene(activeHandle); }
-        public static bool SetActiveScene(Scene scene) { if (!scene.isLoaded) return false; activeHandle = scene.handle; return true; }
         public static Scene GetSceneByName(string name)
         {
             foreach (var kv in loaded) if (kv.Value == name) return new Scene(kv.Key);
@@ -147,7 +137,6 @@ namespace UnityEngine.SceneManagement
                 loaded[handle] = name;
                 foreach (var go in GameObject.SceneObjects()) go.sceneHandle = handle;
                 activeHandle = handle;
-                Time.LevelLoaded();
                 Build(name, mode);
             }
             else

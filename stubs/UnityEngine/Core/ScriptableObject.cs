@@ -27,6 +27,5 @@ namespace UnityEngine
             }
             return o;
         }
-        public void SetDirty() { }
     }
 }

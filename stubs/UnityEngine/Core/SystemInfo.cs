@@ -3,12 +3,9 @@ using System;
 
 namespace UnityEngine
 {
-    public enum DeviceType { Unknown = 0, Handheld = 1, Console = 2, Desktop = 3 }
-    public enum OperatingSystemFamily { Other = 0, MacOSX = 1, Windows = 2, Linux = 3 }
 
     public sealed partial class SystemInfo
     {
-        public const string unsupportedIdentifier = "n/a";
         static string uid;
         public static string deviceUniqueIdentifier
         {
@@ -24,9 +21,6 @@ namespace UnityEngine
         }
         public static string deviceModel { get { return "PC"; } }
         public static string deviceName { get { return Environment.MachineName; } }
-        public static DeviceType deviceType { get { return DeviceType.Desktop; } }
-        public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
-        public static OperatingSystemFamily operatingSystemFamily { get { return OperatingSystemFamily.Windows; } }
         public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
         public static int processorCount { get { return Environment.ProcessorCount; } }
         public static int processorFrequency { get { return 2400; } }
@@ -40,17 +34,8 @@ namespace UnityEngine
         public static int graphicsMemorySize { get { return 2048; } }
         public static bool graphicsMultiThreaded { get { return true; } }
         public static int graphicsShaderLevel { get { return 50; } }
-        public static int maxTextureSize { get { return 8192; } }
         public static bool supportsGyroscope { get { return false; } }
-        public static bool supportsAccelerometer { get { return false; } }
-        public static bool supportsVibration { get { return false; } }
-        public static bool supportsLocationService { get { return false; } }
         public static bool supportsImageEffects { get { return true; } }
-        public static bool supportsRenderTextures { get { return true; } }
-        public static bool supportsShadows { get { return true; } }
-        public static bool supportsInstancing { get { return true; } }
-        public static int supportedRenderTargetCount { get { return 8; } }
-        public static float batteryLevel { get { return -1f; } }
     }
 }
 

@@ -6,7 +6,7 @@ namespace UnityEngine
     public sealed partial class Time
     {
         static readonly Stopwatch clock = Stopwatch.StartNew();
-        static float timeValue, deltaValue, unscaledDelta, unscaledTimeValue, levelLoadTime, fixedTimeValue;
+        static float timeValue, deltaValue, fixedTimeValue;
         static int frames;
         static float scale = 1f;
 
@@ -15,28 +15,20 @@ namespace UnityEngine
             if (realDelta > maximumDeltaTime) realDelta = maximumDeltaTime;
             if (realDelta < 0) realDelta = 0;
             frames++;
-            unscaledDelta = realDelta;
-            unscaledTimeValue += realDelta;
             deltaValue = realDelta * scale;
             timeValue += deltaValue;
             fixedTimeValue = timeValue;
             smoothDeltaTime = smoothDeltaTime * 0.8f + deltaValue * 0.2f;
         }
-        internal static void LevelLoaded() { levelLoadTime = timeValue; }
 
         public static float time { get { return timeValue; } }
         public static float deltaTime { get { return deltaValue; } }
-        public static float unscaledDeltaTime { get { return unscaledDelta; } }
-        public static float unscaledTime { get { return unscaledTimeValue; } }
         public static float smoothDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
         public static int frameCount { get { return frames; } }
-        public static int renderedFrameCount { get { return frames; } }
         public static float timeScale { get { return scale; } set { scale = value < 0 ? 0 : value; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float fixedTime { get { return fixedTimeValue; } }
         public static float maximumDeltaTime { get; set; } = 0.3333333f;
-        public static float timeSinceLevelLoad { get { return timeValue - levelLoadTime; } }
-        public static int captureFramerate { get; set; }
     }
 }

@@ -95,9 +95,7 @@ namespace UnityEngine
             return t;
         }
         public Transform FindChild(string n) { return Find(n); }
-        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentRef) if (t == p) return true; return false; }
         public void DetachChildren() { foreach (var c in Children()) c.SetParent(null, true); }
-        public int GetSiblingIndex() { return parentRef != null ? parentRef.children.IndexOf(this) : SceneManagement.SceneManager.RootIndex(gameObject); }
         public void SetSiblingIndex(int index)
         {
             if (parentRef == null) return;
@@ -143,7 +141,6 @@ namespace UnityEngine
         public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
         public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
 
-        public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
         public Vector3 TransformPoint(Vector3 p) { return localToWorldMatrix.MultiplyPoint3x4(p); }
         public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
         public Vector3 InverseTransformPoint(Vector3 p) { return worldToLocalMatrix.MultiplyPoint3x4(p); }
@@ -152,8 +149,6 @@ namespace UnityEngine
         public Vector3 TransformDirection(float x, float y, float z) { return TransformDirection(new Vector3(x, y, z)); }
         public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
         public Vector3 InverseTransformDirection(float x, float y, float z) { return InverseTransformDirection(new Vector3(x, y, z)); }
-        public Vector3 TransformVector(Vector3 v) { return localToWorldMatrix.MultiplyVector(v); }
-        public Vector3 InverseTransformVector(Vector3 v) { return worldToLocalMatrix.MultiplyVector(v); }
 
         public void Translate(Vector3 t) { Translate(t, Space.Self); }
         public void Translate(Vector3 t, Space relativeTo) { position += relativeTo == Space.World ? t : TransformDirection(t); }
@@ -195,7 +190,6 @@ namespace UnityEngine
     public partial class RectTransform : Transform
     {
         public enum Axis { Horizontal = 0, Vertical = 1 }
-        public enum Edge { Left = 0, Right = 1, Top = 2, Bottom = 3 }
 
         Vector2 anchorMinV = new Vector2(0.5f, 0.5f), anchorMaxV = new Vector2(0.5f, 0.5f), pivotV = new Vector2(0.5f, 0.5f);
         Vector2 sizeDeltaV = new Vector2(100f, 100f);
@@ -238,40 +232,5 @@ namespace UnityEngine
             get { var s = Size(); return anchoredPosition + new Vector2(s.x * (1 - pivotV.x), s.y * (1 - pivotV.y)); }
             set { var d = value - offsetMax; sizeDeltaV += d; anchoredPosition += new Vector2(d.x * pivotV.x, d.y * pivotV.y); }
         }
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            var ps = ParentSize();
-            int i = (int)axis;
-            var sd = sizeDeltaV;
-            sd[i] = size - ps[i] * (anchorMaxV[i] - anchorMinV[i]);
-            sizeDeltaV = sd;
-        }
-        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-        {
-            int axis = (edge == Edge.Top || edge == Edge.Bottom) ? 1 : 0;
-            bool end = edge == Edge.Top || edge == Edge.Right;
-            var amin = anchorMinV; var amax = anchorMaxV;
-            amin[axis] = end ? 1 : 0; amax[axis] = amin[axis];
-            anchorMinV = amin; anchorMaxV = amax;
-            var sd = sizeDeltaV; sd[axis] = size; sizeDeltaV = sd;
-            var ap = anchoredPosition;
-            ap[axis] = end ? -inset - size * (1 - pivotV[axis]) : inset + size * pivotV[axis];
-            anchoredPosition = ap;
-        }
-        public void GetLocalCorners(Vector3[] fourCornersArray)
-        {
-            var r = rect;
-            fourCornersArray[0] = new Vector3(r.xMin, r.yMin, 0);
-            fourCornersArray[1] = new Vector3(r.xMin, r.yMax, 0);
-            fourCornersArray[2] = new Vector3(r.xMax, r.yMax, 0);
-            fourCornersArray[3] = new Vector3(r.xMax, r.yMin, 0);
-        }
-        public void GetWorldCorners(Vector3[] fourCornersArray)
-        {
-            GetLocalCorners(fourCornersArray);
-            var m = localToWorldMatrix;
-            for (int i = 0; i < 4; i++) fourCornersArray[i] = m.MultiplyPoint3x4(fourCornersArray[i]);
-        }
-        public void ForceUpdateRectTransforms() { }
     }
 }

@@ -14,10 +14,8 @@ namespace UnityEngine
                 return t;
             }
         }
-        public void LoadImageIntoTexture(Texture2D tex) { }
         public AudioClip GetAudioClip() { return (AudioClip)Object.CreatePlaceholder(typeof(AudioClip), Path.GetFileNameWithoutExtension(urlValue ?? "")); }
         public AudioClip GetAudioClip(bool threeD) { return GetAudioClip(); }
         public AudioClip GetAudioClip(bool threeD, bool stream) { return GetAudioClip(); }
-        public AudioClip audioClip { get { return GetAudioClip(); } }
     }
 }

@@ -83,8 +83,6 @@ namespace UnityEngine
         public override bool keepWaiting { get { return !done; } }
         public bool isDone { get { return done; } }
         public float progress { get { return done ? 1f : 0.5f; } }
-        public float uploadProgress { get { return done ? 1f : 0.5f; } }
-        public int bytesDownloaded { get { return done && data != null ? data.Length : 0; } }
         public string url { get { return urlValue; } }
         public string error { get { return done ? errorText : null; } }
         public byte[] bytes { get { return done ? (data ?? new byte[0]) : new byte[0]; } }

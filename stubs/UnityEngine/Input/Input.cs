@@ -44,7 +44,9 @@ namespace UnityEngine
         public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.Unknown; } }
         public static Vector3 mousePosition { get { return Vector3.zero; } }
         public static bool anyKey { get { return false; } }
-        public static int touchCount { get { return 0; } }
+        // The frame in which one finger touches the screen: set by the host (the Player's `touch` command).
+        public static int TouchFrame = -1;
+        public static int touchCount { get { return Time.frameCount == TouchFrame ? 1 : 0; } }
         public static Touch[] touches { get { return new Touch[0]; } }
         public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
         public static float GetAxis(string axisName) { return 0f; }

@@ -90,7 +90,6 @@ namespace UnityEngine
     {
         Material() { }
         public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source) { if (source != null) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; } }
         public Shader shader { get; set; }
         public Color color { get; set; } = Color.white;
         public Texture mainTexture { get; set; }
@@ -116,7 +115,7 @@ namespace UnityEngine
         public virtual int height { get; set; }
     }
 
-    public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7 }
+    public enum TextureFormat { RGB24 = 3 }
 
     public partial class Texture2D : Texture
     {
@@ -150,7 +149,7 @@ namespace UnityEngine
         public int cullingMask { get; set; } = -1;
     }
 
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera }
 
     public partial class Canvas : Behaviour
     {

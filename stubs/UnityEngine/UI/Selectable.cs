@@ -8,7 +8,7 @@ namespace UnityEngine.UI
 {
     public partial class Selectable : UIBehaviour
     {
-        public enum Transition { None, ColorTint, SpriteSwap, Animation }
+        public enum Transition { None, ColorTint }
         public bool interactable { get; set; } = true;
         public Graphic targetGraphic { get; set; }
         public Transition transition { get; set; } = Transition.ColorTint;
@@ -75,7 +75,7 @@ namespace UnityEngine.UI
     {
         [Serializable]
         public partial class SliderEvent : UnityEvent<float> { }
-        public enum Direction { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
+        public enum Direction { LeftToRight }
         public SliderEvent onValueChanged = new SliderEvent();
         public Direction direction { get; set; }
         public RectTransform fillRect { get; set; }
@@ -97,7 +97,7 @@ namespace UnityEngine.UI
 
     public partial class InputField : Selectable
     {
-        public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
+        public enum ContentType { Standard = 0, Password = 7 }
         [Serializable]
         public partial class SubmitEvent : UnityEvent<string> { }
         [Serializable]
@@ -127,22 +127,10 @@ namespace UnityEngine.UI
     public partial class Dropdown : Selectable
     {
         [Serializable]
-        public partial class OptionData
-        {
-            public OptionData() { }
-            public OptionData(string text) { this.text = text; }
-            public OptionData(Sprite image) { this.image = image; }
-            public OptionData(string text, Sprite image) { this.text = text; this.image = image; }
-            public string text { get; set; }
-            public Sprite image { get; set; }
-        }
-        [Serializable]
         public partial class DropdownEvent : UnityEvent<int> { }
 
         public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
-        List<OptionData> m_Options = new List<OptionData>();
-        public List<OptionData> options { get { return m_Options; } set { m_Options = value; } }
-        public Text itemText { get; set; }
+        readonly List<string> options = new List<string>();
 
         int m_Value;
         public int value
@@ -158,8 +146,6 @@ namespace UnityEngine.UI
         }
 
         public void ClearOptions() { options.Clear(); m_Value = 0; }
-        public void AddOptions(List<OptionData> options) { this.options.AddRange(options); }
-        public void AddOptions(List<string> options) { foreach (var s in options) this.options.Add(new OptionData(s)); }
-        public void AddOptions(List<Sprite> options) { foreach (var s in options) this.options.Add(new OptionData(s)); }
+        public void AddOptions(List<string> options) { this.options.AddRange(options); }
     }
 }

@@ -721,6 +721,8 @@ namespace SSJJ.Loading {
         }
 
         public IEnumerator Loading() {
+            // The target's bundles (LoadingManager.Set) first: the preloads and LoadMap below read them.
+            foreach (var bundle in LoadingManager.BundleList) yield return StartCoroutine(AssetManager.LoadBundle(bundle));
             if (LoadingManager.SceneName == "BlastBattlefield") {
                 bundleIndex = 0;
                 // Builds ten pooled "blast" bodies.
@@ -780,6 +782,9 @@ namespace SSJJ.Loading {
             UpdateProgressBar();
 
             yield return StartCoroutine(PreloadAssetLobby());
+            // Then the target scene itself, added to this one; its completion hides the loading view.
+            yield return SceneManager.GotoSceneAdditiveAsync(LoadingManager.SceneName, this, LoadingManager.SceneName == "NewBieScen2"
+                ? goToNewBieSceneAdditiveCompleted : (SceneManager.UnityActionIEnumerator) goToSceneAdditiveCompleted, OnLoadSceneProgress);
         }
 
         public IEnumerator goToSceneAdditiveCompleted() {

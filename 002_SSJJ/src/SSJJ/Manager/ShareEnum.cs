@@ -4,8 +4,6 @@ namespace ShareEnum
     public static class NEWDEVICELEVEL
     {
         public const int LOW = 1;
-        public const int MIDDLE = 2;
-        public const int HIGH = 3;
     }
 
     /// <summary>How a battle ends (RoomData.WinCondition): 1 at a score, 2 at a kill count.</summary>

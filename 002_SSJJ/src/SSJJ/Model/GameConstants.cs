@@ -70,7 +70,6 @@ namespace SSJJ.Model
     /// </summary>
     public static class EN_ANIM_IDX
     {
-        public const int EN_ANIM_IDX_IDLE = 0;
         public const int EN_ANIM_IDX_SHOOT_WIN = 1;
         public const int EN_ANIM_IDX_SHOOT_WIN2 = 2;
         public const int EN_ANIM_IDX_RELOAD1 = 3;

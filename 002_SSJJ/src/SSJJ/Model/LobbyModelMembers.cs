@@ -6,8 +6,6 @@ namespace SSJJ.Model
         public static class SpriteType
         {
             public const int tplshop_weapon = 1;
-            public const int tplshop_avatar = 2;
-            public const int tplshop_stuff = 3;
         }
 
         /// <summary>

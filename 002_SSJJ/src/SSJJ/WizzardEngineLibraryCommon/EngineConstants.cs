@@ -6,7 +6,6 @@ namespace SSJJ.WizzardEngineLibraryCommon
     /// </summary>
     public static class DynamicEntityHandleType
     {
-        public const int ADD = EngineConstant.EOP_ADD;
         public const int REMOVE = EngineConstant.EOP_REMOVE;
         public const int UPDATE = EngineConstant.EOP_UPDATE;
     }

@@ -207,7 +207,7 @@ namespace SSJJ.Data
                         break;
 
                     case QUASATOR.Data.BioMessageType.CHANGFAILED:
-                        // 0x10 is 16, which follows ConfirmBuySoulWithCouponNum at 15.
+                        // 0x10 is 16, which follows KILLBIO at 15.
                         ProtoWriter.WriteInt32(0x10, dest);
                         break;
 

@@ -121,11 +121,11 @@ namespace SSJJ.Model.Entity.Client
         {
             switch (eType)
             {
-                case ClientEntityType.ET_PLAYER: 
+                case EntityType.PLAYER_ENTITY: 
                     return new ClientPlayerEntity();
                 case ClientEntityType.ET_PART_PLAYER: 
                     return new ClientPlayerPartEntity();
-                case ClientEntityType.ET_SCENE_WEAPON: 
+                case EntityType.SCENE_WEAPON_ENTITY: 
                     return new ClientSceneWeaponEntity();
                 default: 
                     return null;

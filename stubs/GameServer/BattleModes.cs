@@ -1,0 +1,243 @@
+// Stand-in for the game's battle server, its room and mode half: after the login it tells the client
+// the room (RoomData: race type, scene, section time), the game's bundles (OnGameinitData) and the
+// server setup (GameServerSetupData); when the client reports its loading done (LoadingSuccess) it
+// starts the section (TimeData) and sends the mode's own message, as the mode's UI waits for it.
+// The race type is the room's (GAMESERVER_RACE_TYPE, default 12: team death match).
+// The data classes are the client's (SSJJ.Data in SSJJ.Data3) and are written with the client's own
+// serializer (SSJJ.Data.ProtobufSerializer in SSJJ.Serializer3), both taken from the loaded assemblies.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Sockets;
+using System.Reflection;
+
+namespace GameServer
+{
+    public partial class BattleServer
+    {
+        // Client message ids (ServerTcpMethod / ClientTcpMethod).
+        public const int LoadingSuccess = 3;
+        public const int OnGameInit = 3;
+        public const int RoomDataId = 12;
+        public const int StartNewSection = 13;
+        public const int GameServerSetup = 44;
+
+        public static int RaceType = Env("GAMESERVER_RACE_TYPE", 12);
+        public static int SectionTime = 300000;
+
+        static int Env(string name, int fallback)
+        {
+            int v;
+            return int.TryParse(Environment.GetEnvironmentVariable(name), out v) ? v : fallback;
+        }
+
+        partial void OnBattleMessage(NetworkStream stream, int id, byte[] content);
+
+        partial void OnBattleMessage(NetworkStream stream, int id, byte[] content)
+        {
+            if (id == Login || id == TestLogin)
+            {
+                int sceneId = 0;
+                var login = Decode(id == Login ? "LoginData" : "TestLoginData", content);
+                if (login != null && id == TestLogin) sceneId = (int)Get(login, "SceneId");
+                foreach (var m in JoinMessages(RaceType, sceneId))
+                    Send(stream, m.Key, m.Value);
+            }
+            else if (id == LoadingSuccess)
+            {
+                // the snapshots (UDP, every 100 ms while the client stays) start the game; the section and the
+                // mode's message follow the first one, as the mode's UI reads the player it brings
+                var u = udp;
+                new System.Threading.Thread(() =>
+                {
+                    try
+                    {
+                        for (int seq = 0; stream.CanWrite; seq++)
+                        {
+                            var d = SnapshotDatagram(seq);
+                            u.Send(d, d.Length, new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, ClientUdpPort));
+                            System.Threading.Thread.Sleep(100);
+                            if (seq == 2)
+                                foreach (var m in StartMessages(RaceType))
+                                    Send(stream, m.Key, m.Value);
+                        }
+                    }
+                    catch (Exception) { }
+                }) { IsBackground = true, Name = "GameServer.Battle.Snapshots" }.Start();
+            }
+        }
+
+        public const int SnapshotByTcp = 2;
+        public const int UdpSnapshot = 1;
+        /// <summary>The client's own UDP port: it binds the one it names when it connects (10000).</summary>
+        public static int ClientUdpPort = 10000;
+
+        /// <summary>A snapshot datagram in the client's sliced form: length (4), method (1), sequence (4), slice count (1),
+        /// slice index (1), then the snapshot after its five leading bytes.</summary>
+        public static byte[] SnapshotDatagram(int seq)
+        {
+            var snap = Snapshot(seq);
+            var ms = new MemoryStream();
+            WriteLength(ms, 0);
+            ms.WriteByte(UdpSnapshot);
+            WriteLength(ms, seq);
+            ms.WriteByte(1);
+            ms.WriteByte(0);
+            ms.Write(new byte[5], 0, 5);
+            ms.Write(snap, 0, snap.Length);
+            var d = ms.ToArray();
+            int n = d.Length - 4;
+            d[0] = (byte)(n >> 24); d[1] = (byte)(n >> 16); d[2] = (byte)(n >> 8); d[3] = (byte)n;
+            return d;
+        }
+        public const int SelfId = 1;
+
+        /// <summary>A snapshot as the client reads it by TCP: SnapshotData and the player's own entity, each with a
+        /// 4-byte big-endian length (the entity after its type byte). The player stands at the origin with a rifle, a pistol and a knife.</summary>
+        public static byte[] Snapshot(int seq)
+        {
+            var bag = Make("PlayerBagData", "BagId", 1,
+                "FirstWeapon", Make("BaseWeaponData", "Id", 1, "WeaponName", "ak47", "Clip", 30, "CarryClip", 90),
+                "SecondaryWeapon", Make("BaseWeaponData", "Id", 2, "WeaponName", "usp45", "Clip", 12, "CarryClip", 36),
+                "MeleeWeapon", Make("BaseWeaponData", "Id", 3, "WeaponName", "dagger"));
+            var sd = Message(0, "SnapshotData", "ServerTime", (uint)(seq * 100), "Self", SelfId, "SeqId", seq, "Base", -1, "LastCmd", 0,
+                "BagList", Make("PlayerBagListData", "Bags", new[] { bag })).Value;
+            var pe = Message(0, "PlayerEntityData", "Id", SelfId, "EType", 1, "X", 0f, "Y", 0f, "Z", 0f, "PlayerName", "player",
+                "Career", "tezhongbing", "CurrentWeaponName", "ak47", "CurrentWeapon", 1, "CurrentBagId", 1, "Hp", 100, "MaxHp", 100, "Team", 1,
+                "TeamId", 1, "OnGround", true, "Fov", 75).Value;
+            var ms = new MemoryStream();
+            WriteLength(ms, sd.Length);
+            ms.Write(sd, 0, sd.Length);
+            ms.WriteByte(1);
+            WriteLength(ms, pe.Length);
+            ms.Write(pe, 0, pe.Length);
+            return ms.ToArray();
+        }
+
+        static void WriteLength(Stream s, int n)
+        {
+            s.WriteByte((byte)(n >> 24)); s.WriteByte((byte)(n >> 16)); s.WriteByte((byte)(n >> 8)); s.WriteByte((byte)n);
+        }
+
+        /// <summary>What the client needs before it loads the battle: the room, the bundles, the setup.</summary>
+        public static List<KeyValuePair<int, byte[]>> JoinMessages(int raceType, int sceneId)
+        {
+            return new List<KeyValuePair<int, byte[]>>
+            {
+                Message(RoomDataId, "RoomData", "RaceType", raceType, "SceneId", sceneId, "WinCondition", 1, "WinScore", 100,
+                    "SectionTime", SectionTime, "ReLiveTime", 3000, "PlayerNum", 1),
+                Message(OnGameInit, "OnGameinitData", "SceneId", sceneId, "PlayerList", new[] { "tezhongbing", "huiselv" },
+                    "WeaponList", new[] { "ak47", "usp45", "dagger", "grenade" }, "Team", 1),
+                Message(GameServerSetup, "GameServerSetupData", "HitPlayerInfo", true),
+            };
+        }
+
+        /// <summary>The section's start and the mode's first message, once the client has loaded.</summary>
+        public static List<KeyValuePair<int, byte[]>> StartMessages(int raceType)
+        {
+            var list = new List<KeyValuePair<int, byte[]>> { Message(StartNewSection, "TimeData", "Time", 0) };
+            var mode = ModeMessage(raceType);
+            if (mode.Value != null) list.Add(mode);
+            return list;
+        }
+
+        /// <summary>The mode's own message (by the client's Rule race types), or none.</summary>
+        public static KeyValuePair<int, byte[]> ModeMessage(int raceType)
+        {
+            switch (raceType)
+            {
+                case 2: // blast: the bomb is with a player
+                    return Message(16, "C4MessageData", "Type", Enum("C4MessageType", 0), "PlayerName", "player");
+                case 6: // bio: the infection count-down
+                    return Message(25, "BioMessageData", "Type", Enum("BioMessageType", 0), "Num", 20);
+                case 9: // gun king: the king's score
+                    return Message(45, "KingOfGunScoreData", "PlayerId", 1, "PlayerName", "player", "Lv", 1, "CurKillNum", 0, "MaxKillNum", 2);
+                case 12: // death match
+                case 13:
+                    return Message(56, "DeathMatchMessageData", "type", Enum("DeathMatchMessageType", 0), "playerName", "player", "team", 1);
+                case 14: // final bio
+                    return Message(59, "FinalBioMessageData", "Type", Enum("FinalBioMessageType", 0), "Time", 20, "Num", 1);
+                case 26: // blade stronghold
+                    return Message(87, "BladeStrongholdMessageData", "Type", 0);
+                case 29: // mech warrior: players still awaited
+                    return Message(95, "MechWarriorMessageData", "Type", Enum("MechWarriorMessageType", 8), "WaitingPlayerNum", 1, "Time", 20000);
+                case 34: // rob chicken
+                    return Message(108, "RobChickenData", "Type", Enum("RobChickenMessageType", 0), "ChickenNum", 1);
+                default:
+                    return new KeyValuePair<int, byte[]>(0, null);
+            }
+        }
+
+        // ---- the client's data classes and serializer, from the loaded assemblies ----
+
+        static Assembly FindAssembly(string name)
+        {
+            foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
+                if (a.GetName().Name == name) return a;
+            return Assembly.Load(name);
+        }
+
+        static Type DataType(string name)
+        {
+            return FindAssembly("SSJJ.Data3").GetType("SSJJ.Data." + name, true);
+        }
+
+        static object Enum(string type, int value)
+        {
+            return System.Enum.ToObject(DataType(type), value);
+        }
+
+        static object serializer;
+
+        static object Serializer
+        {
+            get
+            {
+                if (serializer == null)
+                    serializer = Activator.CreateInstance(FindAssembly("SSJJ.Serializer3").GetType("SSJJ.Data.ProtobufSerializer", true));
+                return serializer;
+            }
+        }
+
+        /// <summary>A data class with the given fields set (name, value pairs); a list field takes an array.</summary>
+        public static object Make(string type, params object[] fields)
+        {
+            var data = Activator.CreateInstance(DataType(type));
+            for (int i = 0; i + 1 < fields.Length; i += 2)
+            {
+                var p = data.GetType().GetProperty((string)fields[i]);
+                if (p == null) throw new ArgumentException(type + " has no " + fields[i]);
+                if (fields[i + 1] is Array items && p.GetValue(data) is IList list)
+                    foreach (var item in items) list.Add(item);
+                else
+                    p.SetValue(data, fields[i + 1]);
+            }
+            return data;
+        }
+
+        /// <summary>The data class written as the client reads it, with its message id.</summary>
+        public static KeyValuePair<int, byte[]> Message(int id, string type, params object[] fields)
+        {
+            var ms = new MemoryStream();
+            Serializer.GetType().GetMethod("Serialize", new[] { typeof(Stream), typeof(object) }).Invoke(Serializer, new object[] { ms, Make(type, fields) });
+            return new KeyValuePair<int, byte[]>(id, ms.ToArray());
+        }
+
+        static object Decode(string type, byte[] content)
+        {
+            try
+            {
+                var t = DataType(type);
+                var m = Serializer.GetType().GetMethod("Deserialize", new[] { typeof(Stream), typeof(object), typeof(Type) });
+                return m.Invoke(Serializer, new object[] { new MemoryStream(content ?? new byte[0]), null, t });
+            }
+            catch (Exception) { return null; }
+        }
+
+        static object Get(object data, string name)
+        {
+            return data.GetType().GetProperty(name).GetValue(data);
+        }
+    }
+}

@@ -1,0 +1,61 @@
+// Stand-in for the battle panel prefabs' own scripts (the prefabs are art and are not shipped): each panel the
+// Battle scene puts under its "UIPool" (ButtonUI, DeathMatchUI, BattleSceneUI_MechWarrior, ...) carries, in the
+// game's bundle, the game's script of the panel's name. The placeholder prefab is blank, so a panel under UIPool
+// gets that script (the Assembly-CSharp MonoBehaviour of the same class name, SSJJ.Battle first) before the next
+// frame's updates, once.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    static class BattlePanelScripts
+    {
+        static readonly Dictionary<string, Type> scripts = new Dictionary<string, Type>();
+        static readonly HashSet<GameObject> done = new HashSet<GameObject>();
+
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Init()
+        {
+            EngineLoop.BeforeUpdate += Attach;
+        }
+
+        static void Attach()
+        {
+            foreach (var pool in GameObject.SceneObjects())
+            {
+                if (pool.name != "UIPool" || pool.destroyed || pool.transform.parentRaw != null) continue;
+                foreach (Transform panel in pool.transform)
+                {
+                    var go = panel.gameObject;
+                    if (!go.standIn || done.Contains(go)) continue;
+                    done.Add(go);
+                    var type = Script(go.name);
+                    if (type == null) continue;
+                    bool has = false;
+                    foreach (var c in go.components) if (type.IsInstanceOfType(c)) has = true;
+                    if (!has) go.AddComponent(type);
+                }
+            }
+            done.RemoveWhere(g => g.destroyed);
+        }
+
+        static Type Script(string name)
+        {
+            Type found;
+            if (scripts.TryGetValue(name, out found)) return found;
+            foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (a.GetName().Name != "Assembly-CSharp") continue;
+                Type[] types;
+                try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types; }
+                foreach (var t in types)
+                    if (t != null && t.Name == name && !t.IsAbstract && typeof(MonoBehaviour).IsAssignableFrom(t)
+                        && (found == null || t.Namespace == "SSJJ.Battle"))
+                        found = t;
+            }
+            scripts[name] = found;
+            return found;
+        }
+    }
+}

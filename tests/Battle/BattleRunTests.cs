@@ -1,0 +1,93 @@
+extern alias gs;
+using System;
+using SSJJ.Battle;
+using Tests.Start;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Battle
+{
+    /// <summary>
+    /// The battle part as the program enters it: the login screen's test buttons lead through the Loading scene to
+    /// the Map scene and the newbie scene; the Map scene's local test login takes the battle server's room,
+    /// snapshots and mode message into the Battle scene. The mode UIs read the battle server's own messages.
+    /// </summary>
+    public class BattleRunTests
+    {
+        static void AssertInOrder(string log, params string[] parts)
+        {
+            int at = 0;
+            foreach (var part in parts)
+            {
+                int i = log.IndexOf(part, at, StringComparison.Ordinal);
+                Assert.True(i >= 0, "missing after position " + at + ": " + part);
+                at = i + part.Length;
+            }
+        }
+
+        static PlayerRun NewRun()
+        {
+            var run = new PlayerRun();
+            // the Map scene's local test server is 127.0.0.1:9000; lobby and room keep clear of other runs
+            run.Env["GAMESERVER_BATTLE_PORT"] = "9000";
+            run.Env["GAMESERVER_LOBBY_PORT"] = "0";
+            run.Env["GAMESERVER_ROOM_PORT"] = "0";
+            return run;
+        }
+
+        [Fact]
+        public void MapTestLogin_LoadsTheBattle_AndTheSnapshotsStartTheGame()
+        {
+            using (var run = NewRun())
+            {
+                var log = run.Run(line =>
+                {
+                    if (line.StartsWith("[Player] scene Login")) return "wait 4\nclick Server4Button";
+                    if (line.StartsWith("[Player] scene Map")) return "wait 2\nclick LoginButton2";
+                    if (line.Contains("[GameServer.Battle] sent 56")) return "wait 2\nquit";
+                    return null;
+                }, 70);
+                AssertInOrder(log, "[Player] scene Loading", "[Player] scene Map (Additive), script SSJJ.Map.MapScene",
+                    "is test : True", "[GameServer.Battle] sent 12", "loading to scene : Battle", "[Player] scene Loading",
+                    "[Player] scene Battle (Additive), script SSJJ.Battle.BattleScene", "SendLoadingSuccess", "start game",
+                    "[GameServer.Battle] sent 56");
+                Assert.DoesNotContain("at SSJJ.Battle.DeathMatchUI", log);
+                Assert.DoesNotContain("at SSJJ.Manager.ClientEntityManager", log);
+            }
+        }
+
+        [Fact]
+        public void LoginTestButton_LoadsTheNewbieScene()
+        {
+            using (var run = NewRun())
+            {
+                var log = run.Run(line =>
+                {
+                    if (line.StartsWith("[Player] scene Login")) return "wait 4\nclick TestButton";
+                    if (line.StartsWith("[Player] scene NewBieScen2")) return "wait 1\nquit";
+                    return null;
+                }, 50);
+                AssertInOrder(log, "loading to scene : NewBieScen2", "[Player] scene Loading",
+                    "asset bundle Scenes/scene_newbieguide_level loaded", "[Player] scene NewBieScen2 (Additive), script SSJJ.Battle.NewBieScene");
+            }
+        }
+
+        [Fact]
+        public void MechWarriorWaitingMessageFromTheServer_ShowsTheWaitingBar()
+        {
+            var ui = new GameObject("BattleSceneUI_MechWarrior").AddComponent<BattleSceneUI_MechWarrior>();
+            Assert.False(ui.WarriorMessageBg.activeSelf);
+
+            // the handler the client registers for the message (mechWarriorMessage, 95)
+            var message = gs::GameServer.BattleServer.ModeMessage(29);
+            var handler = (SSJJ.Packet.TcpPacketHandler)Activator.CreateInstance(
+                typeof(SSJJ.Packet.TcpPacketHandler).Assembly.GetType("SSJJ.Packet.Handler.MechWarriorMessageHandler", true), true);
+            var framed = SSJJ.Packet.TcpPacket.CreateTcpPacket(new SSJJ.Data.APC { Id = message.Key, Content = message.Value });
+            handler.HandleTcpPacket(SSJJ.Packet.TcpPacket.FromFinalData(framed.FinalData));
+
+            Assert.Equal(1, ui.waitPlayerNum);
+            Assert.True(ui.WarriorMessageBg.activeSelf);
+            UnityEngine.Object.DestroyImmediate(ui.gameObject);
+        }
+    }
+}

@@ -1,0 +1,90 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using Loader;
+using SSJJ.Data.GameDatas.Xml;
+using SSJJ.Event;
+using SSJJ.Login;
+using SSJJ.Pve;
+using SSJJ.Util;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Pve
+{
+    /// <summary>
+    /// Job: a PVE level started from the game data (StreamingAssets/GameData: tpl_pve_level, tpl_pve_map,
+    /// tpl_pve_monster, pveMonsterRule.json) as PveLoader and PveManager start it: the level's map, its monster
+    /// bundles (PveResourceList, which the Loading scene loads), the monster generator, and "StartPVE".
+    /// </summary>
+    public class PveLevelTests
+    {
+        /// <summary>The data is read from the repo's StreamingAssets, also when the tests run from an artifacts folder.</summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void UseTheReposStreamingAssets()
+        {
+            if (string.IsNullOrEmpty(System.Environment.GetEnvironmentVariable("SSJJ_ROOT")))
+                System.Environment.SetEnvironmentVariable("SSJJ_ROOT", RepoRoot());
+        }
+
+        static string RepoRoot([System.Runtime.CompilerServices.CallerFilePath] string here = null)
+        {
+            return System.IO.Path.GetFullPath(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(here), "..", ".."));
+        }
+
+        [Fact]
+        public void StartingLevelOneSpawnsItsStartMonstersAtTheMapsPoints()
+        {
+            PveManager.level = 1;
+            LoginManager.SceneID = tpl_pve_level.datamapWithLevelId[PveManager.level].MapId;
+            var bundles = PveResourceList.GetPveSceneBundleList(LoginManager.SceneID);
+            Assert.Contains("Characters/character_petrified", bundles);
+            Run(FileManager.LoadStreamAssetsListFile());
+            foreach (var b in bundles)
+                if (b.StartsWith("Characters/character_petrified") || b.StartsWith("Characters/character_boss01"))
+                    Load(b);
+
+            var spawned = new List<KeyValuePair<tpl_pve_monster, GameObject>>();
+            System.Action<tpl_pve_monster, GameObject> onSpawn = (m, go) => spawned.Add(new KeyValuePair<tpl_pve_monster, GameObject>(m, go));
+            EventDispatcher.AddEventListener("GenNewMonster", onSpawn);
+            try
+            {
+                var gener = new MonsterGener(PveManager.level);
+                EventDispatcher.TriggerEvent("StartPVE");
+                EventDispatcher.TriggerEvent("EndPVEGame");
+
+                // "0:1|1:1|-1:1": one at point 0, one at point 1, one at a free point.
+                Assert.Equal(3, spawned.Count);
+                Assert.Equal("petrified", spawned[0].Key.CodeName);
+                Assert.Equal(new Vector3(-600, 0, 400), spawned[0].Value.transform.position);
+                Assert.Equal(new Vector3(600, 0, 400), spawned[1].Value.transform.position);
+                Assert.Equal(45, gener.pveLevelData.LimitTime);
+            }
+            finally
+            {
+                EventDispatcher.RemoveEventListener("GenNewMonster", onSpawn);
+            }
+        }
+
+        static void Load(string bundle)
+        {
+            Run(AssetManager.LoadBundle(bundle));
+            Assert.True(AssetManager.IsBundleLoaded(bundle), bundle);
+        }
+
+        /// <summary>Runs a coroutine of the program on the frame loop until it ends.</summary>
+        static void Run(IEnumerator routine)
+        {
+            bool done = false;
+            MonoSingleton<CoroutineTaskManager>.Instance.StartCoroutine(Then(routine, () => done = true));
+            var w = Stopwatch.StartNew();
+            while (!done && w.ElapsedMilliseconds < 5000) EngineLoop.Frame(0.02f);
+        }
+
+        static IEnumerator Then(IEnumerator routine, System.Action after)
+        {
+            yield return MonoSingleton<CoroutineTaskManager>.Instance.StartCoroutine(routine);
+            after();
+        }
+    }
+}
