@@ -47,11 +47,11 @@ namespace Loader
         /// <summary>
         /// Depth first and in child order, so the first match down the first branch wins over a
         /// shallower match in a later sibling. The ancestor itself is never checked, and
-        /// ancestorNode must not be null.
+        /// ancestorNode must not be null. A name found nowhere below is left to Transform.Find: null in a
+        /// full scene, an object made on first look-up where the host builds no scene.
         /// </summary>
         public static GameObject FindObjectInChild(this Transform ancestorNode, string name)
         {
-            // A child that no scene holds is left to Transform.Find (the host makes it on first look-up).
             var found = searchChild(ancestorNode, name);
             if (found != null) return found;
             var child = ancestorNode.Find(name);

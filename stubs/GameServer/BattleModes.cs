@@ -120,14 +120,16 @@ namespace GameServer
             s.WriteByte((byte)(n >> 24)); s.WriteByte((byte)(n >> 16)); s.WriteByte((byte)(n >> 8)); s.WriteByte((byte)n);
         }
 
-        /// <summary>What the client needs before it loads the battle: the room, the bundles, the setup.</summary>
+        /// <summary>What the client needs before it loads the battle: the room, the bundles (PVE: its monsters' bodies), the setup.</summary>
         public static List<KeyValuePair<int, byte[]>> JoinMessages(int raceType, int sceneId)
         {
             return new List<KeyValuePair<int, byte[]>>
             {
                 Message(RoomDataId, "RoomData", "RaceType", raceType, "SceneId", sceneId, "WinCondition", 1, "WinScore", 100,
                     "SectionTime", SectionTime, "ReLiveTime", 3000, "PlayerNum", 1),
-                Message(OnGameInit, "OnGameinitData", "SceneId", sceneId, "PlayerList", new[] { "tezhongbing", "huiselv" },
+                Message(OnGameInit, "OnGameinitData", "SceneId", sceneId, "PlayerList", raceType == 1001 || raceType == 1002
+                    ? new[] { "tezhongbing", "mercenary", "mercenary_1", "mercenary_2", "researcher", "researcher_1", "pvepetrified", "boss01", "boss02", "boss02_1" }
+                    : new[] { "tezhongbing", "huiselv" },
                     "WeaponList", new[] { "ak47", "usp45", "dagger", "grenade" }, "Team", 1),
                 Message(GameServerSetup, "GameServerSetupData", "HitPlayerInfo", true),
             };

@@ -28,6 +28,20 @@ namespace GameServer
         public ArrayList dailyTaskArr = new ArrayList();
     }
 
+    /// <summary>bean.RankUserBean: not ranked yet (section 0).</summary>
+    public class RankUserBeanData
+    {
+        public int rankSect;
+        public int rankLv;
+        public int score;
+    }
+
+    /// <summary>The lobby reads the user's rank from the login's user info (LoadingScene.PreloadAssetLobby).</summary>
+    public partial class UserInfoBean
+    {
+        public RankUserBeanData rankBean = new RankUserBeanData();
+    }
+
     /// <summary>bean.ClientWeaponStorageBean: an empty weapon storage.</summary>
     public class WeaponStorageBeanData
     {
@@ -44,6 +58,7 @@ namespace GameServer
                 CAmf3Helper.sendClassNameIndex[typeof(SignInBeanData)] = "bean.ClientSignInBean";
                 CAmf3Helper.sendClassNameIndex[typeof(DailyTaskBeanData)] = "bean.ClientDailyTaskBean";
                 CAmf3Helper.sendClassNameIndex[typeof(WeaponStorageBeanData)] = "bean.ClientWeaponStorageBean";
+                CAmf3Helper.sendClassNameIndex[typeof(RankUserBeanData)] = "bean.RankUserBean";
             }
             return true;
         }

@@ -13,7 +13,7 @@ using SSJJ.Packet.AmfData;
 namespace GameServer
 {
     /// <summary>The client's bean.UserInfo, as far as the login fills it.</summary>
-    public class UserInfoBean
+    public partial class UserInfoBean
     {
         public int loginId = 1;
         public int userId;

@@ -12,7 +12,8 @@ namespace Player
 {
     static class Scenes
     {
-        /// <summary>Scene name → script (type name in Assembly-CSharp).</summary>
+        /// <summary>Scene name → script (type name in Assembly-CSharp); a scene with several scripts lists them with ';',
+        /// each as OBJECT=SCRIPT where the code looks its object up by a name of its own.</summary>
         static readonly Dictionary<string, string> Scripts = new Dictionary<string, string>
         {
             { "Start", "Start.StartScene" },
@@ -23,7 +24,7 @@ namespace Player
             { "Battle", "SSJJ.Battle.BattleScene" },
             { "Map", "SSJJ.Map.MapScene" },
             { "PveScene", "SSJJ.Pve.PveScene" },
-            { "NewBieScen2", "SSJJ.Battle.NewBieScene" },
+            { "NewBieScen2", "NewBieScene=SSJJ.Battle.NewBieScene3;NewBieController=SSJJ.Battle.NewBieController3" },
         };
 
         /// <summary>The build list (build index = position): Loader first, as the first scene Unity opens.</summary>
@@ -47,11 +48,16 @@ namespace Player
             Program.Log("scene " + name + " (" + mode + "), script " + script);
             var loaderType = Type.GetType("Loader.ScriptLoader, Loader");
             if (loaderType == null) { Program.Log("Loader.ScriptLoader not found: scene " + name + " stays empty"); return; }
-            var go = new GameObject(script.Substring(script.LastIndexOf('.') + 1));
-            go.SetActive(false);
-            var c = go.AddComponent(loaderType);
-            loaderType.GetField("ScriptName").SetValue(c, script);
-            go.SetActive(true);
+            foreach (var entry in script.Split(';'))
+            {
+                var parts = entry.Split('=');
+                var typeName = parts[parts.Length - 1];
+                var go = new GameObject(parts.Length > 1 ? parts[0] : typeName.Substring(typeName.LastIndexOf('.') + 1));
+                go.SetActive(false);
+                var c = go.AddComponent(loaderType);
+                loaderType.GetField("ScriptName").SetValue(c, typeName);
+                go.SetActive(true);
+            }
         }
 
         static void AddScript(GameObject go, string typeName)

@@ -12,6 +12,7 @@ namespace Tests.Battle
     /// the Map scene and the newbie scene; the Map scene's local test login takes the battle server's room,
     /// snapshots and mode message into the Battle scene. The mode UIs read the battle server's own messages.
     /// </summary>
+    [Collection("Battle runs")]
     public class BattleRunTests
     {
         static void AssertInOrder(string log, params string[] parts)
@@ -68,7 +69,7 @@ namespace Tests.Battle
                     return null;
                 }, 50);
                 AssertInOrder(log, "loading to scene : NewBieScen2", "[Player] scene Loading",
-                    "asset bundle Scenes/scene_newbieguide_level loaded", "[Player] scene NewBieScen2 (Additive), script SSJJ.Battle.NewBieScene");
+                    "asset bundle Scenes/scene_newbieguide_level loaded", "[Player] scene NewBieScen2 (Additive), script NewBieScene=SSJJ.Battle.NewBieScene3");
             }
         }
 
@@ -89,5 +90,12 @@ namespace Tests.Battle
             Assert.True(ui.WarriorMessageBg.activeSelf);
             UnityEngine.Object.DestroyImmediate(ui.gameObject);
         }
+    }
+
+    /// <summary>Run apart from the other tests: the mode UI reaches the lobby manager, whose start-up another test
+    /// class may be making at the same time; the Player runs hold the Map scene's fixed test port.</summary>
+    [CollectionDefinition("Battle runs", DisableParallelization = true)]
+    public class BattleRunsCollection
+    {
     }
 }

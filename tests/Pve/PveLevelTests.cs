@@ -51,10 +51,14 @@ namespace Tests.Pve
             {
                 var gener = new MonsterGener(PveManager.level);
                 EventDispatcher.TriggerEvent("StartPVE");
-                EventDispatcher.TriggerEvent("EndPVEGame");
 
                 // "0:1|1:1|-1:1": one at point 0, one at point 1, one at a free point.
                 Assert.Equal(3, spawned.Count);
+                // Every 5 s the refresh spawns by the band of the live count: none live (no PveManager took
+                // them) is below 3, so "3:1-2" adds one or two.
+                for (int i = 0; i < 260; i++) EngineLoop.Frame(0.02f);
+                EventDispatcher.TriggerEvent("EndPVEGame");
+                Assert.InRange(spawned.Count, 4, 5);
                 Assert.Equal("petrified", spawned[0].Key.CodeName);
                 Assert.Equal(new Vector3(-600, 0, 400), spawned[0].Value.transform.position);
                 Assert.Equal(new Vector3(600, 0, 400), spawned[1].Value.transform.position);

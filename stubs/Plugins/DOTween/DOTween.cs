@@ -43,10 +43,8 @@ namespace DG.Tweening
         internal Ease ease = Ease.OutQuad;
         internal bool isRelative;
         internal bool isFrom;
-        internal bool playing = true;
         internal bool killed;
         internal bool started;
-        internal bool inSequence;
         internal float elapsed;
         internal TweenCallback onComplete;
         internal TweenCallback onStart;
@@ -90,7 +88,6 @@ namespace DG.Tweening
         internal bool Step(float dt)
         {
             if (killed) return true;
-            if (!playing) return false;
             if (target is UnityEngine.Object uo && uo == null) { killed = true; return true; }
             elapsed += dt;
             if (elapsed < delay) return false;
@@ -148,13 +145,11 @@ namespace DG.Tweening
         internal void Add(float at, Tween t)
         {
             DOTween.Remove(t);
-            t.inSequence = true;
             items.Add(new KeyValuePair<float, Tween>(at, t));
             duration = Math.Max(duration, at + t.delay + t.FullDuration);
         }
 
-        internal float LastEnd { get { return lastEnd; } set { lastEnd = value; } }
-        float lastEnd;
+        internal float LastEnd;
         internal float LastStart;
 
         internal override void Apply(float easedPosition)
@@ -215,9 +210,6 @@ namespace DG.Tweening
             t.killed = true;
             DOTween.Remove(t);
         }
-
-        public static T Play<T>(this T t) where T : Tween { t.playing = true; return t; }
-        public static T Pause<T>(this T t) where T : Tween { t.playing = false; return t; }
     }
 
     public static class DOTween

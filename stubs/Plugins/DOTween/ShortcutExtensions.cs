@@ -94,16 +94,6 @@ namespace DG.Tweening
             return Target(DOTween.To(() => target.effectColor.a, a => { var c = target.effectColor; c.a = a; target.effectColor = c; }, endValue, duration), target);
         }
 
-        public static Tweener DOFade(this CanvasGroup target, float endValue, float duration)
-        {
-            return Target(DOTween.To(() => target.alpha, a => target.alpha = a, endValue, duration), target);
-        }
-
-        public static Tweener DOFade(this Material target, float endValue, float duration)
-        {
-            return Target(DOTween.To(() => target.color.a, a => { var c = target.color; c.a = a; target.color = c; }, endValue, duration), target);
-        }
-
         public static Tweener DOColor(this Graphic target, Color endValue, float duration)
         {
             return Target(DOTween.To(() => target.color, c => target.color = c, endValue, duration), target);
@@ -129,11 +119,6 @@ namespace DG.Tweening
         {
             return DOTween.Kill(target, complete);
         }
-
-        public static int DOKill(this Material target, bool complete = false)
-        {
-            return DOTween.Kill(target, complete);
-        }
     }
 }
 
@@ -142,7 +127,5 @@ namespace DG.Tweening.Plugins.Options
     /// <summary>Options of a vector tween (the game only imports this namespace).</summary>
     public struct VectorOptions
     {
-        public AxisConstraint axisConstraint;
-        public bool snapping;
     }
 }

@@ -30,16 +30,10 @@ namespace Pathfinding
 
     public struct GraphHitInfo
     {
-        public Vector3 origin;
-        public Vector3 point;
-        public GraphNode node;
     }
 
     public struct Int3
     {
-        public int x;
-        public int y;
-        public int z;
     }
 
     public class Path

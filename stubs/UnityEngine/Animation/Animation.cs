@@ -37,8 +37,6 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value) { floats[StringToHash(name)] = value; }
         public void SetFloat(int id, float value) { floats[id] = value; }
-        public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
-        public float GetFloat(int id) { float v; return floats.TryGetValue(id, out v) ? v : 0f; }
         public void SetBool(string name, bool value) { bools[StringToHash(name)] = value; }
         public void SetBool(int id, bool value) { bools[id] = value; }
         public bool GetBool(string name) { return GetBool(StringToHash(name)); }
@@ -48,7 +46,6 @@ namespace UnityEngine
         public void SetTrigger(string name) { SetBool(name, true); }
         public void SetTrigger(int id) { SetBool(id, true); }
         public void ResetTrigger(string name) { SetBool(name, false); }
-        public void ResetTrigger(int id) { SetBool(id, false); }
         public void SetLayerWeight(int layerIndex, float weight) { layerWeights[layerIndex] = weight; }
         public float GetLayerWeight(int layerIndex) { float v; return layerWeights.TryGetValue(layerIndex, out v) ? v : (layerIndex == 0 ? 1f : 0f); }
 
@@ -56,21 +53,13 @@ namespace UnityEngine
         public Transform GetBoneTransform(HumanBodyBones humanBoneId) { return null; }
 
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { }
-        public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity) { }
         public void PlayInFixedTime(string stateName, int layer = -1, float fixedTime = float.NegativeInfinity) { }
-        public void PlayInFixedTime(int stateNameHash, int layer = -1, float fixedTime = float.NegativeInfinity) { }
         public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity) { }
-        public void CrossFade(int stateHashName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity) { }
         public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration, int layer = -1, float fixedTimeOffset = 0f) { }
-        public void CrossFadeInFixedTime(int stateHashName, float fixedTransitionDuration, int layer = -1, float fixedTimeOffset = 0f) { }
     }
 
     public partial class Animation : Behaviour
     {
-        public bool Play() { return false; }
-        public bool Play(string animation) { return false; }
-        public void Stop() { }
-        public bool isPlaying { get { return false; } }
     }
 
     public enum HumanBodyBones { Head = 10, LeftShoulder = 11, RightShoulder = 12 }

@@ -1,8 +1,8 @@
 // Stand-in for the battle panel prefabs' own scripts (the prefabs are art and are not shipped): each panel the
 // Battle scene puts under its "UIPool" (ButtonUI, DeathMatchUI, BattleSceneUI_MechWarrior, ...) carries, in the
 // game's bundle, the game's script of the panel's name. The placeholder prefab is blank, so a panel under UIPool
-// gets that script (the Assembly-CSharp MonoBehaviour of the same class name, SSJJ.Battle first) before the next
-// frame's updates, once.
+// gets that script (the Assembly-CSharp MonoBehaviour of the same class name, SSJJ.Battle first; the mode panels
+// whose script is named otherwise by the table below) before the next frame's updates, once.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -13,6 +13,13 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, Type> scripts = new Dictionary<string, Type>();
         static readonly HashSet<GameObject> done = new HashSet<GameObject>();
+        /// <summary>Mode panels whose script has another name than the panel.</summary>
+        static readonly Dictionary<string, string> named = new Dictionary<string, string>
+        {
+            { "BioUI", "BattleSceneUI_BIO" }, { "BlastUI", "Blast_UI" }, { "FinalBioUI", "BattleSceneUI_FinalBio" },
+            { "Gunking_UI", "GunkingUI" }, { "MechWarriorUI", "BattleSceneUI_MechWarrior" }, { "PVE_UI", "PVEUI" },
+            { "RobChickenUI", "BattleSceneUI_RobChicken" }, { "BladeStrongholdUI", "BattleSceneUI_BladeStronghold" },
+        };
 
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Init()
@@ -40,10 +47,12 @@ namespace UnityEngine
             done.RemoveWhere(g => g.destroyed);
         }
 
-        static Type Script(string name)
+        static Type Script(string panel)
         {
             Type found;
-            if (scripts.TryGetValue(name, out found)) return found;
+            if (scripts.TryGetValue(panel, out found)) return found;
+            string name;
+            if (!named.TryGetValue(panel, out name)) name = panel;
             foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
             {
                 if (a.GetName().Name != "Assembly-CSharp") continue;
@@ -54,7 +63,7 @@ namespace UnityEngine
                         && (found == null || t.Namespace == "SSJJ.Battle"))
                         found = t;
             }
-            scripts[name] = found;
+            scripts[panel] = found;
             return found;
         }
     }

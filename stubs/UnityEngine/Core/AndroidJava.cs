@@ -16,10 +16,6 @@ namespace UnityEngine
                 EngineLoop.RunOnMainThread(() => SendToScripts("MovieOver", "0"));
         }
         public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Empty<ReturnType>(); }
-        public void CallStatic(string methodName, params object[] args) { }
-        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Empty<ReturnType>(); }
-        public FieldType Get<FieldType>(string fieldName) { return Empty<FieldType>(); }
-        public void Set<FieldType>(string fieldName, FieldType val) { }
         public FieldType GetStatic<FieldType>(string fieldName) { return Empty<FieldType>(); }
         public void Dispose() { }
 
@@ -44,11 +40,4 @@ namespace UnityEngine
     {
         public AndroidJavaClass(string className) : base(className) { }
     }
-
-    public partial class AndroidJavaProxy
-    {
-        public readonly string javaInterfaceName;
-        public AndroidJavaProxy(string javaInterface) { javaInterfaceName = javaInterface; }
-    }
-
 }

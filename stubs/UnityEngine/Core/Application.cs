@@ -19,20 +19,17 @@ namespace UnityEngine
     public sealed partial class Application
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
-        public static event LogCallback logMessageReceived;
         public static event LogCallback logMessageReceivedThreaded;
         [ThreadStatic] static bool inLogCallback;
         internal static void RaiseLog(string condition, string stack, LogType type)
         {
             if (inLogCallback) return;
             inLogCallback = true;
-            try { logMessageReceivedThreaded?.Invoke(condition, stack, type); logMessageReceived?.Invoke(condition, stack, type); }
+            try { logMessageReceivedThreaded?.Invoke(condition, stack, type); }
             catch (Exception) { }
             finally { inLogCallback = false; }
         }
 
-        /// <summary>Called by the host when the program ends (Application.Quit or the end of its run).</summary>
-        public static event Action quitting;
         /// <summary>Set by Application.Quit; the host stops its frames when it sees it.</summary>
         public static bool QuitRequested { get; private set; }
         public static void Quit()
@@ -40,16 +37,12 @@ namespace UnityEngine
             Debug.Log("Application.Quit");
             QuitRequested = true;
         }
-        internal static void RaiseQuitting() { quitting?.Invoke(); }
-        public static void Quit(int exitCode) { Quit(); }
 
         public static RuntimePlatform platform { get { return RuntimePlatform.WindowsPlayer; } }
-        public static bool isPlaying { get { return true; } }
         public static int targetFrameRate { get; set; } = -1;
         public static string version { get; set; } = "1.0.0";
         public static string bundleIdentifier { get { return identifier; } }
         public static string identifier { get; set; } = "com.ssjj.client";
-        public static string productName { get { return "SSJJ"; } }
 
         // ---- paths ----
         static string rootPath, persistentPath;
@@ -92,13 +85,9 @@ namespace UnityEngine
         public static int loadedLevel { get { return SceneManagement.SceneManager.GetActiveScene().buildIndex; } }
         public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
         public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
-        public static void LoadLevel(int index) { SceneManagement.SceneManager.LoadScene(index); }
         public static AsyncOperation LoadLevelAsync(string name) { return SceneManagement.SceneManager.LoadSceneAsync(name); }
-        public static AsyncOperation LoadLevelAsync(int index) { return SceneManagement.SceneManager.LoadSceneAsync(index); }
         public static AsyncOperation LoadLevelAdditiveAsync(string name) { return SceneManagement.SceneManager.LoadSceneAsync(name, SceneManagement.LoadSceneMode.Additive); }
 
         public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
-        public static void CaptureScreenshot(string filename) { }
-        public static void CaptureScreenshot(string filename, int superSize) { }
     }
 }

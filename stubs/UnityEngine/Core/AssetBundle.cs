@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         internal byte[] data = new byte[0];
         public TextAsset() { }
-        public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(string name, byte[] bytes) { this.name = name; data = bytes ?? new byte[0]; }
         public byte[] bytes { get { return data; } }
         public string text
@@ -43,7 +42,6 @@ namespace UnityEngine
         internal static AssetBundle FromBytes(byte[] bytes) { return new AssetBundle { name = "memory" }; }
 
         public static AssetBundle LoadFromFile(string path) { return LoadFromFile(path, 0u, 0ul); }
-        public static AssetBundle LoadFromFile(string path, uint crc) { return LoadFromFile(path, crc, 0ul); }
         public static AssetBundle LoadFromFile(string path, uint crc, ulong offset)
         {
             if (path == null || !(Directory.Exists(path) || File.Exists(path)))
@@ -54,12 +52,8 @@ namespace UnityEngine
             return FromPath(path);
         }
         public static AssetBundleCreateRequest LoadFromFileAsync(string path) { return new AssetBundleCreateRequest(LoadFromFile(path)); }
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc) { return LoadFromFileAsync(path); }
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc, ulong offset) { return LoadFromFileAsync(path); }
         public static AssetBundle LoadFromMemory(byte[] binary) { return binary == null ? null : FromBytes(binary); }
-        public static AssetBundle LoadFromMemory(byte[] binary, uint crc) { return LoadFromMemory(binary); }
         public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) { return new AssetBundleCreateRequest(LoadFromMemory(binary)); }
-        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary, uint crc) { return LoadFromMemoryAsync(binary); }
 
         public Object mainAsset { get { return null; } }
 
@@ -79,7 +73,6 @@ namespace UnityEngine
             return null;
         }
 
-        public bool Contains(string name) { return FindFile(name) != null; }
         public string[] GetAllAssetNames()
         {
             var l = new List<string>();
@@ -105,15 +98,9 @@ namespace UnityEngine
             if (o != null) loaded[key] = o;
             return o;
         }
-        public Object Load(string name) { return LoadAsset(name); }
-        public Object Load(string name, Type type) { return LoadAsset(name, type); }
-        public Object[] LoadAssetWithSubAssets(string name) { var o = LoadAsset(name); return o != null ? new[] { o } : new Object[0]; }
         public T[] LoadAssetWithSubAssets<T>(string name) where T : Object { var o = LoadAsset<T>(name); return o != null ? new[] { o } : new T[0]; }
-        public Object[] LoadAssetWithSubAssets(string name, Type type) { var o = LoadAsset(name, type); return o != null ? new[] { o } : new Object[0]; }
         public AssetBundleRequest LoadAssetAsync(string name) { return new AssetBundleRequest(LoadAsset(name)); }
         public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return new AssetBundleRequest(LoadAsset<T>(name)); }
-        public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest(LoadAsset(name, type)); }
-        public Object[] LoadAllAssets() { return LoadAllAssets(typeof(Object)); }
         public T[] LoadAllAssets<T>() where T : Object
         {
             var all = LoadAllAssets(typeof(T));
@@ -127,8 +114,6 @@ namespace UnityEngine
             foreach (var n in GetAllAssetNames()) { var o = LoadAsset(n, type); if (o != null) l.Add(o); }
             return l.ToArray();
         }
-        public AssetBundleRequest LoadAllAssetsAsync() { return new AssetBundleRequest(null, LoadAllAssets()); }
-        public AssetBundleRequest LoadAllAssetsAsync<T>() where T : Object { return new AssetBundleRequest(null, LoadAllAssets<T>()); }
         public void Unload(bool unloadAllLoadedObjects)
         {
             if (unloadAllLoadedObjects)
@@ -150,6 +135,5 @@ namespace UnityEngine
         readonly Object[] all;
         internal AssetBundleRequest(Object asset, Object[] allAssets = null) { assetValue = asset; all = allAssets ?? (asset != null ? new[] { asset } : new Object[0]); Complete(); }
         public Object asset { get { return assetValue; } }
-        public Object[] allAssets { get { return all; } }
     }
 }

@@ -22,8 +22,6 @@ namespace UnityEngine
 
         /// <summary>Called before the scripts' Update each frame (engine parts such as input and UI events).</summary>
         public static event Action BeforeUpdate;
-        /// <summary>Called after LateUpdate each frame (engine parts such as tweens and animation).</summary>
-        public static event Action AfterLateUpdate;
         /// <summary>Work queued from other threads, run on the loop's thread at the start of the next frame.</summary>
         static readonly Queue<Action> mainThreadQueue = new Queue<Action>();
         public static void RunOnMainThread(Action a) { lock (mainThreadQueue) mainThreadQueue.Enqueue(a); }
@@ -53,7 +51,6 @@ namespace UnityEngine
             StepCoroutines(Phase.Update);
             RunInvokes();
             CallAll("LateUpdate");
-            Safe(AfterLateUpdate);
             StepCoroutines(Phase.EndOfFrame);
             RunDestroys();
             SceneManagement.SceneManager.RunPendingLoads();
@@ -90,7 +87,7 @@ namespace UnityEngine
             return null;
         }
 
-        /// <summary>SendMessage: calls methodName with value (or no argument) when the script has it.</summary>
+        /// <summary>A message (UnitySendMessage): calls methodName with value (or no argument) when the script has it.</summary>
         internal static bool InvokeMessage(MonoBehaviour mb, string name, object value, bool allowNoArg)
         {
             var m = FindMethod(mb.GetType(), name, 1);
@@ -277,10 +274,6 @@ namespace UnityEngine
         {
             invokes.RemoveAll(e => e.owner == (object)mb && (method == null || e.method == method));
         }
-        internal static bool IsInvoking(MonoBehaviour mb, string method)
-        {
-            return invokes.Exists(e => e.owner == (object)mb && (method == null || e.method == method));
-        }
         static void RunInvokes()
         {
             foreach (var e in invokes.ToArray())
@@ -307,11 +300,10 @@ namespace UnityEngine
             foreach (var p in due) if (p.Key) p.Key.DestroyNow();
         }
 
-        /// <summary>The end of the program: OnApplicationQuit to every script, then Application.quitting.</summary>
+        /// <summary>The end of the program: OnApplicationQuit to every script.</summary>
         public static void Shutdown()
         {
             foreach (var mb in live.ToArray()) if (!mb.destroyed) Call(mb, "OnApplicationQuit");
-            Safe(Application.RaiseQuitting);
             PlayerPrefs.Save();
         }
 

@@ -26,10 +26,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (var t in components) AddComponent(t);
-        }
 
         GameObject(string name, bool asset)
         {
@@ -83,7 +79,6 @@ namespace UnityEngine
         string tagValue = "Untagged";
         public string tag { get { return tagValue; } set { tagValue = value ?? "Untagged"; } }
         public bool CompareTag(string tag) { return tagValue == tag; }
-        public Scene scene { get { return new Scene(sceneHandle); } }
 
         internal bool InScene { get { return !isAsset && !destroyed; } }
 
@@ -94,11 +89,6 @@ namespace UnityEngine
             activeSelfFlag = value;
             bool now = activeInHierarchy;
             if (was != now && InScene) EngineLoop.HierarchyActivationChanged(this, now);
-        }
-        public void SetActiveRecursively(bool state)
-        {
-            SetActive(state);
-            foreach (Transform c in transform.Children()) c.gameObject.SetActiveRecursively(state);
         }
 
         // ---- components ----
@@ -140,32 +130,15 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return (T)(object)FindOrAdd(typeof(T)); }
         public Component GetComponent(Type type) { return FindOrAdd(type); }
-        public Component GetComponent(string type)
-        {
-            foreach (var c in components) if (c.GetType().Name == type || c.GetType().FullName == type) return c;
-            return null;
-        }
         public T[] GetComponents<T>()
         {
             var l = new List<T>();
             foreach (var c in components) if (c is T t && !c.destroyed) l.Add(t);
             return l.ToArray();
         }
-        public void GetComponents<T>(List<T> results)
-        {
-            results.Clear();
-            results.AddRange(GetComponents<T>());
-        }
-        public Component[] GetComponents(Type type)
-        {
-            var l = new List<Component>();
-            foreach (var c in components) if (type.IsInstanceOfType(c) && !c.destroyed) l.Add(c);
-            return l.ToArray();
-        }
 
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             var found = SearchDown(type, includeInactive);
@@ -183,16 +156,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
-        public Component GetComponentInParent(Type type)
-        {
-            for (var t = transform; t != null; t = t.parentRaw)
-            {
-                var c = t.gameObject.FindComponent(type);
-                if (c != null) return c;
-            }
-            return FindOrAdd(type);
-        }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
@@ -200,63 +163,14 @@ namespace UnityEngine
             CollectDown(l, includeInactive);
             return l.ToArray();
         }
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result)
-        {
-            result.Clear();
-            CollectDown(result, includeInactive);
-        }
-        public void GetComponentsInChildren<T>(List<T> result) { GetComponentsInChildren(false, result); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-        {
-            var l = new List<Component>();
-            CollectDown(l, includeInactive);
-            return l.FindAll(type.IsInstanceOfType).ToArray();
-        }
         void CollectDown<T>(List<T> l, bool includeInactive)
         {
             if (!includeInactive && !activeInHierarchy && !isAsset) return;
             foreach (var c in components) if (c is T t && !c.destroyed) l.Add(t);
             foreach (var child in transform.Children()) child.gameObject.CollectDown(l, includeInactive);
         }
-        public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            var l = new List<T>();
-            for (var t = transform; t != null; t = t.parentRaw)
-            {
-                if (!includeInactive && !t.gameObject.activeInHierarchy && !isAsset) continue;
-                foreach (var c in t.gameObject.components) if (c is T x && !c.destroyed) l.Add(x);
-            }
-            return l.ToArray();
-        }
 
         // ---- messages ----
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            if (!activeInHierarchy) return;
-            bool any = false;
-            foreach (var c in components.ToArray())
-                if (c is MonoBehaviour mb && !c.destroyed) any |= EngineLoop.InvokeMessage(mb, methodName, value, true);
-            if (!any && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            for (var t = transform; t != null; t = t.parentRaw) t.gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-        }
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
-        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            if (!activeInHierarchy) return;
-            SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
-            foreach (var child in transform.Children()) child.gameObject.BroadcastMessage(methodName, parameter, options);
-        }
 
         // ---- find ----
         /// <summary>Finds an object by name or path ("A/B"); an object no scene built is made empty, at the root
@@ -396,6 +310,5 @@ namespace UnityEngine
         }
     }
 
-    public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
     public enum PrimitiveType { Sphere = 0, Capsule = 1, Cylinder = 2, Cube = 3, Plane = 4, Quad = 5 }
 }

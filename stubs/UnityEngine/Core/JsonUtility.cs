@@ -24,16 +24,6 @@ namespace UnityEngine
                 return o;
             }
         }
-        public static string ToJson(object obj) { return ToJson(obj, false); }
-        public static string ToJson(object obj, bool prettyPrint)
-        {
-            if (obj == null) return "";
-            var sb = new StringBuilder();
-            Write(sb, obj, obj.GetType());
-            if (!prettyPrint) return sb.ToString();
-            using (var doc = JsonDocument.Parse(sb.ToString()))
-                return JsonSerializer.Serialize(doc.RootElement, new JsonSerializerOptions { WriteIndented = true });
-        }
 
         static IEnumerable<FieldInfo> Fields(Type t)
         {

@@ -35,7 +35,6 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value ?? ""); }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue)
@@ -46,15 +45,6 @@ namespace UnityEngine
                 if (e.ValueKind == JsonValueKind.Number && e.TryGetInt32(out var i)) return i;
                 if (e.ValueKind == JsonValueKind.Number) return (int)e.GetDouble();
                 return defaultValue;
-            }
-        }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue)
-        {
-            lock (gate)
-            {
-                if (!Values.TryGetValue(key, out var e) || e.ValueKind != JsonValueKind.Number) return defaultValue;
-                return (float)e.GetDouble();
             }
         }
         public static string GetString(string key) { return GetString(key, ""); }

@@ -8,12 +8,6 @@ namespace UnityEngine
         public float x, y, z, w;
         public const float kEpsilon = 1E-06f;
         public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-        public float this[int index]
-        {
-            get { switch (index) { case 0: return x; case 1: return y; case 2: return z; case 3: return w; default: throw new IndexOutOfRangeException("Invalid Quaternion index!"); } }
-            set { switch (index) { case 0: x = value; break; case 1: y = value; break; case 2: z = value; break; case 3: w = value; break; default: throw new IndexOutOfRangeException("Invalid Quaternion index!"); } }
-        }
-        public void Set(float newX, float newY, float newZ, float newW) { x = newX; y = newY; z = newZ; w = newW; }
         public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
 
         public static Quaternion operator *(Quaternion a, Quaternion b)
@@ -54,8 +48,6 @@ namespace UnityEngine
             float m = (float)Math.Sqrt(Dot(q, q));
             return m < Mathf.Epsilon ? identity : new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
         }
-        public void Normalize() { this = Normalize(this); }
-        public Quaternion normalized { get { return Normalize(this); } }
 
         public static Quaternion AngleAxis(float angle, Vector3 axis)
         {
@@ -145,8 +137,6 @@ namespace UnityEngine
             }
             return Normalize(q);
         }
-        public void SetLookRotation(Vector3 view) { this = LookRotation(view); }
-        public void SetLookRotation(Vector3 view, Vector3 up) { this = LookRotation(view, up); }
 
         public static Quaternion Slerp(Quaternion a, Quaternion b, float t) { return SlerpUnclamped(a, b, Mathf.Clamp01(t)); }
         public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)

@@ -47,16 +47,9 @@ namespace UnityEngine
             if (o != null) cache[key] = o;
             return o;
         }
-        public static ResourceRequest LoadAsync(string path) { return new ResourceRequest(Load(path)); }
         public static ResourceRequest LoadAsync<T>(string path) where T : Object { return new ResourceRequest(Load<T>(path)); }
-        public static ResourceRequest LoadAsync(string path, Type type) { return new ResourceRequest(Load(path, type)); }
-        public static Object[] LoadAll(string path) { return new Object[0]; }
-        public static T[] LoadAll<T>(string path) where T : Object { return new T[0]; }
-        public static Object[] LoadAll(string path, Type systemTypeInstance) { return new Object[0]; }
         public static void UnloadAsset(Object assetToUnload) { }
         public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }
-        public static Object[] FindObjectsOfTypeAll(Type type) { return Object.FindObjectsOfType(type); }
-        public static T[] FindObjectsOfTypeAll<T>() where T : Object { return Object.FindObjectsOfType<T>(); }
     }
 
     public partial class ResourceRequest : AsyncOperation

@@ -12,12 +12,8 @@ namespace UnityEngine.SceneManagement
     {
         readonly int handleValue;
         internal Scene(int handle) { handleValue = handle; }
-        public int handle { get { return handleValue; } }
         public string name { get { return SceneManager.NameOf(handleValue); } }
-        public string path { get { return "Assets/Scenes/" + name + ".unity"; } }
         public int buildIndex { get { return SceneManager.BuildIndexOf(name); } }
-        public bool isLoaded { get { return SceneManager.IsLoaded(handleValue); } }
-        public bool IsValid() { return handleValue != 0; }
         public GameObject[] GetRootGameObjects()
         {
             var l = new List<GameObject>();
@@ -41,7 +37,6 @@ namespace UnityEngine.SceneManagement
         static readonly List<PendingLoad> pending = new List<PendingLoad>();
 
         internal static string NameOf(int handle) { return loaded.TryGetValue(handle, out var n) ? n : ""; }
-        internal static bool IsLoaded(int handle) { return loaded.ContainsKey(handle); }
         /// <summary>Build index of a scene: the host's table (EngineLoop.SceneNames), else the order of first load.</summary>
         internal static int BuildIndexOf(string name)
         {
@@ -51,20 +46,9 @@ namespace UnityEngine.SceneManagement
             if (i < 0) { buildOrder.Add(name); i = buildOrder.Count - 1; }
             return EngineLoop.SceneNames.Count + i;
         }
-        static string NameOfIndex(int index)
-        {
-            if (index >= 0 && index < EngineLoop.SceneNames.Count) return EngineLoop.SceneNames[index];
-            index -= EngineLoop.SceneNames.Count;
-            return index >= 0 && index < buildOrder.Count ? buildOrder[index] : index.ToString();
-        }
 
         public static int sceneCount { get { return loaded.Count; } }
         public static Scene GetActiveScene() { return new Scene(activeHandle); }
-        public static Scene GetSceneByName(string name)
-        {
-            foreach (var kv in loaded) if (kv.Value == name) return new Scene(kv.Key);
-            return new Scene(0);
-        }
         public static Scene GetSceneAt(int index)
         {
             int i = 0;
@@ -74,23 +58,8 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
         public static void LoadScene(string sceneName, LoadSceneMode mode) { Queue(sceneName, mode, null); }
-        public static void LoadScene(int sceneBuildIndex) { LoadScene(NameOfIndex(sceneBuildIndex)); }
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { LoadScene(NameOfIndex(sceneBuildIndex), mode); }
         public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { var op = new AsyncOperation(); Queue(sceneName, mode, op); return op; }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(NameOfIndex(sceneBuildIndex)); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) { return LoadSceneAsync(NameOfIndex(sceneBuildIndex), mode); }
-
-        public static bool UnloadScene(string sceneName)
-        {
-            var s = GetSceneByName(sceneName);
-            if (!s.IsValid()) return false;
-            Unload(s.handle);
-            return true;
-        }
-        public static bool UnloadScene(Scene scene) { if (!scene.isLoaded) return false; Unload(scene.handle); return true; }
-        public static AsyncOperation UnloadSceneAsync(string sceneName) { var op = new AsyncOperation(); UnloadScene(sceneName); op.Complete(); return op; }
-        public static AsyncOperation UnloadSceneAsync(Scene scene) { var op = new AsyncOperation(); UnloadScene(scene); op.Complete(); return op; }
 
         static void Queue(string name, LoadSceneMode mode, AsyncOperation op)
         {

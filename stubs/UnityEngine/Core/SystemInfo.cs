@@ -20,7 +20,6 @@ namespace UnityEngine
             }
         }
         public static string deviceModel { get { return "PC"; } }
-        public static string deviceName { get { return Environment.MachineName; } }
         public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
         public static int processorCount { get { return Environment.ProcessorCount; } }
         public static int processorFrequency { get { return 2400; } }

@@ -28,7 +28,6 @@ namespace UnityEngine
         public static int frameCount { get { return frames; } }
         public static float timeScale { get { return scale; } set { scale = value < 0 ? 0 : value; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime { get { return fixedTimeValue; } }
         public static float maximumDeltaTime { get; set; } = 0.3333333f;
     }
 }

@@ -14,8 +14,5 @@ namespace UnityEngine
                 return t;
             }
         }
-        public AudioClip GetAudioClip() { return (AudioClip)Object.CreatePlaceholder(typeof(AudioClip), Path.GetFileNameWithoutExtension(urlValue ?? "")); }
-        public AudioClip GetAudioClip(bool threeD) { return GetAudioClip(); }
-        public AudioClip GetAudioClip(bool threeD, bool stream) { return GetAudioClip(); }
     }
 }

@@ -1,6 +1,6 @@
-// Stand-in for UnityEngine.WWW and WWWForm: real reads - file:// URLs and plain paths from disk, http(s) URLs
-// with HttpClient (GET, or POST when data or a form is given) - done on a worker thread; the code waits on
-// isDone (WWW is a yield instruction). A folder read as a bundle gives an AssetBundle of that folder.
+// Stand-in for UnityEngine.WWW: real reads - file:// URLs and plain paths from disk, http(s) URLs
+// with HttpClient (GET, or POST when data is given) - done on a worker thread; the code yields
+// on it (WWW is a yield instruction). A folder read as a bundle gives an AssetBundle of that folder.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,11 +19,9 @@ namespace UnityEngine
         byte[] data;
         string errorText;
         string localPath;
-        Dictionary<string, string> headers = new Dictionary<string, string>();
         AssetBundle bundle;
 
         public WWW(string url) : this(url, (byte[])null, null) { }
-        public WWW(string url, WWWForm form) : this(url, form?.data, form?.headers) { }
         public WWW(string url, byte[] postData) : this(url, postData, null) { }
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
@@ -51,9 +49,6 @@ namespace UnityEngine
                     using (var resp = http.SendAsync(req).GetAwaiter().GetResult())
                     {
                         data = resp.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
-                        foreach (var h in resp.Headers) headers[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
-                        foreach (var h in resp.Content.Headers) headers[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
-                        headers["STATUS"] = "HTTP/1.1 " + (int)resp.StatusCode + " " + resp.ReasonPhrase;
                         if (!resp.IsSuccessStatusCode) errorText = (int)resp.StatusCode + " " + resp.ReasonPhrase;
                     }
                 }
@@ -81,9 +76,7 @@ namespace UnityEngine
         }
 
         public override bool keepWaiting { get { return !done; } }
-        public bool isDone { get { return done; } }
         public float progress { get { return done ? 1f : 0.5f; } }
-        public string url { get { return urlValue; } }
         public string error { get { return done ? errorText : null; } }
         public byte[] bytes { get { return done ? (data ?? new byte[0]) : new byte[0]; } }
         public string text
@@ -95,7 +88,6 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(b);
             }
         }
-        public Dictionary<string, string> responseHeaders { get { return done ? headers : new Dictionary<string, string>(); } }
         public ThreadPriority threadPriority { get; set; }
         public AssetBundle assetBundle
         {
@@ -110,36 +102,6 @@ namespace UnityEngine
 
         public static string EscapeURL(string s) { return EscapeURL(s, Encoding.UTF8); }
         public static string EscapeURL(string s, Encoding e) { return s == null ? null : System.Web.HttpUtility.UrlEncode(s, e); }
-        public static string UnEscapeURL(string s) { return UnEscapeURL(s, Encoding.UTF8); }
         public static string UnEscapeURL(string s, Encoding e) { return s == null ? null : System.Web.HttpUtility.UrlDecode(s, e); }
-        public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
-        public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) { return new WWW(url); }
-    }
-
-    public sealed partial class WWWForm
-    {
-        readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
-        readonly Dictionary<string, string> formHeaders = new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } };
-
-        public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
-        public void AddField(string fieldName, string value, Encoding e) { AddField(fieldName, value); }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-        public void AddBinaryData(string fieldName, byte[] contents) { AddField(fieldName, Convert.ToBase64String(contents ?? new byte[0])); }
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName) { AddBinaryData(fieldName, contents); }
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType) { AddBinaryData(fieldName, contents); }
-        public Dictionary<string, string> headers { get { return new Dictionary<string, string>(formHeaders); } }
-        public byte[] data
-        {
-            get
-            {
-                var sb = new StringBuilder();
-                foreach (var kv in fields)
-                {
-                    if (sb.Length > 0) sb.Append('&');
-                    sb.Append(Uri.EscapeDataString(kv.Key)).Append('=').Append(Uri.EscapeDataString(kv.Value));
-                }
-                return Encoding.UTF8.GetBytes(sb.ToString());
-            }
-        }
     }
 }

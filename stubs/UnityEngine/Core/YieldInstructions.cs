@@ -1,5 +1,5 @@
-// Stand-in for Unity's coroutine yield types: Coroutine, YieldInstruction, WaitForSeconds(Realtime),
-// WaitForEndOfFrame, WaitForFixedUpdate, WaitUntil/WaitWhile, CustomYieldInstruction, AsyncOperation.
+// Stand-in for Unity's coroutine yield types: Coroutine, YieldInstruction, WaitForSeconds,
+// WaitForEndOfFrame, WaitForFixedUpdate, WaitUntil, CustomYieldInstruction, AsyncOperation.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -51,25 +51,11 @@ namespace UnityEngine
         public virtual void Reset() { }
     }
 
-    public sealed partial class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        float until;
-        public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < until; } }
-    }
-
     public sealed partial class WaitUntil : CustomYieldInstruction
     {
         readonly Func<bool> predicate;
         public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
         public override bool keepWaiting { get { return !predicate(); } }
-    }
-
-    public sealed partial class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return predicate(); } }
     }
 
     /// <summary>An operation the engine finishes over frames (scene loads, asset requests).</summary>
@@ -83,13 +69,11 @@ namespace UnityEngine
         public float progress { get { return progressValue; } }
         public int priority { get; set; }
         public bool allowSceneActivation { get { return allowActivation; } set { allowActivation = value; } }
-        public event Action<AsyncOperation> completed;
 
         internal void Complete()
         {
             progressValue = 1f;
             doneFlag = true;
-            completed?.Invoke(this);
         }
     }
 }

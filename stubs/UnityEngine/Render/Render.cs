@@ -20,7 +20,6 @@ namespace UnityEngine
             }
         }
         public float fieldOfView { get; set; } = 60f;
-        public float depth { get; set; }
         public int cullingMask { get; set; } = -1;
         public float aspect { get { return Screen.height == 0 ? 1f : (float)Screen.width / Screen.height; } }
         public Color backgroundColor { get; set; }
@@ -101,7 +100,6 @@ namespace UnityEngine
         public Color GetColor(string name) { return Get<Color>(name); }
         public void SetFloat(string name, float value) { props[name] = value; }
         public float GetFloat(string name) { object v; return props.TryGetValue(name, out v) ? Convert.ToSingle(v) : 0f; }
-        public void SetInt(string name, int value) { props[name] = (float)value; }
         public int GetInt(string name) { return (int)GetFloat(name); }
         public void SetTexture(string name, Texture value) { props[name] = value; }
         public Texture GetTexture(string name) { return Get<Texture>(name); }
@@ -157,13 +155,11 @@ namespace UnityEngine
         public Camera worldCamera { get; set; }
         public int sortingOrder { get; set; }
         public bool overrideSorting { get; set; }
-        public float scaleFactor { get; set; } = 1f;
     }
 
     public partial class CanvasGroup : Behaviour
     {
         public float alpha { get; set; } = 1f;
-        public bool interactable { get; set; } = true;
         public bool blocksRaycasts { get; set; } = true;
     }
 

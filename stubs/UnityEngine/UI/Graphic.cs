@@ -15,9 +15,7 @@ namespace UnityEngine.UI
         public virtual Material defaultMaterial { get { if (s_DefaultUI == null) s_DefaultUI = new Material(Shader.Find("UI/Default")); return s_DefaultUI; } }
         public virtual bool raycastTarget { get; set; } = true;
         public RectTransform rectTransform { get { return GetComponent<RectTransform>(); } }
-        public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
         // Every graphic has a CanvasRenderer beside it, as the engine's RequireComponent gives it.
-        public CanvasRenderer canvasRenderer { get { var r = GetComponent<CanvasRenderer>(); return r != null ? r : gameObject.AddComponent<CanvasRenderer>(); } }
         public virtual Texture mainTexture { get { return null; } }
         public virtual void SetVerticesDirty() { }
         public virtual void SetNativeSize() { }
@@ -33,7 +31,6 @@ namespace UnityEngine.UI
         public Sprite sprite { get; set; }
         Sprite m_OverrideSprite;
         public Sprite overrideSprite { get { return m_OverrideSprite != null ? m_OverrideSprite : sprite; } set { m_OverrideSprite = value; } }
-        public Type type { get; set; }
         public bool preserveAspect { get; set; }
         float m_FillAmount = 1f;
         public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }

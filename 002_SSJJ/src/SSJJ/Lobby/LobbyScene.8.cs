@@ -32,6 +32,7 @@ namespace SSJJ.Lobby
             // Entering the lobby resets the login flags so a later login starts from the idle
             // state.
             LoginManager.LoginSucceed=false;
+            StartCoroutine(new hv(0) { scene = this });
             LoginManager.initState = LoginState.Idle;
             Application.targetFrameRate = 30;
             LobbyManager.Instance.Scene =this;
@@ -77,9 +78,9 @@ namespace SSJJ.Lobby
             }
             this.commonBundle = Loader.AssetManager.GetBundle ("Scenes/scene_common_asset");
 
-            // lobbyIsReady is raised by the task manager's callback once WaitAndDosometing
+            // lobbyIsReady is raised by the task manager's callback once the top and background UI (hw)
             // finishes, apart from the AwakeOK flag set at the end of Start.
-            CoroutineTaskManager.Instance.AddTask(WaitAndDosometing(lobbyCount), (b) => { LobbyScene.lobbyIsReady = true; });
+            CoroutineTaskManager.Instance.AddTask(new hw(0) { scene = this, enterCount = lobbyCount }, (b) => { LobbyScene.lobbyIsReady = true; });
             yield return StartCoroutine (initBGMusic());
             TplManager.Instance.getShopWeapon ();
             TplManager.Instance.getShopAvatar();

@@ -98,20 +98,6 @@ namespace SSJJ.Model
             get { return (float)Math.Sqrt(x * x + y * y + z * z); }
         }
 
-        /// <summary>Scales to unit length and returns the length it had (0 stays 0).</summary>
-        public float Normalize()
-        {
-            float len = length;
-            if (len != 0)
-            {
-                float inv = 1f / len;
-                x *= inv;
-                y *= inv;
-                z *= inv;
-            }
-            return len;
-        }
-
         public override string ToString()
         {
             return "(" + x + ", " + y + ", " + z + ")";
@@ -124,17 +110,6 @@ namespace SSJJ.Model
         public double x;
         public double y;
         public double z;
-
-        public Vector3Double()
-        {
-        }
-
-        public Vector3Double(double x, double y, double z)
-        {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-        }
 
         public void Scale(double factor)
         {
