@@ -2,7 +2,8 @@
 //   click NAME        a pointer click on the active object NAME (or path A/B): down, up, click handlers,
 //                     which is how a Button's onClick and a Toggle fire
 //   touch             one finger touches the screen in the next frame (Input.touchCount)
-//   type NAME TEXT    sets an InputField's text (onValueChanged) and ends the edit (onEndEdit)
+//   type NAME TEXT    sets an InputField's text (onValueChanged) and ends the edit (onEndEdit); on a field's
+//                     Text alone (its InputField unlinked) sets that text
 //   show              prints the active objects, with their texts, buttons, toggles and input fields
 //   wait SECONDS      runs frames for that long before the next command
 //   quit              ends the program
@@ -132,6 +133,14 @@ namespace Player
             var go = FindActive(name);
             if (go == null) return;
             var field = go.GetComponents<InputField>();
+            var label = go.GetComponents<Text>();
+            if (field.Length == 0 && label.Length > 0)
+            {
+                // An InputField's text component, unlinked as no scene is built: the typed text shows in it.
+                label[0].text = text;
+                Program.Log("typed into " + PathOf(go));
+                return;
+            }
             if (field.Length == 0) { Program.Log(PathOf(go) + " has no InputField"); return; }
             field[0].text = text;
             field[0].onEndEdit.Invoke(text);

@@ -28,7 +28,8 @@ namespace UnityEngine.UI
     {
         public enum Type { Simple, Sliced, Tiled, Filled }
 
-        public Sprite sprite { get; set; }
+        // An image that no scene sets up shows a blank placeholder sprite (art is not shipped).
+        public Sprite sprite { get; set; } = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
         Sprite m_OverrideSprite;
         public Sprite overrideSprite { get { return m_OverrideSprite != null ? m_OverrideSprite : sprite; } set { m_OverrideSprite = value; } }
         public bool preserveAspect { get; set; }
