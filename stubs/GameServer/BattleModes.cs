@@ -2,7 +2,8 @@
 // the room (RoomData: race type, scene, section time), the game's bundles (OnGameinitData) and the
 // server setup (GameServerSetupData); when the client reports its loading done (LoadingSuccess) it
 // starts the section (TimeData) and sends the mode's own message, as the mode's UI waits for it.
-// The race type is the room's (GAMESERVER_RACE_TYPE, default 12: team death match).
+// The race type is the room's (GAMESERVER_RACE_TYPE, default 12: team death match). The player's user commands
+// (UDP) move it, switch its weapon and fire; the snapshots send that back (place, weapon, clip, the fire event).
 // The data classes are the client's (SSJJ.Data in SSJJ.Data3) and are written with the client's own
 // serializer (SSJJ.Data.ProtobufSerializer in SSJJ.Serializer3), both taken from the loaded assemblies.
 using System;
@@ -41,6 +42,7 @@ namespace GameServer
                 int sceneId = 0;
                 var login = Decode(id == Login ? "LoginData" : "TestLoginData", content);
                 if (login != null && id == TestLogin) sceneId = (int)Get(login, "SceneId");
+                LastCmd = Buttons = 0; CurrentWeapon = 1; X = Z = 0f; Clips = new[] { 0, 30, 12, 0 };
                 foreach (var m in JoinMessages(RaceType, sceneId))
                     Send(stream, m.Key, m.Value);
             }
@@ -66,6 +68,65 @@ namespace GameServer
                     catch (Exception) { }
                 }) { IsBackground = true, Name = "GameServer.Battle.Snapshots" }.Start();
             }
+        }
+
+        // ---- the player's user commands (UDP OnUserCmd) and what the next snapshot makes of them ----
+        public const int UdpUserCmd = 1;
+        public static int LastCmd, Buttons, CurrentWeapon = 1;
+        public static float X, Z;
+        static readonly string[] WeaponNames = { "", "ak47", "usp45", "dagger" };
+        public static int[] Clips = { 0, 30, 12, 0 };
+
+        partial void OnUserCmd(byte[] data);
+
+        /// <summary>The client's datagram (length 4, connection id 4, method 1) with its commands as UserCmdManager writes
+        /// them: latency (1), seq, client time, render time, snapshot seq (4 each), then per command a header of
+        /// CmdFieldMask bits and the fields it flags. Each new command moves the player by its move, and sets the weapon and buttons it reports.</summary>
+        partial void OnUserCmd(byte[] data)
+        {
+            try { ApplyUserCmds(data, 9, Log); }
+            catch (Exception e) { Log("bad user cmd: " + e.Message); }
+        }
+
+        public static void ApplyUserCmds(byte[] d, int at, Action<string> log)
+        {
+            at += 1;
+            int seq = ReadInt(d, ref at) - 1;
+            at += 12;
+            int forward = 0, right = 0, buttons = Buttons, weapon = 0;
+            for (bool first = true; at < d.Length; first = false)
+            {
+                int h = d[at++];
+                seq++;
+                if ((h & 1) != 0) at++;
+                if ((h & 2) != 0) { forward = (sbyte)d[at++]; right = (sbyte)d[at++]; }
+                if ((h & 4) != 0) { buttons = (short)(d[at] << 8 | d[at + 1]); at += 2; }
+                if ((h & 8) != 0) weapon = d[at++] & 7;
+                if ((h & 16) != 0) at += 2;
+                if ((h & 32) != 0) at += 2;
+                if ((h & 64) != 0) at += 1;
+                if ((h & 128) != 0 && !first) at += 4; // the first command's render time is the one above
+                if (seq <= LastCmd) continue;
+                // plainest move: one unit of the reported move per hundred, each command
+                X += right / 100f;
+                Z += forward / 100f;
+                if (weapon >= 1 && weapon < WeaponNames.Length && weapon != CurrentWeapon)
+                {
+                    CurrentWeapon = weapon;
+                    log("weapon " + weapon + " (" + WeaponNames[weapon] + ")");
+                }
+                if ((buttons & 64) != 0 && (Buttons & 64) == 0) log("fire with " + WeaponNames[CurrentWeapon]);
+                if ((forward != 0 || right != 0)) log("move to " + X + "," + Z);
+                Buttons = buttons;
+                LastCmd = seq;
+            }
+        }
+
+        static int ReadInt(byte[] d, ref int at)
+        {
+            int v = d[at] << 24 | d[at + 1] << 16 | d[at + 2] << 8 | d[at + 3];
+            at += 4;
+            return v;
         }
 
         public const int SnapshotByTcp = 2;
@@ -97,15 +158,18 @@ namespace GameServer
         /// 4-byte big-endian length (the entity after its type byte). The player stands at the origin with a rifle, a pistol and a knife.</summary>
         public static byte[] Snapshot(int seq)
         {
+            // while the fire bit is held each snapshot reports a shot (EV_FIRE_WEAPON) and takes a round from the clip
+            bool shot = (Buttons & 64) != 0;
+            if (shot && Clips[CurrentWeapon] > 0) Clips[CurrentWeapon]--;
             var bag = Make("PlayerBagData", "BagId", 1,
-                "FirstWeapon", Make("BaseWeaponData", "Id", 1, "WeaponName", "ak47", "Clip", 30, "CarryClip", 90),
-                "SecondaryWeapon", Make("BaseWeaponData", "Id", 2, "WeaponName", "usp45", "Clip", 12, "CarryClip", 36),
+                "FirstWeapon", Make("BaseWeaponData", "Id", 1, "WeaponName", "ak47", "Clip", Clips[1], "CarryClip", 90),
+                "SecondaryWeapon", Make("BaseWeaponData", "Id", 2, "WeaponName", "usp45", "Clip", Clips[2], "CarryClip", 36),
                 "MeleeWeapon", Make("BaseWeaponData", "Id", 3, "WeaponName", "dagger"));
-            var sd = Message(0, "SnapshotData", "ServerTime", (uint)(seq * 100), "Self", SelfId, "SeqId", seq, "Base", -1, "LastCmd", 0,
+            var sd = Message(0, "SnapshotData", "ServerTime", (uint)(seq * 100), "Self", SelfId, "SeqId", seq, "Base", -1, "LastCmd", LastCmd,
                 "BagList", Make("PlayerBagListData", "Bags", new[] { bag })).Value;
-            var pe = Message(0, "PlayerEntityData", "Id", SelfId, "EType", 1, "X", 0f, "Y", 0f, "Z", 0f, "PlayerName", "player",
-                "Career", "tezhongbing", "CurrentWeaponName", "ak47", "CurrentWeapon", 1, "CurrentBagId", 1, "Hp", 100, "MaxHp", 100, "Team", 1,
-                "TeamId", 1, "OnGround", true, "Fov", 75).Value;
+            var pe = Message(0, "PlayerEntityData", "Id", SelfId, "EType", 1, "X", X, "Y", 0f, "Z", Z, "PlayerName", "player",
+                "Career", "tezhongbing", "CurrentWeaponName", WeaponNames[CurrentWeapon], "CurrentWeapon", CurrentWeapon, "CurrentBagId", 1, "Hp", 100, "MaxHp", 100, "Team", 1,
+                "TeamId", 1, "OnGround", true, "Fov", 75, "Events", shot ? new[] { 1 } : new int[0]).Value;
             var ms = new MemoryStream();
             WriteLength(ms, sd.Length);
             ms.Write(sd, 0, sd.Length);

@@ -56,6 +56,12 @@ namespace Player
                 {
                     case "click": Click(arg); break;
                     case "touch": Input.TouchFrame = Time.frameCount + 1; break;
+                    case "key": // key NAME [FRAMES]: holds a key (W, Alpha2, Mouse0...) from the next frame on
+                        var k = arg.Split(' ');
+                        Input.HeldKey = (KeyCode)Enum.Parse(typeof(KeyCode), k[0]);
+                        Input.KeyFrame = Time.frameCount + 1;
+                        Input.KeyLastFrame = Input.KeyFrame + (k.Length > 1 ? int.Parse(k[1]) : 1) - 1;
+                        break;
                     case "type":
                         var p = arg.Split(new[] { ' ' }, 2);
                         Type(p[0], p.Length > 1 ? p[1] : "");

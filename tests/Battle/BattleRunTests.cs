@@ -58,6 +58,26 @@ namespace Tests.Battle
         }
 
         [Fact]
+        public void KeysInBattle_SwitchTheWeapon_MoveAndFireOnTheServer()
+        {
+            using (var run = NewRun())
+            {
+                var log = run.Run(line =>
+                {
+                    if (line.StartsWith("[Player] scene Login")) return "wait 4\nclick Server4Button";
+                    if (line.StartsWith("[Player] scene Map")) return "wait 2\nclick LoginButton2";
+                    if (line.Contains("[GameServer.Battle] sent 56")) return "wait 2\nkey Alpha2\nwait 2\nshow\nkey W 20\nwait 2\nkey Mouse0 15\nwait 3\nshow\nwait 1\nquit";
+                    return null;
+                }, 70);
+                // the client's user commands reach the stand-in, whose snapshots carry the weapon and place back
+                AssertInOrder(log, "[GameServer.Battle] sent 56", "[GameServer.Battle] weapon 2 (usp45)", "ClipText text=\"12 / 36\"",
+                    "WeaponText text=\"usp45\"", "[GameServer.Battle] move to 0,1", "[GameServer.Battle] fire with usp45", "WeaponText text=\"usp45\"");
+                Assert.DoesNotContain("ClipText text=\"12 / 36\"", log.Substring(log.IndexOf("fire with usp45")));
+                Assert.DoesNotContain("bad user cmd", log);
+            }
+        }
+
+        [Fact]
         public void LoginTestButton_LoadsTheNewbieScene()
         {
             using (var run = NewRun())

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's input: no keyboard, mouse, touch screen or sensors are attached, so nothing is ever pressed or touched (the Player drives the UI by name instead).
+// Stand-in for the Unity engine's input: no keyboard, mouse, touch screen or sensors are attached; the host presses one key or mouse button, or touches once, at a given frame (the Player's `key` and `touch` commands; it drives the UI by name otherwise).
 using System;
 
 namespace UnityEngine
@@ -11,7 +11,7 @@ namespace UnityEngine
         Escape = 27,
         Keypad1 = 257, Keypad2 = 258, Keypad3 = 259, Keypad4 = 260, Keypad5 = 261, Keypad6 = 262, Keypad7 = 263, Keypad8 = 264, Keypad9 = 265,
         KeypadEnter = 271, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Home = 278, F1 = 282,
-        CapsLock = 301, LeftShift = 304, Menu = 319
+        CapsLock = 301, LeftShift = 304, Menu = 319, Mouse0 = 323, Mouse1 = 324
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -50,10 +50,13 @@ namespace UnityEngine
         public static Touch[] touches { get { return new Touch[0]; } }
         public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
         public static float GetAxis(string axisName) { return 0f; }
-        public static bool GetKey(KeyCode key) { return false; }
-        public static bool GetKeyDown(KeyCode key) { return false; }
-        public static bool GetKeyUp(KeyCode key) { return false; }
-        public static bool GetMouseButton(int button) { return false; }
+        // One key (or mouse button, Mouse0/Mouse1) held from KeyFrame through KeyLastFrame: set by the host (the Player's `key` command).
+        public static KeyCode HeldKey = KeyCode.None;
+        public static int KeyFrame = -1, KeyLastFrame = -1;
+        public static bool GetKey(KeyCode key) { return key == HeldKey && Time.frameCount >= KeyFrame && Time.frameCount <= KeyLastFrame; }
+        public static bool GetKeyDown(KeyCode key) { return key == HeldKey && Time.frameCount == KeyFrame; }
+        public static bool GetKeyUp(KeyCode key) { return key == HeldKey && Time.frameCount == KeyLastFrame + 1; }
+        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return false; }
         public static bool GetMouseButtonUp(int button) { return false; }
     }

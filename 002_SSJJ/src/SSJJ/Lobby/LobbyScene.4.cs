@@ -223,6 +223,8 @@ namespace SSJJ.Lobby
             yield return new WaitForSeconds(DelayTime);
 
             waitTimeDone = true;
+            LobbyManager.Instance.State = state;
+            setGotoScene(false);
         }
 
         #region SubUI

@@ -5,10 +5,11 @@ namespace SSJJ.Manager
 {
     public partial class CommonManager
     {
-        /// <summary>The root object the lobby's popup messages are shown under (this object's).</summary>
+        /// <summary>The root object the lobby's popup messages are shown under (the shared CommonUI's: this
+        /// manager is made with new and has no object of its own).</summary>
         public Transform PopupMessageRoot
         {
-            get { return transform; }
+            get { return _commonUI.transform; }
         }
 
         /// <summary>Run once the pack a panel waits for is open (openPack), then cleared.</summary>

@@ -1,0 +1,46 @@
+// Stand-in for the scripts a prefab carries in the game's bundles (the prefabs are art and are not shipped): a
+// prefab placeholder (a GameObject loaded from an asset bundle or Resources) whose name is the name of one
+// MonoBehaviour class of the game (Assembly-CSharp) carries that script, as the prefab of that name does
+// (CommonUI, PopupMessageDistributor, ...). On the prefab asset the script does not wake; its Instantiate'd copy does.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    static class PrefabScripts
+    {
+        static readonly Dictionary<string, Type> scripts = new Dictionary<string, Type>();
+
+        internal static GameObject Attach(GameObject prefab)
+        {
+            var type = Script(prefab.name);
+            if (type != null && prefab.FindComponent(type) == null) prefab.AddComponent(type);
+            return prefab;
+        }
+
+        static Type Script(string name)
+        {
+            if (string.IsNullOrEmpty(name)) return null;
+            lock (scripts)
+            {
+                Type found;
+                if (scripts.TryGetValue(name, out found)) return found;
+                int count = 0;
+                foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
+                {
+                    if (a.GetName().Name != "Assembly-CSharp") continue;
+                    Type[] types;
+                    try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types; }
+                    foreach (var t in types)
+                        if (t != null && t.Name == name && !t.IsAbstract && !t.IsGenericTypeDefinition && typeof(MonoBehaviour).IsAssignableFrom(t))
+                        { found = t; count++; }
+                }
+                // a name two classes share names neither for sure
+                if (count != 1) found = null;
+                scripts[name] = found;
+                return found;
+            }
+        }
+    }
+}
