@@ -168,8 +168,9 @@ namespace SSJJ.Lobby
             }
 
             // Only the last loaded pack is kept in the bundle field; initThingGetPanel later loads
-            // "newBuyConfirmPanel" from whatever pack this left there.
-            if (uiResources != "") bundle = AssetManager.GetBundle(uiResources+".unity3d");
+            // "newBuyConfirmPanel" from whatever pack this left there. A pack that is not loaded
+            // leaves the field as it was, so the hall background can still be read from it.
+            if (uiResources != "") bundle = AssetManager.GetBundle(uiResources+".unity3d") ?? bundle;
 
             if (uiLevel != "")
             {
@@ -207,7 +208,7 @@ namespace SSJJ.Lobby
             if (!uiResources.isNull())
             {
                 for (int i = 0; i < uiResources.Length; i++)
-                    bundle = AssetManager.GetBundle(uiResources[i] + ".unity3d");
+                    bundle = AssetManager.GetBundle(uiResources[i] + ".unity3d") ?? bundle;
             }
 
             if (uiLevel != "")
