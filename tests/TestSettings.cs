@@ -1,2 +1,5 @@
-// The game keeps its state in statics (managers, singletons, the engine's scene): tests run one at a time.
-[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+// The game keeps its state in statics (managers, singletons, the engine's scene): the tests that run it in this
+// process share one collection, the assembly's, and run one at a time. A Player-run test class runs the program in
+// a process (and, where the machine allows, a loopback network) of its own: it names a collection of its own, and
+// runs beside the others.
+[assembly: Xunit.CollectionBehavior(Xunit.CollectionBehavior.CollectionPerAssembly)]

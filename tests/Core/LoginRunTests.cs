@@ -8,7 +8,7 @@ namespace Tests.Core
     /// OK → status and server list, /app/login, the lobby connection, syncServerTime, login, callBackLoginSuccess;
     /// a new player names the character (checkPlayerName, createCharacter) and goes to the tutorial scene.
     /// </summary>
-    [Collection("Start")]
+    [Collection("Login runs")]
     public class LoginRunTests
     {
         [Fact]

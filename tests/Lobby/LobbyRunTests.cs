@@ -9,7 +9,7 @@ namespace Tests.Lobby
     /// (LoginScene callBackCreateCharacter → gotoNextScene), whose main UI comes up; on this first entry of the day
     /// the lobby opens its welfare screen on the sign-in tab (GotoUISync → JumpWithDelay → the state's UI).
     /// </summary>
-    [Collection("Start")]
+    [Collection("Lobby runs")]
     public class LobbyRunTests
     {
         [Fact]

@@ -8,7 +8,7 @@ namespace Tests.Pve
     /// them: the login screen's Server4Button (LoginScene.onServer4Button: Loading → Map), then the Map's first
     /// button (MapSceneUI.onLoginButtonClick: NewBieLoading → NewBieScen2, whose scene object "NewBieScene" is built).
     /// </summary>
-    [Collection("Start")]
+    [Collection("Map and tutorial runs")]
     public class MapNewBieRunTests
     {
         static int FreePort()

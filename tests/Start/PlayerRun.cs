@@ -76,12 +76,32 @@ namespace Tests.Start
         }
 
         /// <summary>
+        /// Where the machine lets a process have a loopback network of its own (unshare -rn), each run gets one, so
+        /// that runs side by side do not meet on the stand-in servers' fixed ports.
+        /// </summary>
+        static readonly bool Isolated = canIsolate();
+
+        static bool canIsolate()
+        {
+            try
+            {
+                using (var p = Process.Start(new ProcessStartInfo("unshare", "-rn true") { UseShellExecute = false, RedirectStandardError = true }))
+                {
+                    p.WaitForExit(10000);
+                    return p.HasExited && p.ExitCode == 0;
+                }
+            }
+            catch (Exception) { return false; }
+        }
+
+        /// <summary>
         /// Runs the program; each line it prints goes to onLine, whose answer (if any) is typed on its standard input.
         /// Ends when the program does, or after the given seconds.
         /// </summary>
         public string Run(Func<string, string> onLine, double seconds = 40, params string[] args)
         {
-            var psi = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")
+            var dotnet = Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet";
+            var psi = new ProcessStartInfo(Isolated ? "unshare" : dotnet)
             {
                 RedirectStandardInput = true,
                 RedirectStandardOutput = true,
@@ -89,6 +109,9 @@ namespace Tests.Start
                 UseShellExecute = false,
                 StandardOutputEncoding = Encoding.UTF8,
             };
+            if (Isolated)
+                foreach (var a in new[] { "-rn", "sh", "-c", "ip link set lo up 2>/dev/null || true; exec \"$@\"", "isolated", dotnet })
+                    psi.ArgumentList.Add(a);
             psi.ArgumentList.Add(playerDll());
             foreach (var a in args) psi.ArgumentList.Add(a);
             psi.ArgumentList.Add("--seconds");

@@ -7,7 +7,7 @@ namespace Tests.Start
     /// The start chain as the start command runs it: Loader → Start → Login, with the update check against the
     /// stand-in HTTP server.
     /// </summary>
-    [Collection("Start")]
+    [Collection("Start runs")]
     public class StartChainTests
     {
         static void AssertInOrder(string log, params string[] parts)
