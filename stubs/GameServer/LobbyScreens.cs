@@ -21,13 +21,6 @@ namespace GameServer
         public ArrayList mobileReSignInList = new ArrayList();
     }
 
-    /// <summary>bean.ClientDailyTaskBean: no task today.</summary>
-    public class DailyTaskBeanData
-    {
-        public int score;
-        public ArrayList dailyTaskArr = new ArrayList();
-    }
-
     /// <summary>bean.RankUserBean: not ranked yet (section 0).</summary>
     public class RankUserBeanData
     {
@@ -56,7 +49,6 @@ namespace GameServer
             lock (CAmf3Helper.classNameIndex)
             {
                 CAmf3Helper.sendClassNameIndex[typeof(SignInBeanData)] = "bean.ClientSignInBean";
-                CAmf3Helper.sendClassNameIndex[typeof(DailyTaskBeanData)] = "bean.ClientDailyTaskBean";
                 CAmf3Helper.sendClassNameIndex[typeof(WeaponStorageBeanData)] = "bean.ClientWeaponStorageBean";
                 CAmf3Helper.sendClassNameIndex[typeof(RankUserBeanData)] = "bean.RankUserBean";
             }
@@ -73,6 +65,8 @@ namespace GameServer
         partial void HandleScreens(Session session, string function, ArrayList args)
         {
             long cid = session.Character != null ? session.Character.Id : 0;
+            if (HandleActivities(session, function, args))
+                return;
             switch (function)
             {
                 // The staged start-up load (LobbyManager.callRemoteArray): each answer moves it on.
@@ -92,9 +86,6 @@ namespace GameServer
                         username = session.Account ?? "",
                     });
                     break;
-                case "getDailyTaskInfo":
-                    Send(session, "onGetDailyTaskInfo", new DailyTaskBeanData());
-                    break;
                 case "showWeaponUnlock":
                     Send(session, "callBackShowWeaponUnlock", new ArrayList());
                     break;
@@ -112,9 +103,6 @@ namespace GameServer
                     break;
                 case "getDaySurpriseWeaopnListInfo":
                     Send(session, "onGetDaySurpriseWeaopnListInfo", new ArrayList(), false, 0);
-                    break;
-                case "getMastery":
-                    Send(session, "onGetMastery", new Hashtable { { "0", 0 }, { "100", 0 } });
                     break;
 
                 // The screens' reads: empty lists where the player has nothing yet.

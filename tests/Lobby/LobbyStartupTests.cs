@@ -42,6 +42,11 @@ namespace Tests.Lobby
             while (!done() && w.ElapsedMilliseconds < 5000) { LobbyManager.Instance.Update(); Thread.Sleep(10); }
         }
 
+        static string TaskTable([System.Runtime.CompilerServices.CallerFilePath] string here = null)
+        {
+            return System.IO.Path.Combine(System.IO.Path.GetDirectoryName(here), "..", "..", "StreamingAssets", "Scenes", "scene_lobby_data", "tpl_taskperday.xml");
+        }
+
         [Fact]
         public void StartUpLoadRunsToItsEndOnTheLobbyAnswers()
         {
@@ -63,6 +68,11 @@ namespace Tests.Lobby
 
                 // Steps 1 to 4 of the load (step 0, the shop, needs the shop tables); each answer's
                 // handler asks for the next step.
+                // The daily tasks are sorted by their table, which the loading scene's data pack gives.
+                var tasks = new Hashtable();
+                foreach (var e in System.Xml.Linq.XElement.Load(TaskTable()).Elements("item"))
+                    tasks[(int)e.Element("id")] = new Hashtable { { "ConditionValue", (string)e.Element("ConditionValue") } };
+                lobby.tpDataList["taskperday"] = tasks;
                 lobby.callRemoteArray();
                 Pump(() => lobby.initDataState == 2);
 
@@ -74,6 +84,7 @@ namespace Tests.Lobby
             }
             finally
             {
+                lobby.tpDataList.Clear();
                 lobby.Server.tcpPacketQueue.RegisterHandler("callBackLoginSuccess", new SSJJ.Packet.Handler.LoginSuccessHandler());
                 lobby.Server.Disconnect();
                 server.Stop();

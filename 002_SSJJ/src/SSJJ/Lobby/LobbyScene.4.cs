@@ -142,9 +142,7 @@ namespace SSJJ.Lobby
                     setGotoScene(false);
                     break;
             }
-            // The delay timer runs alongside the load coroutine and is not ordered against it, so
-            // waitTimeDone can become true before the panel is switched when DelayTime is shorter
-            // than the two-frame wait.
+            // The delay timer runs alongside the load coroutine; the state changes once its packs are loaded.
             StartCoroutine(JumpWithDelay(state, DelayTime));
         }
 
@@ -154,6 +152,9 @@ namespace SSJJ.Lobby
         /// </summary>
         IEnumerator SyncLoadUI(string uiLevel, string uiResources)
         {
+            loadingUI = uiResources != "";
+            if (loadingUI) yield return StartCoroutine(AssetManager.LoadBundle("Scenes/" + uiResources));
+            loadingUI = false;
             // The switch waits two frames so that callers in the current frame finish before the
             // panels change.
             yield return null;
@@ -189,6 +190,10 @@ namespace SSJJ.Lobby
         /// </summary>
         private IEnumerator SyncLoadUI(string uiLevel, string[] uiResources = null)
         {
+            loadingUI = true;
+            for (int i = 0; uiResources != null && i < uiResources.Length; i++)
+                yield return StartCoroutine(AssetManager.LoadBundle(uiResources[i]));
+            loadingUI = false;
             yield return null;
             yield return null;
 
@@ -218,10 +223,14 @@ namespace SSJJ.Lobby
 
             yield return null;
         }
+        // Set while SyncLoadUI loads a screen's packs: the state changes once they are in.
+        bool loadingUI;
+
         private IEnumerator JumpWithDelay(LobbyState state, float DelayTime)
         {
             // DelayTime is in scaled seconds, so pausing with timeScale 0 stalls this flag.
             yield return new WaitForSeconds(DelayTime);
+            while (loadingUI) yield return null;
 
             waitTimeDone = true;
             LobbyManager.Instance.State = state;

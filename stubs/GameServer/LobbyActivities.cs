@@ -1,0 +1,149 @@
+// Stand-in for the game's lobby server, the side of the daily tasks, masteries, activities and pay gifts:
+// it keeps what each character claimed while the server runs and answers the screens' calls from it.
+// The day's progress it knows of is the login (task 1); battles report none here. Nothing is paid.
+using System.Collections;
+using System.Collections.Generic;
+using SSJJ.Packet.AmfData;
+
+namespace GameServer
+{
+    /// <summary>bean.DailyTaskData: one of the day's tasks.</summary>
+    public class DailyTaskDataBean
+    {
+        public int taskId;
+        public int completeNums;
+        public int isGetedReward;
+        public int order;
+    }
+
+    /// <summary>bean.ClientDailyTaskBean: the day's score, the four boxes' claimed flags and the tasks.</summary>
+    public class DailyTaskInfoBean
+    {
+        public int score;
+        public bool firstTreasureGetFlag;
+        public bool secondTreasureGetFlag;
+        public bool thirdTreasureGetFlag;
+        public bool fourthTreasureGetFlag;
+        public ArrayList dailyTaskArr = new ArrayList();
+    }
+
+    /// <summary>What one character has done and claimed today.</summary>
+    public class ActivityRecord
+    {
+        public readonly DailyTaskInfoBean Tasks = new DailyTaskInfoBean();
+        public readonly bool[] Boxes = new bool[5];
+        /// <summary>Mastery levels by skill id; "0" the resets, "100" the free GP taken.</summary>
+        public readonly Hashtable Mastery = new Hashtable { { "0", 0 }, { "100", 0 } };
+    }
+
+    public partial class LobbyServer
+    {
+        /// <summary>The server's daily tasks: id → (times needed, score given). Task 1 is the day's login.</summary>
+        static readonly Dictionary<int, int[]> DailyTasks = new Dictionary<int, int[]>
+        {
+            { 1, new[] { 1, 20 } }, { 2, new[] { 3, 20 } }, { 3, new[] { 1, 20 } },
+        };
+        /// <summary>The score each of the four boxes needs, and what it gives (type-id-count-seconds).</summary>
+        static readonly int[] BoxScores = { 0, 20, 40, 60, 100 };
+        static readonly string[] BoxRewards = { "", "1-5-1-86400", "1-5-1-86400", "1-5-1-172800", "1-5-1-259200" };
+
+        static readonly Dictionary<long, ActivityRecord> records = new Dictionary<long, ActivityRecord>();
+        static readonly bool activityBeans = RegisterActivityBeans();
+
+        static bool RegisterActivityBeans()
+        {
+            lock (CAmf3Helper.classNameIndex)
+            {
+                CAmf3Helper.sendClassNameIndex[typeof(DailyTaskDataBean)] = "bean.DailyTaskData";
+                CAmf3Helper.sendClassNameIndex[typeof(DailyTaskInfoBean)] = "bean.ClientDailyTaskBean";
+            }
+            return true;
+        }
+
+        /// <summary>The character's record; a new one has logged in today (task 1 done).</summary>
+        static ActivityRecord Record(Session session)
+        {
+            long cid = session.Character != null ? session.Character.Id : 0;
+            lock (records)
+            {
+                ActivityRecord r;
+                if (!records.TryGetValue(cid, out r))
+                {
+                    r = new ActivityRecord();
+                    int order = 0;
+                    foreach (var t in DailyTasks)
+                        r.Tasks.dailyTaskArr.Add(new DailyTaskDataBean { taskId = t.Key, order = order++, completeNums = t.Key == 1 ? 1 : 0 });
+                    records[cid] = r;
+                }
+                return r;
+            }
+        }
+
+        /// <summary>Answers the calls of these screens; false for a call that is not theirs.</summary>
+        bool HandleActivities(Session session, string function, ArrayList args)
+        {
+            var r = Record(session);
+            lock (r)
+            {
+                switch (function)
+                {
+                    case "getDailyTaskInfo":
+                        Send(session, "onGetDailyTaskInfo", r.Tasks);
+                        return true;
+                    case "getDailyTaskGiftById":
+                        Send(session, "onGetDailyTaskGiftById", ClaimTask(r, IntArg(args, 0)), IntArg(args, 0));
+                        Send(session, "onUpdateDailyTaskInfo", r.Tasks);
+                        return true;
+                    case "getDailyTreasureGiftById":
+                    {
+                        int box = IntArg(args, 0);
+                        int ok = ClaimBox(r, box);
+                        Send(session, "onGetDailyTreasureGiftById", ok, ok == 1 ? BoxRewards[box] : "", box);
+                        Send(session, "onUpdateDailyTaskInfo", r.Tasks);
+                        return true;
+                    }
+                    case "getMastery":
+                        Send(session, "onGetMastery", new Hashtable(r.Mastery));
+                        return true;
+                    case "studyMastery":
+                    {
+                        // Only the free GP (id 100) can be had by a new character: skills need level 5.
+                        int id = IntArg(args, 0);
+                        bool free = id == 100 && (int)r.Mastery["100"] == 0;
+                        if (free) r.Mastery["100"] = 1;
+                        Send(session, "onStudyMastery", free ? 0 : 1, id, free ? 1 : 0);
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+
+        /// <summary>1 when a finished task's reward is claimed (its score added), else 0.</summary>
+        static int ClaimTask(ActivityRecord r, int taskId)
+        {
+            foreach (DailyTaskDataBean t in r.Tasks.dailyTaskArr)
+            {
+                if (t.taskId != taskId || t.isGetedReward > 0 || t.completeNums < DailyTasks[taskId][0])
+                    continue;
+                t.isGetedReward = 1;
+                r.Tasks.score += DailyTasks[taskId][1];
+                return 1;
+            }
+            return 0;
+        }
+
+        /// <summary>1 when the box's score is reached and it was not opened yet, else 0.</summary>
+        static int ClaimBox(ActivityRecord r, int box)
+        {
+            if (box < 1 || box > 4 || r.Boxes[box] || r.Tasks.score < BoxScores[box])
+                return 0;
+            r.Boxes[box] = true;
+            r.Tasks.firstTreasureGetFlag = r.Boxes[1];
+            r.Tasks.secondTreasureGetFlag = r.Boxes[2];
+            r.Tasks.thirdTreasureGetFlag = r.Boxes[3];
+            r.Tasks.fourthTreasureGetFlag = r.Boxes[4];
+            return 1;
+        }
+    }
+}
