@@ -192,9 +192,10 @@ namespace UnityEngine
         }
         static GameObject FindRoot(string name, bool activeOnly)
         {
-            // a bare name is searched through the whole scene, a path starts at a root
+            // a bare name is searched through the whole scene, a path starts at a root; as in the engine, nothing
+            // under an inactive parent is found
             foreach (var go in sceneObjects)
-                if (go.name == name && !go.destroyed && (!activeOnly || go.activeInHierarchy)) return go;
+                if (go.name == name && !go.destroyed && (activeOnly ? go.activeInHierarchy : go.transform.parent == null || go.transform.parent.gameObject.activeInHierarchy)) return go;
             return null;
         }
         public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }

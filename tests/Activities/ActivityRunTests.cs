@@ -1,0 +1,54 @@
+using Tests.Start;
+using Xunit;
+
+namespace Tests.Activities
+{
+    /// <summary>
+    /// Jobs from the start command, in the lobby hall of a returning player (its welfare screen closed):
+    /// the daily tasks, the masteries, the activities and the pay gifts, each opened from its button and used.
+    /// </summary>
+    [Collection("Start")]
+    public class ActivityRunTests
+    {
+        /// <summary>Logs a returning player in, closes the welfare screen and types the given lines in the hall.</summary>
+        static string InTheHall(string lines, double seconds = 90)
+        {
+            using (var run = new PlayerRun())
+            {
+                run.PlayerPrefs("{\"PlayCG\":1,\"NewBieGuideOver\":1}");
+                bool done = false;
+                return run.Run(line =>
+                {
+                    if (line.StartsWith("[Player] scene Login")) return "wait 3\ntype nameText tester\nclick OKBtn";
+                    if (line.Contains("answer callBackLoginSuccess")) return "wait 2\ntype CreateNameText hero1\nclick CreateOK";
+                    if (line.StartsWith("LobbySceneUI come") && !done) { done = true; return "wait 5\nclick exitBtn\nwait 2\n" + lines + "\nquit"; }
+                    return null;
+                }, seconds);
+            }
+        }
+
+        static void InOrder(string log, params string[] parts)
+        {
+            int at = 0;
+            foreach (var part in parts)
+            {
+                int i = log.IndexOf(part, at, System.StringComparison.Ordinal);
+                Assert.True(i >= 0, "missing after position " + at + ": " + part + "\n" + log);
+                at = i + part.Length;
+            }
+        }
+
+        [Fact]
+        public void DailyTasksShowTheirProgressAndAFinishedOneAndItsBoxAreClaimed()
+        {
+            var log = InTheHall("click TaskBtn\nwait 2\nshow\nclick taskItem1/getReward\nwait 1\nclick taskbox1\nwait 1\nshow\n" +
+                "click CloseAct1\nwait 2\nclick MasteryBtn\nwait 2\nshow");
+            InOrder(log, "call getDailyTaskInfo", "TaskUI(Clone)", "taskscoreText text=\"<color=#06f611>0</color> / 100\"",
+                "TaskDes text=\"每日登录: 今天登录游戏\"", "进度(已完成)", "getReward [button]", "进度:0/3",
+                "call getDailyTaskGiftById", "call getDailyTreasureGiftById", "notifyText text=\"获得奖励：",
+                "taskscoreText text=\"<color=#06f611>20</color> / 100\"", "finishedBtn [button]", "GpText text=\"100\"");
+            InOrder(log, "[Player] click LobbyUI/MasteryBtn", "MasteryUI", "Name text=\"步枪伤害\"", "Lv text=\"等级：0/5\"", "MasteryNum text=\"下一级：+2%\"");
+            Assert.DoesNotContain("[Exception]", log.Substring(log.IndexOf("[Player] click exitBtn")));
+        }
+    }
+}
