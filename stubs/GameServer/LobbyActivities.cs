@@ -32,6 +32,8 @@ namespace GameServer
     {
         public readonly DailyTaskInfoBean Tasks = new DailyTaskInfoBean();
         public readonly bool[] Boxes = new bool[5];
+        /// <summary>How often each activity's reward was taken.</summary>
+        public readonly Dictionary<int, int> Joined = new Dictionary<int, int>();
         /// <summary>Mastery levels by skill id; "0" the resets, "100" the free GP taken.</summary>
         public readonly Hashtable Mastery = new Hashtable { { "0", 0 }, { "100", 0 } };
     }
@@ -46,6 +48,15 @@ namespace GameServer
         /// <summary>The score each of the four boxes needs, and what it gives (type-id-count-seconds).</summary>
         static readonly int[] BoxScores = { 0, 20, 40, 60, 100 };
         static readonly string[] BoxRewards = { "", "1-5-1-86400", "1-5-1-86400", "1-5-1-172800", "1-5-1-259200" };
+
+        /// <summary>The open activities: id → (type, level needed, the activity it needs taken first).
+        /// Types 20, 51 and 52 are pay gifts (a payment is never made here), 54 the level fund (free to
+        /// join), 53 its steps.</summary>
+        static readonly Dictionary<int, int[]> Activities = new Dictionary<int, int[]>
+        {
+            { 801, new[] { 20, 0, 0 } }, { 802, new[] { 20, 0, 0 } }, { 803, new[] { 52, 0, 0 } }, { 804, new[] { 51, 0, 0 } },
+            { 805, new[] { 54, 0, 0 } }, { 806, new[] { 53, 1, 805 } }, { 807, new[] { 53, 10, 805 } },
+        };
 
         static readonly Dictionary<long, ActivityRecord> records = new Dictionary<long, ActivityRecord>();
         static readonly bool activityBeans = RegisterActivityBeans();
@@ -102,6 +113,35 @@ namespace GameServer
                         Send(session, "onUpdateDailyTaskInfo", r.Tasks);
                         return true;
                     }
+                    case "getAvilableActivityList":
+                    {
+                        // id, start and end (seconds): open since yesterday, for a month.
+                        long now = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                        var list = new ArrayList();
+                        foreach (var id in Activities.Keys)
+                        {
+                            list.Add(id);
+                            list.Add((double)(now - 86400));
+                            list.Add((double)(now + 30 * 86400));
+                        }
+                        Send(session, "onGetAvilableActivityList", list);
+                        return true;
+                    }
+                    case "getActInfo":
+                    {
+                        int id = IntArg(args, 0);
+                        // A daily pay gift: today, and not taken (nothing was paid today).
+                        if (Activities.ContainsKey(id) && Activities[id][0] == 51)
+                            Send(session, "onGetEverydayRechargeActInfo", id, System.DateTime.Now.ToString("yyyy-MM-dd"), false);
+                        return true;
+                    }
+                    case "getActReward":
+                    {
+                        int id = IntArg(args, 0);
+                        int ok = ClaimActivity(r, id, new UserInfoBean().lv);
+                        Send(session, "onGetActReward", ok, "", id);
+                        return true;
+                    }
                     case "getMastery":
                         Send(session, "onGetMastery", new Hashtable(r.Mastery));
                         return true;
@@ -117,6 +157,20 @@ namespace GameServer
                 }
             }
             return false;
+        }
+
+        /// <summary>1 when the activity's reward is taken; 0 when it may not be yet: a pay gift (never paid
+        /// here), a fund step before the fund is joined or below its level, or one taken already.</summary>
+        /// The character's level is the login's (UserInfoBean.lv).
+        static int ClaimActivity(ActivityRecord r, int id, int level)
+        {
+            int[] a;
+            if (!Activities.TryGetValue(id, out a) || r.Joined.ContainsKey(id) || a[0] == 20 || a[0] == 51 || a[0] == 52)
+                return 0;
+            if (a[2] != 0 && !r.Joined.ContainsKey(a[2]) || level < a[1])
+                return 0;
+            r.Joined[id] = 1;
+            return 1;
         }
 
         /// <summary>1 when a finished task's reward is claimed (its score added), else 0.</summary>

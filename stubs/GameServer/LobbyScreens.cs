@@ -70,9 +70,6 @@ namespace GameServer
             switch (function)
             {
                 // The staged start-up load (LobbyManager.callRemoteArray): each answer moves it on.
-                case "getAvilableActivityList":
-                    Send(session, "onGetAvilableActivityList", new ArrayList());
-                    break;
                 case "getShopList":
                     Send(session, "callBackGetShopList", new ArrayList(), IntArg(args, 0));
                     break;

@@ -8,6 +8,8 @@ namespace UnityEngine
     public partial class Component : Object
     {
         internal GameObject gameObjectRef;
+        /// <summary>Given to a prefab placeholder by PrefabScripts, as the prefab of its name would carry it.</summary>
+        internal bool fromPrefab;
 
         public GameObject gameObject { get { return gameObjectRef; } }
         public Transform transform { get { return gameObjectRef?.transform; } }

@@ -106,6 +106,10 @@ namespace UnityEngine
                 foreach (var rt in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
                     if (rt != null && !rt.IsAbstract && FindComponent(rt) == null) AddComponent(rt);
             if (typeof(DisallowMultipleComponent).IsAssignableFrom(componentType)) { }
+            // the script a placeholder was given as its prefab's (PrefabScripts) and that the game's code adds itself:
+            // the prefab did not carry it, and the one there is the code's
+            var given = FindComponent(componentType);
+            if (given != null && given.fromPrefab && given.GetType() == componentType) { given.fromPrefab = false; return given; }
             var c = (Component)Activator.CreateInstance(componentType, true);
             c.gameObjectRef = this;
             components.Add(c);
@@ -249,6 +253,7 @@ namespace UnityEngine
                 if (c is Transform || c.destroyed) continue;
                 var copy = (Component)Activator.CreateInstance(c.GetType(), true);
                 copy.gameObjectRef = go;
+                copy.fromPrefab = c.fromPrefab;
                 go.components.Add(copy);
                 map[c] = copy;
                 pairs.Add(new KeyValuePair<Component, Component>(c, copy));

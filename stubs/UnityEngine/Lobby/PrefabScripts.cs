@@ -15,7 +15,7 @@ namespace UnityEngine
         internal static GameObject Attach(GameObject prefab)
         {
             var type = Script(prefab.name);
-            if (type != null && prefab.FindComponent(type) == null) prefab.AddComponent(type);
+            if (type != null && prefab.FindComponent(type) == null) prefab.AddComponent(type).fromPrefab = true;
             return prefab;
         }
 

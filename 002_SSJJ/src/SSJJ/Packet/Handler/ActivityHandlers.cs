@@ -82,14 +82,14 @@ namespace SSJJ.Packet.Handler
         }
     }
 
-    /// <summary>The answer to a reward claim; the panels redraw their state.</summary>
+    /// <summary>The answer to a reward claim: ActivityProxy counts it and raises onGetActReward, or shows why not.</summary>
     public class onGetActReward : TcpPacketHandler
     {
         public override void HandleTcpPacket(TcpPacket packet)
         {
             APC apc = packet.GetAPCData();
             if (apc != null)
-                EventManager.Instance.RaiseEvent("onGetActReward", apc.parameters);
+                LobbyManager.Instance.activityProxy.ProcessNewData(apc.parameters);
         }
     }
 
