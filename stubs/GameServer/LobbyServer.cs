@@ -163,7 +163,8 @@ namespace GameServer
                     break;
                 default:
                     // heartBeat, setDeviceLevel and the lobby's many other calls get no answer here.
-                    HandleScreens(session, function, args);
+                    if (!HandleShop(session, function, args))
+                        HandleScreens(session, function, args);
                     break;
             }
         }
@@ -183,6 +184,7 @@ namespace GameServer
             };
             for (int i = 1; i <= 5; i++)
                 info.bagBeanVec.Add(new BagBeanData { id = i });
+            FillShop(info, c.Id);
             return info;
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.AssetBundle (+AssetBundleRequest, AssetBundleCreateRequest) and TextAsset: an asset
 // bundle is a folder of that name; LoadAsset reads the file of that name in it as a TextAsset when one is there,
-// else gives a blank placeholder of the type asked (art is not shipped).
+// else gives a blank placeholder of the type asked (art is not shipped), with the children that a
+// "<name>.children.txt" there lists.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -95,6 +96,12 @@ namespace UnityEngine
                 o = new TextAsset(Path.GetFileNameWithoutExtension(name), File.ReadAllBytes(file));
             else if (type == typeof(TextAsset)) o = null;
             else o = CreatePlaceholder(type, Path.GetFileNameWithoutExtension(name));
+            // A prefab whose script walks its children before looking any up (a view): the child paths it holds,
+            // one a line, in "<prefab>.children.txt" beside it.
+            var children = o is GameObject ? FindFile(Path.GetFileNameWithoutExtension(name) + ".children.txt") : null;
+            if (children != null)
+                foreach (var line in File.ReadAllLines(children))
+                    if (line.Trim().Length > 0) ((GameObject)o).transform.Find(line.Trim());
             if (o != null) loaded[key] = o;
             return o;
         }

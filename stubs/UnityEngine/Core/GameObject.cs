@@ -173,14 +173,14 @@ namespace UnityEngine
         // ---- messages ----
 
         // ---- find ----
-        /// <summary>Finds an object by name or path ("A/B"); an object no scene built is made empty, at the root
+        /// <summary>Finds an active object by name or path ("A/B"), as Unity does; an object no scene built is made empty, at the root
         /// (or under the found part of the path), and answers GetComponent by adding what is asked - unless the
         /// game's code makes an object of that name itself (CodeMadeNames): then null, until it has.</summary>
         public static GameObject Find(string name)
         {
             if (string.IsNullOrEmpty(name)) return null;
             var parts = name.TrimStart('/').Split('/');
-            GameObject root = FindRoot(parts[0], true) ?? FindRoot(parts[0], false);
+            GameObject root = FindRoot(parts[0], true);
             if (root == null)
             {
                 // an object the code makes itself is not made up: the code's own null check makes it

@@ -154,6 +154,8 @@ namespace SSJJ.Lobby
         /// </summary>
         IEnumerator SyncLoadUI(string uiLevel, string uiResources)
         {
+            // The screen's own pack is loaded first (its script reads it when it wakes).
+            if (uiResources != "") StartCoroutine(AssetManager.LoadBundle("Scenes/" + uiResources));
             // The switch waits two frames so that callers in the current frame finish before the
             // panels change.
             yield return null;
