@@ -1,7 +1,7 @@
 // Stand-in for the game's lobby server, the lobby screens' side: answers the calls the lobby sends after
 // the login (the staged start-up load and the screens' calls) from what the client sent, with the plain
 // empty answers its handlers (SSJJ/Server/LobbyServer.cs, SSJJ/Packet/Handler) read. No game logic:
-// no goods are sold (payment stays unpaid), no friends, mails, teams or rooms exist but those the client makes.
+// no goods are sold (payment stays unpaid), no rooms exist but those the client makes (friends, mails, ranks and teams: LobbySocial.cs).
 using System.Collections;
 using SSJJ.Packet.AmfData;
 
@@ -98,12 +98,6 @@ namespace GameServer
                 case "showWeaponUnlock":
                     Send(session, "callBackShowWeaponUnlock", new ArrayList());
                     break;
-                case "showFriend":
-                    Send(session, "onShowFriend", new ArrayList());
-                    break;
-                case "getMailList":
-                    Send(session, "callbackGetMailList", new ArrayList(), IntArg(args, 0), 0);
-                    break;
                 case "showCharacterBattleReport":
                     Send(session, "callBackShowCharacterBattleReport", new ArrayList());
                     break;
@@ -127,22 +121,8 @@ namespace GameServer
                 case "getWeaponStorageInfo":
                     Send(session, "callBackGetWeaponStorageInfo", new WeaponStorageBeanData());
                     break;
-                case "getFriendMailList":
-                    Send(session, "callbackGetFriendMailList", new ArrayList());
-                    break;
-                case "getOnlineFriend":
-                    Send(session, "onGetOnlineFriend", new ArrayList());
-                    break;
-                case "showRecommandFriendList":
-                case "refreshRecommandFriendList":
-                    Send(session, function == "showRecommandFriendList" ? "onShowRecommandFriend" : "onRefreshRecommandFriend", new ArrayList());
-                    break;
                 case "showLogRecentBattleBean":
                     Send(session, "onShowLogRecentBattleBean", new ArrayList());
-                    break;
-                case "getTeamList":
-                case "getTeamListByName":
-                    Send(session, "onGetTeamList", new ArrayList(), 0, 0);
                     break;
                 case "getWelfareShopGoodsRecordInfo":
                     Send(session, "onGetWelfareShopGoodsRecordInfo", "");

@@ -163,7 +163,8 @@ namespace GameServer
                     break;
                 default:
                     // heartBeat, setDeviceLevel and the lobby's many other calls get no answer here.
-                    HandleScreens(session, function, args);
+                    if (!HandleSocial(session, function, args))
+                        HandleScreens(session, function, args);
                     break;
             }
         }
@@ -177,6 +178,7 @@ namespace GameServer
                 username = c.Account,
                 characterId = c.Id,
                 playerName = c.Name,
+                lv = PlayerLevel,
                 token = c.Token,
                 loginTime = now,
                 regTime = now,

@@ -106,6 +106,9 @@ namespace UnityEngine
                 foreach (var rt in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
                     if (rt != null && !rt.IsAbstract && FindComponent(rt) == null) AddComponent(rt);
             if (typeof(DisallowMultipleComponent).IsAssignableFrom(componentType)) { }
+            // a placeholder that already carries this script (PrefabScripts) gives it: the code adds what the prefab carries
+            var carried = standIn && typeof(MonoBehaviour).IsAssignableFrom(componentType) ? FindComponent(componentType) : null;
+            if (carried != null && carried.GetType() == componentType) return carried;
             var c = (Component)Activator.CreateInstance(componentType, true);
             c.gameObjectRef = this;
             components.Add(c);
@@ -180,7 +183,7 @@ namespace UnityEngine
         {
             if (string.IsNullOrEmpty(name)) return null;
             var parts = name.TrimStart('/').Split('/');
-            GameObject root = FindRoot(parts[0], true) ?? FindRoot(parts[0], false);
+            GameObject root = FindRoot(parts[0], true);
             if (root == null)
             {
                 // an object the code makes itself is not made up: the code's own null check makes it

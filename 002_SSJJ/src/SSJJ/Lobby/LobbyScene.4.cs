@@ -154,6 +154,13 @@ namespace SSJJ.Lobby
         /// </summary>
         IEnumerator SyncLoadUI(string uiLevel, string uiResources)
         {
+            // The screen's pack is loaded first; JumpWithDelay waits for it before the screen is built.
+            if (uiResources != "")
+            {
+                packLoading = true;
+                yield return StartCoroutine(AssetManager.LoadBundle("Scenes/" + uiResources, ThreadPriority.High));
+                packLoading = false;
+            }
             // The switch waits two frames so that callers in the current frame finish before the
             // panels change.
             yield return null;
@@ -222,6 +229,7 @@ namespace SSJJ.Lobby
         {
             // DelayTime is in scaled seconds, so pausing with timeScale 0 stalls this flag.
             yield return new WaitForSeconds(DelayTime);
+            while (packLoading) yield return null;
 
             waitTimeDone = true;
             LobbyManager.Instance.State = state;

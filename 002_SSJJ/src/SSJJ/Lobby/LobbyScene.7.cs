@@ -96,6 +96,7 @@ namespace SSJJ.Lobby
         private float Delaytime = 0.3f;
         public Stack<LobbyState> stateStack = new Stack<LobbyState>();
         private bool isLoading = false;
+        private bool packLoading = false;
         public bool isSwitchUI = false;
         private bool waitTimeDone = true;
         private Button[] bagBtns = new Button[5];
