@@ -163,7 +163,7 @@ namespace GameServer
                     break;
                 default:
                     // heartBeat, setDeviceLevel and the lobby's many other calls get no answer here.
-                    if (!HandleShop(session, function, args))
+                    if (!HandleShop(session, function, args) && !HandleSocial(session, function, args))
                         HandleScreens(session, function, args);
                     break;
             }
@@ -178,6 +178,7 @@ namespace GameServer
                 username = c.Account,
                 characterId = c.Id,
                 playerName = c.Name,
+                lv = PlayerLevel,
                 token = c.Token,
                 loginTime = now,
                 regTime = now,
