@@ -13,7 +13,8 @@ namespace GameServer
         /// <summary>The resource version the server holds (env GAMESERVER_VERSION). A client below it gets the packs of
         /// Packs/&lt;version&gt;/ (code 2); a client at it gets code 0.</summary>
         public static string Version = Environment.GetEnvironmentVariable("GAMESERVER_VERSION") ?? "1.0";
-        /// <summary>A forced status code above 2 (env GAMESERVER_STATUS_CODE, e.g. 3 for maintenance) and its message.</summary>
+        /// <summary>A forced status code above 2 (env GAMESERVER_STATUS_CODE, e.g. 3 for maintenance) and its message
+        /// (env GAMESERVER_STATUS_MSG, which any other status answer carries too: the update's message).</summary>
         public static int ForcedCode = int.TryParse(Environment.GetEnvironmentVariable("GAMESERVER_STATUS_CODE"), out var c) ? c : 0;
         public static string ForcedMessage = Environment.GetEnvironmentVariable("GAMESERVER_STATUS_MSG") ?? "服务器维护中，请稍后再试";
         /// <summary>Where the pack folders are (Packs/&lt;version&gt;/ next to the assembly).</summary>
@@ -51,6 +52,7 @@ namespace GameServer
         {
             return new object[] {
                 new { id = 1, sid = "1", name = "本地服务器", status = "1", msg = "", othersid = "", address = Address, port = LobbyPort, tag = "new" },
+                new { id = 2, sid = "2", name = "本地二服", status = "1", msg = "", othersid = "", address = Address, port = LobbyPort, tag = "hot" },
             };
         }
 
@@ -65,7 +67,7 @@ namespace GameServer
         {
             var appVer = req.Arg("app_ver", "0");
             int code = 0;
-            string msg = "";
+            string msg = Environment.GetEnvironmentVariable("GAMESERVER_STATUS_MSG") ?? "";
             var packs = new List<object>();
             if (ForcedCode > 2)
             {
@@ -74,7 +76,7 @@ namespace GameServer
             }
             else if (compareVersion(appVer, Version) < 0)
             {
-                // no text: the Start scene then shows the download progress without its update panel
+                // with no GAMESERVER_STATUS_MSG the Start scene shows the download progress without its update panel
                 code = 2;
                 var zip = packZip(Version);
                 if (zip != null) packs.Add(new { name = "pack_" + Version + ".zip", size = zip.Length, download_dir = Version });
@@ -97,6 +99,8 @@ namespace GameServer
                     new { name = "newbie", group = "stat", value = "true" },
                     new { name = "performance", group = "stat", value = "false" },
                     new { name = "quick_login", group = "lobby", value = "false" },
+                    // env GAMESERVER_ACTIVATION=1: a new character needs an activation code first
+                    new { name = "activation_code", group = "activation", value = Environment.GetEnvironmentVariable("GAMESERVER_ACTIVATION") == "1" ? "true" : "false" },
                 },
                 boards = boardList(),
             });

@@ -128,6 +128,7 @@ namespace GameServer
 
         void Handle(Session session, string function, ArrayList args)
         {
+            if (HandleGate(session, function, args)) return;
             switch (function)
             {
                 case "syncServerTime":

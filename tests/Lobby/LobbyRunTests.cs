@@ -21,7 +21,7 @@ namespace Tests.Lobby
                 var log = run.Run(line =>
                 {
                     if (line.StartsWith("[Player] scene Login")) return "wait 3\ntype nameText tester\nclick OKBtn";
-                    if (line.Contains("answer callBackLoginSuccess")) return "wait 2\ntype CreateNameText hero1\nclick CreateOK";
+                    if (line.Contains("answer callBackLoginSuccess")) return "wait 2\ntype CreateNameInputField hero1\ntype CreateNameText hero1\nclick CreateOK";
                     if (line.StartsWith("LobbySceneUI come")) return "wait 6\nshow\nquit";
                     return null;
                 }, 90);

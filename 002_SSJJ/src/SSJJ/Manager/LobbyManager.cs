@@ -1689,6 +1689,7 @@ namespace SSJJ.Manager
             switch (callRemoteArrayCount)
             {
                 case 0:
+                    verifyFcm();
                     activityProxy.getActiveActivityList();
                     initShopInfo();
                     break;
