@@ -194,6 +194,8 @@ namespace Tests.Login
             }
         }
 
+        /// <summary>TestButton (to the tutorial scene) is Tests.Battle.BattleRunTests' and Server4Button Tests.Pve.MapNewBieRunTests';
+        /// Server1Button and Server3Button connect to fixed addresses that the code names, which no test calls.</summary>
         [Fact]
         public void TestButtonsGoWhereTheirHandlersGo()
         {
@@ -214,9 +216,6 @@ namespace Tests.Login
                 Assert.Contains("Connect   127.0.0.1 2000", log);
                 Assert.Contains("[Player] scene PassBattle", log);
                 Assert.Contains("\"ServerIPinTest\":\"127.0.0.1\"", File.ReadAllText(Path.Combine(run.Data, "PlayerPrefs.json")));
-                log = run.Run(line => line.StartsWith(LoginScene) ? "wait 1\nclick TestButton" : line.StartsWith("[Player] scene NewBieScen2") ? "quit" : null);
-                Assert.Contains("loading to scene : NewBieScen2", log);
-                Assert.Contains("[Player] scene NewBieScen2", log);
             }
         }
     }
