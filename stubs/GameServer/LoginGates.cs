@@ -1,6 +1,7 @@
 // Stand-in for the lobby server's login gates, each asked for by a setting:
 // - GAMESERVER_FCM=1, the anti-addiction check: a login that has not given a real name and an ID number
-//   (isadult 3) gets the notice "DownlineTimeTooShort"; the form's "fcm" call is answered 1 (verified).
+//   (isadult 3) and whose account is not verified gets the notice "DownlineTimeTooShort"; the form's "fcm" call
+//   with a name and an ID number verifies the account and is answered 1 (0 when either is missing).
 // - GAMESERVER_WAIT_QUEUE=N, the server full: a login waits behind N players; each WaitQueueEnterNumber
 //   moves the queue on by one and answers the number called; the login passes when its own number is called.
 using System;
@@ -20,6 +21,7 @@ namespace GameServer
         static int calledNumber = 1000;
         readonly Dictionary<Session, KeyValuePair<int, ArrayList>> waiting = new Dictionary<Session, KeyValuePair<int, ArrayList>>();
         readonly HashSet<Session> admitted = new HashSet<Session>();
+        static readonly HashSet<string> verified = new HashSet<string>();
 
         /// <summary>True when the call is answered here (the login held at a gate, or a gate's own call).</summary>
         bool HandleGate(Session session, string function, ArrayList args)
@@ -27,7 +29,9 @@ namespace GameServer
             switch (function)
             {
                 case "login":
-                    if (Fcm && Convert.ToInt32(Arg(args, 1)) != 3)
+                    bool isVerified;
+                    lock (verified) isVerified = verified.Contains(Arg(args, 0) as string ?? "");
+                    if (Fcm && Convert.ToInt32(Arg(args, 1)) != 3 && !isVerified)
                     {
                         Send(session, "callBackFangChenMiNotice", "DownlineTimeTooShort", false);
                         return true;
@@ -61,8 +65,12 @@ namespace GameServer
                     return true;
                 }
                 case "fcm":
-                    Send(session, "callbackFcm", "1");
+                {
+                    bool given = !string.IsNullOrEmpty(Arg(args, 0) as string) && !string.IsNullOrEmpty(Arg(args, 1) as string) && session.Account != null;
+                    if (given) lock (verified) verified.Add(session.Account);
+                    Send(session, "callbackFcm", given ? "1" : "0");
                     return true;
+                }
             }
             return false;
         }
