@@ -7,7 +7,7 @@ namespace Tests.Activities
     /// Jobs from the start command, in the lobby hall of a returning player (its welfare screen closed):
     /// the daily tasks, the masteries, the activities and the pay gifts, each opened from its button and used.
     /// </summary>
-    [Collection("Start")]
+    [Collection("Activity runs")]
     public class ActivityRunTests
     {
         /// <summary>Logs a returning player in, closes the welfare screen and types the given lines in the hall.</summary>

@@ -10,7 +10,7 @@ namespace Tests.Login
     /// the character's name, the server choice, the language, the account panel and ClearButton, the anti-addiction
     /// form, the wait queue, the activation code and the test buttons.
     /// </summary>
-    [Collection("Start")]
+    [Collection("Login job runs")]
     public class LoginJobsRunTests
     {
         const string Returning = "{\"PlayCG\":1,\"NewBieGuideOver\":1}";
