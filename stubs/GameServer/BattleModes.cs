@@ -43,6 +43,7 @@ namespace GameServer
                 var login = Decode(id == Login ? "LoginData" : "TestLoginData", content);
                 if (login != null && id == TestLogin) sceneId = (int)Get(login, "SceneId");
                 LastCmd = Buttons = 0; CurrentWeapon = 1; X = Z = 0f; Clips = new[] { 0, 30, 12, 0 };
+                StartFight(stream);
                 foreach (var m in JoinMessages(RaceType, sceneId))
                     Send(stream, m.Key, m.Value);
             }
@@ -63,6 +64,7 @@ namespace GameServer
                             if (seq == 2)
                                 foreach (var m in StartMessages(RaceType))
                                     Send(stream, m.Key, m.Value);
+                            FightTick(stream, seq);
                         }
                     }
                     catch (Exception) { }
@@ -102,7 +104,7 @@ namespace GameServer
                 if ((h & 2) != 0) { forward = (sbyte)d[at++]; right = (sbyte)d[at++]; }
                 if ((h & 4) != 0) { buttons = (short)(d[at] << 8 | d[at + 1]); at += 2; }
                 if ((h & 8) != 0) weapon = d[at++] & 7;
-                if ((h & 16) != 0) at += 2;
+                if ((h & 16) != 0) { Yaw = (short)(d[at] << 8 | d[at + 1]) / 100f; at += 2; }
                 if ((h & 32) != 0) at += 2;
                 if ((h & 64) != 0) at += 1;
                 if ((h & 128) != 0 && !first) at += 4; // the first command's render time is the one above
@@ -115,7 +117,7 @@ namespace GameServer
                     CurrentWeapon = weapon;
                     log("weapon " + weapon + " (" + WeaponNames[weapon] + ")");
                 }
-                if ((buttons & 64) != 0 && (Buttons & 64) == 0) log("fire with " + WeaponNames[CurrentWeapon]);
+                if ((buttons & 64) != 0 && (Buttons & 64) == 0) { log("fire with " + WeaponNames[CurrentWeapon]); FirePressed = true; }
                 if ((forward != 0 || right != 0)) log("move to " + X + "," + Z);
                 Buttons = buttons;
                 LastCmd = seq;
@@ -159,7 +161,9 @@ namespace GameServer
         public static byte[] Snapshot(int seq)
         {
             // while the fire bit is held each snapshot reports a shot (EV_FIRE_WEAPON) and takes a round from the clip
-            bool shot = (Buttons & 64) != 0;
+            bool shot = (Buttons & 64) != 0 || FirePressed;
+            FirePressed = false;
+            if (shot && (Clips[CurrentWeapon] > 0 || CurrentWeapon == 3)) ClientShot();
             if (shot && Clips[CurrentWeapon] > 0) Clips[CurrentWeapon]--;
             var bag = Make("PlayerBagData", "BagId", 1,
                 "FirstWeapon", Make("BaseWeaponData", "Id", 1, "WeaponName", "ak47", "Clip", Clips[1], "CarryClip", 90),
@@ -168,7 +172,7 @@ namespace GameServer
             var sd = Message(0, "SnapshotData", "ServerTime", (uint)(seq * 100), "Self", SelfId, "SeqId", seq, "Base", -1, "LastCmd", LastCmd,
                 "BagList", Make("PlayerBagListData", "Bags", new[] { bag })).Value;
             var pe = Message(0, "PlayerEntityData", "Id", SelfId, "EType", 1, "X", X, "Y", 0f, "Z", Z, "PlayerName", "player",
-                "Career", "tezhongbing", "CurrentWeaponName", WeaponNames[CurrentWeapon], "CurrentWeapon", CurrentWeapon, "CurrentBagId", 1, "Hp", 100, "MaxHp", 100, "Team", 1,
+                "Career", "tezhongbing", "CurrentWeaponName", WeaponNames[CurrentWeapon], "CurrentWeapon", CurrentWeapon, "CurrentBagId", 1, "Hp", Self.Hp, "MaxHp", 100, "Team", 1, "IsDead", Self.Dead,
                 "TeamId", 1, "OnGround", true, "Fov", 75, "Events", shot ? new[] { 1 } : new int[0]).Value;
             var ms = new MemoryStream();
             WriteLength(ms, sd.Length);
@@ -176,6 +180,7 @@ namespace GameServer
             ms.WriteByte(1);
             WriteLength(ms, pe.Length);
             ms.Write(pe, 0, pe.Length);
+            WriteFightEntities(ms);
             return ms.ToArray();
         }
 

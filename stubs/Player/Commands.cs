@@ -168,6 +168,7 @@ namespace Player
             foreach (var c in go.GetComponents<Component>())
             {
                 if (c is Text t) sb.Append(" text=\"").Append(t.text).Append('"');
+                else if (c is TextMesh tm) sb.Append(" text=\"").Append(tm.text).Append('"');
                 else if (c is InputField f) sb.Append(" [input \"").Append(f.text).Append("\"]");
                 else if (c is Toggle tg) sb.Append(tg.isOn ? " [toggle on]" : " [toggle off]");
                 else if (c is Button) sb.Append(" [button]");

@@ -1,0 +1,68 @@
+using System;
+using Tests.Start;
+using Xunit;
+
+namespace Tests.BattleEvents
+{
+    /// <summary>
+    /// The battle's events from the stand-in battle server, each job from the start command: the login's test path
+    /// (Server4Button, then the Map scene's LoginButton2) into a battle of the mode given, then the Player's keys.
+    /// </summary>
+    [Collection("Battle runs")]
+    public class BattleEventRunTests
+    {
+        static void AssertInOrder(string log, params string[] parts)
+        {
+            int at = 0;
+            foreach (var part in parts)
+            {
+                int i = log.IndexOf(part, at, StringComparison.Ordinal);
+                Assert.True(i >= 0, "missing after position " + at + ": " + part);
+                at = i + part.Length;
+            }
+        }
+
+        /// <summary>Runs a battle of the race type; each pair is a log line's start and the input it answers with once,
+        /// in turn: the first is the section's start; after the last answer the Player quits.</summary>
+        static string Battle(int raceType, params string[] steps)
+        {
+            using (var run = new PlayerRun())
+            {
+                run.Env["GAMESERVER_BATTLE_PORT"] = "9000";
+                run.Env["GAMESERVER_LOBBY_PORT"] = "0";
+                run.Env["GAMESERVER_ROOM_PORT"] = "0";
+                run.Env["GAMESERVER_RACE_TYPE"] = raceType.ToString();
+                int step = 0;
+                return run.Run(line =>
+                {
+                    if (line.StartsWith("[Player] scene Login")) return "wait 4\nclick Server4Button";
+                    if (line.StartsWith("[Player] scene Map")) return "wait 2\nclick LoginButton2";
+                    if (step >= steps.Length || !line.Contains(steps[step])) return null;
+                    step += 2;
+                    return steps[step - 1] + (step >= steps.Length ? "\nquit" : "");
+                }, seconds: 75);
+            }
+        }
+
+        const string SectionStart = "[GameServer.Battle] sent 13";
+
+        [Fact]
+        public void ShootingAStandInPlayer_HitsKillsAndScores_AndItsShotsKillTheClient_WhoRelives()
+        {
+            // personal mode (5), whose middle panel shows the kills: a body hit from beside the line, then a head shot;
+            // walking up to the stand-in, its fire kills the client, who relives at the spawn
+            var log = Battle(5, SectionStart, "wait 3\nkey D 4\nwait 1\nkey Mouse0 3\nwait 1\nkey A 4\nwait 1\nkey Mouse0 3\nwait 1\nshow\nkey W 25",
+                "[GameServer.Battle] enemy1 kills player", "wait 1\nshow", "[GameServer.Battle] player relives", "wait 1\nshow");
+            // job 1: the hit mark and damage shown, the kill feed, the head shot, the score
+            AssertInOrder(log, "[GameServer.Battle] player hits enemy1 for 35, hp 65", "[GameServer.Battle] player hits enemy1 in the head for 65, hp 0",
+                "[GameServer.Battle] player kills enemy1 (head shot)", "HeadShotAddGold 2 True", "KillInfoText1a text=\"player\"",
+                "KillInfoText1b text=\"enemy1\"", "MyKill text=\"我的击杀数：1\"", "DamagHintText(Clone)");
+            Assert.Contains("Child0 text=\"65\"", log);
+            // job 2: the damage taken, the death screen (the killer, the damage the client dealt), relive
+            AssertInOrder(log, "[GameServer.Battle] enemy1 hits player for 25, hp 75", "[GameServer.Battle] enemy1 kills player",
+                "HPText text=\"0 / 100\"", "StrokeAnalysisPlayerName1 text=\"enemy1\"", "StrokeAnalysisDamageCount1 text=\"100\"",
+                "KilledPlayerName text=\"enemy1\"", "[GameServer.Battle] player relives", "HPText text=\"100 / 100\"");
+            Assert.DoesNotContain("Exception", log.Substring(log.IndexOf("[GameServer.Battle] sent 13")));
+        }
+    }
+}
