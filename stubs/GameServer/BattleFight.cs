@@ -31,12 +31,13 @@ namespace GameServer
 
         public static readonly object Fight = new object();
         public static List<Fighter> Fighters = NewFighters();
-        public static int Team1Score, Team2Score, WinScore = Env("GAMESERVER_WIN_SCORE", 3);
+        public static int Team1Score, Team2Score, WinScore = Env("GAMESERVER_WIN_SCORE", 100);
         public static float Yaw;
         /// <summary>A press of fire since the last snapshot: a short press between two snapshots still fires once.</summary>
         public static bool FirePressed;
         static NetworkStream battleClient;
         static int nextEventId = 1000;
+        static bool missed;
         static readonly List<KeyValuePair<int, byte[]>> pendingEntities = new List<KeyValuePair<int, byte[]>>();
         static long now { get { return Environment.TickCount64; } }
 
@@ -66,6 +67,8 @@ namespace GameServer
                 battleClient = stream;
                 Fighters = NewFighters();
                 Team1Score = Team2Score = 0;
+                Over = false;
+                sectionStartedAt = newRoundAt = 0;
                 Yaw = 0;
                 pendingEntities.Clear();
             }
@@ -114,11 +117,14 @@ namespace GameServer
             {
                 var self = Self;
                 self.X = X; self.Z = Z;
-                if (self.Dead) return;
+                if (self.Dead || Over) return;
                 self.Weapon = WeaponNames[CurrentWeapon];
                 bool head;
                 var target = Trace(self, Yaw, CurrentWeapon == 3 ? KnifeRange : GunRange, out head);
-                if (target == null) { if (BattleLog != null) BattleLog("shot from " + self.X + "," + self.Z + " along " + Yaw + " misses"); return; }
+                // a miss is told once, until a shot hits again
+                if (target == null && !missed && BattleLog != null) BattleLog("shot from " + self.X + "," + self.Z + " along " + Yaw + " misses");
+                missed = target == null;
+                if (target == null) return;
                 Hit(self, target, WeaponDamage(self.Weapon) * (head ? 4 : 1), head);
             }
         }
@@ -151,10 +157,12 @@ namespace GameServer
             bool firstBlood = Team1Score + Team2Score == 0;
             dead.Dead = true;
             dead.Deaths++;
-            dead.ReliveAt = now + ReliveTime;
+            // a round mode has no relive within the round; the others score a kill for the team
+            dead.ReliveAt = IsRoundMode(RaceType) ? long.MaxValue : now + ReliveTime;
             killer.Kills++;
             killer.Score += head ? 2 : 1;
-            if (killer.Team == 1) Team1Score++; else Team2Score++;
+            if (IsRoundMode(RaceType)) { }
+            else if (killer.Team == 1) Team1Score++; else Team2Score++;
             if (BattleLog != null) BattleLog(killer.Name + " kills " + dead.Name + (head ? " (head shot)" : "") + ", score " + Team1Score + ":" + Team2Score);
             Queue(KillPlayerInfo, Message(KillPlayerInfo, "KillPlayerInfoData", "KillPlayerId", killer.Id, "KillPlayerName", killer.Name,
                 "KillTeam", killer.Team, "BeKillPlayerId", dead.Id, "BeKillPlayerName", dead.Name, "BekillTeam", dead.Team,
@@ -175,6 +183,7 @@ namespace GameServer
             }
             Queue(BroadcastScore, ScoreMessage());
             Queue(AllKillInfo, KillList());
+            if (!IsRoundMode(RaceType) && Math.Max(Team1Score, Team2Score) >= WinScore) EndRound(killer.Team);
         }
 
         public static byte[] ScoreMessage()
@@ -220,7 +229,7 @@ namespace GameServer
                         if (f == self) { X = f.X; Z = f.Z; }
                         Log(f.Name + " relives");
                     }
-                if (seq % 10 == 0 && !self.Dead)
+                if (seq % 10 == 0 && !self.Dead && !Over)
                     foreach (var f in Fighters)
                     {
                         if (f.Dead || f.Team == self.Team || self.Dead) continue;

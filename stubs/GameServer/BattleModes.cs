@@ -25,7 +25,7 @@ namespace GameServer
         public const int GameServerSetup = 44;
 
         public static int RaceType = Env("GAMESERVER_RACE_TYPE", 12);
-        public static int SectionTime = 300000;
+        public static int SectionTime = Env("GAMESERVER_SECTION_TIME", 300000);
 
         static int Env(string name, int fallback)
         {
@@ -194,7 +194,7 @@ namespace GameServer
         {
             return new List<KeyValuePair<int, byte[]>>
             {
-                Message(RoomDataId, "RoomData", "RaceType", raceType, "SceneId", sceneId, "WinCondition", 1, "WinScore", 100,
+                Message(RoomDataId, "RoomData", "RaceType", raceType, "SceneId", sceneId, "WinCondition", 1, "WinScore", WinScore,
                     "SectionTime", SectionTime, "ReLiveTime", 3000, "PlayerNum", 1),
                 Message(OnGameInit, "OnGameinitData", "SceneId", sceneId, "PlayerList", raceType == 1001 || raceType == 1002
                     ? new[] { "tezhongbing", "mercenary", "mercenary_1", "mercenary_2", "researcher", "researcher_1", "pvepetrified", "boss01", "boss02", "boss02_1" }

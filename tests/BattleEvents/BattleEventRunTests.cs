@@ -23,11 +23,12 @@ namespace Tests.BattleEvents
         }
 
         /// <summary>Runs a battle of the race type; each pair is a log line's start and the input it answers with once,
-        /// in turn: the first is the section's start; after the last answer the Player quits.</summary>
-        static string Battle(int raceType, params string[] steps)
+        /// in turn: the first is the section's start (or a later line); after the last answer the Player quits.</summary>
+        static string Battle(int raceType, int winScore, params string[] steps)
         {
             using (var run = new PlayerRun())
             {
+                run.Env["GAMESERVER_WIN_SCORE"] = winScore.ToString();
                 run.Env["GAMESERVER_BATTLE_PORT"] = "9000";
                 run.Env["GAMESERVER_LOBBY_PORT"] = "0";
                 run.Env["GAMESERVER_ROOM_PORT"] = "0";
@@ -51,7 +52,7 @@ namespace Tests.BattleEvents
         {
             // personal mode (5), whose middle panel shows the kills: a body hit from beside the line, then a head shot;
             // walking up to the stand-in, its fire kills the client, who relives at the spawn
-            var log = Battle(5, SectionStart, "wait 3\nkey D 4\nwait 1\nkey Mouse0 3\nwait 1\nkey A 4\nwait 1\nkey Mouse0 3\nwait 1\nshow\nkey W 25",
+            var log = Battle(5, 100, SectionStart, "wait 3\nkey D 4\nwait 1\nkey Mouse0 3\nwait 1\nkey A 4\nwait 1\nkey Mouse0 3\nwait 1\nshow\nkey W 25",
                 "[GameServer.Battle] enemy1 kills player", "wait 1\nshow", "[GameServer.Battle] player relives", "wait 1\nshow");
             // job 1: the hit mark and damage shown, the kill feed, the head shot, the score
             AssertInOrder(log, "[GameServer.Battle] player hits enemy1 for 35, hp 65", "[GameServer.Battle] player hits enemy1 in the head for 65, hp 0",
@@ -62,6 +63,20 @@ namespace Tests.BattleEvents
             AssertInOrder(log, "[GameServer.Battle] enemy1 hits player for 25, hp 75", "[GameServer.Battle] enemy1 kills player",
                 "HPText text=\"0 / 100\"", "StrokeAnalysisPlayerName1 text=\"enemy1\"", "StrokeAnalysisDamageCount1 text=\"100\"",
                 "KilledPlayerName text=\"enemy1\"", "[GameServer.Battle] player relives", "HPText text=\"100 / 100\"");
+            Assert.DoesNotContain("Exception", log.Substring(log.IndexOf("[GameServer.Battle] sent 13")));
+        }
+    
+        [Fact]
+        public void ABlastRoundEndsWhenATeamIsDown_TheNextStarts_AndTheBattleEndsAtTheWinScore()
+        {
+            // blast (2), two rounds to win: the stand-in's death ends each round (no relive within a round)
+            var log = Battle(2, 2, SectionStart, "wait 3\nkey Mouse0 3", "[GameServer.Battle] new round", "wait 1\nkey Mouse0 3",
+                "[GameServer.Battle] sent 5", "wait 1\nshow");
+            AssertInOrder(log, "[GameServer.Battle] player kills enemy1", "[GameServer.Battle] round won by team 1, score 1:0",
+                "[GameServer.Battle] sent 18", "[GameServer.Battle] sent 17", "[GameServer.Battle] new round", "[GameServer.Battle] sent 62",
+                "[GameServer.Battle] sent 13", "[GameServer.Battle] player kills enemy1", "[GameServer.Battle] battle won by team 1, score 2:0",
+                "[GameServer.Battle] sent 5", "BestKillName text=\"player\"", "BestKillNum text=\"2\"");
+            Assert.DoesNotContain("enemy1 relives", log);
             Assert.DoesNotContain("Exception", log.Substring(log.IndexOf("[GameServer.Battle] sent 13")));
         }
     }

@@ -52,5 +52,44 @@ namespace Tests.BattleEvents
             Assert.Equal(1, Server.Team1Score);
             Assert.Equal(100, self.DamageTo[enemy.Id]);
         }
+    
+        [Fact]
+        public void ARoundModesRoundIsWonByTheTeamLeftStanding_OrAtTheTimeByTheTeamAhead()
+        {
+            Server.Fighters = Server.NewFighters();
+            Server.Team1Score = Server.Team2Score = 0;
+            Assert.Equal(0, Server.RoundWinner(2, 0));
+            Server.Fighters[1].Dead = true;
+            Assert.Equal(1, Server.RoundWinner(2, 0));
+            // a mode without rounds goes on while players are down, until its time is up
+            Assert.Equal(0, Server.RoundWinner(12, Server.SectionTime - 1));
+            Server.Fighters[1].Dead = false;
+            Server.Team1Score = 1;
+            Assert.Equal(1, Server.RoundWinner(12, Server.SectionTime));
+            Server.Team2Score = 1;
+            Assert.Equal(2, Server.RoundWinner(2, Server.SectionTime));
+        }
+
+        [Fact]
+        public void TheBattleEndsWhenAKillBringsATeamToTheWinScore()
+        {
+            int raceType = Server.RaceType, winScore = Server.WinScore;
+            try
+            {
+                Server.RaceType = 12;
+                Server.WinScore = 2;
+                Server.Fighters = Server.NewFighters();
+                Server.Team1Score = Server.Team2Score = 0;
+                Server.Over = false;
+                var enemy = Server.Fighters[1];
+                Server.Hit(Server.Self, enemy, 100, false);
+                Assert.False(Server.Over);
+                enemy.Dead = false; enemy.Hp = 100;
+                Server.Hit(Server.Self, enemy, 100, false);
+                Assert.True(Server.Over);
+                Assert.Equal(2, Server.Team1Score);
+            }
+            finally { Server.RaceType = raceType; Server.WinScore = winScore; }
+        }
     }
 }

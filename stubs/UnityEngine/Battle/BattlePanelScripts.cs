@@ -1,7 +1,7 @@
 // Stand-in for the battle panel prefabs' own scripts (the prefabs are art and are not shipped): each panel the
 // Battle scene puts under its "UIPool" (ButtonUI, DeathMatchUI, BattleSceneUI_MechWarrior, ...) carries, in the
 // game's bundle, the game's script of the panel's name. The placeholder prefab is blank, so a panel under UIPool
-// gets that script (the Assembly-CSharp MonoBehaviour of the same class name, SSJJ.Battle first; the mode panels
+// gets that script (the battle UI panel too, which leaves UIPool for the root at once; the Assembly-CSharp MonoBehaviour of the same class name, SSJJ.Battle first; the mode panels
 // whose script is named otherwise by the table below) before the next frame's updates, once.
 using System;
 using System.Collections.Generic;
@@ -19,6 +19,7 @@ namespace UnityEngine
             { "BioUI", "BattleSceneUI_BIO" }, { "BlastUI", "Blast_UI" }, { "FinalBioUI", "BattleSceneUI_FinalBio" },
             { "Gunking_UI", "GunkingUI" }, { "MechWarriorUI", "BattleSceneUI_MechWarrior" }, { "PVE_UI", "PVEUI" },
             { "RobChickenUI", "BattleSceneUI_RobChicken" }, { "BladeStrongholdUI", "BattleSceneUI_BladeStronghold" },
+            { "BattleUI", "BattleSceneUI" },
         };
 
         [System.Runtime.CompilerServices.ModuleInitializer]
@@ -31,8 +32,10 @@ namespace UnityEngine
         {
             foreach (var pool in GameObject.SceneObjects())
             {
-                if (pool.name != "UIPool" || pool.destroyed || pool.transform.parentRaw != null) continue;
-                foreach (Transform panel in pool.transform)
+                // the battle UI panel leaves UIPool for the scene's root as soon as it is made
+                bool moved = pool.name == "BattleUI" && pool.standIn && pool.transform.parentRaw == null;
+                if ((pool.name != "UIPool" && !moved) || pool.destroyed || pool.transform.parentRaw != null) continue;
+                foreach (Transform panel in moved ? new[] { pool.transform } : (System.Collections.IEnumerable)pool.transform)
                 {
                     var go = panel.gameObject;
                     if (!go.standIn || done.Contains(go)) continue;
