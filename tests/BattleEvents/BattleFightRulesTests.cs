@@ -1,0 +1,95 @@
+extern alias gs;
+using Xunit;
+using Server = gs::GameServer.BattleServer;
+
+namespace Tests.BattleEvents
+{
+    /// <summary>The stand-in battle server's fight rules: what a shot hits, the damage, death at zero health.</summary>
+    [Collection("Battle runs")]
+    public class BattleFightRulesTests
+    {
+        [Fact]
+        public void AShotHitsTheBodyOrHeadItPasses_AndOneThatPassesWideOrOutOfRangeDoesNot()
+        {
+            Server.Fighters = Server.NewFighters();
+            var self = Server.Self;
+            var enemy = Server.Fighters[1];
+            bool head;
+            Assert.Same(enemy, Server.Trace(self, 0, Server.GunRange, out head));
+            Assert.True(head);
+            self.X = 8;
+            Assert.Same(enemy, Server.Trace(self, 0, Server.GunRange, out head));
+            Assert.False(head);
+            self.X = 20;
+            Assert.Null(Server.Trace(self, 0, Server.GunRange, out head));
+            // along the view: turned away, or with a knife's reach, the stand-in ahead is not hit
+            self.X = 0;
+            Assert.Null(Server.Trace(self, 180, Server.GunRange, out head));
+            Assert.Null(Server.Trace(self, 0, enemy.Z - 1, out head));
+            enemy.X = 60; enemy.Z = 0;
+            Assert.Same(enemy, Server.Trace(self, 90, Server.GunRange, out head));
+            enemy.Dead = true;
+            Assert.Null(Server.Trace(self, 90, Server.GunRange, out head));
+        }
+
+        [Fact]
+        public void HitsTakeHealth_AndTheHitThatReachesZeroKillsAndScores()
+        {
+            Server.Fighters = Server.NewFighters();
+            Server.Team1Score = Server.Team2Score = 0;
+            var self = Server.Self;
+            var enemy = Server.Fighters[1];
+            Assert.Equal(35, Server.WeaponDamage("ak47"));
+            Server.Hit(self, enemy, 35, false);
+            Server.Hit(self, enemy, 35, false);
+            Assert.Equal(30, enemy.Hp);
+            Assert.False(enemy.Dead);
+            Server.Hit(self, enemy, 140, true);
+            Assert.Equal(0, enemy.Hp);
+            Assert.True(enemy.Dead);
+            Assert.Equal(1, self.Kills);
+            Assert.Equal(1, enemy.Deaths);
+            Assert.Equal(1, Server.Team1Score);
+            Assert.Equal(100, self.DamageTo[enemy.Id]);
+        }
+    
+        [Fact]
+        public void ARoundModesRoundIsWonByTheTeamLeftStanding_OrAtTheTimeByTheTeamAhead()
+        {
+            Server.Fighters = Server.NewFighters();
+            Server.Team1Score = Server.Team2Score = 0;
+            Assert.Equal(0, Server.RoundWinner(2, 0));
+            Server.Fighters[1].Dead = true;
+            Assert.Equal(1, Server.RoundWinner(2, 0));
+            // a mode without rounds goes on while players are down, until its time is up
+            Assert.Equal(0, Server.RoundWinner(12, Server.SectionTime - 1));
+            Server.Fighters[1].Dead = false;
+            Server.Team1Score = 1;
+            Assert.Equal(1, Server.RoundWinner(12, Server.SectionTime));
+            Server.Team2Score = 1;
+            Assert.Equal(2, Server.RoundWinner(2, Server.SectionTime));
+        }
+
+        [Fact]
+        public void TheBattleEndsWhenAKillBringsATeamToTheWinScore()
+        {
+            int raceType = Server.RaceType, winScore = Server.WinScore;
+            try
+            {
+                Server.RaceType = 12;
+                Server.WinScore = 2;
+                Server.Fighters = Server.NewFighters();
+                Server.Team1Score = Server.Team2Score = 0;
+                Server.Over = false;
+                var enemy = Server.Fighters[1];
+                Server.Hit(Server.Self, enemy, 100, false);
+                Assert.False(Server.Over);
+                enemy.Dead = false; enemy.Hp = 100;
+                Server.Hit(Server.Self, enemy, 100, false);
+                Assert.True(Server.Over);
+                Assert.Equal(2, Server.Team1Score);
+            }
+            finally { Server.RaceType = raceType; Server.WinScore = winScore; }
+        }
+    }
+}
