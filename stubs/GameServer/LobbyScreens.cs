@@ -7,20 +7,6 @@ using SSJJ.Packet.AmfData;
 
 namespace GameServer
 {
-    /// <summary>bean.ClientSignInBean: nothing signed yet.</summary>
-    public class SignInBeanData
-    {
-        public int charId;
-        public int totalCount;
-        public int onlineTime;
-        public ArrayList signInList = new ArrayList();
-        public ArrayList reSignInList = new ArrayList();
-        public string username = "";
-        public int lv = 1;
-        public ArrayList mobileSignInList = new ArrayList();
-        public ArrayList mobileReSignInList = new ArrayList();
-    }
-
     /// <summary>bean.ClientDailyTaskBean: no task today.</summary>
     public class DailyTaskBeanData
     {
@@ -55,7 +41,6 @@ namespace GameServer
         {
             lock (CAmf3Helper.classNameIndex)
             {
-                CAmf3Helper.sendClassNameIndex[typeof(SignInBeanData)] = "bean.ClientSignInBean";
                 CAmf3Helper.sendClassNameIndex[typeof(DailyTaskBeanData)] = "bean.ClientDailyTaskBean";
                 CAmf3Helper.sendClassNameIndex[typeof(WeaponStorageBeanData)] = "bean.ClientWeaponStorageBean";
                 CAmf3Helper.sendClassNameIndex[typeof(RankUserBeanData)] = "bean.RankUserBean";
@@ -85,13 +70,6 @@ namespace GameServer
                 case "getWelfareShopList":
                     Send(session, "callBackGetWelfareShopList", new ArrayList(), "0");
                     break;
-                case "getClientSignInBean":
-                    Send(session, "onGetClientSignInBean", 1, new SignInBeanData
-                    {
-                        charId = (int)cid,
-                        username = session.Account ?? "",
-                    });
-                    break;
                 case "getDailyTaskInfo":
                     Send(session, "onGetDailyTaskInfo", new DailyTaskBeanData());
                     break;
@@ -109,9 +87,6 @@ namespace GameServer
                     break;
                 case "showSingleBattleReport":
                     Send(session, "callBackShowSingleBattleReport", new ArrayList());
-                    break;
-                case "getDaySurpriseWeaopnListInfo":
-                    Send(session, "onGetDaySurpriseWeaopnListInfo", new ArrayList(), false, 0);
                     break;
                 case "getMastery":
                     Send(session, "onGetMastery", new Hashtable { { "0", 0 }, { "100", 0 } });
@@ -150,6 +125,9 @@ namespace GameServer
                 case "buy":
                     // Nothing is sold here: the purchase is refused (executeBuyFailed).
                     Send(session, "callBackBuy", 1);
+                    break;
+                default:
+                    HandleHall(session, function, args);
                     break;
             }
         }

@@ -183,6 +183,8 @@ namespace GameServer
             };
             for (int i = 1; i <= 5; i++)
                 info.bagBeanVec.Add(new BagBeanData { id = i });
+            var hall = HallOf(c.Id);
+            info.gold = hall.Gold; info.gp = hall.Gp; info.money = hall.Money;
             return info;
         }
 

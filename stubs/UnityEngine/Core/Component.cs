@@ -8,6 +8,8 @@ namespace UnityEngine
     public partial class Component : Object
     {
         internal GameObject gameObjectRef;
+        /// <summary>Put on by PrefabScripts as the prefab of that name would carry it (kept on Instantiate's copy).</summary>
+        internal bool prefabScript;
 
         public GameObject gameObject { get { return gameObjectRef; } }
         public Transform transform { get { return gameObjectRef?.transform; } }

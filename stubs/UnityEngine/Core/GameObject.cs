@@ -102,6 +102,10 @@ namespace UnityEngine
                 Debug.LogError("AddComponent asking for invalid type " + componentType.FullName);
                 return null;
             }
+            // the code adds the script that the placeholder carries in its stead: that prefab did not carry it, so
+            // the one there is the script added
+            foreach (var had in components)
+                if (had.prefabScript && had.GetType() == componentType && !had.destroyed) { had.prefabScript = false; return had; }
             foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (var rt in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
                     if (rt != null && !rt.IsAbstract && FindComponent(rt) == null) AddComponent(rt);
@@ -248,6 +252,7 @@ namespace UnityEngine
                 if (c is Transform || c.destroyed) continue;
                 var copy = (Component)Activator.CreateInstance(c.GetType(), true);
                 copy.gameObjectRef = go;
+                copy.prefabScript = c.prefabScript;
                 go.components.Add(copy);
                 map[c] = copy;
                 pairs.Add(new KeyValuePair<Component, Component>(c, copy));

@@ -2,6 +2,7 @@
 // prefab placeholder (a GameObject loaded from an asset bundle or Resources) whose name is the name of one
 // MonoBehaviour class of the game (Assembly-CSharp) carries that script, as the prefab of that name does
 // (CommonUI, PopupMessageDistributor, ...). On the prefab asset the script does not wake; its Instantiate'd copy does.
+// Where the code adds that script to the copy itself, the prefab did not carry it: the one there is the one added.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -15,7 +16,7 @@ namespace UnityEngine
         internal static GameObject Attach(GameObject prefab)
         {
             var type = Script(prefab.name);
-            if (type != null && prefab.FindComponent(type) == null) prefab.AddComponent(type);
+            if (type != null && prefab.FindComponent(type) == null) prefab.AddComponent(type).prefabScript = true;
             return prefab;
         }
 

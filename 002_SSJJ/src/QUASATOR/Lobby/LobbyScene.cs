@@ -409,6 +409,9 @@ namespace SSJJ.Lobby
 
         public void Awake()
         {
+            // The hall's two animated panels, which the scene itself would hand in.
+            animator = ObjectUtility.FindComponent<Animator>("animator");
+            animator_back = ObjectUtility.FindComponent<Animator>("animator_back");
             StartCoroutine(AwakeAsync());
         }
 
@@ -423,6 +426,10 @@ namespace SSJJ.Lobby
             // so they must be set before bScreen4_3 is called below.
             screenWidth = (float)Screen.width;
             screenHeight = (float)Screen.height;
+
+            // The rest reads what Start builds (the top bar, the cameras, the hall UI): it waits for
+            // Start's end, as the scene's start routine (hv) does.
+            while (!AwakeOK) yield return null;
 
             #region 处理底套UI的遮挡
 
@@ -530,6 +537,7 @@ namespace SSJJ.Lobby
                         moneyPlusIconButton = GameObject.Find("IconUICamera/MoneyPlusIconUI/IconCanvas/IconPos").GetComponent<Button>();
 
                         #region 更新顶层背景
+                        if (_buyConfirmPanel == null) initBuyConfirm();
                         var _topUIGradient = obj3bg.GetComponent<Image>();
 
                         getLocalResouce(() => _topUIGradient, "SrcOneShot_4431/bg_topbar_mask_top", AssetType.AssetTypeATLASSTAGING,
