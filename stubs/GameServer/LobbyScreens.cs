@@ -7,20 +7,6 @@ using SSJJ.Packet.AmfData;
 
 namespace GameServer
 {
-    /// <summary>bean.ClientSignInBean: nothing signed yet.</summary>
-    public class SignInBeanData
-    {
-        public int charId;
-        public int totalCount;
-        public int onlineTime;
-        public ArrayList signInList = new ArrayList();
-        public ArrayList reSignInList = new ArrayList();
-        public string username = "";
-        public int lv = 1;
-        public ArrayList mobileSignInList = new ArrayList();
-        public ArrayList mobileReSignInList = new ArrayList();
-    }
-
     /// <summary>bean.RankUserBean: not ranked yet (section 0).</summary>
     public class RankUserBeanData
     {
@@ -48,7 +34,6 @@ namespace GameServer
         {
             lock (CAmf3Helper.classNameIndex)
             {
-                CAmf3Helper.sendClassNameIndex[typeof(SignInBeanData)] = "bean.ClientSignInBean";
                 CAmf3Helper.sendClassNameIndex[typeof(WeaponStorageBeanData)] = "bean.ClientWeaponStorageBean";
                 CAmf3Helper.sendClassNameIndex[typeof(RankUserBeanData)] = "bean.RankUserBean";
             }
@@ -64,7 +49,6 @@ namespace GameServer
 
         partial void HandleScreens(Session session, string function, ArrayList args)
         {
-            long cid = session.Character != null ? session.Character.Id : 0;
             if (HandleActivities(session, function, args))
                 return;
             switch (function)
@@ -76,13 +60,6 @@ namespace GameServer
                 case "getWelfareShopList":
                     Send(session, "callBackGetWelfareShopList", new ArrayList(), "0");
                     break;
-                case "getClientSignInBean":
-                    Send(session, "onGetClientSignInBean", 1, new SignInBeanData
-                    {
-                        charId = (int)cid,
-                        username = session.Account ?? "",
-                    });
-                    break;
                 case "showWeaponUnlock":
                     Send(session, "callBackShowWeaponUnlock", new ArrayList());
                     break;
@@ -91,9 +68,6 @@ namespace GameServer
                     break;
                 case "showSingleBattleReport":
                     Send(session, "callBackShowSingleBattleReport", new ArrayList());
-                    break;
-                case "getDaySurpriseWeaopnListInfo":
-                    Send(session, "onGetDaySurpriseWeaopnListInfo", new ArrayList(), false, 0);
                     break;
 
                 // The screens' reads: empty lists where the player has nothing yet.
@@ -115,6 +89,9 @@ namespace GameServer
                 case "buy":
                     // Nothing is sold here: the purchase is refused (executeBuyFailed).
                     Send(session, "callBackBuy", 1);
+                    break;
+                default:
+                    HandleHall(session, function, args);
                     break;
             }
         }

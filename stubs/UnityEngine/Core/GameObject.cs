@@ -102,14 +102,14 @@ namespace UnityEngine
                 Debug.LogError("AddComponent asking for invalid type " + componentType.FullName);
                 return null;
             }
+            // the code adds the script that the placeholder carries in its stead: that prefab did not carry it, so
+            // the one there is the script added
+            foreach (var had in components)
+                if (had.fromPrefab && had.GetType() == componentType && !had.destroyed) { had.fromPrefab = false; return had; }
             foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (var rt in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
                     if (rt != null && !rt.IsAbstract && FindComponent(rt) == null) AddComponent(rt);
             if (typeof(DisallowMultipleComponent).IsAssignableFrom(componentType)) { }
-            // the script a placeholder was given as its prefab's (PrefabScripts) and that the game's code adds itself:
-            // the prefab did not carry it, and the one there is the code's
-            var given = FindComponent(componentType);
-            if (given != null && given.fromPrefab && given.GetType() == componentType) { given.fromPrefab = false; return given; }
             var c = (Component)Activator.CreateInstance(componentType, true);
             c.gameObjectRef = this;
             components.Add(c);
