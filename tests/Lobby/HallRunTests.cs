@@ -7,7 +7,7 @@ namespace Tests.Lobby
     /// <summary>
     /// Jobs of the lobby hall, each from the start command as a player drives it (login, character, the hall).
     /// </summary>
-    [Collection("Start")]
+    [Collection("Hall runs")]
     public class HallRunTests
     {
         /// <summary>Logs a returning player in, creates the character and answers the hall's start with the given input.</summary>
@@ -49,7 +49,7 @@ namespace Tests.Lobby
         /// <summary>
         /// Jobs 1 and 2: the hall comes up with the login's data and the welfare screen over it on the day's first
         /// login; signing in today goes to the server, which marks the day and adds its gold (10 on an odd day, GP
-        /// 200 on an even one), and the screen shows the day counted and the reward; the day's welfare tab shows
+        /// 200 on an even one, to the 1000 of each that a new character has), and the screen shows the day counted and the reward; the day's welfare tab shows
         /// what was earned; exitBtn brings the hall back.
         /// </summary>
         [Fact]
@@ -60,12 +60,12 @@ namespace Tests.Lobby
             int at = InOrder(log, 0, "LobbySceneUI come", "[Player] scene",
                 "WelfareUI", "累计签到 : <color=#c8e1ff>0天", "SignIn [button]", "signBtn [button]");
             at = InOrder(log, at, "call signInPerDay", "answer onSignInByDay", "[Player] scene",
-                odd ? "GoldText text=\"10\"" : "GPText text=\"200\"", "newBuyConfirmPanel(Clone)",
+                odd ? "GoldText text=\"1010\"" : "GPText text=\"1200\"", "newBuyConfirmPanel(Clone)",
                 odd ? "金币  x  10" : "GP  x  200", "累计签到 : <color=#c8e1ff>1天");
             at = InOrder(log, at, "answer onGetDayWelfareInfo", "[Player] scene",
                 "累计获得:</color><color=#33fa1e>" + (odd ? 10 : 0));
             at = InOrder(log, at, "[Player] click exitBtn", "[Player] scene", "LobbyUI", "charName text=\"hero1\"",
-                "charLv text=\"Lv :1\"", odd ? "GoldText text=\"10\"" : "GPText text=\"200\"");
+                "charLv text=\"Lv :1\"", odd ? "GoldText text=\"1010\"" : "GPText text=\"1200\"");
             NoExceptionInTheLobby(log);
         }
     }
