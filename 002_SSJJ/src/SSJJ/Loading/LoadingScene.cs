@@ -1210,6 +1210,8 @@ namespace SSJJ.Loading {
 
             if (body == null) {
                 var request = BattleUtility.LoadAssetAsync("Characters/character_" + career, career + "_t");
+                // A missing bundle gives no request (LoadAssetAsync logs it): there is no body to pool.
+                if (request == null) yield break;
 
                 while (!request.isDone)
                     yield return new WaitForSeconds(0.5f);

@@ -1116,6 +1116,7 @@ namespace SSJJ.Login
                         {
                             //直接进入新手副本
                             StartCoroutine(gotoNewBieScene());
+                            return;
                         }
                         else
                         {

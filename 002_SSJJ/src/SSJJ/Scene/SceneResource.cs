@@ -97,6 +97,7 @@ namespace SSJJ.Scene
             "Characters/character_common_animator",
             "Characters/character_feihuwoman",
             "Characters/character_tezhongbing",
+            "Characters/character_huiselv",
             "Characters/character_blast",
             "Weapons/weapon_ak47_glory",
             "Weapons/weapon_mechfar",
@@ -111,7 +112,8 @@ namespace SSJJ.Scene
             "Scenes/scene_newbieguide_asset",
             "Scenes/scene_newbieguide_level",
             "Characters/character_petrified",
-            "Characters/character_boss01"
+            "Characters/character_boss01",
+            "Maps/map_40"
         };
 
         /// <summary>
