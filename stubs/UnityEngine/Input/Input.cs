@@ -43,7 +43,7 @@ namespace UnityEngine
         public static Vector3 acceleration { get { return Vector3.zero; } }
         public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.Unknown; } }
         public static Vector3 mousePosition { get { return Vector3.zero; } }
-        public static bool anyKey { get { return false; } }
+        public static bool anyKey { get { return HeldKey != KeyCode.None && Time.frameCount >= KeyFrame && Time.frameCount <= KeyLastFrame; } }
         // The frame in which one finger touches the screen: set by the host (the Player's `touch` command).
         public static int TouchFrame = -1;
         public static int touchCount { get { return Time.frameCount == TouchFrame ? 1 : 0; } }
@@ -57,7 +57,7 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) { return key == HeldKey && Time.frameCount == KeyFrame; }
         public static bool GetKeyUp(KeyCode key) { return key == HeldKey && Time.frameCount == KeyLastFrame + 1; }
         public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
+        public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
+        public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
     }
 }

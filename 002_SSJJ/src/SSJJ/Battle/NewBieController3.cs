@@ -173,6 +173,7 @@ namespace SSJJ.Battle
             SavePlayerPitch();
             SavePlayerYaw();
 
+            OnMobileTouch();
             StepUpdate();
 
             // Movement and rotation are applied to the entity here. The Restrict calls after it
@@ -574,6 +575,7 @@ namespace SSJJ.Battle
             {
                 cameraFade.color = Color.black;
                 StartCoroutine(playMovieLow());
+                StartCoroutine(Steps());
             }
         }
 
