@@ -20,6 +20,7 @@ namespace UnityEngine
             { "Gunking_UI", "GunkingUI" }, { "MechWarriorUI", "BattleSceneUI_MechWarrior" }, { "PVE_UI", "PVEUI" },
             { "RobChickenUI", "BattleSceneUI_RobChicken" }, { "BladeStrongholdUI", "BattleSceneUI_BladeStronghold" },
             { "BattleUI", "BattleSceneUI" },
+            { "BountyExplodeUI", "BattleSceneUI_BountyExplode" },
         };
 
         [System.Runtime.CompilerServices.ModuleInitializer]
