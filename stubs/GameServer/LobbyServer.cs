@@ -163,6 +163,7 @@ namespace GameServer
                     break;
                 default:
                     // heartBeat, setDeviceLevel and the lobby's many other calls get no answer here.
+                    HandleRooms(session, function, args);
                     HandleScreens(session, function, args);
                     break;
             }

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace GameServer
 {
-    public class LobbyState
+    public partial class LobbyState
     {
         /// <summary>The one account table of the HTTP and lobby servers.</summary>
         public static readonly LobbyState Accounts = new LobbyState();

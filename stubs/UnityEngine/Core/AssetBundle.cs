@@ -37,6 +37,7 @@ namespace UnityEngine
         {
             var b = new AssetBundle { folder = Directory.Exists(path) ? path : null };
             b.name = Path.GetFileName(path.TrimEnd('/', '\\'));
+            PrefabLayouts.Read(b.folder);
             return b;
         }
         internal static AssetBundle FromBytes(byte[] bytes) { return new AssetBundle { name = "memory" }; }

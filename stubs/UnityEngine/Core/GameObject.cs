@@ -46,7 +46,7 @@ namespace UnityEngine
         {
             var go = new GameObject(name, parent != null && parent.gameObject.isAsset) { standIn = true, madeByFind = parent == null };
             if (parent != null) go.transform.SetParent(parent, false);
-            return go;
+            return PrefabLayouts.Build(go);
         }
 
         /// <summary>An asset (prefab placeholder) put under a scene object becomes part of the scene.</summary>

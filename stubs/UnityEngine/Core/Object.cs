@@ -116,7 +116,7 @@ namespace UnityEngine
             if (type == null || type == typeof(Object) || type == typeof(GameObject) || type.IsAbstract && !typeof(Component).IsAssignableFrom(type))
             {
                 if (type != null && type != typeof(Object) && type != typeof(GameObject)) return null;
-                return PrefabScripts.Attach(GameObject.CreateAsset(name));
+                return PrefabScripts.Attach(PrefabLayouts.Build(GameObject.CreateAsset(name)));
             }
             if (typeof(Component).IsAssignableFrom(type))
             {
