@@ -106,6 +106,8 @@ namespace UnityEngine
                 foreach (var rt in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
                     if (rt != null && !rt.IsAbstract && FindComponent(rt) == null) AddComponent(rt);
             if (typeof(DisallowMultipleComponent).IsAssignableFrom(componentType)) { }
+            var carried = PrefabScripts.Carried(this, componentType);
+            if (carried != null) return carried;
             var c = (Component)Activator.CreateInstance(componentType, true);
             c.gameObjectRef = this;
             components.Add(c);

@@ -19,6 +19,13 @@ namespace UnityEngine
             return prefab;
         }
 
+        /// <summary>The script a prefab's copy carries when the code adds that same script to it: the one component.</summary>
+        internal static Component Carried(GameObject go, Type type)
+        {
+            var name = go.name.EndsWith("(Clone)") ? go.name.Substring(0, go.name.Length - 7) : go.name;
+            return Script(name) == type ? go.FindComponent(type) : null;
+        }
+
         static Type Script(string name)
         {
             if (string.IsNullOrEmpty(name)) return null;
