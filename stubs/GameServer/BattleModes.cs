@@ -25,7 +25,7 @@ namespace GameServer
         public const int GameServerSetup = 44;
 
         public static int RaceType = Env("GAMESERVER_RACE_TYPE", 12);
-        public static int SectionTime = 300000;
+        public static int SectionTime = Env("GAMESERVER_SECTION_TIME", 300000);
 
         static int Env(string name, int fallback)
         {
@@ -39,11 +39,12 @@ namespace GameServer
         {
             if (id == Login || id == TestLogin)
             {
-                int sceneId = 0;
+                int sceneId = 0, raceType = RaceType;
                 var login = Decode(id == Login ? "LoginData" : "TestLoginData", content);
                 if (login != null && id == TestLogin) sceneId = (int)Get(login, "SceneId");
+                if (login != null && id == Login) JoinRoom(stream, (long)Get(login, "RoomId"), (long)Get(login, "UserId"), ref raceType, ref sceneId);
                 LastCmd = Buttons = 0; CurrentWeapon = 1; X = Z = 0f; Clips = new[] { 0, 30, 12, 0 };
-                foreach (var m in JoinMessages(RaceType, sceneId))
+                foreach (var m in JoinMessages(raceType, sceneId))
                     Send(stream, m.Key, m.Value);
             }
             else if (id == LoadingSuccess)
@@ -58,11 +59,12 @@ namespace GameServer
                         for (int seq = 0; stream.CanWrite; seq++)
                         {
                             var d = SnapshotDatagram(seq);
-                            u.Send(d, d.Length, new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, ClientUdpPort));
+                            u.Send(d, d.Length, ClientEndPoint ?? new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, ClientUdpPort));
                             System.Threading.Thread.Sleep(100);
                             if (seq == 2)
-                                foreach (var m in StartMessages(RaceType))
+                                foreach (var m in StartMessages(BattleRaceType(stream)))
                                     Send(stream, m.Key, m.Value);
+                            if (BattleOver(stream, seq)) break;
                         }
                     }
                     catch (Exception) { }

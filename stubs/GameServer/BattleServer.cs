@@ -85,6 +85,7 @@ namespace GameServer
                 if (data.Length < 9)
                     continue;
                 int method = data[8];
+                ClientEndPoint = from;
                 if (method == UdpUserCmd) OnUserCmd(data);
                 if (method != UdpP2P)
                     continue;

@@ -19,6 +19,7 @@ namespace UnityEngine
             { "BioUI", "BattleSceneUI_BIO" }, { "BlastUI", "Blast_UI" }, { "FinalBioUI", "BattleSceneUI_FinalBio" },
             { "Gunking_UI", "GunkingUI" }, { "MechWarriorUI", "BattleSceneUI_MechWarrior" }, { "PVE_UI", "PVEUI" },
             { "RobChickenUI", "BattleSceneUI_RobChicken" }, { "BladeStrongholdUI", "BattleSceneUI_BladeStronghold" },
+            { "BattleUI", "BattleSceneUI" },
         };
 
         [System.Runtime.CompilerServices.ModuleInitializer]
@@ -31,20 +32,23 @@ namespace UnityEngine
         {
             foreach (var pool in GameObject.SceneObjects())
             {
+                // the battle panel (BattleUI) leaves UIPool for the scene's root as soon as it is made
+                if (pool.name == "BattleUI" && !pool.destroyed && pool.transform.parentRaw == null) AttachTo(pool);
                 if (pool.name != "UIPool" || pool.destroyed || pool.transform.parentRaw != null) continue;
-                foreach (Transform panel in pool.transform)
-                {
-                    var go = panel.gameObject;
-                    if (!go.standIn || done.Contains(go)) continue;
-                    done.Add(go);
-                    var type = Script(go.name);
-                    if (type == null) continue;
-                    bool has = false;
-                    foreach (var c in go.components) if (type.IsInstanceOfType(c)) has = true;
-                    if (!has) go.AddComponent(type);
-                }
+                foreach (Transform panel in pool.transform) AttachTo(panel.gameObject);
             }
             done.RemoveWhere(g => g.destroyed);
+        }
+
+        static void AttachTo(GameObject go)
+        {
+            if (!go.standIn || done.Contains(go)) return;
+            done.Add(go);
+            var type = Script(go.name);
+            if (type == null) return;
+            bool has = false;
+            foreach (var c in go.components) if (type.IsInstanceOfType(c)) has = true;
+            if (!has) go.AddComponent(type);
         }
 
         static Type Script(string panel)
