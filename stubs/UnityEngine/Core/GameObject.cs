@@ -126,7 +126,11 @@ namespace UnityEngine
             var c = FindComponent(type);
             if (c == null && standIn && type != null && !type.IsAbstract && !type.IsInterface && typeof(Component).IsAssignableFrom(type)
                 && type != typeof(Component) && type != typeof(Behaviour) && type != typeof(MonoBehaviour))
+            {
                 c = AddComponent(type);
+                // a script the scene held has woken at the scene's load, though its object was put away since
+                if (InScene && !activeInHierarchy) EngineLoop.ComponentAdded(c);
+            }
             return c;
         }
 

@@ -282,7 +282,7 @@ namespace SSJJ.Lobby
             // rather than queued.
             if (LoginManager.isInGameing) return;
             Debug.Log(type);
-            StartCoroutine(OpenBattleResultIEnu(type));
+            StartCoroutine(ShowBattleEndToReport(type));
         }
         
         IEnumerator OpenBattleResultIEnu(string type)
