@@ -337,7 +337,7 @@ namespace GameServer
                     int[] s;
                     if (!scores.TryGetValue(u.Id, out s)) s = new int[2];
                     if (u.Team == 1) report.team1Score += s[0]; else report.team2Score += s[0];
-                    report.userReportList.Add(new ClientUserReportData { characterId = u.Id, playerName = u.Name, team = u.Team, killNum = s[0], beKillNum = s[1],
+                    report.userReportList.Add(new ClientUserReportData { dId = (int)(u.Id / 100000000), characterId = u.Id % 100000000, playerName = u.Name, team = u.Team, killNum = s[0], beKillNum = s[1],
                         score = s[0], duration = sectionTime / 1000, baseExp = 10 + 2 * s[0], baseGp = 5 + s[0] });
                 }
             report.winTeam = report.team1Score > report.team2Score ? 1 : report.team2Score > report.team1Score ? 2 : 0;
