@@ -541,7 +541,8 @@ namespace GameServer
             ToRoom(room, "callBackUserLeave", (double)me, (double)room.Id);
         }
 
-        /// <summary>The room's creator starts the battle (the others are ready); a player who is not its creator gets ready.
+        /// <summary>The room's creator starts the battle; a player who is not its creator gets ready (or no longer ready), and
+        /// a stand-in creator starts the battle once every player is ready.
         /// The battle server takes the room's race type and map from the room id in the client's login.</summary>
         void StartGame(Session session, RoomPlace place)
         {
@@ -549,18 +550,27 @@ namespace GameServer
             if (room == null) return;
             long me = GlobalId(session.Character);
             var user = room.Users.Find(u => u.Id == me);
-            if (room.CreatorId != me && room.Status == 0)
+            if (user == null || room.Status == 2) return;
+            if (room.CreatorId != me)
             {
                 user.Ready = user.Ready == 1 ? 0 : 1;
                 ToRoom(room, "callBackRefreshUserStatus", (double)me, user.Ready, false, 0);
-                return;
+                var creator = room.Users.Find(u => u.Id == room.CreatorId);
+                if (creator == null || creator.Session != null || room.Users.Exists(u => u.Id != room.CreatorId && u.Ready != 1)) return;
             }
             room.Status = 2;
-            user.InGame = true;
             Log("room " + room.Id + " starts its battle");
             ToRoom(room, "callBackRefreshRoomStatus", 2);
-            Send(session, "callBackStartGame", (double)me, (double)room.Id, "127.0.0.1", GameServerHost.BattlePort,
-                DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString(), session.Character.Token);
+            List<Rooms.User> users;
+            lock (Rooms.Gate) users = new List<Rooms.User>(room.Users);
+            foreach (var u in users)
+            {
+                var s = u.Session as Session;
+                if (s == null || s.Character == null) continue;
+                u.InGame = true;
+                ToOthers(null, new Rooms.Room { Users = { u } }, "callBackStartGame", (double)u.Id, (double)room.Id, "127.0.0.1", GameServerHost.BattlePort,
+                    DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString(), s.Character.Token);
+            }
         }
 
         /// <summary>The battle of a room ended (BattleServer): its players are told the result, and the room is ready again.</summary>
