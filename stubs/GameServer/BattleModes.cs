@@ -39,12 +39,13 @@ namespace GameServer
         {
             if (id == Login || id == TestLogin)
             {
-                int sceneId = 0;
+                int sceneId = 0, raceType = RaceType;
                 var login = Decode(id == Login ? "LoginData" : "TestLoginData", content);
                 if (login != null && id == TestLogin) sceneId = (int)Get(login, "SceneId");
+                if (login != null && id == Login) JoinRoom(stream, (long)Get(login, "RoomId"), (long)Get(login, "UserId"), ref raceType, ref sceneId);
                 LastCmd = Buttons = 0; CurrentWeapon = 1; X = Z = 0f; Clips = new[] { 0, 30, 12, 0 };
                 StartFight(stream);
-                foreach (var m in JoinMessages(RaceType, sceneId))
+                foreach (var m in JoinMessages(raceType, sceneId))
                     Send(stream, m.Key, m.Value);
             }
             else if (id == LoadingSuccess)
@@ -59,12 +60,13 @@ namespace GameServer
                         for (int seq = 0; stream.CanWrite; seq++)
                         {
                             var d = SnapshotDatagram(seq);
-                            u.Send(d, d.Length, new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, ClientUdpPort));
+                            u.Send(d, d.Length, ClientEndPoint ?? new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, ClientUdpPort));
                             System.Threading.Thread.Sleep(100);
                             if (seq == 2)
-                                foreach (var m in StartMessages(RaceType))
+                                foreach (var m in StartMessages(BattleRaceType(stream)))
                                     Send(stream, m.Key, m.Value);
                             FightTick(stream, seq);
+                            if (BattleOver(stream, seq)) break;
                         }
                     }
                     catch (Exception) { }

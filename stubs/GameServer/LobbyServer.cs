@@ -165,7 +165,10 @@ namespace GameServer
                 default:
                     // heartBeat, setDeviceLevel and the lobby's many other calls get no answer here.
                     if (!HandleShop(session, function, args) && !HandleSocial(session, function, args))
+                    {
+                        HandleRooms(session, function, args);
                         HandleScreens(session, function, args);
+                    }
                     break;
             }
         }

@@ -46,7 +46,7 @@ namespace UnityEngine
         {
             var go = new GameObject(name, parent != null && parent.gameObject.isAsset) { standIn = true, madeByFind = parent == null };
             if (parent != null) go.transform.SetParent(parent, false);
-            return go;
+            return PrefabLayouts.Build(go);
         }
 
         /// <summary>An asset (prefab placeholder) put under a scene object becomes part of the scene.</summary>
@@ -110,6 +110,8 @@ namespace UnityEngine
                 foreach (var rt in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
                     if (rt != null && !rt.IsAbstract && FindComponent(rt) == null) AddComponent(rt);
             if (typeof(DisallowMultipleComponent).IsAssignableFrom(componentType)) { }
+            var carried = PrefabScripts.Carried(this, componentType);
+            if (carried != null) return carried;
             var c = (Component)Activator.CreateInstance(componentType, true);
             c.gameObjectRef = this;
             components.Add(c);
@@ -128,7 +130,11 @@ namespace UnityEngine
             var c = FindComponent(type);
             if (c == null && standIn && type != null && !type.IsAbstract && !type.IsInterface && typeof(Component).IsAssignableFrom(type)
                 && type != typeof(Component) && type != typeof(Behaviour) && type != typeof(MonoBehaviour))
+            {
                 c = AddComponent(type);
+                // a script the scene held has woken at the scene's load, though its object was put away since
+                if (InScene && !activeInHierarchy) EngineLoop.ComponentAdded(c);
+            }
             return c;
         }
 
