@@ -85,9 +85,13 @@ namespace GameServer
             return (int)(now - Since).TotalMinutes;
         }
 
+        /// <summary>The gold the welfare's sources have given in all.</summary>
+        public int GoldEarned;
+
         public void AddGold(string source, int gold)
         {
             Gold += gold;
+            GoldEarned += gold;
             int had;
             GoldToday.TryGetValue(source, out had);
             GoldToday[source] = had + gold;
@@ -98,7 +102,7 @@ namespace GameServer
         {
             int today = 0;
             foreach (var g in GoldToday.Values) today += g;
-            var parts = new List<string> { "total|" + Gold, "today|" + today };
+            var parts = new List<string> { "total|" + GoldEarned, "today|" + today };
             foreach (var source in new[] { "signin", "headkilldiamond", "daytask", "treasurechest" })
             {
                 int g;

@@ -8,7 +8,7 @@ namespace Tests.Pve
     /// Map's LoginButton2 (the local test server at 127.0.0.1:9000), the Battle scene with the mode's panel
     /// (BountyExplodeUI from scene_battle_bountyexplode, carrying BattleSceneUI_BountyExplode) to "start game".
     /// </summary>
-    [Collection("Start")]
+    [Collection("BountyRunTests runs")]
     public class BountyRunTests
     {
         [Fact]

@@ -9,7 +9,7 @@ namespace Tests.Pve
     /// (look around), the forward key (walk), the rifle raised and reloaded, a click (aim), then the first zombie
     /// falls and the fire guide shows.
     /// </summary>
-    [Collection("Start")]
+    [Collection("NewBieRunTests runs")]
     public class NewBieRunTests
     {
         [Fact]

@@ -12,7 +12,7 @@ namespace Tests.Rooms
     /// section time is up the battle server lets the client go: Loading → Lobby, where the result screen shows the
     /// room's result and the room comes back.
     /// </summary>
-    [Collection("Start")]
+    [Collection("RoomRunTests runs")]
     public class RoomRunTests
     {
         static void AssertInOrder(string log, params string[] parts)
