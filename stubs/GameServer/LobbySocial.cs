@@ -288,6 +288,16 @@ namespace GameServer
             return 1;
         }
 
+        /// <summary>The leader disbands the team: every member leaves it. 1 when done, -2 when not the leader.</summary>
+        public int Disband(int id)
+        {
+            var team = TeamOf(id);
+            if (team == null || team.LeaderId != id) return -2;
+            foreach (var m in team.Members) Players[m].TeamId = 0;
+            Teams.Remove(team);
+            return 1;
+        }
+
         /// <summary>A ranking's value of a player: 1 exp, 3 head kills, 4 GP, 5 race integral, 7 team's exp.</summary>
         public int Value(Player p, int type)
         {
@@ -592,6 +602,9 @@ namespace GameServer
                     }
                     case "quitTeam":
                         Send(session, "onQuitTeam", w.Quit(cid));
+                        return true;
+                    case "disbandTeam":
+                        Send(session, "onDisbandTeam", w.Disband(cid));
                         return true;
                 }
             }

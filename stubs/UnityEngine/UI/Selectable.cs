@@ -106,8 +106,11 @@ namespace UnityEngine.UI
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public ContentType contentType { get; set; }
-        public Graphic placeholder { get; set; }
-        public Text textComponent { get; set; }
+        // A scene's field holds its placeholder and text children; one no scene linked gets them made up on first look-up.
+        Graphic m_Placeholder;
+        Text m_TextComponent;
+        public Graphic placeholder { get { return m_Placeholder ?? (m_Placeholder = transform.Find("Placeholder").gameObject.GetComponent<Text>()); } set { m_Placeholder = value; } }
+        public Text textComponent { get { return m_TextComponent ?? (m_TextComponent = transform.Find("Text").gameObject.GetComponent<Text>()); } set { m_TextComponent = value; } }
 
         string m_Text = string.Empty;
         public string text
@@ -118,7 +121,7 @@ namespace UnityEngine.UI
                 string v = value ?? string.Empty;
                 if (m_Text == v) return;
                 m_Text = v;
-                if (textComponent != null) textComponent.text = v;
+                if (m_TextComponent != null) m_TextComponent.text = v;
                 onValueChanged.Invoke(v);
             }
         }
