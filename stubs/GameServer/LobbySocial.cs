@@ -77,7 +77,7 @@ namespace GameServer
         public int userTotal;
     }
 
-    /// <summary>bean.ClientTeamRankBean: a team as the team list shows it.</summary>
+    /// <summary>bean.ClientTeamRankBean: a team as the team list and the team ranking show it (by team exp).</summary>
     public class TeamRankBeanData
     {
         public int teamId;
@@ -176,6 +176,9 @@ namespace GameServer
             Add(new Player { Id = 20003, Name = "Charlie", Lv = 15, Online = true, Gp = 12000, Exp = 80000, HeadKill = 640, Integral = 1800 });
             CreateTeam(20001, "Wolves", "Friendly team, all welcome", true);
             Join(Teams[0].Id, 20002);
+            Teams[0].Exp = 12000;
+            CreateTeam(20003, "Falcons", "Snipers only", true);
+            Teams[1].Exp = 5200;
         }
 
         void Add(Player p) { Players[p.Id] = p; Friends[p.Id] = new List<int>(); Mails[p.Id] = new List<MailBeanData>(); }
@@ -373,6 +376,7 @@ namespace GameServer
                 teamId = t.Id, name = t.Name, createCharId = t.LeaderId, leaderCharId = t.LeaderId,
                 leaderName = w.Players[t.LeaderId].Name, mNumber = t.Members.Count, mNumberLimit = t.Limit,
                 teamExp = t.Exp, declaration = t.Declaration, limit = 0, mode = 1,
+                rank = w.Teams.OrderByDescending(x => x.Exp).ThenBy(x => x.Id).ToList().IndexOf(t) + 1,
             };
         }
 
@@ -566,9 +570,9 @@ namespace GameServer
                     {
                         string name = function == "getTeamListByName" ? Arg(args, 0) as string ?? "" : "";
                         int start = Math.Max(0, IntArg(args, function == "getTeamListByName" ? 1 : 0));
-                        var teams = w.Teams.Where(t => t.Name.Contains(name)).ToList();
+                        var teams = w.Teams.Where(t => t.Name.Contains(name)).OrderByDescending(t => t.Exp).ThenBy(t => t.Id).ToList();
                         var rows = new ArrayList(teams.Skip(start).Take(5).Select(t => TeamRow(w, t)).ToList());
-                        Send(session, "onGetTeamList", rows, start, teams.Count);
+                        Send(session, "onGetTeamList", rows, teams.Count, start);
                         return true;
                     }
                     case "createTeam":
@@ -582,6 +586,12 @@ namespace GameServer
                     case "applyJoinTeam":
                         Send(session, "onApplyJoinTeam", w.Join(IntArg(args, 0), cid), IntArg(args, 0), 0);
                         return true;
+                    case "getTeamInfoByTeamId":
+                    {
+                        var team = w.Teams.FirstOrDefault(t => t.Id == IntArg(args, 0));
+                        if (team != null) Send(session, "onGetTeamInfoByTeamId", TeamPage(w, team));
+                        return true;
+                    }
                     case "getTeamInfo":
                     {
                         var team = w.TeamOf(cid);
