@@ -81,18 +81,25 @@ namespace Tests.Lobby
         }
 
         [Fact]
-        public void ATeamIsRefusedAnEmptyNameJoinedShownRankedAndLeft()
+        public void ATeamIsRefusedABadNameMadeRankedDisbandedJoinedAndLeft()
         {
-            var log = RunInHall("click TeamBtn\nwait 3\nclick CreateTeamButton\nwait 0.5\nclick CreateButton\nwait 0.5\nshow\nclick closeNotify\n" +
-                "click TeamsInfoList/List/Child0/Button\nwait 1\nclick closeNotify\nwait 2\nshow\nclick RankingButton\nwait 2\nshow\n" +
-                "click exitBtn\nwait 1\nclick MemberButton\nwait 2\nshow\n" +
+            var log = RunInHall("click MailBtn\nwait 2\nclick mail1/ReceiveBtn\nwait 0.5\nclick ExitBtn\nwait 2\n" +
+                "click TeamBtn\nwait 3\nclick CreateTeamButton\nwait 0.5\nclick CreateButton\nwait 0.5\nshow\nclick closeNotify\n" +
+                "type TeamName TheLongestTeamName\nclick CreateButton\nwait 0.5\nshow\nclick closeNotify\n" +
+                "type TeamName Eagles\nclick CreateButton\nwait 1\nclick closeNotify\nwait 2\nshow\nclick RankingButton\nwait 2\nshow\n" +
+                "click exitBtn\nwait 1\nclick MemberButton\nwait 2\nclick ExitTeamButton\nwait 1\nclick notifyPanelTwoButton/left\n" +
+                "wait 1\nclick notifyPanelTwoButton/left\nwait 2\nshow\n" +
+                "click TeamsInfoList/List/Child0/Button\nwait 1\nclick closeNotify\nwait 2\nclick MemberButton\nwait 1\nclick MemberListButton\nwait 1\nshow\n" +
                 "click ExitTeamButton\nwait 1\nclick notifyPanelTwoButton/left\nwait 1\nclick notifyPanelTwoButton/left\nwait 2\nshow", 10);
-            InOrder(log, "answer onGetUserExistTeamInfo", "notifyText text=\"战队名不能为空\"", "NoTeamUI", "TeamNameText text=\"Wolves\"",
-                "answer onApplyJoinTeam", "answer onGetTeamMember", "TeamUI", "Ranking", "Text text=\"1\"", "Captian", "Text text=\"Alpha\"",
-                "Name text=\"hero1\"", "TeamRankingUI", "TeamNameText text=\"Wolves\"", "ScoreText text=\"12000\"", "SizeText text=\"3/30\"",
-                "TeamNameText text=\"Falcons\"", "ScoreText text=\"5200\"",
-                "TeamMembersUI", "Name text=\"Bravo\"", "answer onQuitTeam", "NoTeamUI", "SizeText text=\"人数：2/30\"");
-            Assert.DoesNotContain("call createTeam", log);
+            InOrder(log, "answer onChangeGp", "answer onGetUserExistTeamInfo", "notifyText text=\"战队名不能为空\"", "NoTeamUI",
+                "TeamNameText text=\"Wolves\"", "notifyText text=\"战队名超过限定长度\"",
+                "call createTeam", "answer onCreateTeam", "answer onGetTeamMember", "TeamUI", "Name", "Text text=\"Eagles\"",
+                "Captian", "Text text=\"hero1\"", "TeamRankingUI", "TeamNameText text=\"Wolves\"", "ScoreText text=\"12000\"",
+                "TeamNameText text=\"Falcons\"", "TeamNameText text=\"Eagles\"", "SizeText text=\"1/30\"",
+                "call disbandTeam", "answer onDisbandTeam", "NoTeamUI",
+                "answer onApplyJoinTeam", "answer onGetTeamMember", "TeamMembersUI", "Name text=\"hero1\"", "Name text=\"Alpha\"",
+                "Name text=\"Bravo\"", "answer onQuitTeam", "NoTeamUI", "TeamNameText text=\"Wolves\"", "SizeText text=\"人数：2/30\"");
+            Assert.Equal(1, System.Text.RegularExpressions.Regex.Matches(log, "call createTeam").Count);
         }
     }
 }
