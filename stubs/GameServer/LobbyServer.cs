@@ -164,6 +164,7 @@ namespace GameServer
                 default:
                     // heartBeat, setDeviceLevel and the lobby's many other calls get no answer here.
                     HandleScreens(session, function, args);
+                    HandlePve(session, function, args);
                     break;
             }
         }

@@ -23,7 +23,7 @@ namespace Player
             { "Lobby", "SSJJ.Lobby.LobbyScene" },
             { "Battle", "SSJJ.Battle.BattleScene" },
             { "Map", "SSJJ.Map.MapScene" },
-            { "PveScene", "SSJJ.Pve.PveScene" },
+            { "PveScene", "PveScene=SSJJ.Pve.PveScene;PveManager=SSJJ.Pve.PveManager;PlayerMgr=SSJJ.Pve.PlayerMgr;WeaponMgr=SSJJ.Pve.WeaponMgr;TrainingUIMgr=SSJJ.Pve.TrainingUIMgr;MyPlayer=SSJJ.Pve.PveCharacterController" },
             { "NewBieScen2", "NewBieScene=SSJJ.Battle.NewBieScene3;NewBieController=SSJJ.Battle.NewBieController3" },
         };
 

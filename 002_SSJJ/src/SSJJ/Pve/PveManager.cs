@@ -267,6 +267,8 @@ namespace SSJJ.Pve
 				
 				BattleScene.ClearCache();
 				StartCoroutine(SceneManager.LoadingToScene("Lobby", SceneResource.LobbySceneBundleList, this, "Loading"));
+				// The player's entity is gone (ClearCache): its controller stops until the scene is replaced.
+				PveCharacterController.instance.enabled = false;
 				PveCharacterController.instance = null;
 				entityID = 1;
 				PveResourceList.bundles.Clear();
