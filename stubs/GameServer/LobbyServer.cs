@@ -168,6 +168,7 @@ namespace GameServer
                     {
                         HandleRooms(session, function, args);
                         HandleScreens(session, function, args);
+                        HandlePve(session, function, args);
                     }
                     break;
             }
