@@ -9,7 +9,7 @@ namespace Tests.Lobby
     /// hall (welfare screen closed with its exitBtn, or at level 10 the activity screen first), then uses the screen;
     /// the stand-in lobby server answers from the players, friends, mails and teams it keeps (stubs/GameServer/LobbySocial.cs).
     /// </summary>
-    [Collection("Start")]
+    [Collection("SocialRunTests runs")]
     public class SocialRunTests
     {
         /// <summary>Logs in a returning player, opens the hall and types the commands; the run ends after them.</summary>
