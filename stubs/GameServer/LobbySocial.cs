@@ -145,7 +145,12 @@ namespace GameServer
             public int Lv = 1;
             public bool Online;
             public int TeamId;
-            public int Gold, Gp, Money, Exp, HeadKill, Integral;
+            public int Exp, HeadKill, Integral;
+            /// <summary>The balances: a character's are its wallet, which the shop and the hall take from too.</summary>
+            public LobbyShop.Wallet Wallet = new LobbyShop.Wallet();
+            public int Gold { get { return Wallet.Gold; } set { Wallet.Gold = value; } }
+            public int Gp { get { return Wallet.GP; } set { Wallet.GP = value; } }
+            public int Money { get { return Wallet.Money; } set { Wallet.Money = value; } }
         }
 
         public class Team
@@ -188,7 +193,7 @@ namespace GameServer
         {
             Player p;
             if (Players.TryGetValue(id, out p)) { p.Name = name; p.Online = true; return p; }
-            p = new Player { Id = id, Name = name, Lv = lv, Online = true };
+            p = new Player { Id = id, Name = name, Lv = lv, Online = true, Wallet = LobbyShop.Shared.Of(id) };
             Add(p);
             MakeFriends(id, 20001);
             SendMail(id, "Welcome", "{\"content\":\"Welcome to the lobby! Take the gift below.\",\"gold\":1000,\"gp\":50000}", true);

@@ -67,7 +67,7 @@ namespace Tests.Lobby
                 "click DeteleButton\nwait 1\nshow\nclick ExitBtn\nwait 2\nshow");
             InOrder(log, "MailBtn [button]", "num text=\"2\"", "MailCountInfo text=\"2/50\"", "call changeReadFlag",
                 "answer onChangeGold", "answer onChangeGp", "answer onUpdateMail", "Number text=\"50000\"",
-                "answer onDeleteMail", "MailCountInfo text=\"1/50\"", "GoldText text=\"1000\"", "GPText text=\"50000\"");
+                "answer onDeleteMail", "MailCountInfo text=\"1/50\"", "GoldText text=\"2000\"", "GPText text=\"51000\"");
         }
 
         [Fact]
