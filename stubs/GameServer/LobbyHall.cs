@@ -38,6 +38,22 @@ namespace GameServer
         public ArrayList mobileReSignInList = new ArrayList();
     }
 
+    /// <summary>bean.AnnounceInfo: one announcement the lobby scrolls (start and end in milliseconds, dateline in seconds).</summary>
+    public class AnnounceInfoData
+    {
+        public long id;
+        public int ttype;
+        public string content = "";
+        public int flag = 1;
+        public long startTime;
+        public long endTime;
+        public string flaggm = "";
+        public long dateline;
+        public int roomChannelId;
+        public int announceType;
+        public int intervalTime;
+    }
+
     /// <summary>One character's hall state for the run.</summary>
     public class Hall
     {
@@ -149,12 +165,25 @@ namespace GameServer
 
         static readonly bool hallBeans = RegisterHallBeans();
 
+        /// <summary>The announcements of this service: GAMESERVER_ANNOUNCE, texts separated by '|' (by default a
+        /// welcome), each valid for a day from the service's start.</summary>
+        static ArrayList Announcements()
+        {
+            var list = new ArrayList();
+            var texts = Environment.GetEnvironmentVariable("GAMESERVER_ANNOUNCE") ?? "欢迎来到本地服务器";
+            foreach (var text in texts.Split('|'))
+                if (text.Length > 0)
+                    list.Add(new AnnounceInfoData { id = list.Count + 1, content = text, endTime = (serviceStart + 86400) * 1000 });
+            return list;
+        }
+
         static bool RegisterHallBeans()
         {
             lock (SSJJ.Packet.AmfData.CAmf3Helper.classNameIndex)
             {
                 SSJJ.Packet.AmfData.CAmf3Helper.sendClassNameIndex[typeof(SignInBeanData)] = "bean.ClientSignInBean";
                 SSJJ.Packet.AmfData.CAmf3Helper.sendClassNameIndex[typeof(SignGiftStatusBeanData)] = "bean.SignGiftStatusBean";
+                SSJJ.Packet.AmfData.CAmf3Helper.sendClassNameIndex[typeof(AnnounceInfoData)] = "bean.AnnounceInfo";
             }
             return true;
         }
@@ -202,9 +231,38 @@ namespace GameServer
             }
         }
 
+        /// <summary>The sessions in the hall: a chat message is broadcast to them.</summary>
+        static readonly List<Session> hallSessions = new List<Session>();
+
+        /// <summary>A chat message (the client's message XML) goes back to every session in the hall, the sender's
+        /// too, as the server's broadcast; a whisper (type personal) to its sender and its addressee only.</summary>
+        void Broadcast(Session from, string xml)
+        {
+            var to = XDocument.Parse(xml).Root;
+            bool personal = (string)to.Attribute("type") == "personal";
+            string toCid = (string)to.Attribute("toCid");
+            Session[] all;
+            lock (hallSessions) all = hallSessions.ToArray();
+            foreach (var s in all)
+            {
+                if (personal && s != from && (s.Character == null || s.Character.Id.ToString() != toCid)) continue;
+                try { Send(s, "callBackAddMessage", xml); }
+                catch (IOException) { lock (hallSessions) hallSessions.Remove(s); }
+                catch (ObjectDisposedException) { lock (hallSessions) hallSessions.Remove(s); }
+            }
+        }
+
         partial void HandleHall(Session session, string function, ArrayList args)
         {
             if (session.Character == null) return;
+            lock (hallSessions) if (!hallSessions.Contains(session)) hallSessions.Add(session);
+            if (function == "createMessage")
+            {
+                // An empty message is not passed on.
+                var xml = Arg(args, 0) as string;
+                if (!string.IsNullOrEmpty(xml)) Broadcast(session, xml);
+                return;
+            }
             var hall = HallOf(session.Character.Id);
             var now = DateTime.Now;
             var sign = hall.SignIn;
@@ -261,6 +319,9 @@ namespace GameServer
                         Send(session, "onUpdateSignInAddUpGiftStatus", sign.signGiftStatusBean, index);
                         break;
                     }
+                    case "getAnnounceList":
+                        Send(session, "callBackGetAnnounceList", Announcements());
+                        break;
                     case "getDayWelfareInfo":
                         Send(session, "onGetDayWelfareInfo", hall.DayWelfare());
                         break;

@@ -93,9 +93,6 @@ namespace GameServer
                     break;
 
                 // The screens' reads: empty lists where the player has nothing yet.
-                case "getAnnounceList":
-                    Send(session, "callBackGetAnnounceList", new ArrayList());
-                    break;
                 case "getAccountFlags":
                     Send(session, "onGetAccountFlags", 0, "");
                     break;

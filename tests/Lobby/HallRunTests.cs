@@ -11,17 +11,20 @@ namespace Tests.Lobby
     public class HallRunTests
     {
         /// <summary>Logs a returning player in, creates the character and answers the hall's start with the given input.</summary>
-        static string RunHall(string input, int seconds = 90)
+        static string RunHall(string input, int seconds = 90, string announce = null, Func<string, string> then = null)
         {
             using (var run = new PlayerRun())
             {
                 run.PlayerPrefs("{\"PlayCG\":1,\"NewBieGuideOver\":1}");
+                if (announce != null) run.Env["GAMESERVER_ANNOUNCE"] = announce;
+                bool started = false;
                 return run.Run(line =>
                 {
                     if (line.StartsWith("[Player] scene Login")) return "wait 3\ntype nameText tester\nclick OKBtn";
                     if (line.Contains("answer callBackLoginSuccess")) return "wait 2\ntype CreateNameText hero1\nclick CreateOK";
-                    if (line.StartsWith("LobbySceneUI come")) return input + "\nquit";
-                    return null;
+                    // the hall's UI starts again each time the hall comes back: the input answers its first start
+                    if (line.StartsWith("LobbySceneUI come") && !started) { started = true; return then == null ? input + "\nquit" : input; }
+                    return then == null ? null : then(line);
                 }, seconds);
             }
         }
@@ -36,6 +39,17 @@ namespace Tests.Lobby
                 at = i + part.Length;
             }
             return at;
+        }
+
+        /// <summary>What the first `show` after the marker printed.</summary>
+        static string Shown(string log, string marker)
+        {
+            int at = log.IndexOf(marker, StringComparison.Ordinal);
+            Assert.True(at >= 0, "missing: " + marker + "\n" + log);
+            int start = log.IndexOf("[Player] scene ", at, StringComparison.Ordinal);
+            Assert.True(start >= 0, "no show after: " + marker + "\n" + log);
+            int end = log.IndexOf("[Player] ", start + 1, StringComparison.Ordinal);
+            return end < 0 ? log.Substring(start) : log.Substring(start, end - start);
         }
 
         /// <summary>No exception is logged once the Lobby scene is loaded.</summary>
@@ -66,6 +80,67 @@ namespace Tests.Lobby
                 "累计获得:</color><color=#33fa1e>" + (odd ? 10 : 0));
             at = InOrder(log, at, "[Player] click exitBtn", "[Player] scene", "LobbyUI", "charName text=\"hero1\"",
                 "charLv text=\"Lv :1\"", odd ? "GoldText text=\"10\"" : "GPText text=\"200\"");
+            NoExceptionInTheLobby(log);
+        }
+
+        /// <summary>
+        /// Jobs 3 and 4: the settings screen opens from the hall, a changed setting (the picture quality) is kept and
+        /// shows again on the next open, and closing it returns to the hall; the user info opens from CharacterBtn
+        /// with the player's name and battle report as the server sent them, and closes back to the hall.
+        /// </summary>
+        [Fact]
+        public void SettingsKeepAChangeAndUserInfoShowsThePlayer()
+        {
+            var log = RunHall("wait 4\nclick exitBtn\nwait 3\nclick SettingBtn\nwait 2\nshow\nclick LowQuality\nclick CloseButton\nwait 1\nshow\n" +
+                "click SettingBtn\nwait 2\nshow\nclick CloseButton\nclick CharacterBtn\nwait 3\nshow\nclick closeBtnAn\nwait 2\nshow");
+            var first = Shown(log, "[Player] click LobbyUI/SettingBtn");
+            Assert.Contains("LobbySettingCanvas(Clone)", first);
+            Assert.Contains("HighQuality [toggle on]", first);
+            var closed = Shown(log, "[Player] click LobbySettingCanvas(Clone)/CloseButton");
+            Assert.DoesNotContain("LobbySettingCanvas(Clone)", closed);
+            Assert.Contains("charName text=\"hero1\"", closed);
+            int again = log.IndexOf("[Player] click LobbyUI/SettingBtn", log.IndexOf("CloseButton", StringComparison.Ordinal), StringComparison.Ordinal);
+            var reopened = Shown(log.Substring(again), "[Player] click");
+            Assert.Contains("LobbySettingCanvas(Clone)", reopened);
+            Assert.Contains("LowQuality [toggle on]", reopened);
+            Assert.Contains("HighQuality [toggle off]", reopened);
+
+            // the start-up load asks for the battle report once, the button once more
+            Assert.Equal(2, log.Split("call showCharacterBattleReport").Length - 1);
+            var info = Shown(log, "[Player] click LobbyUI/CharacterBtn");
+            InOrder(info, 0, "UserInfoUI(Clone)", "UserName text=\"hero1\"", "raceNum text=\"0\"", "killAndDead text=\"0/0\"");
+            var back = Shown(log, "click UserInfoUI(Clone)/closeBtnAn");
+            Assert.DoesNotContain("UserInfoUI(Clone)", back);
+            Assert.Contains("charName text=\"hero1\"", back);
+            NoExceptionInTheLobby(log);
+        }
+
+        /// <summary>
+        /// Jobs 5 and 6: an empty message is not sent; a typed message goes to the server (createMessage) and comes back
+        /// as its broadcast into the chat list; the server's announcement list (getAnnounceList, here set by
+        /// GAMESERVER_ANNOUNCE) scrolls in the hall, and ActivityBtn opens the announcement screen.
+        /// </summary>
+        [Fact]
+        public void TalkSendsToTheServerAndAnnouncementsShow()
+        {
+            bool closed = false;
+            var log = RunHall("wait 4\nclick exitBtn\nwait 3\nclick TalkBtn\nwait 2\nclick sendBtn\nwait 1\ntype InputField hello all\nclick sendBtn\nwait 2\nshow\n" +
+                "click tcloseBtn", 90, "test announcement", line =>
+                {
+                    // the hall scrolls its announcements one at a time, every 12 seconds: shown while one scrolls
+                    if (line.Contains("tcloseBtn")) closed = true;
+                    return closed && line.StartsWith("kai=") && line.EndsWith("test announcement") ? "wait 1\nshow\nclick ActivityBtn\nwait 3\nshow\nquit" : null;
+                });
+            InOrder(log, 0, "call getAnnounceList", "answer callBackGetAnnounceList", "[Player] click LobbyUI/TalkBtn",
+                "[Player] click CommonUI/popRoot/Child0/bottomBG/sendBtn", "[Player] typed into");
+            int typed = log.IndexOf("[Player] typed into", StringComparison.Ordinal);
+            Assert.DoesNotContain("createMessage", log.Substring(0, typed));
+            InOrder(log, typed, "call createMessage", "answer callBackAddMessage");
+            var talk = Shown(log, "answer callBackAddMessage");
+            InOrder(talk, 0, "talkItem(Clone)", "hero1：hello all");
+            Assert.Contains("BroadCastText text=\"test announcement\"", Shown(log, "[Player] click TalkUI(Clone)/Child0/tcloseBtn"));
+            var activity = Shown(log, "[Player] click LobbyUI/ActivityBtn");
+            InOrder(activity, 0, "ActivityUI(Clone)", "AnnouncePanel");
             NoExceptionInTheLobby(log);
         }
     }

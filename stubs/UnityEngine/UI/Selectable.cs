@@ -106,7 +106,13 @@ namespace UnityEngine.UI
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public ContentType contentType { get; set; }
-        public Graphic placeholder { get; set; }
+        Graphic m_Placeholder;
+        /// <summary>The field's placeholder text: on a field no scene or prefab set up, its child "Placeholder".</summary>
+        public Graphic placeholder
+        {
+            get { if (m_Placeholder == null && gameObject != null && gameObject.standIn) m_Placeholder = transform.Find("Placeholder").GetComponent<Text>(); return m_Placeholder; }
+            set { m_Placeholder = value; }
+        }
         public Text textComponent { get; set; }
 
         string m_Text = string.Empty;
