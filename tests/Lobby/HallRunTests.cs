@@ -64,18 +64,20 @@ namespace Tests.Lobby
         /// Jobs 1 and 2: the hall comes up with the login's data and the welfare screen over it on the day's first
         /// login; signing in today goes to the server, which marks the day and adds its gold (10 on an odd day, GP
         /// 200 on an even one), and the screen shows the day counted and the reward; the day's welfare tab shows
-        /// what was earned; exitBtn brings the hall back.
+        /// what was earned; re-signing is off (nothing missed, under an hour online); exitBtn brings the hall back.
         /// </summary>
         [Fact]
         public void HallOpensWithWelfareSigningInCountsTheDayAndExitBringsTheHallBack()
         {
             bool odd = DateTime.Now.Day % 2 == 1;
-            var log = RunHall("wait 4\nshow\nclick signBtn\nwait 2\nshow\nclick DayWelfare\nwait 2\nshow\nclick exitBtn\nwait 3\nshow");
+            var log = RunHall("wait 4\nshow\nclick signBtn\nwait 2\nshow\nclick reSignBtn\nclick DayWelfare\nwait 2\nshow\nclick exitBtn\nwait 3\nshow");
             int at = InOrder(log, 0, "LobbySceneUI come", "[Player] scene",
                 "WelfareUI", "累计签到 : <color=#c8e1ff>0天", "SignIn [button]", "signBtn [button]");
             at = InOrder(log, at, "call signInPerDay", "answer onSignInByDay", "[Player] scene",
                 odd ? "GoldText text=\"10\"" : "GPText text=\"200\"", "newBuyConfirmPanel(Clone)",
-                odd ? "金币  x  10" : "GP  x  200", "累计签到 : <color=#c8e1ff>1天");
+                odd ? "金币  x  10" : "GP  x  200", "累计签到 : <color=#c8e1ff>1天", "补签次数 : <color=#e51417>0/0");
+            // a make-up needs an hour online and a missed day since the service began: the button stays off
+            Assert.DoesNotContain("reSignInOncePerDay", log);
             at = InOrder(log, at, "answer onGetDayWelfareInfo", "[Player] scene",
                 "累计获得:</color><color=#33fa1e>" + (odd ? 10 : 0));
             at = InOrder(log, at, "[Player] click exitBtn", "[Player] scene", "LobbyUI", "charName text=\"hero1\"",
