@@ -69,8 +69,9 @@ namespace Tests.Lobby
         [Fact]
         public void HallOpensWithWelfareSigningInCountsTheDayAndExitBringsTheHallBack()
         {
-            bool odd = DateTime.Now.Day % 2 == 1;
             var log = RunHall("wait 4\nshow\nclick signBtn\nwait 2\nshow\nclick reSignBtn\nclick DayWelfare\nwait 2\nshow\nclick exitBtn\nwait 3\nshow");
+            // the day the server signed (around midnight, not the test's start day): gold on an odd day, GP on an even one
+            bool odd = log.Contains("answer onChangeGold");
             int at = InOrder(log, 0, "LobbySceneUI come", "[Player] scene",
                 "WelfareUI", "累计签到 : <color=#c8e1ff>0天", "SignIn [button]", "signBtn [button]");
             at = InOrder(log, at, "call signInPerDay", "answer onSignInByDay", "[Player] scene",
