@@ -97,6 +97,7 @@ namespace GameServer
                     new { name = "newbie", group = "stat", value = "true" },
                     new { name = "performance", group = "stat", value = "false" },
                     new { name = "quick_login", group = "lobby", value = "false" },
+                    new { name = "isopen", group = "webview", value = "true" },
                 },
                 boards = boardList(),
             });

@@ -89,13 +89,15 @@ namespace Tests.Lobby
         /// <summary>
         /// Jobs 3 and 4: the settings screen opens from the hall, a changed setting (the picture quality) is kept and
         /// shows again on the next open, and closing it returns to the hall; the user info opens from CharacterBtn
-        /// with the player's name and battle report as the server sent them, and closes back to the hall.
+        /// with the player's name and battle report as the server sent them, and closes back to the hall; so does the
+        /// information screen (InformationBtn).
         /// </summary>
         [Fact]
         public void SettingsKeepAChangeAndUserInfoShowsThePlayer()
         {
             var log = RunHall("wait 4\nclick exitBtn\nwait 3\nclick SettingBtn\nwait 2\nshow\nclick LowQuality\nclick CloseButton\nwait 1\nshow\n" +
-                "click SettingBtn\nwait 2\nshow\nclick CloseButton\nclick CharacterBtn\nwait 3\nshow\nclick closeBtnAn\nwait 2\nshow");
+                "click SettingBtn\nwait 2\nshow\nclick CloseButton\nclick CharacterBtn\nwait 3\nshow\nclick closeBtnAn\nwait 2\nshow\n" +
+                "click InformationBtn\nwait 3\nshow\nclick ExitBtn\nwait 3\nshow");
             var first = Shown(log, "[Player] click LobbyUI/SettingBtn");
             Assert.Contains("LobbySettingCanvas(Clone)", first);
             Assert.Contains("HighQuality [toggle on]", first);
@@ -115,6 +117,10 @@ namespace Tests.Lobby
             var back = Shown(log, "click UserInfoUI(Clone)/closeBtnAn");
             Assert.DoesNotContain("UserInfoUI(Clone)", back);
             Assert.Contains("charName text=\"hero1\"", back);
+            InOrder(Shown(log, "[Player] click InformationBtn"), 0, "InformationUI", "ButtonList", "活动", "新闻", "公告", "攻略");
+            var left = Shown(log, "OperationButtom/ExitBtn");
+            Assert.DoesNotContain("InformationUI", left);
+            Assert.Contains("charName text=\"hero1\"", left);
             NoExceptionInTheLobby(log);
         }
 

@@ -184,7 +184,8 @@ namespace UnityEngine
         {
             if (string.IsNullOrEmpty(name)) return null;
             var parts = name.TrimStart('/').Split('/');
-            GameObject root = FindRoot(parts[0], true) ?? FindRoot(parts[0], false);
+            // as in the engine, an inactive object is not found (a screen's stand-in under a hidden panel stays there)
+            GameObject root = FindRoot(parts[0], true);
             if (root == null)
             {
                 // an object the code makes itself is not made up: the code's own null check makes it
