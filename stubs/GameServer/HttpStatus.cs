@@ -101,6 +101,7 @@ namespace GameServer
                     new { name = "quick_login", group = "lobby", value = "false" },
                     // env GAMESERVER_ACTIVATION=1: a new character needs an activation code first
                     new { name = "activation_code", group = "activation", value = Environment.GetEnvironmentVariable("GAMESERVER_ACTIVATION") == "1" ? "true" : "false" },
+                    new { name = "isopen", group = "webview", value = "true" },
                 },
                 boards = boardList(),
             });

@@ -190,6 +190,7 @@ namespace UnityEngine
         {
             if (string.IsNullOrEmpty(name)) return null;
             var parts = name.TrimStart('/').Split('/');
+            // as in the engine, an inactive object is not found (a screen's stand-in under a hidden panel stays there)
             GameObject root = FindRoot(parts[0], true);
             if (root == null)
             {
