@@ -49,7 +49,7 @@ namespace GameServer
     }
 
     /// <summary>The goods on sale and each character's balances and storage.</summary>
-    public class LobbyShop
+    public partial class LobbyShop
     {
         public static readonly LobbyShop Shared = new LobbyShop();
 
@@ -65,12 +65,26 @@ namespace GameServer
             new ShopInfoData { id = 261, kind = 1, itemId = 125, priceType = PriceMoney, price1 = 100, time1 = 0 },
         };
 
+        /// <summary>The artifact fragments (an item), which artifact casting is paid with.</summary>
+        public const int FragmentItem = 129;
+
+        /// <summary>Each artifact's pool: the goods (shop id, kind, item) that casting it gives, in order.</summary>
+        public readonly Dictionary<int, ShopInfoData[]> Artifacts = new Dictionary<int, ShopInfoData[]>
+        {
+            { 1, new[] { new ShopInfoData { id = 261, kind = 1, itemId = 125 }, new ShopInfoData { id = 104, kind = 1, itemId = 150 } } },
+        };
+
+        /// <summary>The fragments one casting costs, by the number of goods of the artifact already cast.</summary>
+        static readonly int[] castingCost = { 300, 500, 700, 800, 900, 950, 1000, 1200, 2500, 3200 };
+
         public class Wallet
         {
             public int Gold = 1000;
             public int GP = 1000;
             public int Money;
             public readonly Dictionary<long, StorageBeanData> Storage = new Dictionary<long, StorageBeanData>();
+            /// <summary>The shop ids each artifact has given.</summary>
+            public readonly Dictionary<int, HashSet<int>> Cast = new Dictionary<int, HashSet<int>>();
         }
 
         readonly object gate = new object();
@@ -83,7 +97,12 @@ namespace GameServer
             {
                 Wallet w;
                 if (!wallets.TryGetValue(characterId, out w))
+                {
                     wallets[characterId] = w = new Wallet();
+                    // a new character starts with enough fragments for one casting
+                    var fragments = new StorageBeanData { id = nextStorageId++, type = 3, tid = FragmentItem, amount = castingCost[0] };
+                    w.Storage[fragments.id] = fragments;
+                }
                 return w;
             }
         }
@@ -133,6 +152,50 @@ namespace GameServer
                 };
                 w.Storage[item.id] = item;
                 return 0;
+            }
+        }
+    }
+
+    public partial class LobbyShop
+    {
+        /// <summary>"shop id|1 when cast, else 0" for each good of the artifact, comma separated.</summary>
+        public string ArtifactRecord(long characterId, int artifactId)
+        {
+            ShopInfoData[] pool;
+            if (!Artifacts.TryGetValue(artifactId, out pool)) return "";
+            var w = Of(characterId);
+            var parts = new List<string>();
+            lock (gate)
+                foreach (var g in pool)
+                    parts.Add(g.id + "|" + (w.Cast.ContainsKey(artifactId) && w.Cast[artifactId].Contains(g.id) ? 1 : 0));
+            return string.Join(",", parts);
+        }
+
+        /// <summary>
+        /// Casts the artifact: takes its cost from the fragments and gives the next good of its pool not yet cast,
+        /// or null (nothing taken) when the pool is cast out or the fragments are too few.
+        /// </summary>
+        public ShopInfoData Cast(long characterId, int artifactId, long now, out StorageBeanData fragments, out StorageBeanData item)
+        {
+            fragments = null;
+            item = null;
+            ShopInfoData[] pool;
+            if (!Artifacts.TryGetValue(artifactId, out pool)) return null;
+            var w = Of(characterId);
+            lock (gate)
+            {
+                HashSet<int> cast;
+                if (!w.Cast.TryGetValue(artifactId, out cast)) w.Cast[artifactId] = cast = new HashSet<int>();
+                var good = Array.Find(pool, g => !cast.Contains(g.id));
+                foreach (var s in w.Storage.Values)
+                    if (s.tid == FragmentItem && s.type == 3) fragments = s;
+                int cost = castingCost[Math.Min(cast.Count, castingCost.Length - 1)];
+                if (good == null || fragments == null || fragments.amount < cost) return null;
+                fragments.amount -= cost;
+                cast.Add(good.id);
+                item = new StorageBeanData { id = nextStorageId++, type = good.kind, tid = good.itemId, time = now };
+                w.Storage[item.id] = item;
+                return good;
             }
         }
     }
@@ -191,7 +254,8 @@ namespace GameServer
                     else
                         Send(session, "onChangeGp", w.GP);
                     Send(session, "onAddStorage", item);
-                    Send(session, "callBackBuy", 0, shopId, (double)price, 1);
+                    // code, shop id, the new item's storage id (which the bought-item panel equips), price tier
+                    Send(session, "callBackBuy", 0, shopId, (double)item.id, IntArg(args, 2));
                     return true;
                 }
                 case "equip":
@@ -223,6 +287,20 @@ namespace GameServer
                         Send(session, "onUnequip", (double)storageId);
                     else
                         Send(session, "onDeleteStorage", (double)storageId);
+                    return true;
+                }
+                case "getArtifactGoodsInfo":
+                    Send(session, "onGetArtifactGoodsInfo", shop.ArtifactRecord(cid, IntArg(args, 0)), "");
+                    return true;
+                case "castingArtifact":
+                {
+                    StorageBeanData fragments, item;
+                    var good = shop.Cast(cid, IntArg(args, 0), DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), out fragments, out item);
+                    Log("casting artifact " + IntArg(args, 0) + ": " + (good != null ? "gives " + good.id + ", fragments left " + fragments.amount : "refused"));
+                    if (good == null) return true;
+                    Send(session, "onAddStorage", fragments);
+                    Send(session, "onAddStorage", item);
+                    Send(session, "onCastingArtifact", good.id.ToString());
                     return true;
                 }
             }
