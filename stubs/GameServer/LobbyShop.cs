@@ -1,6 +1,6 @@
 // Stand-in for the game's lobby server, the shop's side: the goods on sale, and for each character its
 // balances (gold, GP, money) and its storage (the items it owns), kept while the server runs. A purchase
-// takes the good's price from the balance of its currency (price type 5 money, the others GP, as the
+// takes the good's price from the balance of its currency (price type 5 money, or gold on the gold channel; the others GP, as the
 // client's buy panel shows) and adds the item; a balance that is too small is refused. Money itself is
 // only bought through payment, which stays unpaid (HttpPayment.cs).
 using System;
@@ -56,6 +56,8 @@ namespace GameServer
         /// <summary>Price types: 5 is paid in money, every other type in GP.</summary>
         public const int PriceMoney = 5;
         public const int PriceGP = 2;
+        /// <summary>The buy channel that pays a money good in gold.</summary>
+        public const int ChannelGold = 5;
 
         /// <summary>The goods on sale (id, kind 1 weapon / 2 avatar / 3 item / 4 pack, item, price type, price, hours; 0 hours is for ever).</summary>
         public readonly List<ShopInfoData> Goods = new List<ShopInfoData>
@@ -113,10 +115,11 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Buys tier `tier` (1 or 2) of good `shopId` for the character: 0 and the new item when bought, else
+        /// Buys tier `tier` (1 or 2) of good `shopId` for the character (paid in its price type's currency, or in
+        /// gold on the gold channel): 0 and the new item when bought, else
         /// 1 (no such good or tier) or 2 (too little of its currency), with nothing taken.
         /// </summary>
-        public int Buy(long characterId, int shopId, int tier, long now, out StorageBeanData item, out int price)
+        public int Buy(long characterId, int shopId, int tier, int channel, long now, out StorageBeanData item, out int price)
         {
             item = null;
             price = 0;
@@ -130,7 +133,14 @@ namespace GameServer
             var w = Of(characterId);
             lock (gate)
             {
-                if (good.priceType == PriceMoney)
+                if (good.priceType == PriceMoney && channel == ChannelGold)
+                {
+                    // a money good paid in gold, at its exchange rate
+                    price = (int)(price * good.exchangeRate);
+                    if (w.Gold < price) return 2;
+                    w.Gold -= price;
+                }
+                else if (good.priceType == PriceMoney)
                 {
                     if (w.Money < price) return 2;
                     w.Money -= price;
@@ -241,7 +251,8 @@ namespace GameServer
                     StorageBeanData item;
                     int price;
                     int shopId = IntArg(args, 0);
-                    int code = shop.Buy(cid, shopId, IntArg(args, 2), DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), out item, out price);
+                    int channel = IntArg(args, 3);
+                    int code = shop.Buy(cid, shopId, IntArg(args, 2), channel, DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), out item, out price);
                     Log("buy " + shopId + " tier " + IntArg(args, 2) + ": " + (code == 0 ? "bought for " + price : "refused " + code));
                     if (code != 0)
                     {
@@ -249,7 +260,9 @@ namespace GameServer
                         return true;
                     }
                     var w = shop.Of(cid);
-                    if (shop.Good(shopId).priceType == LobbyShop.PriceMoney)
+                    if (shop.Good(shopId).priceType == LobbyShop.PriceMoney && channel == LobbyShop.ChannelGold)
+                        Send(session, "onChangeGold", -price);
+                    else if (shop.Good(shopId).priceType == LobbyShop.PriceMoney)
                         Send(session, "onChangeMoney", -price);
                     else
                         Send(session, "onChangeGp", w.GP);

@@ -1,0 +1,91 @@
+using System;
+using Tests.Start;
+using Xunit;
+
+namespace Tests.Shop
+{
+    /// <summary>
+    /// Jobs: the shop, buying, the warehouse, weapon storage, recharge and the artifact, from the start command. A
+    /// returning player logs in, leaves the welfare screen the lobby opens with (exitBtn) and uses the hall's buttons;
+    /// the stand-in lobby server keeps the character's balances (GP 1000, money 0), items and artifact fragments (300).
+    /// </summary>
+    [Collection("Start")]
+    public class ShopRunTests
+    {
+        /// <summary>Runs a returning player to the hall, then types the steps; the run ends at their quit.</summary>
+        static string RunInHall(string steps)
+        {
+            using (var run = new PlayerRun())
+            {
+                run.PlayerPrefs("{\"PlayCG\":1,\"NewBieGuideOver\":1}");
+                bool inHall = false;
+                return run.Run(line =>
+                {
+                    if (line.StartsWith("[Player] scene Login")) return "wait 3\ntype nameText tester\nclick OKBtn";
+                    if (line.Contains("answer callBackLoginSuccess")) return "wait 2\ntype CreateNameText hero1\nclick CreateOK";
+                    if (line.StartsWith("LobbySceneUI come") && !inHall)
+                    {
+                        inHall = true;
+                        return "wait 6\nclick exitBtn\nwait 3\n" + steps + "\nquit";
+                    }
+                    return null;
+                }, 120);
+            }
+        }
+
+        static void InOrder(string log, params string[] parts)
+        {
+            int at = 0;
+            foreach (var part in parts)
+            {
+                int i = log.IndexOf(part, at, StringComparison.Ordinal);
+                Assert.True(i >= 0, "missing after position " + at + ": " + part + "\n" + log);
+                at = i + part.Length;
+            }
+        }
+
+        [Fact]
+        public void ShopListsTheGoodsBuyingTakesThePriceAndTheWarehouseEquipsTheItem()
+        {
+            var log = RunInHall(
+                "click ShopBtn\nwait 3\nshow\n" +
+                "click 1_101/Child0/BuyButton\nwait 2\nclick Price1/buybtn\nwait 2\nshow\nclick popBG\nwait 1\nclick exitBtn\nwait 2\n" +
+                "click 1_102/Child0/BuyButton\nwait 2\nclick Price1/buybtn\nwait 2\nclick popSayYes_Money\nwait 2\nshow\n" +
+                "click notifyPanelTwoButton/right\nwait 1\nclick Price1/buybtn\nwait 2\nclick popSayYes_Gold\nwait 2\nshow\n" +
+                "click popBG\nwait 1\nclick exitBtn\nwait 2\nclick exitBtn\nwait 3\nclick equipBtn\nwait 3\nclick 2/ClickBtn\nwait 2\nshow");
+            // the shop's goods table: the server's goods with their prices
+            InOrder(log, "[Player] click LobbyUI/ShopBtn", "  WeaponShop2UI", "GoodsTablePanel", "1_101", "Text text=\"300\"", "1_102", "Text text=\"50\"");
+            // buying with GP: the server takes the price, the top bar shows the new balance, the bought-item panel opens
+            InOrder(log, "[GameServer.Lobby] buy 101 tier 1: bought for 300", "GPText text=\"700\"", "newBuyConfirmPanel(Clone)");
+            // a money good with no money: the code's own shortage question, and no purchase reaches the server;
+            // paid in gold instead, the server takes it from the gold
+            InOrder(log, "click PopUpUI/root/buyConfirmPanel2(Clone)/popSayYes_Money", "notifyText text=\"钻石不足，是否前往充值？\"",
+                "click PopUpUI/root/buyConfirmPanel2(Clone)/popSayYes_Gold", "[GameServer.Lobby] buy 102 tier 1: bought for 50", "GoldText text=\"950\"", "moneyText text=\"0\"");
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(log, "buy 102 tier"));
+            // the warehouse lists the first bought weapon (storage id 2); equipping it calls the server and shows its bag
+            InOrder(log, "[Player] click LobbyUI/equipBtn", "[Player] click WarehouseUI/", "[GameServer.Lobby] equip 2 (item 5)",
+                "  WarehouseUI", "WeaponPanel", "2 [button]", "Bag text=\"(1)\"");
+        }
+
+        [Fact]
+        public void RechargeStaysUnpaidArtifactCastsForItsCostAndWeaponStorageOpens()
+        {
+            var log = RunInHall(
+                "click MoneyIcon\nwait 2\nclick recharge_btn_1\nwait 3\nshow\nclick recharge_close_btn\nwait 1\n" +
+                "click ArtifactBtn\nwait 3\nclick ReceiveButton\nwait 3\nshow\nclick ReceiveButton\nwait 2\n" +
+                "click exitBtn\nwait 3\nclick WeaponStorageBtn\nwait 3\nshow");
+            // money is bought through the payment stand-in, which answers unpaid: the balance stays 0
+            InOrder(log, "[Player] click RechargeUI(Clone)/recharge_btn_1", "payment of 30 for product 1002 : unpaid",
+                "\"code\":1", "moneyText text=\"0\"");
+            // artifact: casting takes its 300 fragments and gives the pool's first good; the next costs 500
+            InOrder(log, "[Player] click LobbyUI/ArtifactBtn", "[GameServer.Lobby] casting artifact 1: gives 261, fragments left 0",
+                "  ArtifactUI", "CostText text=\"500\"", "BalanceText text=\"碎片:0\"");
+            // with too few fragments the code opens its fragment panel instead of casting
+            int second = log.LastIndexOf("ArtifactCastingPanel/OptionPanel/ReceiveButton", StringComparison.Ordinal);
+            Assert.Contains("callRemote getMultipleActInfo", log.Substring(second));
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(log, "casting artifact 1:"));
+            // weapon storage opens from the hall with the server's storage data
+            InOrder(log, "[Player] click LobbyUI/WeaponStorageBtn", "answer callBackGetWeaponStorageInfo", "  WeaponStorageUI", "buy1Btn [button]");
+        }
+    }
+}
