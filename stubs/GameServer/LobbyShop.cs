@@ -48,6 +48,13 @@ namespace GameServer
         public int weaponStorageFlag;
     }
 
+    /// <summary>bean.WeaponUnlockBean: an unlock's state (1 may be unlocked, 2 unlocked, 3 not reached yet).</summary>
+    public class WeaponUnlockBeanData
+    {
+        public int id;
+        public int status;
+    }
+
     /// <summary>The goods on sale and each character's balances and storage.</summary>
     public partial class LobbyShop
     {
@@ -79,8 +86,13 @@ namespace GameServer
         /// <summary>The fragments one casting costs, by the number of goods of the artifact already cast.</summary>
         static readonly int[] castingCost = { 300, 500, 700, 800, 900, 950, 1000, 1200, 2500, 3200 };
 
+        /// <summary>The weapon unlocks: id, the level that reaches it, the weapon it gives (for ever).</summary>
+        public readonly int[][] Unlocks = { new[] { 1, 1, 9 }, new[] { 2, 10, 150 } };
+
         public class Wallet
         {
+            /// <summary>The unlocks taken.</summary>
+            public readonly HashSet<int> Unlocked = new HashSet<int>();
             public int Gold = 1000;
             public int GP = 1000;
             public int Money;
@@ -210,6 +222,34 @@ namespace GameServer
         }
     }
 
+    public partial class LobbyShop
+    {
+        public ArrayList UnlockStates(long characterId, int level)
+        {
+            var w = Of(characterId);
+            var list = new ArrayList();
+            lock (gate)
+                foreach (var u in Unlocks)
+                    list.Add(new WeaponUnlockBeanData { id = u[0], status = w.Unlocked.Contains(u[0]) ? 2 : level >= u[1] ? 1 : 3 });
+            return list;
+        }
+
+        /// <summary>Takes an unlock the character's level reaches and gives its weapon; null when it may not.</summary>
+        public StorageBeanData Unlock(long characterId, int level, int id, long now)
+        {
+            var u = Array.Find(Unlocks, x => x[0] == id);
+            var w = Of(characterId);
+            lock (gate)
+            {
+                if (u == null || level < u[1] || w.Unlocked.Contains(id)) return null;
+                w.Unlocked.Add(id);
+                var item = new StorageBeanData { id = nextStorageId++, type = 1, tid = u[2], time = now };
+                w.Storage[item.id] = item;
+                return item;
+            }
+        }
+    }
+
     public partial class LobbyServer
     {
         static readonly bool shopBeans = RegisterShopBeans();
@@ -220,6 +260,7 @@ namespace GameServer
             {
                 CAmf3Helper.sendClassNameIndex[typeof(ShopInfoData)] = "common.template.bean.ShopInfo";
                 CAmf3Helper.sendClassNameIndex[typeof(StorageBeanData)] = "bean.StorageBean";
+                CAmf3Helper.sendClassNameIndex[typeof(WeaponUnlockBeanData)] = "bean.WeaponUnlockBean";
             }
             return true;
         }
@@ -300,6 +341,19 @@ namespace GameServer
                         Send(session, "onUnequip", (double)storageId);
                     else
                         Send(session, "onDeleteStorage", (double)storageId);
+                    return true;
+                }
+                case "showWeaponUnlock":
+                    Send(session, "callBackShowWeaponUnlock", shop.UnlockStates(cid, 1));
+                    return true;
+                case "weaponUnLockClick":
+                {
+                    // a new character is level 1
+                    var item = shop.Unlock(cid, 1, IntArg(args, 0), DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
+                    Log("weapon unlock " + IntArg(args, 0) + ": " + (item != null ? "gives item " + item.tid : "refused"));
+                    if (item == null) return true;
+                    Send(session, "onAddStorage", item);
+                    Send(session, "callBackWeaponUnLock", new WeaponUnlockBeanData { id = IntArg(args, 0), status = 2 });
                     return true;
                 }
                 case "getArtifactGoodsInfo":

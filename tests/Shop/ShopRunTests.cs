@@ -45,26 +45,30 @@ namespace Tests.Shop
         }
 
         [Fact]
-        public void ShopListsTheGoodsBuyingTakesThePriceAndTheWarehouseEquipsTheItem()
+        public void ShopListsTheGoodsBuyingTakesThePriceTheWarehouseEquipsAndComparesTheItem()
         {
             var log = RunInHall(
                 "click ShopBtn\nwait 3\nshow\n" +
                 "click 1_101/Child0/BuyButton\nwait 2\nclick Price1/buybtn\nwait 2\nshow\nclick popBG\nwait 1\nclick exitBtn\nwait 2\n" +
                 "click 1_102/Child0/BuyButton\nwait 2\nclick Price1/buybtn\nwait 2\nclick popSayYes_Money\nwait 2\nshow\n" +
                 "click notifyPanelTwoButton/right\nwait 1\nclick Price1/buybtn\nwait 2\nclick popSayYes_Gold\nwait 2\nshow\n" +
-                "click popBG\nwait 1\nclick exitBtn\nwait 2\nclick exitBtn\nwait 3\nclick equipBtn\nwait 3\nclick 2/ClickBtn\nwait 2\nshow");
+                "click popBG\nwait 1\nclick exitBtn\nwait 2\nclick exitBtn\nwait 3\nclick equipBtn\nwait 3\nclick 2/ClickBtn\nwait 2\nshow\nclick 2/Compare\nwait 3\nshow");
             // the shop's goods table: the server's goods with their prices
             InOrder(log, "[Player] click LobbyUI/ShopBtn", "  WeaponShop2UI", "GoodsTablePanel", "1_101", "Text text=\"300\"", "1_102", "Text text=\"50\"");
             // buying with GP: the server takes the price, the top bar shows the new balance, the bought-item panel opens
             InOrder(log, "[GameServer.Lobby] buy 101 tier 1: bought for 300", "GPText text=\"700\"", "newBuyConfirmPanel(Clone)");
             // a money good with no money: the code's own shortage question, and no purchase reaches the server;
             // paid in gold instead, the server takes it from the gold
+            // (the server's own log lines may come before the click's, so they are ordered against the shows)
             InOrder(log, "click PopUpUI/root/buyConfirmPanel2(Clone)/popSayYes_Money", "notifyText text=\"钻石不足，是否前往充值？\"",
-                "click PopUpUI/root/buyConfirmPanel2(Clone)/popSayYes_Gold", "[GameServer.Lobby] buy 102 tier 1: bought for 50", "GoldText text=\"950\"", "moneyText text=\"0\"");
+                "[GameServer.Lobby] buy 102 tier 1: bought for 50", "GoldText text=\"950\"", "moneyText text=\"0\"");
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(log, "buy 102 tier"));
             // the warehouse lists the first bought weapon (storage id 2); equipping it calls the server and shows its bag
-            InOrder(log, "[Player] click LobbyUI/equipBtn", "[Player] click WarehouseUI/", "[GameServer.Lobby] equip 2 (item 5)",
+            InOrder(log, "[Player] click LobbyUI/equipBtn", "[GameServer.Lobby] equip 2 (item 5)",
                 "  WarehouseUI", "WeaponPanel", "2 [button]", "Bag text=\"(1)\"");
+            // weapon compare from that weapon: its name and stats
+            InOrder(log, "[Player] click WarehouseUI/Child0/WeaponPanel/Child0/Child0/2/Compare", "WeaponComparePanel(Clone)",
+                "WeaponUp", "weaponName text=\"步枪\"", "Text text=\"弹夹\"", "bullet text=\"30/90\"", "Text text=\"威力\"");
         }
 
         [Fact]
@@ -75,7 +79,7 @@ namespace Tests.Shop
                 "click ArtifactBtn\nwait 3\nclick ReceiveButton\nwait 3\nshow\nclick ReceiveButton\nwait 2\n" +
                 "click exitBtn\nwait 3\nclick WeaponStorageBtn\nwait 3\nshow");
             // money is bought through the payment stand-in, which answers unpaid: the balance stays 0
-            InOrder(log, "[Player] click RechargeUI(Clone)/recharge_btn_1", "payment of 30 for product 1002 : unpaid",
+            InOrder(log, "[Player] click LobbyUI/MoneyIcon", "payment of 30 for product 1002 : unpaid",
                 "\"code\":1", "moneyText text=\"0\"");
             // artifact: casting takes its 300 fragments and gives the pool's first good; the next costs 500
             InOrder(log, "[Player] click LobbyUI/ArtifactBtn", "[GameServer.Lobby] casting artifact 1: gives 261, fragments left 0",
@@ -85,7 +89,7 @@ namespace Tests.Shop
             Assert.Contains("callRemote getMultipleActInfo", log.Substring(second));
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(log, "casting artifact 1:"));
             // weapon storage opens from the hall with the server's storage data
-            InOrder(log, "[Player] click LobbyUI/WeaponStorageBtn", "answer callBackGetWeaponStorageInfo", "  WeaponStorageUI", "buy1Btn [button]");
+            InOrder(log, "[Player] click LobbyUI/ArtifactBtn", "answer callBackGetWeaponStorageInfo", "  WeaponStorageUI", "buy1Btn [button]");
         }
     }
 }

@@ -148,14 +148,22 @@ namespace SSJJ.Lobby
             StartCoroutine(JumpWithDelay(state, DelayTime));
         }
 
+        /// <summary>True while SyncLoadUI loads the pack of the screen being opened.</summary>
+        bool packLoading;
+
         /// <summary>
         /// Hides every PopUpUI child whose name ends in "UI", loads the optional pack and then
         /// shows the named child. An empty string skips the step it stands for.
         /// </summary>
         IEnumerator SyncLoadUI(string uiLevel, string uiResources)
         {
-            // The screen's own pack is loaded first (its script reads it when it wakes).
-            if (uiResources != "") StartCoroutine(AssetManager.LoadBundle("Scenes/" + uiResources));
+            // The screen's own pack is loaded first: its script reads it when it wakes, so JumpWithDelay waits for it.
+            if (uiResources != "")
+            {
+                packLoading = true;
+                yield return StartCoroutine(AssetManager.LoadBundle("Scenes/" + uiResources));
+                packLoading = false;
+            }
             // The switch waits two frames so that callers in the current frame finish before the
             // panels change.
             yield return null;
@@ -224,6 +232,7 @@ namespace SSJJ.Lobby
         {
             // DelayTime is in scaled seconds, so pausing with timeScale 0 stalls this flag.
             yield return new WaitForSeconds(DelayTime);
+            while (packLoading) yield return null;
 
             waitTimeDone = true;
             LobbyManager.Instance.State = state;
