@@ -49,25 +49,29 @@ namespace Tests.Shop
         {
             var log = RunInHall(
                 "click ShopBtn\nwait 3\nshow\n" +
+                "click 4_105/Child0\nwait 3\nclick PriceView/BuyButton\nwait 2\nshow\nclick exitBtn\nwait 2\n" +
                 "click 1_101/Child0/BuyButton\nwait 2\nclick Price1/buybtn\nwait 2\nshow\nclick popBG\nwait 1\nclick exitBtn\nwait 2\n" +
                 "click 1_102/Child0/BuyButton\nwait 2\nclick Price1/buybtn\nwait 2\nclick popSayYes_Money\nwait 2\nshow\n" +
                 "click notifyPanelTwoButton/right\nwait 1\nclick Price1/buybtn\nwait 2\nclick popSayYes_Gold\nwait 2\nshow\n" +
-                "click popBG\nwait 1\nclick exitBtn\nwait 2\nclick exitBtn\nwait 3\nclick equipBtn\nwait 3\nclick 2/ClickBtn\nwait 2\nshow\nclick 2/Compare\nwait 3\nshow");
+                "click popBG\nwait 1\nclick exitBtn\nwait 2\nclick exitBtn\nwait 3\nclick equipBtn\nwait 3\nclick 3/ClickBtn\nwait 2\nshow\nclick 3/Compare\nwait 3\nshow");
             // the shop's goods table: the server's goods with their prices
             InOrder(log, "[Player] click LobbyUI/ShopBtn", "  WeaponShop2UI", "GoodsTablePanel", "1_101", "Text text=\"300\"", "1_102", "Text text=\"50\"");
-            // buying with GP: the server takes the price, the top bar shows the new balance, the bought-item panel opens
-            InOrder(log, "[GameServer.Lobby] buy 101 tier 1: bought for 300", "GPText text=\"700\"", "newBuyConfirmPanel(Clone)");
+            // a pack's detail from its row, bought with GP: the server takes its price (GP 1000 - 200)
+            InOrder(log, "[Player] click WeaponShop2UI/Child0/GoodsTablePanel/Main/Scroll View/Viewport/Content/4_105/Child0",
+                "[GameServer.Lobby] buy 105 tier 1: bought for 200", "GPText text=\"800\"", "PackageOrSuitInfoPanel", "Tital text=\"USP手枪\"", "Price text=\"200\"");
+            // a weapon's detail, bought with GP: the top bar shows the new balance, the bought-item panel opens
+            InOrder(log, "[GameServer.Lobby] buy 101 tier 1: bought for 300", "GPText text=\"500\"", "newBuyConfirmPanel(Clone)");
             // a money good with no money: the code's own shortage question, and no purchase reaches the server;
             // paid in gold instead, the server takes it from the gold
             // (the server's own log lines may come before the click's, so they are ordered against the shows)
             InOrder(log, "click PopUpUI/root/buyConfirmPanel2(Clone)/popSayYes_Money", "notifyText text=\"钻石不足，是否前往充值？\"",
                 "[GameServer.Lobby] buy 102 tier 1: bought for 50", "GoldText text=\"950\"", "moneyText text=\"0\"");
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(log, "buy 102 tier"));
-            // the warehouse lists the first bought weapon (storage id 2); equipping it calls the server and shows its bag
-            InOrder(log, "[Player] click LobbyUI/equipBtn", "[GameServer.Lobby] equip 2 (item 5)",
-                "  WarehouseUI", "WeaponPanel", "2 [button]", "Bag text=\"(1)\"");
+            // the warehouse lists the bought weapon (storage id 3); equipping it calls the server and shows its bag
+            InOrder(log, "[Player] click LobbyUI/equipBtn", "[GameServer.Lobby] equip 3 (item 5)",
+                "  WarehouseUI", "WeaponPanel", "3 [button]", "Bag text=\"(1)\"");
             // weapon compare from that weapon: its name and stats
-            InOrder(log, "[Player] click WarehouseUI/Child0/WeaponPanel/Child0/Child0/2/Compare", "WeaponComparePanel(Clone)",
+            InOrder(log, "[Player] click WarehouseUI/Child0/WeaponPanel/Child0/Child0/3/Compare", "WeaponComparePanel(Clone)",
                 "WeaponUp", "weaponName text=\"步枪\"", "Text text=\"弹夹\"", "bullet text=\"30/90\"", "Text text=\"威力\"");
         }
 
