@@ -1,7 +1,7 @@
 // Stand-in for the game's lobby server, the lobby screens' side: answers the calls the lobby sends after
 // the login (the staged start-up load and the screens' calls) from what the client sent, with the plain
-// empty answers its handlers (SSJJ/Server/LobbyServer.cs, SSJJ/Packet/Handler) read. No game logic:
-// no goods are sold (payment stays unpaid), no friends, mails, teams or rooms exist but those the client makes.
+// empty answers its handlers (SSJJ/Server/LobbyServer.cs, SSJJ/Packet/Handler) read. No game logic here (the
+// shop's is in LobbyShop.cs): no friends, mails, teams or rooms exist but those the client makes.
 using System.Collections;
 using SSJJ.Packet.AmfData;
 
@@ -79,9 +79,6 @@ namespace GameServer
                 case "getAvilableActivityList":
                     Send(session, "onGetAvilableActivityList", new ArrayList());
                     break;
-                case "getShopList":
-                    Send(session, "callBackGetShopList", new ArrayList(), IntArg(args, 0));
-                    break;
                 case "getWelfareShopList":
                     Send(session, "callBackGetWelfareShopList", new ArrayList(), "0");
                     break;
@@ -94,9 +91,6 @@ namespace GameServer
                     break;
                 case "getDailyTaskInfo":
                     Send(session, "onGetDailyTaskInfo", new DailyTaskBeanData());
-                    break;
-                case "showWeaponUnlock":
-                    Send(session, "callBackShowWeaponUnlock", new ArrayList());
                     break;
                 case "showFriend":
                     Send(session, "onShowFriend", new ArrayList());
@@ -146,10 +140,6 @@ namespace GameServer
                     break;
                 case "getWelfareShopGoodsRecordInfo":
                     Send(session, "onGetWelfareShopGoodsRecordInfo", "");
-                    break;
-                case "buy":
-                    // Nothing is sold here: the purchase is refused (executeBuyFailed).
-                    Send(session, "callBackBuy", 1);
                     break;
             }
         }
