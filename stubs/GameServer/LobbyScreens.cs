@@ -1,7 +1,7 @@
 // Stand-in for the game's lobby server, the lobby screens' side: answers the calls the lobby sends after
 // the login (the staged start-up load and the screens' calls) from what the client sent, with the plain
-// empty answers its handlers (SSJJ/Server/LobbyServer.cs, SSJJ/Packet/Handler) read. No game logic:
-// no goods are sold (payment stays unpaid), no rooms exist but those the client makes (friends, mails, ranks and teams: LobbySocial.cs).
+// empty answers its handlers (SSJJ/Server/LobbyServer.cs, SSJJ/Packet/Handler) read. No game logic here (the
+// shop's is in LobbyShop.cs; friends, mails, ranks and teams: LobbySocial.cs): no rooms exist but those the client makes.
 using System.Collections;
 using SSJJ.Packet.AmfData;
 
@@ -54,14 +54,8 @@ namespace GameServer
             switch (function)
             {
                 // The staged start-up load (LobbyManager.callRemoteArray): each answer moves it on.
-                case "getShopList":
-                    Send(session, "callBackGetShopList", new ArrayList(), IntArg(args, 0));
-                    break;
                 case "getWelfareShopList":
                     Send(session, "callBackGetWelfareShopList", new ArrayList(), "0");
-                    break;
-                case "showWeaponUnlock":
-                    Send(session, "callBackShowWeaponUnlock", new ArrayList());
                     break;
                 case "showCharacterBattleReport":
                     Send(session, "callBackShowCharacterBattleReport", new ArrayList());
@@ -82,10 +76,6 @@ namespace GameServer
                     break;
                 case "getWelfareShopGoodsRecordInfo":
                     Send(session, "onGetWelfareShopGoodsRecordInfo", "");
-                    break;
-                case "buy":
-                    // Nothing is sold here: the purchase is refused (executeBuyFailed).
-                    Send(session, "callBackBuy", 1);
                     break;
                 default:
                     HandleHall(session, function, args);

@@ -1,6 +1,6 @@
 // Stand-in for the game's lobby server, the shop's side: the goods on sale, and for each character its
 // balances (gold, GP, money) and its storage (the items it owns), kept while the server runs. A purchase
-// takes the good's price from the balance of its currency (price type 5 money, the others GP, as the
+// takes the good's price from the balance of its currency (price type 5 money, or gold on the gold channel; the others GP, as the
 // client's buy panel shows) and adds the item; a balance that is too small is refused. Money itself is
 // only bought through payment, which stays unpaid (HttpPayment.cs).
 using System;
@@ -48,14 +48,23 @@ namespace GameServer
         public int weaponStorageFlag;
     }
 
+    /// <summary>bean.WeaponUnlockBean: an unlock's state (1 may be unlocked, 2 unlocked, 3 not reached yet).</summary>
+    public class WeaponUnlockBeanData
+    {
+        public int id;
+        public int status;
+    }
+
     /// <summary>The goods on sale and each character's balances and storage.</summary>
-    public class LobbyShop
+    public partial class LobbyShop
     {
         public static readonly LobbyShop Shared = new LobbyShop();
 
         /// <summary>Price types: 5 is paid in money, every other type in GP.</summary>
         public const int PriceMoney = 5;
         public const int PriceGP = 2;
+        /// <summary>The buy channel that pays a money good in gold.</summary>
+        public const int ChannelGold = 5;
 
         /// <summary>The goods on sale (id, kind 1 weapon / 2 avatar / 3 item / 4 pack, item, price type, price, hours; 0 hours is for ever).</summary>
         public readonly List<ShopInfoData> Goods = new List<ShopInfoData>
@@ -63,14 +72,34 @@ namespace GameServer
             new ShopInfoData { id = 101, kind = 1, itemId = 5, priceType = PriceGP, price1 = 300, time1 = 0, recommend = "1", recommendPos = 2 },
             new ShopInfoData { id = 102, kind = 1, itemId = 9, priceType = PriceMoney, price1 = 50, time1 = 0, recommend = "1", recommendPos = 1 },
             new ShopInfoData { id = 261, kind = 1, itemId = 125, priceType = PriceMoney, price1 = 100, time1 = 0 },
+            new ShopInfoData { id = 105, kind = 4, itemId = 1001, priceType = PriceGP, price1 = 200, time1 = 0, recommend = "1", recommendPos = 3 },
         };
+
+        /// <summary>The artifact fragments (an item), which artifact casting is paid with.</summary>
+        public const int FragmentItem = 129;
+
+        /// <summary>Each artifact's pool: the goods (shop id, kind, item) that casting it gives, in order.</summary>
+        public readonly Dictionary<int, ShopInfoData[]> Artifacts = new Dictionary<int, ShopInfoData[]>
+        {
+            { 1, new[] { new ShopInfoData { id = 261, kind = 1, itemId = 125 }, new ShopInfoData { id = 104, kind = 1, itemId = 150 } } },
+        };
+
+        /// <summary>The fragments one casting costs, by the number of goods of the artifact already cast.</summary>
+        static readonly int[] castingCost = { 300, 500, 700, 800, 900, 950, 1000, 1200, 2500, 3200 };
+
+        /// <summary>The weapon unlocks: id, the level that reaches it, the weapon it gives (for ever).</summary>
+        public readonly int[][] Unlocks = { new[] { 1, 1, 9 }, new[] { 2, 10, 150 } };
 
         public class Wallet
         {
+            /// <summary>The unlocks taken.</summary>
+            public readonly HashSet<int> Unlocked = new HashSet<int>();
             public int Gold = 1000;
             public int GP = 1000;
             public int Money;
             public readonly Dictionary<long, StorageBeanData> Storage = new Dictionary<long, StorageBeanData>();
+            /// <summary>The shop ids each artifact has given.</summary>
+            public readonly Dictionary<int, HashSet<int>> Cast = new Dictionary<int, HashSet<int>>();
         }
 
         readonly object gate = new object();
@@ -83,7 +112,12 @@ namespace GameServer
             {
                 Wallet w;
                 if (!wallets.TryGetValue(characterId, out w))
+                {
                     wallets[characterId] = w = new Wallet();
+                    // a new character starts with enough fragments for one casting
+                    var fragments = new StorageBeanData { id = nextStorageId++, type = 3, tid = FragmentItem, amount = castingCost[0] };
+                    w.Storage[fragments.id] = fragments;
+                }
                 return w;
             }
         }
@@ -94,10 +128,11 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Buys tier `tier` (1 or 2) of good `shopId` for the character: 0 and the new item when bought, else
+        /// Buys tier `tier` (1 or 2) of good `shopId` for the character (paid in its price type's currency, or in
+        /// gold on the gold channel): 0 and the new item when bought, else
         /// 1 (no such good or tier) or 2 (too little of its currency), with nothing taken.
         /// </summary>
-        public int Buy(long characterId, int shopId, int tier, long now, out StorageBeanData item, out int price)
+        public int Buy(long characterId, int shopId, int tier, int channel, long now, out StorageBeanData item, out int price)
         {
             item = null;
             price = 0;
@@ -111,7 +146,14 @@ namespace GameServer
             var w = Of(characterId);
             lock (gate)
             {
-                if (good.priceType == PriceMoney)
+                if (good.priceType == PriceMoney && channel == ChannelGold)
+                {
+                    // a money good paid in gold, at its exchange rate
+                    price = (int)(price * good.exchangeRate);
+                    if (w.Gold < price) return 2;
+                    w.Gold -= price;
+                }
+                else if (good.priceType == PriceMoney)
                 {
                     if (w.Money < price) return 2;
                     w.Money -= price;
@@ -137,6 +179,78 @@ namespace GameServer
         }
     }
 
+    public partial class LobbyShop
+    {
+        /// <summary>"shop id|1 when cast, else 0" for each good of the artifact, comma separated.</summary>
+        public string ArtifactRecord(long characterId, int artifactId)
+        {
+            ShopInfoData[] pool;
+            if (!Artifacts.TryGetValue(artifactId, out pool)) return "";
+            var w = Of(characterId);
+            var parts = new List<string>();
+            lock (gate)
+                foreach (var g in pool)
+                    parts.Add(g.id + "|" + (w.Cast.ContainsKey(artifactId) && w.Cast[artifactId].Contains(g.id) ? 1 : 0));
+            return string.Join(",", parts);
+        }
+
+        /// <summary>
+        /// Casts the artifact: takes its cost from the fragments and gives the next good of its pool not yet cast,
+        /// or null (nothing taken) when the pool is cast out or the fragments are too few.
+        /// </summary>
+        public ShopInfoData Cast(long characterId, int artifactId, long now, out StorageBeanData fragments, out StorageBeanData item)
+        {
+            fragments = null;
+            item = null;
+            ShopInfoData[] pool;
+            if (!Artifacts.TryGetValue(artifactId, out pool)) return null;
+            var w = Of(characterId);
+            lock (gate)
+            {
+                HashSet<int> cast;
+                if (!w.Cast.TryGetValue(artifactId, out cast)) w.Cast[artifactId] = cast = new HashSet<int>();
+                var good = Array.Find(pool, g => !cast.Contains(g.id));
+                foreach (var s in w.Storage.Values)
+                    if (s.tid == FragmentItem && s.type == 3) fragments = s;
+                int cost = castingCost[Math.Min(cast.Count, castingCost.Length - 1)];
+                if (good == null || fragments == null || fragments.amount < cost) return null;
+                fragments.amount -= cost;
+                cast.Add(good.id);
+                item = new StorageBeanData { id = nextStorageId++, type = good.kind, tid = good.itemId, time = now };
+                w.Storage[item.id] = item;
+                return good;
+            }
+        }
+    }
+
+    public partial class LobbyShop
+    {
+        public ArrayList UnlockStates(long characterId, int level)
+        {
+            var w = Of(characterId);
+            var list = new ArrayList();
+            lock (gate)
+                foreach (var u in Unlocks)
+                    list.Add(new WeaponUnlockBeanData { id = u[0], status = w.Unlocked.Contains(u[0]) ? 2 : level >= u[1] ? 1 : 3 });
+            return list;
+        }
+
+        /// <summary>Takes an unlock the character's level reaches and gives its weapon; null when it may not.</summary>
+        public StorageBeanData Unlock(long characterId, int level, int id, long now)
+        {
+            var u = Array.Find(Unlocks, x => x[0] == id);
+            var w = Of(characterId);
+            lock (gate)
+            {
+                if (u == null || level < u[1] || w.Unlocked.Contains(id)) return null;
+                w.Unlocked.Add(id);
+                var item = new StorageBeanData { id = nextStorageId++, type = 1, tid = u[2], time = now };
+                w.Storage[item.id] = item;
+                return item;
+            }
+        }
+    }
+
     public partial class LobbyServer
     {
         static readonly bool shopBeans = RegisterShopBeans();
@@ -147,6 +261,7 @@ namespace GameServer
             {
                 CAmf3Helper.sendClassNameIndex[typeof(ShopInfoData)] = "common.template.bean.ShopInfo";
                 CAmf3Helper.sendClassNameIndex[typeof(StorageBeanData)] = "bean.StorageBean";
+                CAmf3Helper.sendClassNameIndex[typeof(WeaponUnlockBeanData)] = "bean.WeaponUnlockBean";
             }
             return true;
         }
@@ -178,7 +293,8 @@ namespace GameServer
                     StorageBeanData item;
                     int price;
                     int shopId = IntArg(args, 0);
-                    int code = shop.Buy(cid, shopId, IntArg(args, 2), DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), out item, out price);
+                    int channel = IntArg(args, 3);
+                    int code = shop.Buy(cid, shopId, IntArg(args, 2), channel, DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), out item, out price);
                     Log("buy " + shopId + " tier " + IntArg(args, 2) + ": " + (code == 0 ? "bought for " + price : "refused " + code));
                     if (code != 0)
                     {
@@ -186,12 +302,15 @@ namespace GameServer
                         return true;
                     }
                     var w = shop.Of(cid);
-                    if (shop.Good(shopId).priceType == LobbyShop.PriceMoney)
+                    if (shop.Good(shopId).priceType == LobbyShop.PriceMoney && channel == LobbyShop.ChannelGold)
+                        Send(session, "onChangeGold", -price);
+                    else if (shop.Good(shopId).priceType == LobbyShop.PriceMoney)
                         Send(session, "onChangeMoney", -price);
                     else
                         Send(session, "onChangeGp", w.GP);
                     Send(session, "onAddStorage", item);
-                    Send(session, "callBackBuy", 0, shopId, (double)price, 1);
+                    // code, shop id, the new item's storage id (which the bought-item panel equips), price tier
+                    Send(session, "callBackBuy", 0, shopId, (double)item.id, IntArg(args, 2));
                     return true;
                 }
                 case "equip":
@@ -223,6 +342,33 @@ namespace GameServer
                         Send(session, "onUnequip", (double)storageId);
                     else
                         Send(session, "onDeleteStorage", (double)storageId);
+                    return true;
+                }
+                case "showWeaponUnlock":
+                    Send(session, "callBackShowWeaponUnlock", shop.UnlockStates(cid, 1));
+                    return true;
+                case "weaponUnLockClick":
+                {
+                    // a new character is level 1
+                    var item = shop.Unlock(cid, 1, IntArg(args, 0), DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
+                    Log("weapon unlock " + IntArg(args, 0) + ": " + (item != null ? "gives item " + item.tid : "refused"));
+                    if (item == null) return true;
+                    Send(session, "onAddStorage", item);
+                    Send(session, "callBackWeaponUnLock", new WeaponUnlockBeanData { id = IntArg(args, 0), status = 2 });
+                    return true;
+                }
+                case "getArtifactGoodsInfo":
+                    Send(session, "onGetArtifactGoodsInfo", shop.ArtifactRecord(cid, IntArg(args, 0)), "");
+                    return true;
+                case "castingArtifact":
+                {
+                    StorageBeanData fragments, item;
+                    var good = shop.Cast(cid, IntArg(args, 0), DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), out fragments, out item);
+                    Log("casting artifact " + IntArg(args, 0) + ": " + (good != null ? "gives " + good.id + ", fragments left " + fragments.amount : "refused"));
+                    if (good == null) return true;
+                    Send(session, "onAddStorage", fragments);
+                    Send(session, "onAddStorage", item);
+                    Send(session, "onCastingArtifact", good.id.ToString());
                     return true;
                 }
             }
