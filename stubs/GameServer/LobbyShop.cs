@@ -72,7 +72,7 @@ namespace GameServer
             new ShopInfoData { id = 101, kind = 1, itemId = 5, priceType = PriceGP, price1 = 300, time1 = 0, recommend = "1", recommendPos = 2 },
             new ShopInfoData { id = 102, kind = 1, itemId = 9, priceType = PriceMoney, price1 = 50, time1 = 0, recommend = "1", recommendPos = 1 },
             new ShopInfoData { id = 261, kind = 1, itemId = 125, priceType = PriceMoney, price1 = 100, time1 = 0 },
-            new ShopInfoData { id = 105, kind = 4, itemId = 1001, priceType = PriceGP, price1 = 200, time1 = 0, recommend = "1", recommendPos = 3 },
+            new ShopInfoData { id = 105, kind = 4, itemId = 1101, priceType = PriceGP, price1 = 200, time1 = 0, recommend = "1", recommendPos = 3 },
         };
 
         /// <summary>The artifact fragments (an item), which artifact casting is paid with.</summary>

@@ -9,7 +9,7 @@ namespace Tests.Shop
     /// returning player logs in, leaves the welfare screen the lobby opens with (exitBtn) and uses the hall's buttons;
     /// the stand-in lobby server keeps the character's balances (GP 1000, money 0), items and artifact fragments (300).
     /// </summary>
-    [Collection("Start")]
+    [Collection("ShopRunTests runs")]
     public class ShopRunTests
     {
         /// <summary>Runs a returning player to the hall, then types the steps; the run ends at their quit.</summary>
