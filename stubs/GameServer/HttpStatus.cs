@@ -91,12 +91,19 @@ namespace GameServer
                 products = new object[] {
                     new { id = 1, product_id = 1001, product_name = "60钻石", diamond_num = 60, diamond_num_symbol = "60", diamond_num_1 = 0, money_type = "CNY", money_num = 6, flag = "" },
                     new { id = 2, product_id = 1002, product_name = "300钻石", diamond_num = 300, diamond_num_symbol = "300", diamond_num_1 = 30, money_type = "CNY", money_num = 30, flag = "hot" },
+                    new { id = 3, product_id = 1003, product_name = "680钻石", diamond_num = 680, diamond_num_symbol = "680", diamond_num_1 = 68, money_type = "CNY", money_num = 68, flag = "" },
+                    new { id = 4, product_id = 1004, product_name = "980钻石", diamond_num = 980, diamond_num_symbol = "980", diamond_num_1 = 98, money_type = "CNY", money_num = 98, flag = "" },
+                    new { id = 5, product_id = 1005, product_name = "1980钻石", diamond_num = 1980, diamond_num_symbol = "1980", diamond_num_1 = 198, money_type = "CNY", money_num = 198, flag = "" },
+                    new { id = 6, product_id = 1006, product_name = "3280钻石", diamond_num = 3280, diamond_num_symbol = "3280", diamond_num_1 = 328, money_type = "CNY", money_num = 328, flag = "" },
+                    new { id = 7, product_id = 1007, product_name = "6480钻石", diamond_num = 6480, diamond_num_symbol = "6480", diamond_num_1 = 648, money_type = "CNY", money_num = 648, flag = "" },
+                    new { id = 8, product_id = 1008, product_name = "12960钻石", diamond_num = 12960, diamond_num_symbol = "12960", diamond_num_1 = 1296, money_type = "CNY", money_num = 1296, flag = "1" },
                 },
                 online_configs = new object[] {
                     new { name = "main", group = "stat", value = "true" },
                     new { name = "newbie", group = "stat", value = "true" },
                     new { name = "performance", group = "stat", value = "false" },
                     new { name = "quick_login", group = "lobby", value = "false" },
+                    new { name = "pay", group = "lobby", value = "true" },
                 },
                 boards = boardList(),
             });

@@ -50,5 +50,23 @@ namespace Tests.Activities
             InOrder(log, "[Player] click LobbyUI/MasteryBtn", "MasteryUI", "Name text=\"步枪伤害\"", "Lv text=\"等级：0/5\"", "MasteryNum text=\"下一级：+2%\"");
             Assert.DoesNotContain("[Exception]", log.Substring(log.IndexOf("[Player] click exitBtn")));
         }
+
+        [Fact]
+        public void PayGiftsOpenWithTheirDataPayingStaysUnpaidAndAReachedFundStepIsClaimed()
+        {
+            const string reopen = "click CloseAct1\nwait 2\nclick ActivityBtn\nwait 2\n";
+            var log = InTheHall("click ActivityBtn\nwait 2\nclick 120\nwait 1\nclick act120(Clone)/act0/buyButton\nwait 1\n" +
+                "click recharge_btn_0\nwait 1\nshow\nclick recharge_close_btn\n" + reopen + "click 152\nwait 1\nshow\n" +
+                reopen + "click 151\nwait 1\nshow\n" + reopen + "click 154\nwait 1\nclick act154(Clone)/buyButton\nwait 1\n" +
+                "click act154(Clone)/rewards/Child0/Child0/Child0/button\nwait 1\nshow");
+            InOrder(log, "call getAvilableActivityList", "allList/120", "gotoRecharge ==0", "payment of 6 for product 1001 : unpaid",
+                "{\"code\":1,\"msg\":\"未支付\"}", "获取订单号失败，请联系管理员!", "Progress text=\"任意充值即可获得（<color=red>未达成</color>）\"",
+                "当前进度<color=#23FF1CFF>0/30</color>");
+            InOrder(log, "allList/152", "downBG", "produce01", "Text text=\"3天\"", "middleBG", "天23小时");
+            InOrder(log, "allList/151", "actInfo.pool 0每日充值礼包", "Hour text=\"", "后重置\"");
+            InOrder(log, "allList/154", "call getActReward", "ProcessNewData :1",
+                "call getActReward", "ProcessNewData :1", "Child0 text=\"已购买\"", "description text=\"1级可领取\"", "Child0 text=\"已领取\"", "<color=#F6F665FF>700/3000金币</color>");
+            Assert.DoesNotContain("[Exception]", log.Substring(log.IndexOf("[Player] click exitBtn")));
+        }
     }
 }
