@@ -27,6 +27,16 @@ namespace GameServer
         public ArrayList dailyTaskArr = new ArrayList();
     }
 
+    /// <summary>bean.ClientEveryDayMissionBean: a daily mission's progress.</summary>
+    public class EveryDayMissionBean
+    {
+        public int activityId;
+        public int missionId;
+        public int completeNum;
+        public bool rewarded;
+        public double infoDate;
+    }
+
     /// <summary>What one character has done and claimed today.</summary>
     public class ActivityRecord
     {
@@ -49,13 +59,18 @@ namespace GameServer
         static readonly int[] BoxScores = { 0, 20, 40, 60, 100 };
         static readonly string[] BoxRewards = { "", "1-5-1-86400", "1-5-1-86400", "1-5-1-172800", "1-5-1-259200" };
 
-        /// <summary>The open activities: id → (type, level needed, the activity it needs taken first).
+        /// <summary>The open activities: id → (type, level needed (minutes online for type 9), the activity it needs taken first).
         /// Types 20, 51 and 52 are pay gifts (a payment is never made here), 54 the level fund (free to
         /// join), 53 its steps.</summary>
         static readonly Dictionary<int, int[]> Activities = new Dictionary<int, int[]>
         {
             { 801, new[] { 20, 0, 0 } }, { 802, new[] { 20, 0, 0 } }, { 803, new[] { 52, 0, 0 } }, { 804, new[] { 51, 0, 0 } },
             { 805, new[] { 54, 0, 0 } }, { 806, new[] { 53, 1, 805 } }, { 807, new[] { 53, 10, 805 } },
+            { 811, new[] { 21, 0, 0 } }, { 812, new[] { 22, 0, 0 } }, { 813, new[] { 23, 0, 0 } }, { 814, new[] { 23, 0, 0 } },
+            { 815, new[] { 8, 0, 0 } }, { 816, new[] { 50, 0, 0 } }, { 817, new[] { 60, 0, 0 } }, { 818, new[] { 45, 0, 0 } },
+            { 819, new[] { 45, 0, 0 } }, { 820, new[] { 53, 0, 0 } }, { 821, new[] { 18, 0, 0 } }, { 822, new[] { 19, 0, 0 } },
+            { 823, new[] { 16, 0, 0 } }, { 824, new[] { 9, 0, 0 } }, { 825, new[] { 18, 0, 0 } }, { 826, new[] { 16, 0, 0 } },
+            { 827, new[] { 16, 0, 0 } }, { 828, new[] { 16, 0, 0 } }, { 829, new[] { 9, 30, 0 } }, { 830, new[] { 9, 60, 0 } },
         };
 
         static readonly Dictionary<long, ActivityRecord> records = new Dictionary<long, ActivityRecord>();
@@ -67,6 +82,7 @@ namespace GameServer
             {
                 CAmf3Helper.sendClassNameIndex[typeof(DailyTaskDataBean)] = "bean.DailyTaskData";
                 CAmf3Helper.sendClassNameIndex[typeof(DailyTaskInfoBean)] = "bean.ClientDailyTaskBean";
+                CAmf3Helper.sendClassNameIndex[typeof(EveryDayMissionBean)] = "bean.ClientEveryDayMissionBean";
             }
             return true;
         }
@@ -130,16 +146,50 @@ namespace GameServer
                     case "getActInfo":
                     {
                         int id = IntArg(args, 0);
+                        int type = Activities.ContainsKey(id) ? Activities[id][0] : 0;
                         // A daily pay gift: today, and not taken (nothing was paid today).
-                        if (Activities.ContainsKey(id) && Activities[id][0] == 51)
+                        if (type == 51)
                             Send(session, "onGetEverydayRechargeActInfo", id, System.DateTime.Now.ToString("yyyy-MM-dd"), false);
+                        // The week's logins: today is the first day; its pack is taken once.
+                        else if (type == 19)
+                            Send(session, "onGetFirstLoginTimerActInfo", id, 1, (double)System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
+                                r.Joined.ContainsKey(id) ? new ArrayList { 1 } : new ArrayList(), r.Joined.ContainsKey(id));
+                        // An online-time award: taken or not, and today's online time (none counted here).
+                        else if (type == 9)
+                            Send(session, "ongetClientLogPackAwardBeanByActivityId", id, "", r.Joined.ContainsKey(id), 0);
+                        return true;
+                    }
+                    case "getMultipleActInfo":
+                    {
+                        // 34: the daily missions of the activities asked for (no battle counted today).
+                        var ids = Arg(args, 1) as ArrayList;
+                        if (IntArg(args, 0) != 34 || ids == null)
+                            return true;
+                        var missions = new ArrayList();
+                        int mission = 1;
+                        foreach (var id in ids)
+                            missions.Add(new EveryDayMissionBean { activityId = System.Convert.ToInt32(id), missionId = mission++, rewarded = r.Joined.ContainsKey(System.Convert.ToInt32(id)) });
+                        Send(session, "onGetEverydayMissionActInfo", missions);
+                        return true;
+                    }
+                    case "getGatherFriendBeanByActivityIdArr":
+                    {
+                        // Matches played with friends per activity: none yet.
+                        var ids = Arg(args, 0) as ArrayList;
+                        var counts = new List<string>();
+                        foreach (var id in ids ?? new ArrayList())
+                            counts.Add(id + "-0");
+                        Send(session, "onGetGatherFriendBeanByActivityIdArr", string.Join("|", counts));
                         return true;
                     }
                     case "getActReward":
                     {
                         int id = IntArg(args, 0);
                         int ok = ClaimActivity(r, id, new UserInfoBean().lv);
-                        Send(session, "onGetActReward", ok, "", id);
+                        // what was given (type-id-count-seconds): each activity's pack is weapon 5 for three days; the
+                        // level fund gives gold, which the panel shows itself
+                        bool fund = Activities.ContainsKey(id) && (Activities[id][0] == 53 || Activities[id][0] == 54);
+                        Send(session, "onGetActReward", ok, ok == 1 && !fund ? "1-5-1-259200" : "", id);
                         return true;
                     }
                     case "getMastery":
@@ -167,7 +217,11 @@ namespace GameServer
             int[] a;
             if (!Activities.TryGetValue(id, out a) || r.Joined.ContainsKey(id) || a[0] == 20 || a[0] == 51 || a[0] == 52)
                 return 0;
-            if (a[2] != 0 && !r.Joined.ContainsKey(a[2]) || level < a[1])
+            // daily missions and friend matches need battles, which are not counted here
+            if (a[0] == 18 || a[0] == 16)
+                return 0;
+            // an online-time award needs its minutes online (none counted here), the others their level
+            if (a[2] != 0 && !r.Joined.ContainsKey(a[2]) || (a[0] == 9 ? 0 : level) < a[1])
                 return 0;
             r.Joined[id] = 1;
             return 1;

@@ -68,5 +68,22 @@ namespace Tests.Activities
                 "call getActReward", "ProcessNewData :1", "Child0 text=\"已购买\"", "description text=\"1级可领取\"", "Child0 text=\"已领取\"", "<color=#F6F665FF>700/3000金币</color>");
             Assert.DoesNotContain("[Exception]", log.Substring(log.IndexOf("[Player] click exitBtn")));
         }
+
+        [Fact]
+        public void EachActivityTypeOpensWithItsDataAndATakenRewardIsShown()
+        {
+            var groups = new[] { "121", "122", "123", "108", "150", "160", "145", "153", "118", "116", "109", "119" };
+            string lines = "click ActivityBtn\nwait 2\n";
+            foreach (var g in groups)
+                lines += "click " + g + "\nwait 1\nshow\n" + (g == "119" ? "click act119(Clone)/Child0/Child3/Child3\nwait 1\nshow" : "click CloseAct1\nwait 2\nclick ActivityBtn\nwait 2\n");
+            var log = InTheHall(lines, 150);
+            var parts = new System.Collections.Generic.List<string>();
+            // a sale (type 60) shows the activity pack's "onSell" page, the others their "act" + id page
+            foreach (var g in groups) { parts.Add("allList/" + g); parts.Add(g == "160" ? "onSell(Clone)" : "act" + g + "(Clone)"); }
+            InOrder(log, parts.ToArray());
+            InOrder(log, "allList/118", "TextAct1 text=\"0 / 3\"", "allList/119", "Child0 text=\"领取\"", "call getActReward",
+                "ProcessNewData :1 1-5-1-259200", "goodsInfo text=\" 3天\"");
+            Assert.DoesNotContain("[Exception]", log.Substring(log.IndexOf("[Player] click exitBtn")));
+        }
     }
 }
