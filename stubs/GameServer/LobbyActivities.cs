@@ -42,6 +42,8 @@ namespace GameServer
     {
         public readonly DailyTaskInfoBean Tasks = new DailyTaskInfoBean();
         public readonly bool[] Boxes = new bool[5];
+        /// <summary>The o'clock chests taken today (by the chest's index).</summary>
+        public readonly bool[] Chests = new bool[4];
         /// <summary>How often each activity's reward was taken.</summary>
         public readonly Dictionary<int, int> Joined = new Dictionary<int, int>();
         /// <summary>Mastery levels by skill id; "0" the resets, "100" the free GP taken.</summary>
@@ -161,8 +163,17 @@ namespace GameServer
                     }
                     case "getMultipleActInfo":
                     {
+                        // 33: the online-time activities (taken or not, today's online time: none counted);
                         // 34: the daily missions of the activities asked for (no battle counted today).
                         var ids = Arg(args, 1) as ArrayList;
+                        if (IntArg(args, 0) == 33 && ids != null)
+                        {
+                            var taken = new Hashtable();
+                            foreach (var id in ids)
+                                taken[id.ToString()] = r.Joined.ContainsKey(System.Convert.ToInt32(id));
+                            Send(session, "onGetOnlineTimeActInfo", ids, taken, 0);
+                            return true;
+                        }
                         if (IntArg(args, 0) != 34 || ids == null)
                             return true;
                         var missions = new ArrayList();
@@ -170,6 +181,21 @@ namespace GameServer
                         foreach (var id in ids)
                             missions.Add(new EveryDayMissionBean { activityId = System.Convert.ToInt32(id), missionId = mission++, rewarded = r.Joined.ContainsKey(System.Convert.ToInt32(id)) });
                         Send(session, "onGetEverydayMissionActInfo", missions);
+                        return true;
+                    }
+                    case "getBuyTimesActInfo":
+                        Send(session, "onGetBuyTimesActInfo", IntArg(args, 0), r.Joined.ContainsKey(IntArg(args, 0)) ? r.Joined[IntArg(args, 0)] : 0);
+                        return true;
+                    case "getOclockChestsInfo":
+                        Send(session, "onGetOclockChestsInfo", ChestStates(r, System.DateTime.Now.Hour));
+                        return true;
+                    case "receiveOclockChest":
+                    {
+                        // The chest of the hours now running is taken once.
+                        int now = System.DateTime.Now.Hour / 6;
+                        bool ok = !r.Chests[now];
+                        r.Chests[now] = true;
+                        Send(session, "onGetOclockChest", ok ? "true" : "false");
                         return true;
                     }
                     case "getGatherFriendBeanByActivityIdArr":
@@ -225,6 +251,16 @@ namespace GameServer
                 return 0;
             r.Joined[id] = 1;
             return 1;
+        }
+
+        /// <summary>The four o'clock chests (at 0, 6, 12 and 18 o'clock, each open six hours), comma-separated:
+        /// 1 taken, 0 open now, -1 not yet, 2 missed.</summary>
+        public static string ChestStates(ActivityRecord r, int hour)
+        {
+            var states = new string[4];
+            for (int i = 0; i < 4; i++)
+                states[i] = r.Chests[i] ? "1" : i == hour / 6 ? "0" : i > hour / 6 ? "-1" : "2";
+            return string.Join(",", states);
         }
 
         /// <summary>1 when a finished task's reward is claimed (its score added), else 0.</summary>

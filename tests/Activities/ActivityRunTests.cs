@@ -10,8 +10,9 @@ namespace Tests.Activities
     [Collection("Start")]
     public class ActivityRunTests
     {
-        /// <summary>Logs a returning player in, closes the welfare screen and types the given lines in the hall.</summary>
-        static string InTheHall(string lines, double seconds = 90)
+        /// <summary>Logs a returning player in, types the welfare lines on the welfare screen that comes up, closes it
+        /// and types the given lines in the hall.</summary>
+        static string InTheHall(string lines, double seconds = 90, string welfare = "")
         {
             using (var run = new PlayerRun())
             {
@@ -21,7 +22,7 @@ namespace Tests.Activities
                 {
                     if (line.StartsWith("[Player] scene Login")) return "wait 3\ntype nameText tester\nclick OKBtn";
                     if (line.Contains("answer callBackLoginSuccess")) return "wait 2\ntype CreateNameText hero1\nclick CreateOK";
-                    if (line.StartsWith("LobbySceneUI come") && !done) { done = true; return "wait 5\nclick exitBtn\nwait 2\n" + lines + "\nquit"; }
+                    if (line.StartsWith("LobbySceneUI come") && !done) { done = true; return "wait 5\n" + welfare + "click exitBtn\nwait 2\n" + lines + "\nquit"; }
                     return null;
                 }, seconds);
             }
@@ -39,10 +40,15 @@ namespace Tests.Activities
         }
 
         [Fact]
-        public void DailyTasksShowTheirProgressAndAFinishedOneAndItsBoxAreClaimed()
+        public void DailyTasksShowTheirProgressAndAFinishedOneAndItsBoxAreClaimedMasteriesAndTheOclockChestToo()
         {
+            // the o'clock chests on the welfare screen: the one of the hours now running is open (the others are
+            // missed or not yet, and do nothing)
             var log = InTheHall("click TaskBtn\nwait 2\nshow\nclick taskItem1/getReward\nwait 1\nclick taskbox1\nwait 1\nshow\n" +
-                "click CloseAct1\nwait 2\nclick MasteryBtn\nwait 2\nshow");
+                "click CloseAct1\nwait 2\nclick MasteryBtn\nwait 2\nshow", 90, "click TreasureChest\nwait 1\nshow\nclick FirstChestButton\n" +
+                "click SecondChestButton\nclick ThridChestButton\nclick FourthChestButton\nwait 1\nshow\n");
+            InOrder(log, "call getOclockChestsInfo", "ChestButton [button] text=\"领取\"", "call receiveOclockChest", "answer onGetOclockChest",
+                "Child0 text=\"金币  x  15\"", "Child0 text=\"GP  x  100\"");
             InOrder(log, "call getDailyTaskInfo", "TaskUI(Clone)", "taskscoreText text=\"<color=#06f611>0</color> / 100\"",
                 "TaskDes text=\"每日登录: 今天登录游戏\"", "进度(已完成)", "getReward [button]", "进度:0/3",
                 "call getDailyTaskGiftById", "call getDailyTreasureGiftById", "notifyText text=\"获得奖励：",
