@@ -63,7 +63,7 @@ namespace GameServer
 
         /// <summary>The open activities: id → (type, level needed (minutes online for type 9), the activity it needs taken first).
         /// Types 20, 51 and 52 are pay gifts (a payment is never made here), 54 the level fund (free to
-        /// join), 53 its steps.</summary>
+        /// join), 53 its steps; 739-745 the artifact pieces' login gift and online-time gifts.</summary>
         static readonly Dictionary<int, int[]> Activities = new Dictionary<int, int[]>
         {
             { 801, new[] { 20, 0, 0 } }, { 802, new[] { 20, 0, 0 } }, { 803, new[] { 52, 0, 0 } }, { 804, new[] { 51, 0, 0 } },
@@ -72,6 +72,8 @@ namespace GameServer
             { 815, new[] { 8, 0, 0 } }, { 816, new[] { 50, 0, 0 } }, { 817, new[] { 60, 0, 0 } }, { 818, new[] { 45, 0, 0 } },
             { 819, new[] { 45, 0, 0 } }, { 820, new[] { 53, 0, 0 } }, { 821, new[] { 18, 0, 0 } }, { 822, new[] { 19, 0, 0 } },
             { 823, new[] { 16, 0, 0 } }, { 824, new[] { 9, 0, 0 } }, { 825, new[] { 18, 0, 0 } }, { 826, new[] { 16, 0, 0 } },
+            { 739, new[] { 0, 0, 0 } }, { 740, new[] { 9, 10, 0 } }, { 741, new[] { 9, 20, 0 } }, { 742, new[] { 9, 30, 0 } },
+            { 743, new[] { 9, 40, 0 } }, { 744, new[] { 9, 50, 0 } }, { 745, new[] { 9, 60, 0 } },
             { 827, new[] { 16, 0, 0 } }, { 828, new[] { 16, 0, 0 } }, { 829, new[] { 9, 30, 0 } }, { 830, new[] { 9, 60, 0 } },
         };
 
@@ -163,15 +165,20 @@ namespace GameServer
                     }
                     case "getMultipleActInfo":
                     {
-                        // 33: the online-time activities (taken or not, today's online time: none counted);
+                        // 33: the online-time state of every activity (the client replaces its whole list with it):
+                        // taken or not, and today's online time (none counted);
                         // 34: the daily missions of the activities asked for (no battle counted today).
                         var ids = Arg(args, 1) as ArrayList;
-                        if (IntArg(args, 0) == 33 && ids != null)
+                        if (IntArg(args, 0) == 33)
                         {
+                            var all = new ArrayList();
                             var taken = new Hashtable();
-                            foreach (var id in ids)
-                                taken[id.ToString()] = r.Joined.ContainsKey(System.Convert.ToInt32(id));
-                            Send(session, "onGetOnlineTimeActInfo", ids, taken, 0);
+                            foreach (var id in Activities.Keys)
+                            {
+                                all.Add(id);
+                                taken[id.ToString()] = r.Joined.ContainsKey(id);
+                            }
+                            Send(session, "onGetOnlineTimeActInfo", all, taken, 0);
                             return true;
                         }
                         if (IntArg(args, 0) != 34 || ids == null)

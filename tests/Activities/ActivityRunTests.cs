@@ -28,6 +28,13 @@ namespace Tests.Activities
             }
         }
 
+        /// <summary>No exception in the log once the hall is reached.</summary>
+        static void NoException(string log)
+        {
+            int at = log.IndexOf("[Exception]", log.IndexOf("[Player] click exitBtn"), System.StringComparison.Ordinal);
+            Assert.True(at < 0, at < 0 ? "" : log.Substring(at, System.Math.Min(1500, log.Length - at)));
+        }
+
         static void InOrder(string log, params string[] parts)
         {
             int at = 0;
@@ -54,7 +61,7 @@ namespace Tests.Activities
                 "call getDailyTaskGiftById", "call getDailyTreasureGiftById", "notifyText text=\"获得奖励：",
                 "taskscoreText text=\"<color=#06f611>20</color> / 100\"", "finishedBtn [button]", "GpText text=\"100\"");
             InOrder(log, "[Player] click LobbyUI/MasteryBtn", "MasteryUI", "Name text=\"步枪伤害\"", "Lv text=\"等级：0/5\"", "MasteryNum text=\"下一级：+2%\"");
-            Assert.DoesNotContain("[Exception]", log.Substring(log.IndexOf("[Player] click exitBtn")));
+            NoException(log);
         }
 
         [Fact]
@@ -72,7 +79,7 @@ namespace Tests.Activities
             InOrder(log, "allList/151", "actInfo.pool 0每日充值礼包", "Hour text=\"", "后重置\"");
             InOrder(log, "allList/154", "call getActReward", "ProcessNewData :1",
                 "call getActReward", "ProcessNewData :1", "Child0 text=\"已购买\"", "description text=\"1级可领取\"", "Child0 text=\"已领取\"", "<color=#F6F665FF>700/3000金币</color>");
-            Assert.DoesNotContain("[Exception]", log.Substring(log.IndexOf("[Player] click exitBtn")));
+            NoException(log);
         }
 
         [Fact]
@@ -89,7 +96,7 @@ namespace Tests.Activities
             InOrder(log, parts.ToArray());
             InOrder(log, "allList/118", "TextAct1 text=\"0 / 3\"", "allList/119", "Child0 text=\"领取\"", "call getActReward",
                 "ProcessNewData :1 1-5-1-259200", "goodsInfo text=\" 3天\"");
-            Assert.DoesNotContain("[Exception]", log.Substring(log.IndexOf("[Player] click exitBtn")));
+            NoException(log);
         }
     }
 }
