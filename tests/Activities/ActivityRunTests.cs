@@ -78,7 +78,8 @@ namespace Tests.Activities
             InOrder(log, "allList/152", "downBG", "produce01", "Text text=\"3天\"", "middleBG", "天23小时");
             InOrder(log, "allList/151", "actInfo.pool 0每日充值礼包", "Hour text=\"", "后重置\"");
             InOrder(log, "allList/154", "call getActReward", "ProcessNewData :1",
-                "call getActReward", "ProcessNewData :1", "Child0 text=\"已购买\"", "description text=\"1级可领取\"", "Child0 text=\"已领取\"", "<color=#F6F665FF>700/3000金币</color>");
+                "call getActReward", "ProcessNewData :1", "Child0 text=\"已购买\"", "description text=\"1级可领取\"", "Child0 text=\"已领取\"",
+                "description text=\"10级可领取\"", "Child0 text=\"未达成\"", "<color=#F6F665FF>700/3000金币</color>");
             NoException(log);
         }
 
