@@ -42,8 +42,6 @@ namespace GameServer
     {
         public readonly DailyTaskInfoBean Tasks = new DailyTaskInfoBean();
         public readonly bool[] Boxes = new bool[5];
-        /// <summary>The o'clock chests taken today (by the chest's index).</summary>
-        public readonly bool[] Chests = new bool[4];
         /// <summary>How often each activity's reward was taken.</summary>
         public readonly Dictionary<int, int> Joined = new Dictionary<int, int>();
         /// <summary>Mastery levels by skill id; "0" the resets, "100" the free GP taken.</summary>
@@ -193,18 +191,6 @@ namespace GameServer
                     case "getBuyTimesActInfo":
                         Send(session, "onGetBuyTimesActInfo", IntArg(args, 0), r.Joined.ContainsKey(IntArg(args, 0)) ? r.Joined[IntArg(args, 0)] : 0);
                         return true;
-                    case "getOclockChestsInfo":
-                        Send(session, "onGetOclockChestsInfo", ChestStates(r, System.DateTime.Now.Hour));
-                        return true;
-                    case "receiveOclockChest":
-                    {
-                        // The chest of the hours now running is taken once.
-                        int now = System.DateTime.Now.Hour / 6;
-                        bool ok = !r.Chests[now];
-                        r.Chests[now] = true;
-                        Send(session, "onGetOclockChest", ok ? "true" : "false");
-                        return true;
-                    }
                     case "getGatherFriendBeanByActivityIdArr":
                     {
                         // Matches played with friends per activity: none yet.
@@ -258,16 +244,6 @@ namespace GameServer
                 return 0;
             r.Joined[id] = 1;
             return 1;
-        }
-
-        /// <summary>The four o'clock chests (at 0, 6, 12 and 18 o'clock, each open six hours), comma-separated:
-        /// 1 taken, 0 open now, -1 not yet, 2 missed.</summary>
-        public static string ChestStates(ActivityRecord r, int hour)
-        {
-            var states = new string[4];
-            for (int i = 0; i < 4; i++)
-                states[i] = r.Chests[i] ? "1" : i == hour / 6 ? "0" : i > hour / 6 ? "-1" : "2";
-            return string.Join(",", states);
         }
 
         /// <summary>1 when a finished task's reward is claimed (its score added), else 0.</summary>

@@ -1,26 +1,12 @@
 // Stand-in for the game's lobby server, the lobby screens' side: answers the calls the lobby sends after
 // the login (the staged start-up load and the screens' calls) from what the client sent, with the plain
 // empty answers its handlers (SSJJ/Server/LobbyServer.cs, SSJJ/Packet/Handler) read. No game logic:
-// no goods are sold (payment stays unpaid), no friends, mails, teams or rooms exist but those the client makes.
+// no goods are sold (payment stays unpaid), no rooms exist but those the client makes (friends, mails, ranks and teams: LobbySocial.cs).
 using System.Collections;
 using SSJJ.Packet.AmfData;
 
 namespace GameServer
 {
-    /// <summary>bean.ClientSignInBean: nothing signed yet.</summary>
-    public class SignInBeanData
-    {
-        public int charId;
-        public int totalCount;
-        public int onlineTime;
-        public ArrayList signInList = new ArrayList();
-        public ArrayList reSignInList = new ArrayList();
-        public string username = "";
-        public int lv = 1;
-        public ArrayList mobileSignInList = new ArrayList();
-        public ArrayList mobileReSignInList = new ArrayList();
-    }
-
     /// <summary>bean.RankUserBean: not ranked yet (section 0).</summary>
     public class RankUserBeanData
     {
@@ -48,7 +34,6 @@ namespace GameServer
         {
             lock (CAmf3Helper.classNameIndex)
             {
-                CAmf3Helper.sendClassNameIndex[typeof(SignInBeanData)] = "bean.ClientSignInBean";
                 CAmf3Helper.sendClassNameIndex[typeof(WeaponStorageBeanData)] = "bean.ClientWeaponStorageBean";
                 CAmf3Helper.sendClassNameIndex[typeof(RankUserBeanData)] = "bean.RankUserBean";
             }
@@ -64,7 +49,6 @@ namespace GameServer
 
         partial void HandleScreens(Session session, string function, ArrayList args)
         {
-            long cid = session.Character != null ? session.Character.Id : 0;
             if (HandleActivities(session, function, args))
                 return;
             switch (function)
@@ -76,30 +60,14 @@ namespace GameServer
                 case "getWelfareShopList":
                     Send(session, "callBackGetWelfareShopList", new ArrayList(), "0");
                     break;
-                case "getClientSignInBean":
-                    Send(session, "onGetClientSignInBean", 1, new SignInBeanData
-                    {
-                        charId = (int)cid,
-                        username = session.Account ?? "",
-                    });
-                    break;
                 case "showWeaponUnlock":
                     Send(session, "callBackShowWeaponUnlock", new ArrayList());
-                    break;
-                case "showFriend":
-                    Send(session, "onShowFriend", new ArrayList());
-                    break;
-                case "getMailList":
-                    Send(session, "callbackGetMailList", new ArrayList(), IntArg(args, 0), 0);
                     break;
                 case "showCharacterBattleReport":
                     Send(session, "callBackShowCharacterBattleReport", new ArrayList());
                     break;
                 case "showSingleBattleReport":
                     Send(session, "callBackShowSingleBattleReport", new ArrayList());
-                    break;
-                case "getDaySurpriseWeaopnListInfo":
-                    Send(session, "onGetDaySurpriseWeaopnListInfo", new ArrayList(), false, 0);
                     break;
 
                 // The screens' reads: empty lists where the player has nothing yet.
@@ -112,22 +80,8 @@ namespace GameServer
                 case "getWeaponStorageInfo":
                     Send(session, "callBackGetWeaponStorageInfo", new WeaponStorageBeanData());
                     break;
-                case "getFriendMailList":
-                    Send(session, "callbackGetFriendMailList", new ArrayList());
-                    break;
-                case "getOnlineFriend":
-                    Send(session, "onGetOnlineFriend", new ArrayList());
-                    break;
-                case "showRecommandFriendList":
-                case "refreshRecommandFriendList":
-                    Send(session, function == "showRecommandFriendList" ? "onShowRecommandFriend" : "onRefreshRecommandFriend", new ArrayList());
-                    break;
                 case "showLogRecentBattleBean":
                     Send(session, "onShowLogRecentBattleBean", new ArrayList());
-                    break;
-                case "getTeamList":
-                case "getTeamListByName":
-                    Send(session, "onGetTeamList", new ArrayList(), 0, 0);
                     break;
                 case "getWelfareShopGoodsRecordInfo":
                     Send(session, "onGetWelfareShopGoodsRecordInfo", "");
@@ -135,6 +89,9 @@ namespace GameServer
                 case "buy":
                     // Nothing is sold here: the purchase is refused (executeBuyFailed).
                     Send(session, "callBackBuy", 1);
+                    break;
+                default:
+                    HandleHall(session, function, args);
                     break;
             }
         }

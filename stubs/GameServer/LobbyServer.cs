@@ -128,6 +128,7 @@ namespace GameServer
 
         void Handle(Session session, string function, ArrayList args)
         {
+            if (HandleGate(session, function, args)) return;
             switch (function)
             {
                 case "syncServerTime":
@@ -163,7 +164,12 @@ namespace GameServer
                     break;
                 default:
                     // heartBeat, setDeviceLevel and the lobby's many other calls get no answer here.
-                    HandleScreens(session, function, args);
+                    if (!HandleShop(session, function, args) && !HandleSocial(session, function, args))
+                    {
+                        HandleRooms(session, function, args);
+                        HandleScreens(session, function, args);
+                        HandlePve(session, function, args);
+                    }
                     break;
             }
         }
@@ -177,12 +183,14 @@ namespace GameServer
                 username = c.Account,
                 characterId = c.Id,
                 playerName = c.Name,
+                lv = PlayerLevel,
                 token = c.Token,
                 loginTime = now,
                 regTime = now,
             };
             for (int i = 1; i <= 5; i++)
                 info.bagBeanVec.Add(new BagBeanData { id = i });
+            FillShop(info, c.Id);
             return info;
         }
 

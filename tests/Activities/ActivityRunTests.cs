@@ -7,12 +7,11 @@ namespace Tests.Activities
     /// Jobs from the start command, in the lobby hall of a returning player (its welfare screen closed):
     /// the daily tasks, the masteries, the activities and the pay gifts, each opened from its button and used.
     /// </summary>
-    [Collection("Start")]
+    [Collection("Activity runs")]
     public class ActivityRunTests
     {
-        /// <summary>Logs a returning player in, types the welfare lines on the welfare screen that comes up, closes it
-        /// and types the given lines in the hall.</summary>
-        static string InTheHall(string lines, double seconds = 90, string welfare = "")
+        /// <summary>Logs a returning player in, closes the welfare screen and types the given lines in the hall.</summary>
+        static string InTheHall(string lines, double seconds = 90)
         {
             using (var run = new PlayerRun())
             {
@@ -22,7 +21,7 @@ namespace Tests.Activities
                 {
                     if (line.StartsWith("[Player] scene Login")) return "wait 3\ntype nameText tester\nclick OKBtn";
                     if (line.Contains("answer callBackLoginSuccess")) return "wait 2\ntype CreateNameText hero1\nclick CreateOK";
-                    if (line.StartsWith("LobbySceneUI come") && !done) { done = true; return "wait 5\n" + welfare + "click exitBtn\nwait 2\n" + lines + "\nquit"; }
+                    if (line.StartsWith("LobbySceneUI come") && !done) { done = true; return "wait 5\nclick exitBtn\nwait 2\n" + lines + "\nquit"; }
                     return null;
                 }, seconds);
             }
@@ -47,15 +46,10 @@ namespace Tests.Activities
         }
 
         [Fact]
-        public void DailyTasksShowTheirProgressAndAFinishedOneAndItsBoxAreClaimedMasteriesAndTheOclockChestToo()
+        public void DailyTasksShowTheirProgressAndAFinishedOneAndItsBoxAreClaimed()
         {
-            // the o'clock chests on the welfare screen: the one of the hours now running is open (the others are
-            // missed or not yet, and do nothing)
             var log = InTheHall("click TaskBtn\nwait 2\nshow\nclick taskItem1/getReward\nwait 1\nclick taskbox1\nwait 1\nshow\n" +
-                "click CloseAct1\nwait 2\nclick MasteryBtn\nwait 2\nshow", 90, "click TreasureChest\nwait 1\nshow\nclick FirstChestButton\n" +
-                "click SecondChestButton\nclick ThridChestButton\nclick FourthChestButton\nwait 1\nshow\n");
-            InOrder(log, "call getOclockChestsInfo", "ChestButton [button] text=\"领取\"", "call receiveOclockChest", "answer onGetOclockChest",
-                "Child0 text=\"金币  x  15\"", "Child0 text=\"GP  x  100\"");
+                "click CloseAct1\nwait 2\nclick MasteryBtn\nwait 2\nshow");
             InOrder(log, "call getDailyTaskInfo", "TaskUI(Clone)", "taskscoreText text=\"<color=#06f611>0</color> / 100\"",
                 "TaskDes text=\"每日登录: 今天登录游戏\"", "进度(已完成)", "getReward [button]", "进度:0/3",
                 "call getDailyTaskGiftById", "call getDailyTreasureGiftById", "notifyText text=\"获得奖励：",

@@ -1,7 +1,7 @@
 // Stand-in for the battle panel prefabs' own scripts (the prefabs are art and are not shipped): each panel the
 // Battle scene puts under its "UIPool" (ButtonUI, DeathMatchUI, BattleSceneUI_MechWarrior, ...) carries, in the
 // game's bundle, the game's script of the panel's name. The placeholder prefab is blank, so a panel under UIPool
-// gets that script (the Assembly-CSharp MonoBehaviour of the same class name, SSJJ.Battle first; the mode panels
+// gets that script (the battle UI panel too, which leaves UIPool for the root at once; the Assembly-CSharp MonoBehaviour of the same class name, SSJJ.Battle first; the mode panels
 // whose script is named otherwise by the table below) before the next frame's updates, once.
 using System;
 using System.Collections.Generic;
@@ -19,6 +19,8 @@ namespace UnityEngine
             { "BioUI", "BattleSceneUI_BIO" }, { "BlastUI", "Blast_UI" }, { "FinalBioUI", "BattleSceneUI_FinalBio" },
             { "Gunking_UI", "GunkingUI" }, { "MechWarriorUI", "BattleSceneUI_MechWarrior" }, { "PVE_UI", "PVEUI" },
             { "RobChickenUI", "BattleSceneUI_RobChicken" }, { "BladeStrongholdUI", "BattleSceneUI_BladeStronghold" },
+            { "BattleUI", "BattleSceneUI" },
+            { "BountyExplodeUI", "BattleSceneUI_BountyExplode" },
         };
 
         [System.Runtime.CompilerServices.ModuleInitializer]
@@ -31,20 +33,23 @@ namespace UnityEngine
         {
             foreach (var pool in GameObject.SceneObjects())
             {
+                // the battle panel (BattleUI) leaves UIPool for the scene's root as soon as it is made
+                if (pool.name == "BattleUI" && !pool.destroyed && pool.transform.parentRaw == null) AttachTo(pool);
                 if (pool.name != "UIPool" || pool.destroyed || pool.transform.parentRaw != null) continue;
-                foreach (Transform panel in pool.transform)
-                {
-                    var go = panel.gameObject;
-                    if (!go.standIn || done.Contains(go)) continue;
-                    done.Add(go);
-                    var type = Script(go.name);
-                    if (type == null) continue;
-                    bool has = false;
-                    foreach (var c in go.components) if (type.IsInstanceOfType(c)) has = true;
-                    if (!has) go.AddComponent(type);
-                }
+                foreach (Transform panel in pool.transform) AttachTo(panel.gameObject);
             }
             done.RemoveWhere(g => g.destroyed);
+        }
+
+        static void AttachTo(GameObject go)
+        {
+            if (!go.standIn || done.Contains(go)) return;
+            done.Add(go);
+            var type = Script(go.name);
+            if (type == null) return;
+            bool has = false;
+            foreach (var c in go.components) if (type.IsInstanceOfType(c)) has = true;
+            if (!has) go.AddComponent(type);
         }
 
         static Type Script(string panel)

@@ -46,7 +46,7 @@ namespace UnityEngine
         {
             var go = new GameObject(name, parent != null && parent.gameObject.isAsset) { standIn = true, madeByFind = parent == null };
             if (parent != null) go.transform.SetParent(parent, false);
-            return go;
+            return PrefabLayouts.Build(go);
         }
 
         /// <summary>An asset (prefab placeholder) put under a scene object becomes part of the scene.</summary>
@@ -102,14 +102,16 @@ namespace UnityEngine
                 Debug.LogError("AddComponent asking for invalid type " + componentType.FullName);
                 return null;
             }
+            // the code adds the script that the placeholder carries in its stead: that prefab did not carry it, so
+            // the one there is the script added
+            foreach (var had in components)
+                if (had.fromPrefab && had.GetType() == componentType && !had.destroyed) { had.fromPrefab = false; return had; }
             foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (var rt in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
                     if (rt != null && !rt.IsAbstract && FindComponent(rt) == null) AddComponent(rt);
             if (typeof(DisallowMultipleComponent).IsAssignableFrom(componentType)) { }
-            // the script a placeholder was given as its prefab's (PrefabScripts) and that the game's code adds itself:
-            // the prefab did not carry it, and the one there is the code's
-            var given = FindComponent(componentType);
-            if (given != null && given.fromPrefab && given.GetType() == componentType) { given.fromPrefab = false; return given; }
+            var carried = PrefabScripts.Carried(this, componentType);
+            if (carried != null) return carried;
             var c = (Component)Activator.CreateInstance(componentType, true);
             c.gameObjectRef = this;
             components.Add(c);
@@ -128,7 +130,11 @@ namespace UnityEngine
             var c = FindComponent(type);
             if (c == null && standIn && type != null && !type.IsAbstract && !type.IsInterface && typeof(Component).IsAssignableFrom(type)
                 && type != typeof(Component) && type != typeof(Behaviour) && type != typeof(MonoBehaviour))
+            {
                 c = AddComponent(type);
+                // a script the scene held has woken at the scene's load, though its object was put away since
+                if (InScene && !activeInHierarchy) EngineLoop.ComponentAdded(c);
+            }
             return c;
         }
 
@@ -177,14 +183,14 @@ namespace UnityEngine
         // ---- messages ----
 
         // ---- find ----
-        /// <summary>Finds an object by name or path ("A/B"); an object no scene built is made empty, at the root
+        /// <summary>Finds an active object by name or path ("A/B"), as Unity does; an object no scene built is made empty, at the root
         /// (or under the found part of the path), and answers GetComponent by adding what is asked - unless the
         /// game's code makes an object of that name itself (CodeMadeNames): then null, until it has.</summary>
         public static GameObject Find(string name)
         {
             if (string.IsNullOrEmpty(name)) return null;
             var parts = name.TrimStart('/').Split('/');
-            GameObject root = FindRoot(parts[0], true) ?? FindRoot(parts[0], false);
+            GameObject root = FindRoot(parts[0], true);
             if (root == null)
             {
                 // an object the code makes itself is not made up: the code's own null check makes it

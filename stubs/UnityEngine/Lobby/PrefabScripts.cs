@@ -2,6 +2,7 @@
 // prefab placeholder (a GameObject loaded from an asset bundle or Resources) whose name is the name of one
 // MonoBehaviour class of the game (Assembly-CSharp) carries that script, as the prefab of that name does
 // (CommonUI, PopupMessageDistributor, ...). On the prefab asset the script does not wake; its Instantiate'd copy does.
+// Where the code adds that script to the copy itself, the prefab did not carry it: the one there is the one added.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -17,6 +18,13 @@ namespace UnityEngine
             var type = Script(prefab.name);
             if (type != null && prefab.FindComponent(type) == null) prefab.AddComponent(type).fromPrefab = true;
             return prefab;
+        }
+
+        /// <summary>The script a prefab's copy carries when the code adds that same script to it: the one component.</summary>
+        internal static Component Carried(GameObject go, Type type)
+        {
+            var name = go.name.EndsWith("(Clone)") ? go.name.Substring(0, go.name.Length - 7) : go.name;
+            return Script(name) == type ? go.FindComponent(type) : null;
         }
 
         static Type Script(string name)
