@@ -105,10 +105,10 @@ namespace GameServer
                     new { name = "newbie", group = "stat", value = "true" },
                     new { name = "performance", group = "stat", value = "false" },
                     new { name = "quick_login", group = "lobby", value = "false" },
+                    new { name = "pay", group = "lobby", value = "true" },
                     // env GAMESERVER_ACTIVATION=1: a new character needs an activation code first
                     new { name = "activation_code", group = "activation", value = Environment.GetEnvironmentVariable("GAMESERVER_ACTIVATION") == "1" ? "true" : "false" },
                     new { name = "isopen", group = "webview", value = "true" },
-                    new { name = "pay", group = "lobby", value = "true" },
                 },
                 boards = boardList(),
             });

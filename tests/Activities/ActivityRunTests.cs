@@ -27,6 +27,13 @@ namespace Tests.Activities
             }
         }
 
+        /// <summary>No exception in the log once the hall is reached.</summary>
+        static void NoException(string log)
+        {
+            int at = log.IndexOf("[Exception]", log.IndexOf("[Player] click exitBtn"), System.StringComparison.Ordinal);
+            Assert.True(at < 0, at < 0 ? "" : log.Substring(at, System.Math.Min(1500, log.Length - at)));
+        }
+
         static void InOrder(string log, params string[] parts)
         {
             int at = 0;
@@ -48,7 +55,43 @@ namespace Tests.Activities
                 "call getDailyTaskGiftById", "call getDailyTreasureGiftById", "notifyText text=\"获得奖励：",
                 "taskscoreText text=\"<color=#06f611>20</color> / 100\"", "finishedBtn [button]", "GpText text=\"100\"");
             InOrder(log, "[Player] click LobbyUI/MasteryBtn", "MasteryUI", "Name text=\"步枪伤害\"", "Lv text=\"等级：0/5\"", "MasteryNum text=\"下一级：+2%\"");
-            Assert.DoesNotContain("[Exception]", log.Substring(log.IndexOf("[Player] click exitBtn")));
+            NoException(log);
+        }
+
+        [Fact]
+        public void PayGiftsOpenWithTheirDataPayingStaysUnpaidAndAReachedFundStepIsClaimed()
+        {
+            const string reopen = "click CloseAct1\nwait 2\nclick ActivityBtn\nwait 2\n";
+            var log = InTheHall("click ActivityBtn\nwait 2\nclick 120\nwait 1\nclick act120(Clone)/act0/buyButton\nwait 1\n" +
+                "click recharge_btn_0\nwait 1\nshow\nclick recharge_close_btn\n" + reopen + "click 152\nwait 1\nshow\n" +
+                reopen + "click 151\nwait 1\nshow\n" + reopen + "click 154\nwait 1\nclick act154(Clone)/buyButton\nwait 1\n" +
+                "click act154(Clone)/rewards/Child0/Child0/Child0/button\nwait 1\nshow");
+            InOrder(log, "call getAvilableActivityList", "allList/120", "gotoRecharge ==0", "payment of 6 for product 1001 : unpaid",
+                "{\"code\":1,\"msg\":\"未支付\"}", "获取订单号失败，请联系管理员!", "Progress text=\"任意充值即可获得（<color=red>未达成</color>）\"",
+                "当前进度<color=#23FF1CFF>0/30</color>");
+            InOrder(log, "allList/152", "downBG", "produce01", "Text text=\"3天\"", "middleBG", "天23小时");
+            InOrder(log, "allList/151", "actInfo.pool 0每日充值礼包", "Hour text=\"", "后重置\"");
+            InOrder(log, "allList/154", "call getActReward", "ProcessNewData :1",
+                "call getActReward", "ProcessNewData :1", "Child0 text=\"已购买\"", "description text=\"1级可领取\"", "Child0 text=\"已领取\"",
+                "description text=\"10级可领取\"", "Child0 text=\"未达成\"", "<color=#F6F665FF>700/3000金币</color>");
+            NoException(log);
+        }
+
+        [Fact]
+        public void EachActivityTypeOpensWithItsDataAndATakenRewardIsShown()
+        {
+            var groups = new[] { "121", "122", "123", "108", "150", "160", "145", "153", "118", "116", "109", "119" };
+            string lines = "click ActivityBtn\nwait 2\n";
+            foreach (var g in groups)
+                lines += "click " + g + "\nwait 1\nshow\n" + (g == "119" ? "click act119(Clone)/Child0/Child3/Child3\nwait 1\nshow" : "click CloseAct1\nwait 2\nclick ActivityBtn\nwait 2\n");
+            var log = InTheHall(lines, 150);
+            var parts = new System.Collections.Generic.List<string>();
+            // a sale (type 60) shows the activity pack's "onSell" page, the others their "act" + id page
+            foreach (var g in groups) { parts.Add("allList/" + g); parts.Add(g == "160" ? "onSell(Clone)" : "act" + g + "(Clone)"); }
+            InOrder(log, parts.ToArray());
+            InOrder(log, "allList/118", "TextAct1 text=\"0 / 3\"", "allList/119", "Child0 text=\"领取\"", "call getActReward",
+                "ProcessNewData :1 1-5-1-259200", "goodsInfo text=\" 3天\"");
+            NoException(log);
         }
     }
 }
