@@ -117,7 +117,7 @@ namespace GameServer
             {
                 var self = Self;
                 self.X = X; self.Z = Z;
-                if (self.Dead || Over) return;
+                if (self.Dead || Over || CurrentWeapon == 4) return; // a grenade is thrown, not shot
                 self.Weapon = WeaponNames[CurrentWeapon];
                 bool head;
                 var target = Trace(self, Yaw, CurrentWeapon == 3 ? KnifeRange : GunRange, out head);

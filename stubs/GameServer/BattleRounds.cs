@@ -24,7 +24,7 @@ namespace GameServer
 
         partial void OnFightTick(int seq)
         {
-            if (seq == 2) { sectionStartedAt = now; newRoundAt = 0; Over = false; }
+            if (seq == 2) { sectionStartedAt = now; newRoundAt = 0; Over = false; OpenShop(); }
             if (sectionStartedAt == 0 || Over) return;
             if (newRoundAt != 0)
             {
@@ -104,6 +104,7 @@ namespace GameServer
             Queue(ClearForNewSection, new byte[0]);
             Queue(StartNewSection, Message(StartNewSection, "TimeData", "Time", SectionTime).Value);
             Queue(AllKillInfo, KillList());
+            OpenShop();
         }
     }
 }

@@ -91,5 +91,30 @@ namespace Tests.BattleEvents
             }
             finally { Server.RaceType = raceType; Server.WinScore = winScore; }
         }
+    
+        [Fact]
+        public void ABuyNeedsTheBuyTimeTheBuyAreaAndTheMoney()
+        {
+            int raceType = Server.RaceType;
+            try
+            {
+                Server.RaceType = 27;
+                Server.Money = 800;
+                Server.Bombs.Clear();
+                Server.X = Server.Z = 0;
+                long now = System.Environment.TickCount64;
+                Server.OpenShop();
+                Assert.Equal("buy: ak47 refused, money 800 < 2700", Server.Buy(3, 1, now));
+                Server.X = Server.BuyAreaHalf + 1;
+                Assert.StartsWith("buy: grenade refused, outside", Server.Buy(2, 1, now));
+                Server.X = 0;
+                Assert.StartsWith("buy: grenade refused, the buy time is over", Server.Buy(2, 1, now + Server.BuyTime + 1000));
+                Assert.Empty(Server.Bombs);
+                Assert.Equal("buy: grenade for 200, money 600", Server.Buy(2, 1, now));
+                Assert.Equal(new[] { "grenade" }, Server.Bombs);
+                Assert.StartsWith("buy: no such item", Server.Buy(1, 1, now));
+            }
+            finally { Server.RaceType = raceType; Server.Bombs.Clear(); }
+        }
     }
 }

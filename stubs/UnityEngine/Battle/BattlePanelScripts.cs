@@ -19,7 +19,7 @@ namespace UnityEngine
             { "BioUI", "BattleSceneUI_BIO" }, { "BlastUI", "Blast_UI" }, { "FinalBioUI", "BattleSceneUI_FinalBio" },
             { "Gunking_UI", "GunkingUI" }, { "MechWarriorUI", "BattleSceneUI_MechWarrior" }, { "PVE_UI", "PVEUI" },
             { "RobChickenUI", "BattleSceneUI_RobChicken" }, { "BladeStrongholdUI", "BattleSceneUI_BladeStronghold" },
-            { "BattleUI", "BattleSceneUI" },
+            { "BattleUI", "BattleSceneUI" }, { "BountyExplodeUI", "BattleSceneUI_BountyExplode" },
         };
 
         [System.Runtime.CompilerServices.ModuleInitializer]
