@@ -67,7 +67,7 @@ namespace GameServer
                 battleClient = stream;
                 Fighters = NewFighters();
                 Team1Score = Team2Score = 0;
-                Over = false;
+                Over = HasC4 = false;
                 sectionStartedAt = newRoundAt = 0;
                 Yaw = 0;
                 pendingEntities.Clear();
@@ -117,7 +117,7 @@ namespace GameServer
             {
                 var self = Self;
                 self.X = X; self.Z = Z;
-                if (self.Dead || Over || CurrentWeapon == 4) return; // a grenade is thrown, not shot
+                if (self.Dead || Over || CurrentWeapon >= 4) return; // a grenade is thrown and the C4 planted, not shot
                 self.Weapon = WeaponNames[CurrentWeapon];
                 bool head;
                 var target = Trace(self, Yaw, CurrentWeapon == 3 ? KnifeRange : GunRange, out head);

@@ -43,7 +43,7 @@ namespace GameServer
                 int sceneId = 0;
                 var login = Decode(id == Login ? "LoginData" : "TestLoginData", content);
                 if (login != null && id == TestLogin) sceneId = (int)Get(login, "SceneId");
-                LastCmd = Buttons = 0; CurrentWeapon = 1; X = Z = 0f; Clips = new[] { 0, 30, 12, 0, 0 };
+                LastCmd = Buttons = 0; CurrentWeapon = 1; X = Z = 0f; Clips = new[] { 0, 30, 12, 0, 0, 0 };
                 StartFight(stream);
                 foreach (var m in JoinMessages(RaceType, sceneId))
                     Send(stream, m.Key, m.Value);
@@ -77,8 +77,8 @@ namespace GameServer
         public const int UdpUserCmd = 1;
         public static int LastCmd, Buttons, CurrentWeapon = 1;
         public static float X, Z;
-        static readonly string[] WeaponNames = { "", "ak47", "usp45", "dagger", "grenade" };
-        public static int[] Clips = { 0, 30, 12, 0, 0 };
+        static readonly string[] WeaponNames = { "", "ak47", "usp45", "dagger", "grenade", "c4" };
+        public static int[] Clips = { 0, 30, 12, 0, 0, 0 };
 
         partial void OnUserCmd(byte[] data);
 
@@ -113,7 +113,7 @@ namespace GameServer
                 // plainest move: one unit of the reported move per hundred, each command
                 X += right / 100f;
                 Z += forward / 100f;
-                if (weapon >= 1 && weapon < WeaponNames.Length && weapon != CurrentWeapon && (weapon != 4 || Bombs.Count > 0))
+                if (weapon >= 1 && weapon < WeaponNames.Length && weapon != CurrentWeapon && (weapon != 4 || Bombs.Count > 0) && (weapon != 5 || HasC4))
                 {
                     CurrentWeapon = weapon;
                     log("weapon " + weapon + " (" + WeaponNames[weapon] + ")");
@@ -171,10 +171,10 @@ namespace GameServer
                 "SecondaryWeapon", Make("BaseWeaponData", "Id", 2, "WeaponName", "usp45", "Clip", Clips[2], "CarryClip", 36),
                 "MeleeWeapon", Make("BaseWeaponData", "Id", 3, "WeaponName", "dagger"), "BombWeapons", BombWeapons());
             var sd = Message(0, "SnapshotData", "ServerTime", (uint)(seq * 100), "Self", SelfId, "SeqId", seq, "Base", -1, "LastCmd", LastCmd,
-                "BagList", Make("PlayerBagListData", "Bags", new[] { bag })).Value;
+                "BagList", Make("PlayerBagListData", "Bags", new[] { bag }, "C4Weapon", HasC4 ? Make("BaseWeaponData", "Id", 5, "WeaponName", "c4") : null)).Value;
             var pe = Message(0, "PlayerEntityData", "Id", SelfId, "EType", 1, "X", X, "Y", 0f, "Z", Z, "PlayerName", "player",
                 "CharacterId", (long)SelfId, "Career", "tezhongbing", "CurrentWeaponName", WeaponNames[CurrentWeapon], "CurrentWeapon", CurrentWeapon, "CurrentBagId", 1, "Hp", Self.Hp, "MaxHp", 100, "Team", 1, "IsDead", Self.Dead,
-                "TeamId", 1, "OnGround", true, "Fov", 75, "Events", shot ? new[] { 1 } : new int[0]).Value;
+                "TeamId", 1, "HasC4", HasC4, "OnGround", true, "Fov", 75, "Events", shot ? new[] { 1 } : new int[0]).Value;
             var ms = new MemoryStream();
             WriteLength(ms, sd.Length);
             ms.Write(sd, 0, sd.Length);

@@ -24,8 +24,9 @@ namespace GameServer
 
         partial void OnFightTick(int seq)
         {
-            if (seq == 2) { sectionStartedAt = now; newRoundAt = 0; Over = false; OpenShop(); }
+            if (seq == 2) { sectionStartedAt = now; newRoundAt = 0; Over = false; OpenShop(); HandC4(); }
             if (sectionStartedAt == 0 || Over) return;
+            BombTick();
             if (newRoundAt != 0)
             {
                 if (now >= newRoundAt) NewRound();
@@ -44,7 +45,8 @@ namespace GameServer
                 bool alive1 = false, alive2 = false;
                 foreach (var f in Fighters)
                     if (!f.Dead) { if (f.Team == 1) alive1 = true; else alive2 = true; }
-                if (alive1 != alive2) return alive1 ? 1 : 2;
+                // a planted bomb keeps the round on until it explodes, whoever is left
+                if (alive1 != alive2 && (alive1 || !BombPlanted)) return alive1 ? 1 : 2;
             }
             if (elapsed < SectionTime) return 0;
             return Team1Score > Team2Score ? 1 : 2;
@@ -105,6 +107,7 @@ namespace GameServer
             Queue(StartNewSection, Message(StartNewSection, "TimeData", "Time", SectionTime).Value);
             Queue(AllKillInfo, KillList());
             OpenShop();
+            HandC4();
         }
     }
 }

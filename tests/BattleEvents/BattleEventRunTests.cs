@@ -91,5 +91,17 @@ namespace Tests.BattleEvents
                 "WeaponText text=\"grenade\"", "MoneyAmount1 text=\"600\"");
             Assert.DoesNotContain("Exception", log.Substring(log.IndexOf("[GameServer.Battle] sent 13")));
         }
+    
+        [Fact]
+        public void Blast_TheC4HeldOutInItsAreaIsPlanted_AndShown()
+        {
+            // blast (2): the client carries the C4; left of the spawn is bomb area A, where holding attack plants it
+            var log = Battle(2, 100, SectionStart, "wait 3\nkey A 15\nwait 1\nkey Alpha5\nwait 1\nkey Mouse0 200",
+                "[GameServer.Battle] the bomb is planted", "wait 1\nshow");
+            AssertInOrder(log, "[GameServer.Battle] sent 16", "[GameServer.Battle] weapon 5 (c4)", "[GameServer.Battle] planting the bomb",
+                "[GameServer.Battle] sent 15", "[GameServer.Battle] the bomb is planted at -", "[GameServer.Battle] sent 14",
+                "[GameServer.Battle] sent 16", "BlastTextInfo text=\"C4炸弹已埋放!\"");
+            Assert.DoesNotContain("Exception", log.Substring(log.IndexOf("[GameServer.Battle] sent 13")));
+        }
     }
 }

@@ -116,5 +116,14 @@ namespace Tests.BattleEvents
             }
             finally { Server.RaceType = raceType; Server.Bombs.Clear(); }
         }
+    
+        [Fact]
+        public void TheBombIsPlantedOnlyInsideAreaA()
+        {
+            Assert.True(Server.InAreaA(-30, 0));
+            Assert.False(Server.InAreaA(0, 0));
+            Assert.False(Server.InAreaA(-30, Server.AreaAHalfZ + 1));
+            Assert.False(Server.InAreaA(Server.AreaAMinX - 1, 0));
+        }
     }
 }
