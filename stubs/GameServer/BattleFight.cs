@@ -147,6 +147,7 @@ namespace GameServer
                     "BaseEventEntity", Make("BaseEventEntityData", "Id", nextEventId++, "EType", 4, "X", shooter.X, "Y", 0f, "Z", shooter.Z, "OwnerId", shooter.Id),
                     "ParentId", target.Id, "ShootId", shooter.Id, "WeaponName", shooter.Weapon, "Damage", damage, "IsKill", target.Hp <= 0,
                     "Hitgroup", head ? 1 : 2, "ShootEndPositionX", target.X, "ShootEndPositionY", 0f, "ShootEndPositionZ", target.Z).Value);
+            if (RaceType == Bio && shooter == Self) Queue(BioDamage, Message(BioDamage, "IntData", "Data", Dealt(Self)).Value);
             if (target.Hp <= 0) Kill(shooter, target, head);
         }
 
@@ -234,8 +235,9 @@ namespace GameServer
                     {
                         if (f.Dead || f.Team == self.Team || self.Dead) continue;
                         float dx = self.X - f.X, dz = self.Z - f.Z;
-                        if (dx * dx + dz * dz <= EnemyRange * EnemyRange)
-                            Hit(f, self, EnemyDamage, false);
+                        if (dx * dx + dz * dz > EnemyRange * EnemyRange) continue;
+                        if (RaceType == Bio) Infect(f, self);
+                        else Hit(f, self, EnemyDamage, false);
                     }
                 OnFightTick(seq);
                 send = new List<KeyValuePair<int, byte[]>>(outbox);
@@ -255,7 +257,7 @@ namespace GameServer
                 {
                     if (f.Id == SelfId) continue;
                     var pe = Message(0, "PlayerEntityData", "Id", f.Id, "EType", 1, "X", f.X, "Y", 0f, "Z", f.Z, "PlayerName", f.Name,
-                        "Career", f.Career, "CurrentWeaponName", f.Weapon, "CurrentWeapon", 1, "Hp", f.Hp, "MaxHp", 100, "Team", f.Team, "TeamId", f.Team,
+                        "Career", f.Career, "CurrentWeaponName", f.Weapon, "CurrentWeapon", 1, "Hp", f.Hp, "MaxHp", IsZombie(f) ? ZombieHp : 100, "Team", f.Team, "TeamId", f.Team,
                         "IsDead", f.Dead, "OnGround", true, "Fov", 75, "ViewYaw", 180f).Value;
                     ms.WriteByte(1);
                     WriteLength(ms, pe.Length);

@@ -173,8 +173,8 @@ namespace GameServer
             var sd = Message(0, "SnapshotData", "ServerTime", (uint)(seq * 100), "Self", SelfId, "SeqId", seq, "Base", -1, "LastCmd", LastCmd,
                 "BagList", Make("PlayerBagListData", "Bags", new[] { bag }, "C4Weapon", HasC4 ? Make("BaseWeaponData", "Id", 5, "WeaponName", "c4") : null)).Value;
             var pe = Message(0, "PlayerEntityData", "Id", SelfId, "EType", 1, "X", X, "Y", 0f, "Z", Z, "PlayerName", "player",
-                "CharacterId", (long)SelfId, "Career", "tezhongbing", "CurrentWeaponName", WeaponNames[CurrentWeapon], "CurrentWeapon", CurrentWeapon, "CurrentBagId", 1, "Hp", Self.Hp, "MaxHp", 100, "Team", 1, "IsDead", Self.Dead,
-                "TeamId", 1, "HasC4", HasC4, "OnGround", true, "Fov", 75, "Events", shot ? new[] { 1 } : new int[0]).Value;
+                "CharacterId", (long)SelfId, "Career", Self.Career, "CurrentWeaponName", WeaponNames[CurrentWeapon], "CurrentWeapon", CurrentWeapon, "CurrentBagId", 1, "Hp", Self.Hp, "MaxHp", IsZombie(Self) ? ZombieHp : 100, "Team", Self.Team, "IsDead", Self.Dead,
+                "TeamId", Self.Team, "HasC4", HasC4, "OnGround", true, "Fov", 75, "Events", shot ? new[] { 1 } : new int[0]).Value;
             var ms = new MemoryStream();
             WriteLength(ms, sd.Length);
             ms.Write(sd, 0, sd.Length);
@@ -199,7 +199,7 @@ namespace GameServer
                     "SectionTime", SectionTime, "ReLiveTime", 3000, "PlayerNum", 1),
                 Message(OnGameInit, "OnGameinitData", "SceneId", sceneId, "PlayerList", raceType == 1001 || raceType == 1002
                     ? new[] { "tezhongbing", "mercenary", "mercenary_1", "mercenary_2", "researcher", "researcher_1", "pvepetrified", "boss01", "boss02", "boss02_1" }
-                    : new[] { "tezhongbing", "huiselv" },
+                    : raceType == Bio ? new[] { "tezhongbing", "huiselv", "petrified" } : new[] { "tezhongbing", "huiselv" },
                     "WeaponList", new[] { "ak47", "usp45", "dagger", "grenade" }, "Team", 1),
                 Message(GameServerSetup, "GameServerSetupData", "HitPlayerInfo", true),
             };

@@ -19,14 +19,15 @@ namespace GameServer
 
         public static bool IsRoundMode(int raceType)
         {
-            return raceType == 2 || raceType == 8 || raceType == 13 || raceType == 23 || raceType == 27;
+            return raceType == 2 || raceType == Bio || raceType == 8 || raceType == 13 || raceType == 23 || raceType == 27;
         }
 
         partial void OnFightTick(int seq)
         {
-            if (seq == 2) { sectionStartedAt = now; newRoundAt = 0; Over = false; OpenShop(); HandC4(); }
+            if (seq == 2) { sectionStartedAt = now; newRoundAt = 0; Over = false; OpenShop(); HandC4(); StartBio(); }
             if (sectionStartedAt == 0 || Over) return;
             BombTick();
+            BioTick();
             if (newRoundAt != 0)
             {
                 if (now >= newRoundAt) NewRound();
@@ -40,6 +41,7 @@ namespace GameServer
         /// alive; when the section's time is up, the team ahead (team 2 on a draw).</summary>
         public static int RoundWinner(int raceType, long elapsed)
         {
+            if (raceType == Bio && infectAt != 0) return 0; // no zombie yet
             if (IsRoundMode(raceType))
             {
                 bool alive1 = false, alive2 = false;
@@ -62,7 +64,9 @@ namespace GameServer
                 Queue(BroadcastScore, ScoreMessage());
             }
             if (BattleLog != null) BattleLog("round won by team " + winner + ", score " + Team1Score + ":" + Team2Score);
-            Queue(Self.Team == winner ? MissionSuccess : MissionFailed, new byte[0]);
+            // bio: the humans' (team 1) win is the mission's success, whoever the client is by then
+            Queue((RaceType == Bio ? winner == 1 : Self.Team == winner) ? MissionSuccess : MissionFailed, new byte[0]);
+            if (RaceType == Bio) BioBest();
             Fighter best = Fighters[0], bestDamage = Fighters[0];
             foreach (var f in Fighters)
             {
@@ -98,6 +102,9 @@ namespace GameServer
             {
                 f.Dead = false;
                 f.Hp = 100;
+                f.Team = f.Id == SelfId ? 1 : 2;
+                f.Career = f.Id == SelfId ? "tezhongbing" : "huiselv";
+                f.Weapon = "ak47";
                 f.X = f.SpawnX; f.Z = f.SpawnZ;
             }
             X = Self.X; Z = Self.Z;
@@ -108,6 +115,7 @@ namespace GameServer
             Queue(AllKillInfo, KillList());
             OpenShop();
             HandC4();
+            StartBio();
         }
     }
 }

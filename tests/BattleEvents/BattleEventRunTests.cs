@@ -103,5 +103,20 @@ namespace Tests.BattleEvents
                 "[GameServer.Battle] sent 16", "BlastTextInfo text=\"C4炸弹已埋放!\"");
             Assert.DoesNotContain("Exception", log.Substring(log.IndexOf("[GameServer.Battle] sent 13")));
         }
+    
+        [Fact]
+        public void Bio_TheMotherZombieInfectsTheClient_WhoPicksAZombie_AndTheZombiesWinTheRound()
+        {
+            // bio (6): after the count-down the stand-in turns; the client's hit counts as damage, walking up gets it infected
+            var log = Battle(6, 100, "[GameServer.Battle] enemy1 is the mother zombie", "wait 1\nkey Mouse0 3\nwait 2\nkey W 25",
+                "[GameServer.Battle] sent 60", "wait 1\nshow");
+            AssertInOrder(log, "[GameServer.Battle] sent 25", "[GameServer.Battle] enemy1 is the mother zombie",
+                "[GameServer.Battle] player hits enemy1 in the head for 140, hp 860", "[GameServer.Battle] sent 26",
+                "[GameServer.Battle] enemy1 infects player, infected 1", "[GameServer.Battle] round won by team 2",
+                "[GameServer.Battle] sent 41", "[GameServer.Battle] sent 23", "[GameServer.Battle] sent 19", "[GameServer.Battle] sent 60",
+                "HPText text=\"1000 / 1000\"", "VariantSelect", "BestHumanName text=\"player\"", "BestHumanNum text=\"140\"",
+                "BestDounName text=\"enemy1\"", "BestDounNum text=\"1\"");
+            Assert.DoesNotContain("Exception", log.Substring(log.IndexOf("[GameServer.Battle] sent 13")));
+        }
     }
 }

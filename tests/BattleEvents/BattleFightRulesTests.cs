@@ -125,5 +125,25 @@ namespace Tests.BattleEvents
             Assert.False(Server.InAreaA(-30, Server.AreaAHalfZ + 1));
             Assert.False(Server.InAreaA(Server.AreaAMinX - 1, 0));
         }
+    
+        [Fact]
+        public void AnInfectedHumanTurnsZombie_AndTheRoundGoesToTheZombiesWhenNoHumanIsLeft()
+        {
+            int raceType = Server.RaceType;
+            try
+            {
+                Server.RaceType = 6;
+                Server.Fighters = Server.NewFighters();
+                foreach (var f in Server.Fighters) f.Team = 1;
+                var zombie = Server.Fighters[1];
+                zombie.Team = 2; zombie.Career = "petrified";
+                Server.Infect(zombie, Server.Self);
+                Assert.True(Server.IsZombie(Server.Self));
+                Assert.Equal(2, Server.Self.Team);
+                Assert.Equal(Server.ZombieHp, Server.Self.Hp);
+                Assert.Equal(2, Server.RoundWinner(6, 0));
+            }
+            finally { Server.RaceType = raceType; }
+        }
     }
 }
