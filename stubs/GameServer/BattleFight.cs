@@ -169,6 +169,7 @@ namespace GameServer
                 "KillTeam", killer.Team, "BeKillPlayerId", dead.Id, "BeKillPlayerName", dead.Name, "BekillTeam", dead.Team,
                 "WeaponName", killer.Weapon, "WeaponType", killer.Weapon == "dagger" ? 2 : killer.Weapon == "usp45" ? 0 : 1,
                 "Headshot", head, "KillNum", killer.Kills, "CurKillNum", killer.Kills, "FirstBlood", firstBlood).Value);
+            if (killer == Self) GunKingKill();
             if (head && killer == Self)
                 Queue(HeadShot, Message(HeadShot, "CrystalDropData", "Num", killer.Score, "FirstDrop", killer.Kills == 1).Value);
             if (dead == Self)

@@ -195,7 +195,8 @@ namespace GameServer
         {
             return new List<KeyValuePair<int, byte[]>>
             {
-                Message(RoomDataId, "RoomData", "RaceType", raceType, "SceneId", sceneId, "WinCondition", 1, "WinScore", WinScore,
+                // gun king is the personal mode (5) of sub race type 9, as the client's Rule reads it
+                Message(RoomDataId, "RoomData", "RaceType", raceType == GunKing ? 5 : raceType, "SubRaceType", raceType == GunKing ? GunKing : 0, "SceneId", sceneId, "WinCondition", 1, "WinScore", WinScore,
                     "SectionTime", SectionTime, "ReLiveTime", 3000, "PlayerNum", 1),
                 Message(OnGameInit, "OnGameinitData", "SceneId", sceneId, "PlayerList", raceType == 1001 || raceType == 1002
                     ? new[] { "tezhongbing", "mercenary", "mercenary_1", "mercenary_2", "researcher", "researcher_1", "pvepetrified", "boss01", "boss02", "boss02_1" }

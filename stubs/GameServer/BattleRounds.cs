@@ -24,7 +24,7 @@ namespace GameServer
 
         partial void OnFightTick(int seq)
         {
-            if (seq == 2) { sectionStartedAt = now; newRoundAt = 0; Over = false; OpenShop(); HandC4(); StartBio(); }
+            if (seq == 2) { sectionStartedAt = now; newRoundAt = 0; Over = false; OpenShop(); HandC4(); StartBio(); StartGunKing(); }
             if (sectionStartedAt == 0 || Over) return;
             BombTick();
             BioTick();

@@ -118,5 +118,18 @@ namespace Tests.BattleEvents
                 "BestDounName text=\"enemy1\"", "BestDounNum text=\"1\"");
             Assert.DoesNotContain("Exception", log.Substring(log.IndexOf("[GameServer.Battle] sent 13")));
         }
+    
+        [Fact]
+        public void GunKing_TwoKillsRaiseTheClientToTheNextWeapon_AndMakeItKing()
+        {
+            // gun king (9: the personal mode of sub race type 9): the weapon list, then two kills a level
+            var log = Battle(9, 100, SectionStart, "wait 3\nkey Mouse0 3", "[GameServer.Battle] enemy1 relives", "wait 1\nkey Mouse0 3",
+                "[GameServer.Battle] gun king: player rises", "wait 2\nshow");
+            AssertInOrder(log, "[GameServer.Battle] sent 47", "[GameServer.Battle] sent 46", "[GameServer.Battle] player kills enemy1",
+                "[GameServer.Battle] sent 46", "[GameServer.Battle] player kills enemy1", "[GameServer.Battle] gun king: player rises to level 2 (usp45)",
+                "[GameServer.Battle] sent 48", "[GameServer.Battle] sent 46", "[GameServer.Battle] sent 45", "Gunking_UI", "WeaponText text=\"usp45\"",
+                "theBeatName text=\"player\"");
+            Assert.DoesNotContain("Exception", log.Substring(log.IndexOf("[GameServer.Battle] sent 13")));
+        }
     }
 }

@@ -145,5 +145,30 @@ namespace Tests.BattleEvents
             }
             finally { Server.RaceType = raceType; }
         }
+    
+        [Fact]
+        public void GunKingKillsRaiseTheLevelEveryTwo_AndTheLastLevelsKillWins()
+        {
+            int raceType = Server.RaceType;
+            try
+            {
+                Server.RaceType = 9;
+                Server.Fighters = Server.NewFighters();
+                Server.Over = false;
+                Server.GunLevel = 1; Server.LevelKills = 0; Server.KingId = 0;
+                Server.GunKingKill();
+                Assert.Equal(1, Server.GunLevel);
+                Server.GunKingKill();
+                Assert.Equal(2, Server.GunLevel);
+                Assert.Equal(2, Server.CurrentWeapon);
+                Assert.Equal(Server.SelfId, Server.KingId);
+                for (int i = 0; i < 3; i++) Server.GunKingKill();
+                Assert.Equal(3, Server.GunLevel);
+                Assert.False(Server.Over);
+                Server.GunKingKill();
+                Assert.True(Server.Over);
+            }
+            finally { Server.RaceType = raceType; Server.Over = false; Server.CurrentWeapon = 1; }
+        }
     }
 }
