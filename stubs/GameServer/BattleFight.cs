@@ -172,6 +172,7 @@ namespace GameServer
             if (killer == Self) GunKingKill();
             if (head && killer == Self)
                 Queue(HeadShot, Message(HeadShot, "CrystalDropData", "Num", killer.Score, "FirstDrop", killer.Kills == 1).Value);
+            DeathMatchDeath(dead);
             if (dead == Self)
             {
                 Queue(BeKill, Message(BeKill, "IntData", "Data", ReliveTime).Value);
@@ -230,6 +231,7 @@ namespace GameServer
                         f.X = f.SpawnX; f.Z = f.SpawnZ;
                         if (f == self) { X = f.X; Z = f.Z; }
                         Log(f.Name + " relives");
+                        DeathMatchRelive(f);
                     }
                 if (seq % 10 == 0 && !self.Dead && !Over)
                     foreach (var f in Fighters)

@@ -131,5 +131,17 @@ namespace Tests.BattleEvents
                 "theBeatName text=\"player\"");
             Assert.DoesNotContain("Exception", log.Substring(log.IndexOf("[GameServer.Battle] sent 13")));
         }
+    
+        [Fact]
+        public void DeathMatch_TheClientKilledWithNoTeammateLeft_HearsNoOneCanReliveIt_ThenRelivesItself()
+        {
+            // death match (12): walking up to the stand-in gets the client killed; its team has no one else
+            var log = Battle(12, 100, SectionStart, "wait 3\nkey W 25", "[GameServer.Battle] player: no one can relive them", "wait 1\nshow",
+                "[GameServer.Battle] player relives", "wait 1\nshow");
+            AssertInOrder(log, "[GameServer.Battle] enemy1 kills player", "[GameServer.Battle] player: no one can relive them",
+                "[GameServer.Battle] sent 56", "HPText text=\"0 / 100\"", "  NoRelive\n", "[GameServer.Battle] player relives",
+                "[GameServer.Battle] sent 56", "[GameServer.Battle] sent 56", "HPText text=\"100 / 100\"", "  Reliving\n");
+            Assert.DoesNotContain("Exception", log.Substring(log.IndexOf("[GameServer.Battle] sent 13")));
+        }
     }
 }
