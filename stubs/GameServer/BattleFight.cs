@@ -134,6 +134,7 @@ namespace GameServer
         {
             damage = Math.Min(damage, target.Hp);
             target.Hp -= damage;
+            int dealtBefore = Dealt(shooter);
             int dealt;
             shooter.DamageTo.TryGetValue(target.Id, out dealt);
             shooter.DamageTo[target.Id] = dealt + damage;
@@ -147,6 +148,7 @@ namespace GameServer
                     "BaseEventEntity", Make("BaseEventEntityData", "Id", nextEventId++, "EType", 4, "X", shooter.X, "Y", 0f, "Z", shooter.Z, "OwnerId", shooter.Id),
                     "ParentId", target.Id, "ShootId", shooter.Id, "WeaponName", shooter.Weapon, "Damage", damage, "IsKill", target.Hp <= 0,
                     "Hitgroup", head ? 1 : 2, "ShootEndPositionX", target.X, "ShootEndPositionY", 0f, "ShootEndPositionZ", target.Z).Value);
+            if (shooter == Self) MechCharge(dealtBefore);
             if (RaceType == Bio && shooter == Self) Queue(BioDamage, Message(BioDamage, "IntData", "Data", Dealt(Self)).Value);
             if (target.Hp <= 0) Kill(shooter, target, head);
         }
@@ -186,6 +188,7 @@ namespace GameServer
             }
             Queue(BroadcastScore, ScoreMessage());
             Queue(AllKillInfo, KillList());
+            MechScores();
             if (!IsRoundMode(RaceType) && Math.Max(Team1Score, Team2Score) >= WinScore) EndRound(killer.Team);
         }
 
@@ -204,11 +207,12 @@ namespace GameServer
             return Message(AllKillInfo, "AllKillInfoData", "List", list.ToArray()).Value;
         }
 
-        static readonly List<KeyValuePair<int, byte[]>> outbox = new List<KeyValuePair<int, byte[]>>();
+        /// <summary>The messages for the client that the next tick sends.</summary>
+        public static readonly List<KeyValuePair<int, byte[]>> Outbox = new List<KeyValuePair<int, byte[]>>();
 
         static void Queue(int id, byte[] content)
         {
-            outbox.Add(new KeyValuePair<int, byte[]>(id, content));
+            Outbox.Add(new KeyValuePair<int, byte[]>(id, content));
         }
 
         public static Action<string> BattleLog;
@@ -243,8 +247,8 @@ namespace GameServer
                         else Hit(f, self, EnemyDamage, false);
                     }
                 OnFightTick(seq);
-                send = new List<KeyValuePair<int, byte[]>>(outbox);
-                outbox.Clear();
+                send = new List<KeyValuePair<int, byte[]>>(Outbox);
+                Outbox.Clear();
             }
             foreach (var m in send) Send(stream, m.Key, m.Value);
         }
