@@ -175,6 +175,7 @@ namespace GameServer
             if (head && killer == Self)
                 Queue(HeadShot, Message(HeadShot, "CrystalDropData", "Num", killer.Score, "FirstDrop", killer.Kills == 1).Value);
             DeathMatchDeath(dead);
+            RobChickens(killer, dead);
             if (dead == Self)
             {
                 Queue(BeKill, Message(BeKill, "IntData", "Data", ReliveTime).Value);
@@ -236,6 +237,7 @@ namespace GameServer
                         if (f == self) { X = f.X; Z = f.Z; }
                         Log(f.Name + " relives");
                         DeathMatchRelive(f);
+                        ChickenRelive(f);
                     }
                 if (seq % 10 == 0 && !self.Dead && !Over)
                     foreach (var f in Fighters)

@@ -237,7 +237,7 @@ namespace GameServer
                 case 29: // mech warrior: players still awaited
                     return Message(95, "MechWarriorMessageData", "Type", Enum("MechWarriorMessageType", 8), "WaitingPlayerNum", 1, "Time", 20000);
                 case 34: // rob chicken
-                    return Message(108, "RobChickenData", "Type", Enum("RobChickenMessageType", 0), "ChickenNum", 1);
+                    return Message(108, "RobChickenData", "Type", Enum("RobChickenMessageType", 1), "ChickenNum", 1, "SectionChickenNum", 0);
                 default:
                     return new KeyValuePair<int, byte[]>(0, null);
             }

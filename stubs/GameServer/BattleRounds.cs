@@ -24,10 +24,11 @@ namespace GameServer
 
         partial void OnFightTick(int seq)
         {
-            if (seq == 2) { sectionStartedAt = now; newRoundAt = 0; Over = false; OpenShop(); HandC4(); StartBio(); StartGunKing(); }
+            if (seq == 2) { sectionStartedAt = now; newRoundAt = 0; Over = false; OpenShop(); HandC4(); StartBio(); StartGunKing(); StartStronghold(); StartRobChicken(); }
             if (sectionStartedAt == 0 || Over) return;
             BombTick();
             BioTick();
+            if (seq % 10 == 0) StrongholdTick();
             if (newRoundAt != 0)
             {
                 if (now >= newRoundAt) NewRound();
@@ -67,6 +68,7 @@ namespace GameServer
             // bio: the humans' (team 1) win is the mission's success, whoever the client is by then
             Queue((RaceType == Bio ? winner == 1 : Self.Team == winner) ? MissionSuccess : MissionFailed, new byte[0]);
             if (RaceType == Bio) BioBest();
+            ChickenBest();
             Fighter best = Fighters[0], bestDamage = Fighters[0];
             foreach (var f in Fighters)
             {

@@ -22,6 +22,7 @@ namespace Tests.BattleEvents
             var handlers = new Dictionary<int, string>
             {
                 { 93, "MechHumanLvUpHandler" }, { 94, "MechWarriorLvUpHandler" }, { 102, "MechWarriorMaxScoreHandler" },
+                { 86, "UpdateStrongholdHandler" }, { 87, "BladeStrongholdMessageHandler" }, { 108, "RobChickenHandler" },
             };
             foreach (var m in Server.Outbox)
             {
@@ -73,6 +74,54 @@ namespace Tests.BattleEvents
                 Assert.Contains(Server.Outbox, m => m.Key == 94);
                 Assert.Contains(Server.Outbox, m => m.Key == 101);
                 Deliver(94);
+                return 0;
+            });
+            UnityEngine.Object.DestroyImmediate(ui.gameObject);
+        }
+    
+        [Fact]
+        public void BladeStronghold_TheClientAloneInTheStrongholdTakesItOverFourSeconds_AndItsTeamScores()
+        {
+            var ui = new GameObject("BattleSceneUI_BladeStronghold").AddComponent<BattleSceneUI_BladeStronghold>();
+            Mode(26, () =>
+            {
+                Server.StrongholdProgress = Server.StrongholdTeam = Server.StrongholdProgressTeam = 0;
+                Server.Self.X = -30;
+                for (int i = 0; i < 3; i++) Server.StrongholdTick();
+                Assert.Equal(75, Server.StrongholdProgress);
+                Assert.Equal(0, Server.StrongholdTeam);
+                Server.StrongholdTick();
+                Assert.Equal(1, Server.StrongholdTeam);
+                Assert.Equal(1, Server.Team1Score);
+                Deliver(86, 87);
+                Assert.True(GameObject.Find("TipIcon").activeSelf);
+                // the stand-in, standing in it alone, starts taking it for team 2
+                Server.Self.X = 0;
+                Server.Fighters[1].X = -30; Server.Fighters[1].Z = 0;
+                Server.StrongholdTick();
+                Assert.Equal(2, Server.StrongholdProgressTeam);
+                Assert.Equal(1, Server.StrongholdTeam);
+                return 0;
+            });
+            UnityEngine.Object.DestroyImmediate(ui.gameObject);
+        }
+
+        [Fact]
+        public void RobChicken_AKillRobsTheDeadPlayersChickens()
+        {
+            var ui = new GameObject("BattleSceneUI_RobChicken").AddComponent<BattleSceneUI_RobChicken>();
+            Mode(34, () =>
+            {
+                Server.Chickens.Clear();
+                Server.Chickens[Server.SelfId] = 1; Server.Chickens[2] = 3;
+                Server.SectionChickens.Clear();
+                Server.Hit(Server.Self, Server.Fighters[1], 100, false);
+                Assert.Equal(4, Server.Chickens[Server.SelfId]);
+                Assert.Equal(0, Server.Chickens[2]);
+                Deliver(108);
+                Assert.Equal("4", GameObject.Find("CurrentChickenNum").GetComponent<Text>().text);
+                Assert.Equal("3", GameObject.Find("TotalChickenNum").GetComponent<Text>().text);
+                Assert.Equal("40", GameObject.Find("TotalRobChickenHpNum").GetComponent<Text>().text);
                 return 0;
             });
             UnityEngine.Object.DestroyImmediate(ui.gameObject);
