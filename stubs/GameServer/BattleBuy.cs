@@ -27,7 +27,8 @@ namespace GameServer
 
         partial void OnFightMessage(int id, byte[] content)
         {
-            if (id == Login || id == TestLogin) { Money = StartMoney; Bombs.Clear(); buyUntil = 0; }
+            if (id == Login || id == TestLogin) { Money = StartMoney; Bombs.Clear(); buyUntil = 0; Exp = 0; }
+            if (id == TacticsSound) lock (Fight) OnTacticsSound(content);
             if (id != BuyItem) return;
             var data = Decode("BuyIndexData", content);
             if (data == null) return;

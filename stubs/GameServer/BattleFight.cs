@@ -176,6 +176,7 @@ namespace GameServer
                 Queue(HeadShot, Message(HeadShot, "CrystalDropData", "Num", killer.Score, "FirstDrop", killer.Kills == 1).Value);
             DeathMatchDeath(dead);
             RobChickens(killer, dead);
+            KillExperience(killer);
             if (dead == Self)
             {
                 Queue(BeKill, Message(BeKill, "IntData", "Data", ReliveTime).Value);
@@ -238,6 +239,7 @@ namespace GameServer
                         Log(f.Name + " relives");
                         DeathMatchRelive(f);
                         ChickenRelive(f);
+                        ResetView(f);
                     }
                 if (seq % 10 == 0 && !self.Dead && !Over)
                     foreach (var f in Fighters)
@@ -248,6 +250,7 @@ namespace GameServer
                         if (RaceType == Bio) Infect(f, self);
                         else Hit(f, self, EnemyDamage, false);
                     }
+                ExtrasTick(seq);
                 OnFightTick(seq);
                 send = new List<KeyValuePair<int, byte[]>>(Outbox);
                 Outbox.Clear();

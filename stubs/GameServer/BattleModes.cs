@@ -87,6 +87,7 @@ namespace GameServer
         /// CmdFieldMask bits and the fields it flags. Each new command moves the player by its move, and sets the weapon and buttons it reports.</summary>
         partial void OnUserCmd(byte[] data)
         {
+            OnClientPing(data);
             try { ApplyUserCmds(data, 9, Log); }
             catch (Exception e) { Log("bad user cmd: " + e.Message); }
         }
