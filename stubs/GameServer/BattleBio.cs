@@ -4,7 +4,7 @@
 // zombie kinds it may pick), everyone hears of it (BioMessage SUCCESSFULINFECTION, BioDeadPlayerNum: the humans
 // infected so far, by which the humans grow). A human's hits on zombies count as its damage score (BioDamage). The
 // round ends when no human is left (the zombies win) or the time is up with humans alive (they win); its best human
-// and zombie follow (biochemicalBest).
+// and zombie follow (biochemicalBest). Final bio (14) is bio with the mother zombie's energy: see BattleFinalBio.
 using System;
 
 namespace GameServer
@@ -16,6 +16,12 @@ namespace GameServer
         static long infectAt;
         static int infections;
 
+        /// <summary>Bio and final bio (14), whose zombies work alike.</summary>
+        public static bool IsBioMode(int raceType)
+        {
+            return raceType == Bio || raceType == FinalBio;
+        }
+
         public static bool IsZombie(Fighter f)
         {
             return f.Career == "petrified";
@@ -24,7 +30,7 @@ namespace GameServer
         /// <summary>A bio section's start: all human, the count-down to the mother zombie.</summary>
         static void StartBio()
         {
-            if (RaceType != Bio) return;
+            if (!IsBioMode(RaceType)) return;
             infectAt = now + InfectDelay;
             infections = 0;
             foreach (var f in Fighters) f.Team = 1;
@@ -33,11 +39,12 @@ namespace GameServer
         /// <summary>Each tick: the mother zombie at the count-down's end.</summary>
         static void BioTick()
         {
-            if (RaceType != Bio || Over || newRoundAt != 0 || infectAt == 0 || now < infectAt) return;
+            if (!IsBioMode(RaceType) || Over || newRoundAt != 0 || infectAt == 0 || now < infectAt) return;
             infectAt = 0;
             var mother = Fighters[1];
             Turn(mother);
             if (BattleLog != null) BattleLog(mother.Name + " is the mother zombie");
+            StartGeneration();
         }
 
         static void Turn(Fighter f)

@@ -149,7 +149,8 @@ namespace GameServer
                     "ParentId", target.Id, "ShootId", shooter.Id, "WeaponName", shooter.Weapon, "Damage", damage, "IsKill", target.Hp <= 0,
                     "Hitgroup", head ? 1 : 2, "ShootEndPositionX", target.X, "ShootEndPositionY", 0f, "ShootEndPositionZ", target.Z).Value);
             if (shooter == Self) MechCharge(dealtBefore);
-            if (RaceType == Bio && shooter == Self) Queue(BioDamage, Message(BioDamage, "IntData", "Data", Dealt(Self)).Value);
+            if (IsZombie(target)) InterruptGeneration(shooter);
+            if (IsBioMode(RaceType) && shooter == Self) Queue(BioDamage, Message(BioDamage, "IntData", "Data", Dealt(Self)).Value);
             if (target.Hp <= 0) Kill(shooter, target, head);
         }
 
@@ -247,7 +248,7 @@ namespace GameServer
                         if (f.Dead || f.Team == self.Team || self.Dead) continue;
                         float dx = self.X - f.X, dz = self.Z - f.Z;
                         if (dx * dx + dz * dz > EnemyRange * EnemyRange) continue;
-                        if (RaceType == Bio) Infect(f, self);
+                        if (IsBioMode(RaceType)) Infect(f, self);
                         else Hit(f, self, EnemyDamage, false);
                     }
                 ExtrasTick(seq);

@@ -19,7 +19,7 @@ namespace GameServer
 
         public static bool IsRoundMode(int raceType)
         {
-            return raceType == 2 || raceType == Bio || raceType == 8 || raceType == 13 || raceType == 23 || raceType == 27;
+            return raceType == 2 || IsBioMode(raceType) || raceType == 8 || raceType == 13 || raceType == 23 || raceType == 27;
         }
 
         partial void OnFightTick(int seq)
@@ -28,6 +28,7 @@ namespace GameServer
             if (sectionStartedAt == 0 || Over) return;
             BombTick();
             BioTick();
+            GenerationTick();
             if (seq % 10 == 0) StrongholdTick();
             if (newRoundAt != 0)
             {
@@ -42,7 +43,7 @@ namespace GameServer
         /// alive; when the section's time is up, the team ahead (team 2 on a draw).</summary>
         public static int RoundWinner(int raceType, long elapsed)
         {
-            if (raceType == Bio && infectAt != 0) return 0; // no zombie yet
+            if (IsBioMode(raceType) && infectAt != 0) return 0; // no zombie yet
             if (IsRoundMode(raceType))
             {
                 bool alive1 = false, alive2 = false;
@@ -66,8 +67,8 @@ namespace GameServer
             }
             if (BattleLog != null) BattleLog("round won by team " + winner + ", score " + Team1Score + ":" + Team2Score);
             // bio: the humans' (team 1) win is the mission's success, whoever the client is by then
-            Queue((RaceType == Bio ? winner == 1 : Self.Team == winner) ? MissionSuccess : MissionFailed, new byte[0]);
-            if (RaceType == Bio) BioBest();
+            Queue((IsBioMode(RaceType) ? winner == 1 : Self.Team == winner) ? MissionSuccess : MissionFailed, new byte[0]);
+            if (IsBioMode(RaceType)) BioBest();
             ChickenBest();
             Fighter best = Fighters[0], bestDamage = Fighters[0];
             foreach (var f in Fighters)

@@ -23,12 +23,14 @@ namespace Tests.BattleEvents
             {
                 { 93, "MechHumanLvUpHandler" }, { 94, "MechWarriorLvUpHandler" }, { 102, "MechWarriorMaxScoreHandler" },
                 { 86, "UpdateStrongholdHandler" }, { 87, "BladeStrongholdMessageHandler" }, { 108, "RobChickenHandler" },
+                { 59, "FinalBioMessageHandler" },
             };
             foreach (var m in Server.Outbox)
             {
                 if (Array.IndexOf(ids, m.Key) < 0) continue;
+                var client = typeof(SSJJ.Packet.TcpPacketHandler).Assembly;
                 var handler = (SSJJ.Packet.TcpPacketHandler)Activator.CreateInstance(
-                    typeof(SSJJ.Packet.TcpPacketHandler).Assembly.GetType("SSJJ.Packet.Handler." + handlers[m.Key], true), true);
+                    client.GetType("SSJJ.Packet.Handler." + handlers[m.Key]) ?? client.GetType(handlers[m.Key], true), true);
                 var framed = SSJJ.Packet.TcpPacket.CreateTcpPacket(new SSJJ.Data.APC { Id = m.Key, Content = m.Value });
                 handler.HandleTcpPacket(SSJJ.Packet.TcpPacket.FromFinalData(framed.FinalData));
             }
@@ -122,6 +124,26 @@ namespace Tests.BattleEvents
                 Assert.Equal("4", GameObject.Find("CurrentChickenNum").GetComponent<Text>().text);
                 Assert.Equal("3", GameObject.Find("TotalChickenNum").GetComponent<Text>().text);
                 Assert.Equal("40", GameObject.Find("TotalRobChickenHpNum").GetComponent<Text>().text);
+                return 0;
+            });
+            UnityEngine.Object.DestroyImmediate(ui.gameObject);
+        }
+    
+        [Fact]
+        public void FinalBio_AHumansHitBreaksOffTheMotherZombiesGathering()
+        {
+            var ui = new GameObject("BattleSceneUI_FinalBio").AddComponent<BattleSceneUI_FinalBio>();
+            Mode(14, () =>
+            {
+                var mother = Server.Fighters[1];
+                mother.Team = 2; mother.Career = "petrified"; mother.Hp = Server.ZombieHp;
+                Server.GenerationEndsAt = System.Environment.TickCount64 + Server.GenerationTime;
+                Server.Hit(Server.Self, mother, 35, false);
+                Assert.Equal(0, Server.GenerationEndsAt);
+                Assert.Contains(Server.Outbox, m => m.Key == 59);
+                Assert.Contains(Server.Outbox, m => m.Key == 26);
+                Deliver(59);
+                Assert.False(GameObject.Find("EnergyDone_Img").activeSelf);
                 return 0;
             });
             UnityEngine.Object.DestroyImmediate(ui.gameObject);
