@@ -84,7 +84,7 @@ namespace Tests.BattleEvents
         public void AnItemBoughtInTheBuyArea_IsInTheBag_AndItsPriceTaken()
         {
             // the bounty bomb mode (27) opens the shop at the section's start; the grenade (tactics) costs 200 of 800
-            var log = Battle(27, 100, SectionStart, "wait 3\nclick WeaponShop\nwait 1\nclick Tactics\nwait 1\nclick WeaponItem\nwait 1\nclick CloseBtn\nwait 1\nkey Alpha4",
+            var log = Battle(27, 100, SectionStart, "wait 5\nclick WeaponShop\nwait 1\nclick Tactics\nwait 1\nclick WeaponItem\nwait 1\nclick CloseBtn\nwait 1\nkey Alpha4",
                 "[GameServer.Battle] weapon 4 (grenade)", "wait 2\nshow");
             AssertInOrder(log, "[GameServer.Battle] sent 89", "[GameServer.Battle] sent 88", "[Player] click WeaponShop", "[Player] click Tactics",
                 "[Player] click WeaponItem", "[GameServer.Battle] buy: grenade for 200, money 600", "[GameServer.Battle] weapon 4 (grenade)",
