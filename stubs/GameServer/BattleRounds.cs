@@ -4,7 +4,8 @@
 // round's result (MissionSuccess / MissionFailed) and its best player (LastMvp), and after a pause the next round
 // starts (clearForNewSection, StartNewSection with the section's whole time, everyone alive at their places). The
 // other modes have one section, which ends when its time is up. The battle ends when a team's score reaches the
-// room's win score (GAMESERVER_WIN_SCORE; kills, or rounds in a round mode): Win, with the winning team.
+// room's win score (GAMESERVER_WIN_SCORE; kills, or rounds in a round mode): Win, with the winning team, and the
+// client's experience from the battle (updateExp).
 using System;
 using System.Collections.Generic;
 
@@ -12,7 +13,7 @@ namespace GameServer
 {
     public partial class BattleServer
     {
-        public const int WinId = 5, LastMvp = 17, MissionSuccess = 18, MissionFailed = 19, ClearForNewSection = 62;
+        public const int UpdateExp = 66, WinId = 5, LastMvp = 17, MissionSuccess = 18, MissionFailed = 19, ClearForNewSection = 62;
         public const int RoundPause = 3000;
         public static bool Over;
         static long sectionStartedAt, newRoundAt;
@@ -95,6 +96,8 @@ namespace GameServer
             Over = true;
             if (BattleLog != null) BattleLog("battle won by team " + winner + ", score " + Team1Score + ":" + Team2Score);
             Queue(WinId, Message(WinId, "IntData", "Data", winner).Value);
+            // the battle's experience: what the client's kills brought (updateExp)
+            Queue(UpdateExp, Message(UpdateExp, "ExpData", "BaseExp", Exp, "BattleAddExp", Exp).Value);
         }
 
         /// <summary>The next round: everyone alive at their places with full health, the section's whole time.</summary>
