@@ -67,7 +67,7 @@ namespace GameServer
                 battleClient = stream;
                 Fighters = NewFighters();
                 Team1Score = Team2Score = 0;
-                Over = false;
+                Over = HasC4 = false;
                 sectionStartedAt = newRoundAt = 0;
                 Yaw = 0;
                 pendingEntities.Clear();
@@ -117,7 +117,7 @@ namespace GameServer
             {
                 var self = Self;
                 self.X = X; self.Z = Z;
-                if (self.Dead || Over) return;
+                if (self.Dead || Over || CurrentWeapon >= 4) return; // a grenade is thrown and the C4 planted, not shot
                 self.Weapon = WeaponNames[CurrentWeapon];
                 bool head;
                 var target = Trace(self, Yaw, CurrentWeapon == 3 ? KnifeRange : GunRange, out head);
@@ -134,6 +134,7 @@ namespace GameServer
         {
             damage = Math.Min(damage, target.Hp);
             target.Hp -= damage;
+            int dealtBefore = Dealt(shooter);
             int dealt;
             shooter.DamageTo.TryGetValue(target.Id, out dealt);
             shooter.DamageTo[target.Id] = dealt + damage;
@@ -147,6 +148,9 @@ namespace GameServer
                     "BaseEventEntity", Make("BaseEventEntityData", "Id", nextEventId++, "EType", 4, "X", shooter.X, "Y", 0f, "Z", shooter.Z, "OwnerId", shooter.Id),
                     "ParentId", target.Id, "ShootId", shooter.Id, "WeaponName", shooter.Weapon, "Damage", damage, "IsKill", target.Hp <= 0,
                     "Hitgroup", head ? 1 : 2, "ShootEndPositionX", target.X, "ShootEndPositionY", 0f, "ShootEndPositionZ", target.Z).Value);
+            if (shooter == Self) MechCharge(dealtBefore);
+            if (IsZombie(target)) InterruptGeneration(shooter);
+            if (IsBioMode(RaceType) && shooter == Self) Queue(BioDamage, Message(BioDamage, "IntData", "Data", Dealt(Self)).Value);
             if (target.Hp <= 0) Kill(shooter, target, head);
         }
 
@@ -168,8 +172,12 @@ namespace GameServer
                 "KillTeam", killer.Team, "BeKillPlayerId", dead.Id, "BeKillPlayerName", dead.Name, "BekillTeam", dead.Team,
                 "WeaponName", killer.Weapon, "WeaponType", killer.Weapon == "dagger" ? 2 : killer.Weapon == "usp45" ? 0 : 1,
                 "Headshot", head, "KillNum", killer.Kills, "CurKillNum", killer.Kills, "FirstBlood", firstBlood).Value);
+            if (killer == Self) GunKingKill();
             if (head && killer == Self)
                 Queue(HeadShot, Message(HeadShot, "CrystalDropData", "Num", killer.Score, "FirstDrop", killer.Kills == 1).Value);
+            DeathMatchDeath(dead);
+            RobChickens(killer, dead);
+            KillExperience(killer);
             if (dead == Self)
             {
                 Queue(BeKill, Message(BeKill, "IntData", "Data", ReliveTime).Value);
@@ -183,6 +191,7 @@ namespace GameServer
             }
             Queue(BroadcastScore, ScoreMessage());
             Queue(AllKillInfo, KillList());
+            MechScores();
             if (!IsRoundMode(RaceType) && Math.Max(Team1Score, Team2Score) >= WinScore) EndRound(killer.Team);
         }
 
@@ -201,11 +210,12 @@ namespace GameServer
             return Message(AllKillInfo, "AllKillInfoData", "List", list.ToArray()).Value;
         }
 
-        static readonly List<KeyValuePair<int, byte[]>> outbox = new List<KeyValuePair<int, byte[]>>();
+        /// <summary>The messages for the client that the next tick sends.</summary>
+        public static readonly List<KeyValuePair<int, byte[]>> Outbox = new List<KeyValuePair<int, byte[]>>();
 
         static void Queue(int id, byte[] content)
         {
-            outbox.Add(new KeyValuePair<int, byte[]>(id, content));
+            Outbox.Add(new KeyValuePair<int, byte[]>(id, content));
         }
 
         public static Action<string> BattleLog;
@@ -228,18 +238,23 @@ namespace GameServer
                         f.X = f.SpawnX; f.Z = f.SpawnZ;
                         if (f == self) { X = f.X; Z = f.Z; }
                         Log(f.Name + " relives");
+                        DeathMatchRelive(f);
+                        ChickenRelive(f);
+                        ResetView(f);
                     }
                 if (seq % 10 == 0 && !self.Dead && !Over)
                     foreach (var f in Fighters)
                     {
                         if (f.Dead || f.Team == self.Team || self.Dead) continue;
                         float dx = self.X - f.X, dz = self.Z - f.Z;
-                        if (dx * dx + dz * dz <= EnemyRange * EnemyRange)
-                            Hit(f, self, EnemyDamage, false);
+                        if (dx * dx + dz * dz > EnemyRange * EnemyRange) continue;
+                        if (IsBioMode(RaceType)) Infect(f, self);
+                        else Hit(f, self, EnemyDamage, false);
                     }
+                ExtrasTick(seq);
                 OnFightTick(seq);
-                send = new List<KeyValuePair<int, byte[]>>(outbox);
-                outbox.Clear();
+                send = new List<KeyValuePair<int, byte[]>>(Outbox);
+                Outbox.Clear();
             }
             foreach (var m in send) Send(stream, m.Key, m.Value);
         }
@@ -255,7 +270,7 @@ namespace GameServer
                 {
                     if (f.Id == SelfId) continue;
                     var pe = Message(0, "PlayerEntityData", "Id", f.Id, "EType", 1, "X", f.X, "Y", 0f, "Z", f.Z, "PlayerName", f.Name,
-                        "Career", f.Career, "CurrentWeaponName", f.Weapon, "CurrentWeapon", 1, "Hp", f.Hp, "MaxHp", 100, "Team", f.Team, "TeamId", f.Team,
+                        "Career", f.Career, "CurrentWeaponName", f.Weapon, "CurrentWeapon", 1, "Hp", f.Hp, "MaxHp", IsZombie(f) ? ZombieHp : 100, "Team", f.Team, "TeamId", f.Team,
                         "IsDead", f.Dead, "OnGround", true, "Fov", 75, "ViewYaw", 180f).Value;
                     ms.WriteByte(1);
                     WriteLength(ms, pe.Length);

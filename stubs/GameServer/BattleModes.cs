@@ -37,13 +37,14 @@ namespace GameServer
 
         partial void OnBattleMessage(NetworkStream stream, int id, byte[] content)
         {
+            OnFightMessage(id, content);
             if (id == Login || id == TestLogin)
             {
                 int sceneId = 0, raceType = RaceType;
                 var login = Decode(id == Login ? "LoginData" : "TestLoginData", content);
                 if (login != null && id == TestLogin) sceneId = (int)Get(login, "SceneId");
                 if (login != null && id == Login) JoinRoom(stream, (long)Get(login, "RoomId"), (long)Get(login, "UserId"), ref raceType, ref sceneId);
-                LastCmd = Buttons = 0; CurrentWeapon = 1; X = Z = 0f; Clips = new[] { 0, 30, 12, 0 };
+                LastCmd = Buttons = 0; CurrentWeapon = 1; X = Z = 0f; Clips = new[] { 0, 30, 12, 0, 0, 0 };
                 StartFight(stream);
                 foreach (var m in JoinMessages(raceType, sceneId))
                     Send(stream, m.Key, m.Value);
@@ -78,8 +79,8 @@ namespace GameServer
         public const int UdpUserCmd = 1;
         public static int LastCmd, Buttons, CurrentWeapon = 1;
         public static float X, Z;
-        static readonly string[] WeaponNames = { "", "ak47", "usp45", "dagger" };
-        public static int[] Clips = { 0, 30, 12, 0 };
+        static readonly string[] WeaponNames = { "", "ak47", "usp45", "dagger", "grenade", "c4" };
+        public static int[] Clips = { 0, 30, 12, 0, 0, 0 };
 
         partial void OnUserCmd(byte[] data);
 
@@ -88,6 +89,7 @@ namespace GameServer
         /// CmdFieldMask bits and the fields it flags. Each new command moves the player by its move, and sets the weapon and buttons it reports.</summary>
         partial void OnUserCmd(byte[] data)
         {
+            OnClientPing(data);
             try { ApplyUserCmds(data, 9, Log); }
             catch (Exception e) { Log("bad user cmd: " + e.Message); }
         }
@@ -114,7 +116,7 @@ namespace GameServer
                 // plainest move: one unit of the reported move per hundred, each command
                 X += right / 100f;
                 Z += forward / 100f;
-                if (weapon >= 1 && weapon < WeaponNames.Length && weapon != CurrentWeapon)
+                if (weapon >= 1 && weapon < WeaponNames.Length && weapon != CurrentWeapon && (weapon != 4 || Bombs.Count > 0) && (weapon != 5 || HasC4))
                 {
                     CurrentWeapon = weapon;
                     log("weapon " + weapon + " (" + WeaponNames[weapon] + ")");
@@ -170,12 +172,12 @@ namespace GameServer
             var bag = Make("PlayerBagData", "BagId", 1,
                 "FirstWeapon", Make("BaseWeaponData", "Id", 1, "WeaponName", "ak47", "Clip", Clips[1], "CarryClip", 90),
                 "SecondaryWeapon", Make("BaseWeaponData", "Id", 2, "WeaponName", "usp45", "Clip", Clips[2], "CarryClip", 36),
-                "MeleeWeapon", Make("BaseWeaponData", "Id", 3, "WeaponName", "dagger"));
+                "MeleeWeapon", Make("BaseWeaponData", "Id", 3, "WeaponName", "dagger"), "BombWeapons", BombWeapons());
             var sd = Message(0, "SnapshotData", "ServerTime", (uint)(seq * 100), "Self", SelfId, "SeqId", seq, "Base", -1, "LastCmd", LastCmd,
-                "BagList", Make("PlayerBagListData", "Bags", new[] { bag })).Value;
+                "BagList", Make("PlayerBagListData", "Bags", new[] { bag }, "C4Weapon", HasC4 ? Make("BaseWeaponData", "Id", 5, "WeaponName", "c4") : null)).Value;
             var pe = Message(0, "PlayerEntityData", "Id", SelfId, "EType", 1, "X", X, "Y", 0f, "Z", Z, "PlayerName", "player",
-                "Career", "tezhongbing", "CurrentWeaponName", WeaponNames[CurrentWeapon], "CurrentWeapon", CurrentWeapon, "CurrentBagId", 1, "Hp", Self.Hp, "MaxHp", 100, "Team", 1, "IsDead", Self.Dead,
-                "TeamId", 1, "OnGround", true, "Fov", 75, "Events", shot ? new[] { 1 } : new int[0]).Value;
+                "CharacterId", (long)SelfId, "Career", Self.Career, "CurrentWeaponName", WeaponNames[CurrentWeapon], "CurrentWeapon", CurrentWeapon, "CurrentBagId", 1, "Hp", Self.Hp, "MaxHp", IsZombie(Self) ? ZombieHp : 100, "Team", Self.Team, "IsDead", Self.Dead,
+                "TeamId", Self.Team, "HasC4", HasC4, "OnGround", true, "Fov", 75, "Events", shot ? new[] { 1 } : new int[0]).Value;
             var ms = new MemoryStream();
             WriteLength(ms, sd.Length);
             ms.Write(sd, 0, sd.Length);
@@ -196,11 +198,12 @@ namespace GameServer
         {
             return new List<KeyValuePair<int, byte[]>>
             {
-                Message(RoomDataId, "RoomData", "RaceType", raceType, "SceneId", sceneId, "WinCondition", 1, "WinScore", WinScore,
+                // gun king is the personal mode (5) of sub race type 9, as the client's Rule reads it
+                Message(RoomDataId, "RoomData", "RaceType", raceType == GunKing ? 5 : raceType, "SubRaceType", raceType == GunKing ? GunKing : 0, "SceneId", sceneId, "WinCondition", 1, "WinScore", WinScore,
                     "SectionTime", SectionTime, "ReLiveTime", 3000, "PlayerNum", 1),
                 Message(OnGameInit, "OnGameinitData", "SceneId", sceneId, "PlayerList", raceType == 1001 || raceType == 1002
                     ? new[] { "tezhongbing", "mercenary", "mercenary_1", "mercenary_2", "researcher", "researcher_1", "pvepetrified", "boss01", "boss02", "boss02_1" }
-                    : new[] { "tezhongbing", "huiselv" },
+                    : IsBioMode(raceType) ? new[] { "tezhongbing", "huiselv", "petrified" } : new[] { "tezhongbing", "huiselv" },
                     "WeaponList", new[] { "ak47", "usp45", "dagger", "grenade" }, "Team", 1),
                 Message(GameServerSetup, "GameServerSetupData", "HitPlayerInfo", true),
             };
@@ -209,7 +212,8 @@ namespace GameServer
         /// <summary>The section's start and the mode's first message, once the client has loaded.</summary>
         public static List<KeyValuePair<int, byte[]>> StartMessages(int raceType)
         {
-            var list = new List<KeyValuePair<int, byte[]>> { Message(StartNewSection, "TimeData", "Time", 0) };
+            // the section's time left: all of it
+            var list = new List<KeyValuePair<int, byte[]>> { Message(StartNewSection, "TimeData", "Time", SectionTime) };
             var mode = ModeMessage(raceType);
             if (mode.Value != null) list.Add(mode);
             return list;
@@ -236,7 +240,7 @@ namespace GameServer
                 case 29: // mech warrior: players still awaited
                     return Message(95, "MechWarriorMessageData", "Type", Enum("MechWarriorMessageType", 8), "WaitingPlayerNum", 1, "Time", 20000);
                 case 34: // rob chicken
-                    return Message(108, "RobChickenData", "Type", Enum("RobChickenMessageType", 0), "ChickenNum", 1);
+                    return Message(108, "RobChickenData", "Type", Enum("RobChickenMessageType", 1), "ChickenNum", 1, "SectionChickenNum", 0);
                 default:
                     return new KeyValuePair<int, byte[]>(0, null);
             }

@@ -4,7 +4,8 @@
 // round's result (MissionSuccess / MissionFailed) and its best player (LastMvp), and after a pause the next round
 // starts (clearForNewSection, StartNewSection with the section's whole time, everyone alive at their places). The
 // other modes have one section, which ends when its time is up. The battle ends when a team's score reaches the
-// room's win score (GAMESERVER_WIN_SCORE; kills, or rounds in a round mode): Win, with the winning team.
+// room's win score (GAMESERVER_WIN_SCORE; kills, or rounds in a round mode): Win, with the winning team, and the
+// client's experience from the battle (updateExp).
 using System;
 using System.Collections.Generic;
 
@@ -12,20 +13,24 @@ namespace GameServer
 {
     public partial class BattleServer
     {
-        public const int WinId = 5, LastMvp = 17, MissionSuccess = 18, MissionFailed = 19, ClearForNewSection = 62;
+        public const int UpdateExp = 66, WinId = 5, LastMvp = 17, MissionSuccess = 18, MissionFailed = 19, ClearForNewSection = 62;
         public const int RoundPause = 3000;
         public static bool Over;
         static long sectionStartedAt, newRoundAt;
 
         public static bool IsRoundMode(int raceType)
         {
-            return raceType == 2 || raceType == 8 || raceType == 13 || raceType == 23 || raceType == 27;
+            return raceType == 2 || IsBioMode(raceType) || raceType == 8 || raceType == 13 || raceType == 23 || raceType == 27;
         }
 
         partial void OnFightTick(int seq)
         {
-            if (seq == 2) { sectionStartedAt = now; newRoundAt = 0; Over = false; }
+            if (seq == 2) { sectionStartedAt = now; newRoundAt = 0; Over = false; OpenShop(); HandC4(); StartBio(); StartGunKing(); StartStronghold(); StartRobChicken(); }
             if (sectionStartedAt == 0 || Over) return;
+            BombTick();
+            BioTick();
+            GenerationTick();
+            if (seq % 10 == 0) StrongholdTick();
             if (newRoundAt != 0)
             {
                 if (now >= newRoundAt) NewRound();
@@ -39,12 +44,14 @@ namespace GameServer
         /// alive; when the section's time is up, the team ahead (team 2 on a draw).</summary>
         public static int RoundWinner(int raceType, long elapsed)
         {
+            if (IsBioMode(raceType) && infectAt != 0) return 0; // no zombie yet
             if (IsRoundMode(raceType))
             {
                 bool alive1 = false, alive2 = false;
                 foreach (var f in Fighters)
                     if (!f.Dead) { if (f.Team == 1) alive1 = true; else alive2 = true; }
-                if (alive1 != alive2) return alive1 ? 1 : 2;
+                // a planted bomb keeps the round on until it explodes, whoever is left
+                if (alive1 != alive2 && (alive1 || !BombPlanted)) return alive1 ? 1 : 2;
             }
             if (elapsed < SectionTime) return 0;
             return Team1Score > Team2Score ? 1 : 2;
@@ -60,7 +67,10 @@ namespace GameServer
                 Queue(BroadcastScore, ScoreMessage());
             }
             if (BattleLog != null) BattleLog("round won by team " + winner + ", score " + Team1Score + ":" + Team2Score);
-            Queue(Self.Team == winner ? MissionSuccess : MissionFailed, new byte[0]);
+            // bio: the humans' (team 1) win is the mission's success, whoever the client is by then
+            Queue((IsBioMode(RaceType) ? winner == 1 : Self.Team == winner) ? MissionSuccess : MissionFailed, new byte[0]);
+            if (IsBioMode(RaceType)) BioBest();
+            ChickenBest();
             Fighter best = Fighters[0], bestDamage = Fighters[0];
             foreach (var f in Fighters)
             {
@@ -86,6 +96,8 @@ namespace GameServer
             Over = true;
             if (BattleLog != null) BattleLog("battle won by team " + winner + ", score " + Team1Score + ":" + Team2Score);
             Queue(WinId, Message(WinId, "IntData", "Data", winner).Value);
+            // the battle's experience: what the client's kills brought (updateExp)
+            Queue(UpdateExp, Message(UpdateExp, "ExpData", "BaseExp", Exp, "BattleAddExp", Exp).Value);
         }
 
         /// <summary>The next round: everyone alive at their places with full health, the section's whole time.</summary>
@@ -96,6 +108,9 @@ namespace GameServer
             {
                 f.Dead = false;
                 f.Hp = 100;
+                f.Team = f.Id == SelfId ? 1 : 2;
+                f.Career = f.Id == SelfId ? "tezhongbing" : "huiselv";
+                f.Weapon = "ak47";
                 f.X = f.SpawnX; f.Z = f.SpawnZ;
             }
             X = Self.X; Z = Self.Z;
@@ -104,6 +119,9 @@ namespace GameServer
             Queue(ClearForNewSection, new byte[0]);
             Queue(StartNewSection, Message(StartNewSection, "TimeData", "Time", SectionTime).Value);
             Queue(AllKillInfo, KillList());
+            OpenShop();
+            HandC4();
+            StartBio();
         }
     }
 }

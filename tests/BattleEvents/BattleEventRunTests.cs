@@ -79,5 +79,69 @@ namespace Tests.BattleEvents
             Assert.DoesNotContain("enemy1 relives", log);
             Assert.DoesNotContain("Exception", log.Substring(log.IndexOf("[GameServer.Battle] sent 13")));
         }
+    
+        [Fact]
+        public void AnItemBoughtInTheBuyArea_IsInTheBag_AndItsPriceTaken()
+        {
+            // the bounty bomb mode (27) opens the shop at the section's start; the grenade (tactics) costs 200 of 800
+            var log = Battle(27, 100, SectionStart, "wait 5\nclick WeaponShop\nwait 1\nclick Tactics\nwait 1\nclick WeaponItem\nwait 1\nclick CloseBtn\nwait 1\nkey Alpha4",
+                "[GameServer.Battle] weapon 4 (grenade)", "wait 2\nshow");
+            AssertInOrder(log, "[GameServer.Battle] sent 89", "[GameServer.Battle] sent 88", "[Player] click WeaponShop", "[Player] click Tactics",
+                "[Player] click WeaponItem", "[GameServer.Battle] buy: grenade for 200, money 600", "[GameServer.Battle] weapon 4 (grenade)",
+                "WeaponText text=\"grenade\"", "MoneyAmount1 text=\"600\"");
+            Assert.DoesNotContain("Exception", log.Substring(log.IndexOf("[GameServer.Battle] sent 13")));
+        }
+    
+        [Fact]
+        public void Blast_TheC4HeldOutInItsAreaIsPlanted_AndShown()
+        {
+            // blast (2): the client carries the C4; left of the spawn is bomb area A, where holding attack plants it
+            var log = Battle(2, 100, SectionStart, "wait 3\nkey A 15\nwait 1\nkey Alpha5\nwait 1\nkey Mouse0 200",
+                "[GameServer.Battle] the bomb is planted", "wait 1\nshow");
+            AssertInOrder(log, "[GameServer.Battle] sent 16", "[GameServer.Battle] weapon 5 (c4)", "[GameServer.Battle] planting the bomb",
+                "[GameServer.Battle] sent 15", "[GameServer.Battle] the bomb is planted at -", "[GameServer.Battle] sent 14",
+                "[GameServer.Battle] sent 16", "BlastTextInfo text=\"C4炸弹已埋放!\"");
+            Assert.DoesNotContain("Exception", log.Substring(log.IndexOf("[GameServer.Battle] sent 13")));
+        }
+    
+        [Fact]
+        public void Bio_TheMotherZombieInfectsTheClient_WhoPicksAZombie_AndTheZombiesWinTheRound()
+        {
+            // bio (6): after the count-down the stand-in turns; the client's hit counts as damage, walking up gets it infected
+            var log = Battle(6, 100, "[GameServer.Battle] enemy1 is the mother zombie", "wait 1\nkey Mouse0 3\nwait 2\nkey W 25",
+                "[GameServer.Battle] sent 60", "wait 1\nshow");
+            AssertInOrder(log, "[GameServer.Battle] sent 25", "[GameServer.Battle] enemy1 is the mother zombie",
+                "[GameServer.Battle] player hits enemy1 in the head for 140, hp 860", "[GameServer.Battle] sent 26",
+                "[GameServer.Battle] enemy1 infects player, infected 1", "[GameServer.Battle] round won by team 2",
+                "[GameServer.Battle] sent 41", "[GameServer.Battle] sent 23", "[GameServer.Battle] sent 19", "[GameServer.Battle] sent 60",
+                "HPText text=\"1000 / 1000\"", "VariantSelect", "BestHumanName text=\"player\"", "BestHumanNum text=\"140\"",
+                "BestDounName text=\"enemy1\"", "BestDounNum text=\"1\"");
+            Assert.DoesNotContain("Exception", log.Substring(log.IndexOf("[GameServer.Battle] sent 13")));
+        }
+    
+        [Fact]
+        public void GunKing_TwoKillsRaiseTheClientToTheNextWeapon_AndMakeItKing()
+        {
+            // gun king (9: the personal mode of sub race type 9): the weapon list, then two kills a level
+            var log = Battle(9, 100, SectionStart, "wait 3\nkey Mouse0 3", "[GameServer.Battle] enemy1 relives", "wait 1\nkey Mouse0 3",
+                "[GameServer.Battle] gun king: player rises", "wait 2\nshow");
+            AssertInOrder(log, "[GameServer.Battle] sent 47", "[GameServer.Battle] sent 46", "[GameServer.Battle] player kills enemy1",
+                "[GameServer.Battle] sent 46", "[GameServer.Battle] player kills enemy1", "[GameServer.Battle] gun king: player rises to level 2 (usp45)",
+                "[GameServer.Battle] sent 48", "[GameServer.Battle] sent 46", "[GameServer.Battle] sent 45", "Gunking_UI", "WeaponText text=\"usp45\"",
+                "theBeatName text=\"player\"");
+            Assert.DoesNotContain("Exception", log.Substring(log.IndexOf("[GameServer.Battle] sent 13")));
+        }
+    
+        [Fact]
+        public void DeathMatch_TheClientKilledWithNoTeammateLeft_HearsNoOneCanReliveIt_ThenRelivesItself()
+        {
+            // death match (12): walking up to the stand-in gets the client killed; its team has no one else
+            var log = Battle(12, 100, SectionStart, "wait 3\nkey W 25", "[GameServer.Battle] player: no one can relive them", "wait 1\nshow",
+                "[GameServer.Battle] player relives", "wait 1\nshow");
+            AssertInOrder(log, "[GameServer.Battle] enemy1 kills player", "[GameServer.Battle] player: no one can relive them",
+                "[GameServer.Battle] sent 56", "HPText text=\"0 / 100\"", "  NoRelive\n", "[GameServer.Battle] player relives",
+                "[GameServer.Battle] sent 56", "[GameServer.Battle] sent 56", "HPText text=\"100 / 100\"", "  Reliving\n");
+            Assert.DoesNotContain("Exception", log.Substring(log.IndexOf("[GameServer.Battle] sent 13")));
+        }
     }
 }

@@ -91,5 +91,84 @@ namespace Tests.BattleEvents
             }
             finally { Server.RaceType = raceType; Server.WinScore = winScore; }
         }
+    
+        [Fact]
+        public void ABuyNeedsTheBuyTimeTheBuyAreaAndTheMoney()
+        {
+            int raceType = Server.RaceType;
+            try
+            {
+                Server.RaceType = 27;
+                Server.Money = 800;
+                Server.Bombs.Clear();
+                Server.X = Server.Z = 0;
+                long now = System.Environment.TickCount64;
+                Server.OpenShop();
+                Assert.Equal("buy: ak47 refused, money 800 < 2700", Server.Buy(3, 1, now));
+                Server.X = Server.BuyAreaHalf + 1;
+                Assert.StartsWith("buy: grenade refused, outside", Server.Buy(2, 1, now));
+                Server.X = 0;
+                Assert.StartsWith("buy: grenade refused, the buy time is over", Server.Buy(2, 1, now + Server.BuyTime + 1000));
+                Assert.Empty(Server.Bombs);
+                Assert.Equal("buy: grenade for 200, money 600", Server.Buy(2, 1, now));
+                Assert.Equal(new[] { "grenade" }, Server.Bombs);
+                Assert.StartsWith("buy: no such item", Server.Buy(1, 1, now));
+            }
+            finally { Server.RaceType = raceType; Server.Bombs.Clear(); }
+        }
+    
+        [Fact]
+        public void TheBombIsPlantedOnlyInsideAreaA()
+        {
+            Assert.True(Server.InAreaA(-30, 0));
+            Assert.False(Server.InAreaA(0, 0));
+            Assert.False(Server.InAreaA(-30, Server.AreaAHalfZ + 1));
+            Assert.False(Server.InAreaA(Server.AreaAMinX - 1, 0));
+        }
+    
+        [Fact]
+        public void AnInfectedHumanTurnsZombie_AndTheRoundGoesToTheZombiesWhenNoHumanIsLeft()
+        {
+            int raceType = Server.RaceType;
+            try
+            {
+                Server.RaceType = 6;
+                Server.Fighters = Server.NewFighters();
+                foreach (var f in Server.Fighters) f.Team = 1;
+                var zombie = Server.Fighters[1];
+                zombie.Team = 2; zombie.Career = "petrified";
+                Server.Infect(zombie, Server.Self);
+                Assert.True(Server.IsZombie(Server.Self));
+                Assert.Equal(2, Server.Self.Team);
+                Assert.Equal(Server.ZombieHp, Server.Self.Hp);
+                Assert.Equal(2, Server.RoundWinner(6, 0));
+            }
+            finally { Server.RaceType = raceType; }
+        }
+    
+        [Fact]
+        public void GunKingKillsRaiseTheLevelEveryTwo_AndTheLastLevelsKillWins()
+        {
+            int raceType = Server.RaceType;
+            try
+            {
+                Server.RaceType = 9;
+                Server.Fighters = Server.NewFighters();
+                Server.Over = false;
+                Server.GunLevel = 1; Server.LevelKills = 0; Server.KingId = 0;
+                Server.GunKingKill();
+                Assert.Equal(1, Server.GunLevel);
+                Server.GunKingKill();
+                Assert.Equal(2, Server.GunLevel);
+                Assert.Equal(2, Server.CurrentWeapon);
+                Assert.Equal(Server.SelfId, Server.KingId);
+                for (int i = 0; i < 3; i++) Server.GunKingKill();
+                Assert.Equal(3, Server.GunLevel);
+                Assert.False(Server.Over);
+                Server.GunKingKill();
+                Assert.True(Server.Over);
+            }
+            finally { Server.RaceType = raceType; Server.Over = false; Server.CurrentWeapon = 1; }
+        }
     }
 }

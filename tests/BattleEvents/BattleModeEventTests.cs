@@ -1,0 +1,152 @@
+extern alias gs;
+using System;
+using System.Collections.Generic;
+using SSJJ.Battle;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Server = gs::GameServer.BattleServer;
+
+namespace Tests.BattleEvents
+{
+    /// <summary>
+    /// A mode's events as the stand-in battle server makes them from what happened in the battle, handed to the
+    /// handlers that the client registers for them and shown on the mode's own panel.
+    /// </summary>
+    [Collection("Battle runs")]
+    public class BattleModeEventTests
+    {
+        /// <summary>The messages the server queued for the client, each through the client's handler for its id.</summary>
+        static void Deliver(params int[] ids)
+        {
+            var handlers = new Dictionary<int, string>
+            {
+                { 93, "MechHumanLvUpHandler" }, { 94, "MechWarriorLvUpHandler" }, { 102, "MechWarriorMaxScoreHandler" },
+                { 86, "UpdateStrongholdHandler" }, { 87, "BladeStrongholdMessageHandler" }, { 108, "RobChickenHandler" },
+                { 59, "FinalBioMessageHandler" },
+            };
+            foreach (var m in Server.Outbox)
+            {
+                if (Array.IndexOf(ids, m.Key) < 0) continue;
+                var client = typeof(SSJJ.Packet.TcpPacketHandler).Assembly;
+                var handler = (SSJJ.Packet.TcpPacketHandler)Activator.CreateInstance(
+                    client.GetType("SSJJ.Packet.Handler." + handlers[m.Key]) ?? client.GetType(handlers[m.Key], true), true);
+                var framed = SSJJ.Packet.TcpPacket.CreateTcpPacket(new SSJJ.Data.APC { Id = m.Key, Content = m.Value });
+                handler.HandleTcpPacket(SSJJ.Packet.TcpPacket.FromFinalData(framed.FinalData));
+            }
+            Server.Outbox.Clear();
+        }
+
+        static T Mode<T>(int raceType, Func<T> body)
+        {
+            int saved = Server.RaceType;
+            try
+            {
+                Server.RaceType = raceType;
+                Server.Fighters = Server.NewFighters();
+                Server.Team1Score = Server.Team2Score = 0;
+                Server.Over = false;
+                Server.Outbox.Clear();
+                return body();
+            }
+            finally { Server.RaceType = saved; Server.Outbox.Clear(); }
+        }
+
+        [Fact]
+        public void MechWarrior_TheDamageDealtChargesTheHuman_AndAKillRanksTheScores()
+        {
+            var ui = new GameObject("BattleSceneUI_MechWarrior").AddComponent<BattleSceneUI_MechWarrior>();
+            Mode(29, () =>
+            {
+                var enemy = Server.Fighters[1];
+                Server.Hit(Server.Self, enemy, 35, false);
+                Deliver(93);
+                ui.Update();
+                Assert.Equal("35", GameObject.Find("HumanEnergyText").GetComponent<Text>().text);
+                Server.Hit(Server.Self, enemy, 140, true);
+                Deliver(93, 102);
+                ui.Update();
+                Assert.Equal("100", GameObject.Find("HumanEnergyText").GetComponent<Text>().text);
+                Assert.Equal("player", GameObject.Find("PlayerName1").GetComponent<Text>().text);
+                Assert.Equal("2", GameObject.Find("Contribution1").GetComponent<Text>().text);
+                enemy.Dead = false; enemy.Hp = 100;
+                Server.Hit(Server.Self, enemy, 100, false);
+                enemy.Dead = false; enemy.Hp = 100;
+                Server.Hit(Server.Self, enemy, 100, false);
+                Assert.Contains(Server.Outbox, m => m.Key == 94);
+                Assert.Contains(Server.Outbox, m => m.Key == 101);
+                Deliver(94);
+                return 0;
+            });
+            UnityEngine.Object.DestroyImmediate(ui.gameObject);
+        }
+    
+        [Fact]
+        public void BladeStronghold_TheClientAloneInTheStrongholdTakesItOverFourSeconds_AndItsTeamScores()
+        {
+            var ui = new GameObject("BattleSceneUI_BladeStronghold").AddComponent<BattleSceneUI_BladeStronghold>();
+            Mode(26, () =>
+            {
+                Server.StrongholdProgress = Server.StrongholdTeam = Server.StrongholdProgressTeam = 0;
+                Server.Self.X = -30;
+                for (int i = 0; i < 3; i++) Server.StrongholdTick();
+                Assert.Equal(75, Server.StrongholdProgress);
+                Assert.Equal(0, Server.StrongholdTeam);
+                Server.StrongholdTick();
+                Assert.Equal(1, Server.StrongholdTeam);
+                Assert.Equal(1, Server.Team1Score);
+                Deliver(86, 87);
+                Assert.True(GameObject.Find("TipIcon").activeSelf);
+                // the stand-in, standing in it alone, starts taking it for team 2
+                Server.Self.X = 0;
+                Server.Fighters[1].X = -30; Server.Fighters[1].Z = 0;
+                Server.StrongholdTick();
+                Assert.Equal(2, Server.StrongholdProgressTeam);
+                Assert.Equal(1, Server.StrongholdTeam);
+                return 0;
+            });
+            UnityEngine.Object.DestroyImmediate(ui.gameObject);
+        }
+
+        [Fact]
+        public void RobChicken_AKillRobsTheDeadPlayersChickens()
+        {
+            var ui = new GameObject("BattleSceneUI_RobChicken").AddComponent<BattleSceneUI_RobChicken>();
+            Mode(34, () =>
+            {
+                Server.Chickens.Clear();
+                Server.Chickens[Server.SelfId] = 1; Server.Chickens[2] = 3;
+                Server.SectionChickens.Clear();
+                Server.Hit(Server.Self, Server.Fighters[1], 100, false);
+                Assert.Equal(4, Server.Chickens[Server.SelfId]);
+                Assert.Equal(0, Server.Chickens[2]);
+                Deliver(108);
+                Assert.Equal("4", GameObject.Find("CurrentChickenNum").GetComponent<Text>().text);
+                Assert.Equal("3", GameObject.Find("TotalChickenNum").GetComponent<Text>().text);
+                Assert.Equal("40", GameObject.Find("TotalRobChickenHpNum").GetComponent<Text>().text);
+                return 0;
+            });
+            UnityEngine.Object.DestroyImmediate(ui.gameObject);
+        }
+    
+        [Fact]
+        public void FinalBio_AHumansHitBreaksOffTheMotherZombiesGathering()
+        {
+            var ui = new GameObject("BattleSceneUI_FinalBio").AddComponent<BattleSceneUI_FinalBio>();
+            Mode(14, () =>
+            {
+                var mother = Server.Fighters[1];
+                mother.Team = 2; mother.Career = "petrified"; mother.Hp = Server.ZombieHp;
+                Server.GenerationEndsAt = System.Environment.TickCount64 + Server.GenerationTime;
+                Server.Hit(Server.Self, mother, 35, false);
+                Assert.Equal(0, Server.GenerationEndsAt);
+                Assert.Contains(Server.Outbox, m => m.Key == 59);
+                Assert.Contains(Server.Outbox, m => m.Key == 26);
+                Deliver(59);
+                Assert.False(GameObject.Find("EnergyDone_Img").activeSelf);
+                return 0;
+            });
+            UnityEngine.Object.DestroyImmediate(ui.gameObject);
+        }
+    }
+}
