@@ -90,7 +90,7 @@ namespace Tests.Activities
             foreach (var g in groups) { parts.Add("allList/" + g); parts.Add(g == "160" ? "onSell(Clone)" : "act" + g + "(Clone)"); }
             InOrder(log, parts.ToArray());
             InOrder(log, "allList/118", "TextAct1 text=\"0 / 3\"", "allList/119", "Child0 text=\"领取\"", "call getActReward",
-                "ProcessNewData :1 1-5-1-259200", "goodsInfo text=\" 3天\"");
+                "ProcessNewData :1 1-5-1-259200", "goodsInfo text=\"步枪 3天\"");
             NoException(log);
         }
     }

@@ -143,7 +143,7 @@ namespace Tests.BattleEvents
                 Assert.Contains(Server.Outbox, m => m.Key == 59);
                 Assert.Contains(Server.Outbox, m => m.Key == 26);
                 Deliver(59);
-                Assert.False(GameObject.Find("EnergyDone_Img").activeSelf);
+                Assert.False(ui.EnergyDone_Img.gameObject.activeSelf);
                 return 0;
             });
             UnityEngine.Object.DestroyImmediate(ui.gameObject);
