@@ -12,7 +12,7 @@ namespace Tests.Battle
     /// the Map scene and the newbie scene; the Map scene's local test login takes the battle server's room,
     /// snapshots and mode message into the Battle scene. The mode UIs read the battle server's own messages.
     /// </summary>
-    [Collection("Battle runs")]
+    [Collection("BattleRunTests runs")]
     public class BattleRunTests
     {
         static void AssertInOrder(string log, params string[] parts)
@@ -92,30 +92,5 @@ namespace Tests.Battle
                     "asset bundle Scenes/scene_newbieguide_level loaded", "[Player] scene NewBieScen2 (Additive), script NewBieScene=SSJJ.Battle.NewBieScene3");
             }
         }
-
-        [Fact]
-        public void MechWarriorWaitingMessageFromTheServer_ShowsTheWaitingBar()
-        {
-            var ui = new GameObject("BattleSceneUI_MechWarrior").AddComponent<BattleSceneUI_MechWarrior>();
-            Assert.False(ui.WarriorMessageBg.activeSelf);
-
-            // the handler the client registers for the message (mechWarriorMessage, 95)
-            var message = gs::GameServer.BattleServer.ModeMessage(29);
-            var handler = (SSJJ.Packet.TcpPacketHandler)Activator.CreateInstance(
-                typeof(SSJJ.Packet.TcpPacketHandler).Assembly.GetType("SSJJ.Packet.Handler.MechWarriorMessageHandler", true), true);
-            var framed = SSJJ.Packet.TcpPacket.CreateTcpPacket(new SSJJ.Data.APC { Id = message.Key, Content = message.Value });
-            handler.HandleTcpPacket(SSJJ.Packet.TcpPacket.FromFinalData(framed.FinalData));
-
-            Assert.Equal(1, ui.waitPlayerNum);
-            Assert.True(ui.WarriorMessageBg.activeSelf);
-            UnityEngine.Object.DestroyImmediate(ui.gameObject);
-        }
-    }
-
-    /// <summary>Run apart from the other tests: the mode UI reaches the lobby manager, whose start-up another test
-    /// class may be making at the same time; the Player runs hold the Map scene's fixed test port.</summary>
-    [CollectionDefinition("Battle runs", DisableParallelization = true)]
-    public class BattleRunsCollection
-    {
     }
 }

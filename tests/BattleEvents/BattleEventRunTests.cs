@@ -8,7 +8,7 @@ namespace Tests.BattleEvents
     /// The battle's events from the stand-in battle server, each job from the start command: the login's test path
     /// (Server4Button, then the Map scene's LoginButton2) into a battle of the mode given, then the Player's keys.
     /// </summary>
-    [Collection("Battle runs")]
+    [Collection("BattleEventRunTests runs")]
     public class BattleEventRunTests
     {
         static void AssertInOrder(string log, params string[] parts)

@@ -5,7 +5,6 @@ using Server = gs::GameServer.BattleServer;
 namespace Tests.BattleEvents
 {
     /// <summary>The stand-in battle server's fight rules: what a shot hits, the damage, death at zero health.</summary>
-    [Collection("Battle runs")]
     public class BattleFightRulesTests
     {
         [Fact]

@@ -13,7 +13,6 @@ namespace Tests.BattleEvents
     /// A mode's events as the stand-in battle server makes them from what happened in the battle, handed to the
     /// handlers that the client registers for them and shown on the mode's own panel.
     /// </summary>
-    [Collection("Battle runs")]
     public class BattleModeEventTests
     {
         /// <summary>The messages the server queued for the client, each through the client's handler for its id.</summary>
@@ -146,6 +145,24 @@ namespace Tests.BattleEvents
                 Assert.False(ui.EnergyDone_Img.gameObject.activeSelf);
                 return 0;
             });
+            UnityEngine.Object.DestroyImmediate(ui.gameObject);
+        }
+
+        [Fact]
+        public void MechWarriorWaitingMessageFromTheServer_ShowsTheWaitingBar()
+        {
+            var ui = new GameObject("BattleSceneUI_MechWarrior").AddComponent<BattleSceneUI_MechWarrior>();
+            Assert.False(ui.WarriorMessageBg.activeSelf);
+
+            // the handler the client registers for the message (mechWarriorMessage, 95)
+            var message = gs::GameServer.BattleServer.ModeMessage(29);
+            var handler = (SSJJ.Packet.TcpPacketHandler)Activator.CreateInstance(
+                typeof(SSJJ.Packet.TcpPacketHandler).Assembly.GetType("SSJJ.Packet.Handler.MechWarriorMessageHandler", true), true);
+            var framed = SSJJ.Packet.TcpPacket.CreateTcpPacket(new SSJJ.Data.APC { Id = message.Key, Content = message.Value });
+            handler.HandleTcpPacket(SSJJ.Packet.TcpPacket.FromFinalData(framed.FinalData));
+
+            Assert.Equal(1, ui.waitPlayerNum);
+            Assert.True(ui.WarriorMessageBg.activeSelf);
             UnityEngine.Object.DestroyImmediate(ui.gameObject);
         }
     }
