@@ -199,7 +199,7 @@ namespace GameServer
                 Message(RoomDataId, "RoomData", "RaceType", raceType, "SceneId", sceneId, "WinCondition", 1, "WinScore", WinScore,
                     "SectionTime", SectionTime, "ReLiveTime", 3000, "PlayerNum", 1),
                 Message(OnGameInit, "OnGameinitData", "SceneId", sceneId, "PlayerList", raceType == 1001 || raceType == 1002
-                    ? new[] { "tezhongbing", "mercenary", "mercenary_1", "mercenary_2", "researcher", "researcher_1", "pvepetrified", "boss01", "boss02", "boss02_1" }
+                    ? new[] { "tezhongbing", "huiselv", "mercenary", "mercenary_1", "mercenary_2", "researcher", "researcher_1", "pvepetrified", "boss01", "boss02", "boss02_1" }
                     : new[] { "tezhongbing", "huiselv" },
                     "WeaponList", new[] { "ak47", "usp45", "dagger", "grenade" }, "Team", 1),
                 Message(GameServerSetup, "GameServerSetupData", "HitPlayerInfo", true),

@@ -180,17 +180,19 @@ namespace GameServer
         static readonly List<Room> all = new List<Room>();
         static long nextDisplayId = 1001;
 
-        /// <summary>The channels: a normal one and a country one (allowedRoomTypeId 1), on the room server.</summary>
+        /// <summary>The channels: a normal one and a country one (allowedRoomTypeId 1), and a PVE one (2, the PVE room's
+        /// ChannelType), on the room server.</summary>
         public static List<ChannelInfoData> Channels()
         {
             var list = new List<ChannelInfoData>();
-            foreach (var c in new[] { new ChannelInfoData { id = 1, name = "休闲频道" }, new ChannelInfoData { id = 2, name = "国战频道", countryToFightFlag = true } })
+            foreach (var c in new[] { new ChannelInfoData { id = 1, name = "休闲频道" }, new ChannelInfoData { id = 2, name = "国战频道", countryToFightFlag = true },
+                new ChannelInfoData { id = 3, name = "副本频道", allowedRoomTypeId = 2 } })
             {
                 c.ip = c.serverDomain = "127.0.0.1";
                 c.port = GameServerHost.RoomPort;
                 lock (Gate)
                 {
-                    EnsureStandIn(c.id);
+                    if (c.allowedRoomTypeId == 1) EnsureStandIn(c.id);
                     foreach (var r in all) if (r.Channel == c.id) c.number += r.Users.Count;
                 }
                 list.Add(c);

@@ -1,0 +1,44 @@
+using Tests.Start;
+using Xunit;
+
+namespace Tests.Pve
+{
+    /// <summary>
+    /// Job: PVE from the lobby hall. A returning player opens the PVE room screen (PveBtn → PveRoomUI), creates a room
+    /// of the chosen difficulty (the PVE channel of the room stand-in: race type 1001, scene 47), starts it, and the
+    /// battle server's PVE battle opens the Battle scene with its PVE panels.
+    /// </summary>
+    [Collection("PveRoomRunTests runs")]
+    public class PveRoomRunTests
+    {
+        [Fact]
+        public void PveButtonOpensTheRoomsAndARoomStartsThePveBattle()
+        {
+            using (var run = new PlayerRun())
+            {
+                run.PlayerPrefs("{\"PlayCG\":1,\"NewBieGuideOver\":1}");
+                bool hall = false, joined = false;
+                var log = run.Run(line =>
+                {
+                    if (line.StartsWith("[Player] scene Login")) return "wait 3\ntype nameText tester\nclick OKBtn";
+                    if (line.Contains("answer callBackLoginSuccess")) return "wait 2\ntype CreateNameText hero1\nclick CreateOK";
+                    if (line.StartsWith("LobbySceneUI come") && !hall) { hall = true; return "wait 6\nclick exitBtn\nwait 2\nclick PveBtn\nwait 3\nshow\nclick CreateRoomBtn\nwait 1\nclick AlertBg/Cancel"; }
+                    if (line.Contains("[GameServer.Room] answer callBackJoinRoom") && !joined) { joined = true; return "wait 2\nclick RoomStartGameBtn"; }
+                    if (line.StartsWith("[Player] scene Battle")) return "wait 4\nshow\nquit";
+                    return null;
+                }, 150);
+                int at = 0;
+                foreach (var part in new[] { "[Player] click LobbyUI/PveBtn", "\n  hard1Btn [button]", "created: race type 1001, scene 47",
+                    "RoomStartGameBtn", "[GameServer.Battle] battle of room", "race type 1001, scene 47", "[Player] scene Battle",
+                    "\n    PVE_UI", "PveSkillButton" })
+                {
+                    int i = log.IndexOf(part, at, System.StringComparison.Ordinal);
+                    Assert.True(i >= 0, "missing after position " + at + ": " + part + "\n" + log);
+                    at = i + part.Length;
+                }
+                // From the PVE button on (the hall's own loading is another issue's).
+                Assert.DoesNotContain("[Exception]", log.Substring(log.IndexOf("[Player] click LobbyUI/PveBtn", System.StringComparison.Ordinal)));
+            }
+        }
+    }
+}
