@@ -183,12 +183,12 @@ namespace GameServer
             }
             Queue(BroadcastScore, ScoreMessage());
             Queue(AllKillInfo, KillList());
-            if (!IsRoundMode(RaceType) && Math.Max(Team1Score, Team2Score) >= WinScore) EndRound(killer.Team);
+            if (!IsRoundMode(RaceType) && Math.Max(Team1Score, Team2Score) >= BattleWinScore) EndRound(killer.Team);
         }
 
         public static byte[] ScoreMessage()
         {
-            return Message(BroadcastScore, "BroadcastScoreData", "Team1Score", Team1Score, "Team2Score", Team2Score, "WinScore", WinScore,
+            return Message(BroadcastScore, "BroadcastScoreData", "Team1Score", Team1Score, "Team2Score", Team2Score, "WinScore", BattleWinScore,
                 "CurrentScore", Self.Score, "Team1Kill", Team1Score, "Team2Kill", Team2Score).Value;
         }
 

@@ -45,6 +45,7 @@ namespace GameServer
                 if (login != null && id == Login) JoinRoom(stream, (long)Get(login, "RoomId"), (long)Get(login, "UserId"), ref raceType, ref sceneId);
                 LastCmd = Buttons = 0; CurrentWeapon = 1; X = Z = 0f; Clips = new[] { 0, 30, 12, 0 };
                 StartFight(stream);
+                StartPve(stream);
                 foreach (var m in JoinMessages(raceType, sceneId))
                     Send(stream, m.Key, m.Value);
             }
@@ -196,7 +197,7 @@ namespace GameServer
         {
             return new List<KeyValuePair<int, byte[]>>
             {
-                Message(RoomDataId, "RoomData", "RaceType", raceType, "SceneId", sceneId, "WinCondition", 1, "WinScore", WinScore,
+                Message(RoomDataId, "RoomData", "RaceType", raceType, "SceneId", sceneId, "WinCondition", 1, "WinScore", BattleWinScore,
                     "SectionTime", SectionTime, "ReLiveTime", 3000, "PlayerNum", 1),
                 Message(OnGameInit, "OnGameinitData", "SceneId", sceneId, "PlayerList", raceType == 1001 || raceType == 1002
                     ? new[] { "tezhongbing", "huiselv", "mercenary", "mercenary_1", "mercenary_2", "researcher", "researcher_1", "pvepetrified", "boss01", "boss02", "boss02_1" }

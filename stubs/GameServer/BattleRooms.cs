@@ -51,7 +51,8 @@ namespace GameServer
         /// (Win) and let go; the room gets the result once the client has left the battle for the lobby.</summary>
         bool BattleOver(NetworkStream stream, int seq)
         {
-            if ((seq + 1) * 100 < SectionTime) return false;
+            // a PVE level is also over once its monsters are dead (BattlePve)
+            if ((seq + 1) * 100 < SectionTime && !(Over && IsPve(BattleRaceType(stream)))) return false;
             Send(stream, Win, new byte[0]);
             Log("battle over after " + SectionTime / 1000 + " s");
             stream.Close();

@@ -69,7 +69,7 @@ namespace GameServer
             }
             Queue(LastMvp, Message(LastMvp, "LastMvpData", "KillPlayerName", best.Name, "KillData", best.Kills,
                 "DamagePlayerName", bestDamage.Name, "DamageData", Dealt(bestDamage)).Value);
-            if (!IsRoundMode(RaceType) || Math.Max(Team1Score, Team2Score) >= WinScore) EndBattle(winner);
+            if (!IsRoundMode(RaceType) || Math.Max(Team1Score, Team2Score) >= BattleWinScore) EndBattle(winner);
             else newRoundAt = now + RoundPause;
         }
 

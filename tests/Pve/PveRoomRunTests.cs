@@ -6,13 +6,15 @@ namespace Tests.Pve
     /// <summary>
     /// Job: PVE from the lobby hall. A returning player opens the PVE room screen (PveBtn → PveRoomUI), creates a room
     /// of the chosen difficulty (the PVE channel of the room stand-in: race type 1001, scene 47), starts it, and the
-    /// battle server's PVE battle opens the Battle scene with its PVE panels.
+    /// battle server's PVE battle opens the Battle scene with its PVE panels and its monster; the client's shots kill it,
+    /// which ends the level (the stand-in's PVE win score is its monster count), and back in the lobby the room's result
+    /// shows the PVE result with its reward.
     /// </summary>
     [Collection("PveRoomRunTests runs")]
     public class PveRoomRunTests
     {
         [Fact]
-        public void PveButtonOpensTheRoomsAndARoomStartsThePveBattle()
+        public void PveButtonOpensTheRoomsAndARoomsLevelIsPlayedToItsRewardInTheLobby()
         {
             using (var run = new PlayerRun())
             {
@@ -24,13 +26,15 @@ namespace Tests.Pve
                     if (line.Contains("answer callBackLoginSuccess")) return "wait 2\ntype CreateNameText hero1\nclick CreateOK";
                     if (line.StartsWith("LobbySceneUI come") && !hall) { hall = true; return "wait 6\nclick exitBtn\nwait 2\nclick PveBtn\nwait 3\nshow\nclick CreateRoomBtn\nwait 1\nclick AlertBg/Cancel"; }
                     if (line.Contains("[GameServer.Room] answer callBackJoinRoom") && !joined) { joined = true; return "wait 2\nclick RoomStartGameBtn"; }
-                    if (line.StartsWith("[Player] scene Battle")) return "wait 4\nshow\nquit";
+                    if (line.StartsWith("[Player] scene Battle")) return "wait 4\nshow\nkey Mouse0 15";
+                    if (line.StartsWith("NomalBattleEndToReport")) return "wait 2\nshow\nquit";
                     return null;
                 }, 150);
                 int at = 0;
                 foreach (var part in new[] { "[Player] click LobbyUI/PveBtn", "\n  hard1Btn [button]", "created: race type 1001, scene 47",
                     "RoomStartGameBtn", "[GameServer.Battle] battle of room", "race type 1001, scene 47", "[Player] scene Battle",
-                    "\n    PVE_UI", "PveSkillButton" })
+                    "\n    PVE_UI", "PveSkillButton", "player kills enemy1", "battle won by team 1", "[Player] scene Lobby",
+                    "answer callBackBattleEnd", "NomalBattleEndToReport", "\n  PVERoomUI", "expText text=\"+10\"", "\n  PVEResultBg" })
                 {
                     int i = log.IndexOf(part, at, System.StringComparison.Ordinal);
                     Assert.True(i >= 0, "missing after position " + at + ": " + part + "\n" + log);

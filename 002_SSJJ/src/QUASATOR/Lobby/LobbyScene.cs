@@ -507,7 +507,8 @@ namespace SSJJ.Lobby
 
             #endregion
 
-            UI.initialize();
+            // Back from a room's battle the lobby opens on the room's screen: the hall's UI is not made yet.
+            if (UI != null) UI.initialize();
 
             itemCamera.gameObject.SetActive(false);
 

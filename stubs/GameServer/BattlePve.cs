@@ -1,0 +1,33 @@
+// Stand-in for the game's battle server, its PVE half: in a PVE battle (race types 1001-1004, the PVE room's) the
+// stand-in enemies of team 2 are the level's monsters (a monster body, mercenary), and the level ends when the client
+// has killed them all: the battle's win score is the number of monsters.
+using System.Net.Sockets;
+
+namespace GameServer
+{
+    public partial class BattleServer
+    {
+        /// <summary>The win score of the battle being fought (WinScore, or a PVE level's monster count).</summary>
+        public static int BattleWinScore { get { return pveMonsters > 0 ? pveMonsters : WinScore; } }
+
+        static int pveMonsters;
+
+        public static bool IsPve(int raceType)
+        {
+            return raceType > 1000 && raceType < 1005;
+        }
+
+        /// <summary>Called once the battle's fighters are made (StartFight).</summary>
+        void StartPve(NetworkStream stream)
+        {
+            pveMonsters = 0;
+            if (!IsPve(BattleRaceType(stream))) return;
+            foreach (var f in Fighters)
+                if (f.Team != Self.Team)
+                {
+                    f.Career = "mercenary";
+                    pveMonsters++;
+                }
+        }
+    }
+}
