@@ -70,6 +70,21 @@ namespace Tests.Pve
             }
         }
 
+        /// <summary>The battle result names the room's mode from the game mode table: a PVE race type (1001) has no
+        /// parent mode and takes the PVE name; a mode under a parent takes its own name.</summary>
+        [Fact]
+        public void TheResultNamesAPveBattleByThePveNameAndAModeUnderAParentByItsOwn()
+        {
+            Run(FileManager.LoadStreamAssetsListFile());
+            Load("Scenes/scene_lobby_data");
+            var modes = SSJJ.Manager.LobbyManager.Instance.gameModelProxy;
+            if (modes.Count == 0) SSJJ.Model.GameModeProxy.Instance.parseXML(modes);
+
+            Assert.Equal(SSJJ.Model.GameModeProxy.Instance.getPveName(1001), SSJJ.Manager.LobbyManager.Instance.refreshSubGameMode(1001, 0));
+            Assert.NotEqual("PVE模式名称异常", SSJJ.Manager.LobbyManager.Instance.refreshSubGameMode(1001, 0));
+            Assert.Equal("团队死斗", SSJJ.Manager.LobbyManager.Instance.refreshSubGameMode(12, 0));
+        }
+
         static void Load(string bundle)
         {
             Run(AssetManager.LoadBundle(bundle));
