@@ -54,7 +54,7 @@ namespace GameServer
             // a PVE level is also over once its monsters are dead (BattlePve)
             if ((seq + 1) * 100 < SectionTime && !(Over && IsPve(BattleRaceType(stream)))) return false;
             Send(stream, Win, new byte[0]);
-            Log("battle over after " + SectionTime / 1000 + " s");
+            Log("battle over after " + (seq + 1) / 10 + " s");
             stream.Close();
             RoomBattle b;
             if (battles.TryGetValue(stream, out b))
