@@ -46,6 +46,7 @@ namespace GameServer
                 if (login != null && id == Login) JoinRoom(stream, (long)Get(login, "RoomId"), (long)Get(login, "UserId"), ref raceType, ref sceneId);
                 LastCmd = Buttons = 0; CurrentWeapon = 1; X = Z = 0f; Clips = new[] { 0, 30, 12, 0, 0, 0 };
                 StartFight(stream);
+                StartPve(stream);
                 foreach (var m in JoinMessages(raceType, sceneId))
                     Send(stream, m.Key, m.Value);
             }
@@ -199,10 +200,10 @@ namespace GameServer
             return new List<KeyValuePair<int, byte[]>>
             {
                 // gun king is the personal mode (5) of sub race type 9, as the client's Rule reads it
-                Message(RoomDataId, "RoomData", "RaceType", raceType == GunKing ? 5 : raceType, "SubRaceType", raceType == GunKing ? GunKing : 0, "SceneId", sceneId, "WinCondition", 1, "WinScore", WinScore,
+                Message(RoomDataId, "RoomData", "RaceType", raceType == GunKing ? 5 : raceType, "SubRaceType", raceType == GunKing ? GunKing : 0, "SceneId", sceneId, "WinCondition", 1, "WinScore", BattleWinScore,
                     "SectionTime", SectionTime, "ReLiveTime", 3000, "PlayerNum", 1),
                 Message(OnGameInit, "OnGameinitData", "SceneId", sceneId, "PlayerList", raceType == 1001 || raceType == 1002
-                    ? new[] { "tezhongbing", "mercenary", "mercenary_1", "mercenary_2", "researcher", "researcher_1", "pvepetrified", "boss01", "boss02", "boss02_1" }
+                    ? new[] { "tezhongbing", "huiselv", "mercenary", "mercenary_1", "mercenary_2", "researcher", "researcher_1", "pvepetrified", "boss01", "boss02", "boss02_1" }
                     : IsBioMode(raceType) ? new[] { "tezhongbing", "huiselv", "petrified" } : new[] { "tezhongbing", "huiselv" },
                     "WeaponList", new[] { "ak47", "usp45", "dagger", "grenade" }, "Team", 1),
                 Message(GameServerSetup, "GameServerSetupData", "HitPlayerInfo", true),
