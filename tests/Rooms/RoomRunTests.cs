@@ -62,5 +62,46 @@ namespace Tests.Rooms
                 Assert.DoesNotContain("at SSJJ.Lobby.BattleResultUI", log);
             }
         }
+
+        /// <summary>
+        /// Job: the room list and a joined room. The room screen's hall (refreshRoomBtn) lists the rooms of every channel,
+        /// the stand-in player's among them; a number no room has finds none, the room's own number finds it; joining it
+        /// enters its channel on the room server and the room; getting ready there, the stand-in creator starts the
+        /// battle; after the result the player leaves the room for the room list.
+        /// </summary>
+        [Fact]
+        public void RoomListSearchJoinReadyBattleAndLeave()
+        {
+            using (var run = new PlayerRun())
+            {
+                run.PlayerPrefs("{\"PlayCG\":1,\"NewBieGuideOver\":1}");
+                run.Env["GAMESERVER_SECTION_TIME"] = "4000";
+                bool hall = false, joined = false, result = false;
+                var log = run.Run(line =>
+                {
+                    if (line.StartsWith("[Player] scene Login")) return "wait 3\ntype nameText tester\nclick OKBtn";
+                    if (line.Contains("answer callBackLoginSuccess")) return "wait 2\ntype CreateNameText hero1\nclick CreateOK";
+                    if (line.StartsWith("LobbySceneUI come") && !hall) { hall = true; return "wait 6\nclick exitBtn\nwait 3\nclick ChannelBtn"; }
+                    if (line.StartsWith("baseGrid. len")) return "wait 1\nclick refreshRoomBtn";
+                    if (line.StartsWith("onSearchRoomListAllChannel 2")) return "wait 1\ntype searchIdText 0019999\nclick SearchRoomByIdBtn";
+                    if (line.StartsWith("onSearchRoomListAllChannel 0")) return "wait 1\ntype searchIdText 0011001\nclick SearchRoomByIdBtn";
+                    if (line.StartsWith("onSearchRoomListAllChannel 1")) return "wait 1\nshow\nclick 274877907945\nwait 1\nclick JoinRoomBtn";
+                    if (line.Contains("[GameServer.Room] answer callBackJoinRoom") && !joined) { joined = true; return "wait 3\nclick StartGameRoomBtn\nwait 1\nclick AlertBg/Cancel"; }
+                    if (line.StartsWith("NomalBattleEndToReport") && !result) { result = true; return "wait 2\nclick resultOkBtn\nwait 1\nclick exitBtn"; }
+                    if (line.StartsWith("StartCoroutine(SyncLoadUI(RoomUI") && result) return "wait 2\nshow\nquit";
+                    return null;
+                }, 150);
+                AssertInOrder(log, "[GameServer.Lobby] answer onSearchRoomListAllChannel", "onSearchRoomListAllChannel 2",
+                    "[GameServer.Lobby] call SearchRoomByDisplayId", "onSearchRoomListAllChannel 0", "onSearchRoomListAllChannel 1",
+                    "idText text=\"0011001\"", "NumberText text=\"1/16\"", "[Player] click RoomUI/MainBg/selectFree/roomRect/roomgrid/274877907945",
+                    "[GameServer.Room] call joinRoom", "[GameServer.Room] answer callBackJoinRoom", "[GameServer.Room] call startGame",
+                    "[GameServer.Room] answer callBackRefreshUserStatus", "[GameServer.Room] room 274877907945 starts its battle",
+                    "[GameServer.Battle] battle of room 274877907945: race type 12, scene 45", "[GameServer.Battle] battle over after 4 s",
+                    "###callbackBattleEnd$$$", "NomalBattleEndToReport", "[GameServer.Room] call leaveRoom", "[GameServer.Room] answer callBackLeaveRoom",
+                    "StartCoroutine(SyncLoadUI(RoomUI", "RoomUI");
+                Assert.DoesNotContain("at SSJJ.Lobby.RoomUI", log);
+                Assert.DoesNotContain("at SSJJ.Lobby.InRoomUI", log);
+            }
+        }
     }
 }
