@@ -204,6 +204,12 @@ namespace GameServer
             var room = new Room { Channel = channel, DisplayId = nextDisplayId++, Name = "团队死斗", RaceType = 12, SceneId = 45, RuleType = 2, RuleValue = 10,
                 GameLimit = 16, CreatorId = StandInId, CreatorName = "路人甲" };
             room.Users.Add(new User { Id = StandInId, Name = "路人甲", Team = 2, Ready = 1 });
+            // a country battle needs two players a side: the country channel's room has three stand-ins
+            if (channel == 2)
+            {
+                room.Users.Add(new User { Id = StandInId + 1, Name = "路人乙", Team = 1, Ready = 1 });
+                room.Users.Add(new User { Id = StandInId + 2, Name = "路人丙", Team = 2, Ready = 1 });
+            }
             all.Add(room);
         }
 
@@ -449,6 +455,10 @@ namespace GameServer
                     Send(session, "callEnterChannelSuccess", 1, channel);
                     break;
                 }
+                case "showCountryBattleReport":
+                    // the player's country battle reports: none yet
+                    Send(session, "callBackShowCountryBattleReport", new ArrayList());
+                    break;
                 case "roomList":
                     Send(session, "callBackShowRoomList", RoomList(Rooms.List(place.Channel, 0, 0)));
                     break;

@@ -11,7 +11,7 @@ namespace SSJJ.Lobby
 {
     /// <summary>
     /// The country (town) lobby screen. LobbyScene adds it to the loaded CountryLobbyUI object; its
-    /// back button returns to the main lobby.
+    /// back button returns to the main lobby, its room button opens the country channel's rooms.
     /// </summary>
     public class LobbyCountryUI : MonoBehaviour
     {
@@ -22,6 +22,7 @@ namespace SSJJ.Lobby
             Transform back = transform.Find("BackBtn");
             if (back != null && back.GetComponent<Button>() != null)
                 back.GetComponent<Button>().onClick.AddListener(() => Scene.GotoUISync(LobbyState.Idle));
+            transform.Find("CountryRoomBtn").GetComponent<Button>().onClick.AddListener(() => Scene.GotoUISync(LobbyState.CountryRooM));
         }
     }
 
