@@ -103,5 +103,41 @@ namespace Tests.Rooms
                 Assert.DoesNotContain("at SSJJ.Lobby.InRoomUI", log);
             }
         }
+
+        /// <summary>
+        /// Job: country rooms. CountryBtn enters the country channel (the lobby's channel list, countryToFightFlag) and
+        /// its lobby; the country lobby's room button lists the country rooms (CountryRoomUI); joining the stand-ins'
+        /// country room (two a side) and getting ready starts its battle, whose result comes back to the lobby.
+        /// </summary>
+        [Fact]
+        public void CountryLobbyRoomListJoinBattleAndResult()
+        {
+            using (var run = new PlayerRun())
+            {
+                run.PlayerPrefs("{\"PlayCG\":1,\"NewBieGuideOver\":1}");
+                run.Env["GAMESERVER_SECTION_TIME"] = "4000";
+                bool hall = false, joined = false;
+                var log = run.Run(line =>
+                {
+                    if (line.StartsWith("[Player] scene Login")) return "wait 3\ntype nameText tester\nclick OKBtn";
+                    if (line.Contains("answer callBackLoginSuccess")) return "wait 2\ntype CreateNameText hero1\nclick CreateOK";
+                    if (line.StartsWith("LobbySceneUI come") && !hall) { hall = true; return "wait 6\nclick exitBtn\nwait 3\nclick CountryBtn"; }
+                    if (line.StartsWith("reciveTcpPack funName callBackShowCountryBattleReport"))
+                        return "wait 3\nclick CountryRoomBtn\nwait 4\nshow\nclick roleItem549755814890\nwait 1\nclick JoinRoomBtn\nwait 1\nclick AlertBg/Cancel";
+                    if (line.Contains("[GameServer.Room] answer callBackJoinRoom") && !joined) { joined = true; return "wait 3\nclick StartGameRoomBtn\nwait 1\nclick AlertBg/Cancel"; }
+                    if (line.StartsWith("NomalBattleEndToReport")) return "wait 2\nshow\nquit";
+                    return null;
+                }, 150);
+                AssertInOrder(log, "[Player] click LobbyUI/CountryBtn", "[GameServer.Lobby] answer onChannelAvaliable",
+                    "[GameServer.Room] answer callEnterChannelSuccess", "[GameServer.Room] answer callBackShowCountryBattleReport",
+                    "[Player] click CountryLobbyUI/CountryRoomBtn", "CountryRoomUI", "idText text=\"0021002\"", "NumberText text=\"3/16\"",
+                    "[GameServer.Room] call joinRoom", "[GameServer.Room] answer callBackJoinRoom", "[GameServer.Room] room 549755814890 starts its battle",
+                    "[GameServer.Battle] battle of room 549755814890", "[GameServer.Battle] battle over after 4 s", "###callbackBattleEnd$$$",
+                    "NomalBattleEndToReport", "BattleResultUI", "resultcharName");
+                Assert.DoesNotContain("at SSJJ.Lobby.CountryRoomUI", log);
+                Assert.DoesNotContain("at SSJJ.Lobby.InRoomUI", log);
+                Assert.DoesNotContain("at SSJJ.Lobby.BattleResultUI", log);
+            }
+        }
     }
 }
