@@ -439,6 +439,11 @@ namespace GameServer
                     break;
                 }
 
+                case "enterRace":
+                    // the race is open all day: state 0, lowest level 1, open 0:00 to 24:00, no race under way
+                    Send(session, "callbackEnterRace", 0, 1, 0, 0, 24, 0, "", false);
+                    break;
+
                 // ---- the room server's calls ----
                 case "enterChannel":
                 {
