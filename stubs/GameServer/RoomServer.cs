@@ -102,6 +102,15 @@ namespace GameServer
         public int teamId;
     }
 
+    /// <summary>bean.ClientGlobalMatchResp: the answer to a match request.</summary>
+    public class GlobalMatchRespData
+    {
+        public int ret;
+        public int channelId;
+        public double roomId;
+        public int need;
+    }
+
     public class RoomDataBean
     {
         public double roomId;
@@ -377,6 +386,7 @@ namespace GameServer
                 CAmf3Helper.sendClassNameIndex[typeof(ClientRoomData)] = "bean.ClientRoom";
                 CAmf3Helper.sendClassNameIndex[typeof(ClientRoomUserData)] = "bean.ClientRoomUser";
                 CAmf3Helper.sendClassNameIndex[typeof(RoomDataBean)] = "netdata.RoomData";
+                CAmf3Helper.sendClassNameIndex[typeof(GlobalMatchRespData)] = "bean.ClientGlobalMatchResp";
                 CAmf3Helper.sendClassNameIndex[typeof(ClientUserReportData)] = "bean.ClientUserReport";
                 CAmf3Helper.sendClassNameIndex[typeof(ClientBattleReportData)] = "bean.ClientBattleReport";
             }
@@ -439,6 +449,16 @@ namespace GameServer
                     break;
                 }
 
+                case "matchGlobalRoom":
+                {
+                    // a room of that race type (and sub type) with a free seat (3: join it), else none (5: the client makes one)
+                    int raceType = IntArg(args, 0), subRaceType = IntArg(args, 1);
+                    var room = Rooms.List(0, raceType, 0).Find(r => (subRaceType == 0 || r.SubRaceType == subRaceType || r.RaceType == subRaceType)
+                        && r.Status == 0 && r.Password == "" && r.Users.Count < r.GameLimit);
+                    Send(session, "onMatchGlobalRoom", new GlobalMatchRespData { ret = room != null ? 3 : 5, channelId = room != null ? room.Channel : 0,
+                        roomId = room != null ? room.Id : 0 });
+                    break;
+                }
                 case "enterRace":
                     // the race is open all day: state 0, lowest level 1, open 0:00 to 24:00, no race under way
                     Send(session, "callbackEnterRace", 0, 1, 0, 0, 24, 0, "", false);
