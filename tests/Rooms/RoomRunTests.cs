@@ -8,7 +8,7 @@ namespace Tests.Rooms
     /// Job: from the lobby hall through a room to a battle and back, from the start command. A returning player leaves
     /// the welfare screen, opens the room screen (ChannelBtn → RoomUI, its modes from the game mode table), creates a
     /// room (CreateRoomBtn: the lobby's channel is entered on the room server; RoomSettingUI → createRoom → InRoomUI),
-    /// starts it (the room hands over the battle server, which runs the room's mode and map), and when the battle's
+    /// changes its mode (RoomSettingBtn → updateRoom: blast, 5 rounds), starts it (the room hands over the battle server, which runs the room's mode and map), and when the battle's
     /// section time is up the battle server lets the client go: Loading → Lobby, where the result screen shows the
     /// room's result and the room comes back.
     /// </summary>
@@ -41,20 +41,27 @@ namespace Tests.Rooms
                     if (line.StartsWith("LobbySceneUI come") && !hall) { hall = true; return "wait 6\nclick exitBtn\nwait 3\nclick ChannelBtn"; }
                     if (line.StartsWith("baseGrid. len")) return "wait 1\nclick CreateRoomBtn";
                     if (line.Contains("[GameServer.Room] answer callBackShowRoomList") && !list) { list = true; return "wait 2\nclick SureBtn"; }
-                    if (line.Contains("[GameServer.Room] answer callBackJoinRoom") && !joined) { joined = true; return "wait 3\nclick StartGameRoomBtn\nwait 1\nclick AlertBg/Cancel"; }
+                    if (line.Contains("[GameServer.Room] answer callBackJoinRoom") && !joined)
+                    {
+                        joined = true;
+                        return "wait 3\nclick RoomSettingBtn\nwait 3\nclick RoomSettingUI(Clone)/childModelGrid/childItem1\nwait 1\nclick SureBtn";
+                    }
+                    if (line.Contains("[GameServer.Room] answer callBackRefreshCurrentRoom")) return "wait 2\nshow\nclick StartGameRoomBtn\nwait 1\nclick AlertBg/Cancel";
                     if (line.StartsWith("NomalBattleEndToReport")) return "wait 2\nshow\nquit";
                     return null;
                 }, 150);
                 AssertInOrder(log, "[GameServer.Lobby] answer callChannelList", "[Player] click LobbyUI/ChannelBtn",
                     "baseGrid. len : 3", "[GameServer.Lobby] answer onChannelAvaliable", "[GameServer.Room] answer callEnterChannelSuccess",
-                    "RoomSettingUI(Clone)/SureBtn", "[GameServer.Room] room ", "created: race type 12, scene 45", "InRoomUI(Clone)/StartGameRoomBtn",
-                    "[GameServer.Room] answer callBackStartGame", "[GameServer.Battle] battle of room", "race type 12, scene 45",
+                    "RoomSettingUI(Clone)/SureBtn", "[GameServer.Room] room ", "created: race type 12, scene 45", "InRoomUI(Clone)/RoomSettingBtn",
+                    "[GameServer.Room] call updateRoom", "[GameServer.Room] answer callBackRefreshCurrentRoom", "roomRaceType text=\"爆破\"",
+                    "roomRule text=\"5局\"", "InRoomUI(Clone)/StartGameRoomBtn",
+                    "[GameServer.Room] answer callBackStartGame", "[GameServer.Battle] battle of room", "race type 2, scene 45",
                     "[Player] scene Battle (Additive)", "start game", "[GameServer.Battle] battle over after 5 s", "loading to scene : Lobby",
                     "[Player] scene Lobby (Additive)", "###callbackBattleEnd$$$", "NomalBattleEndToReport");
                 // the result screen with the battle's scores, over the room the player is back in
                 var shown = log.Substring(log.LastIndexOf("NomalBattleEndToReport", StringComparison.Ordinal));
-                foreach (var part in new[] { "BattleResultUI", "modelNameText text=\"<color=#42ff00>团队死斗", "resultcharName9 text=\"hero1\"",
-                    "resultBeKill9 text=\"0\"", "InRoomUI(Clone)", "roomRaceType text=\"团队死斗\"" })
+                foreach (var part in new[] { "BattleResultUI", "modelNameText text=\"<color=#42ff00>爆破", "resultcharName9 text=\"hero1\"",
+                    "resultBeKill9 text=\"0\"", "InRoomUI(Clone)", "roomRaceType text=\"爆破\"" })
                     Assert.Contains(part, shown);
                 Assert.DoesNotContain("at SSJJ.Lobby.RoomUI", log);
                 Assert.DoesNotContain("at SSJJ.Lobby.RoomSettingUI", log);
