@@ -64,10 +64,11 @@ namespace GameServer
                             if (seq == 2)
                                 foreach (var m in StartMessages(BattleRaceType(stream)))
                                     Send(stream, m.Key, m.Value);
-                            if (BattleOver(stream, seq)) break;
+                            if (BattleOver(stream, seq)) return;
                         }
                     }
                     catch (Exception) { }
+                    BattleLeft(stream);
                 }) { IsBackground = true, Name = "GameServer.Battle.Snapshots" }.Start();
             }
         }

@@ -66,6 +66,15 @@ namespace GameServer
             return true;
         }
 
+        /// <summary>The client left the battle before its end (it quit): the room hears that its player is back.</summary>
+        void BattleLeft(NetworkStream stream)
+        {
+            RoomBattle b;
+            if (!battles.TryGetValue(stream, out b)) return;
+            Log("player " + b.UserId + " left the battle of room " + b.RoomId);
+            LobbyServer.BattleLeft(b.RoomId, b.UserId);
+        }
+
         public const int Win = 5;
     }
 }

@@ -630,6 +630,22 @@ namespace GameServer
             ToRoom(room, "callBackBattleEnd", report);
         }
 
+        /// <summary>A player quit the room's battle: it is no longer in the game, and the room is ready again once no player is.</summary>
+        public static void BattleLeft(long roomId, long userId)
+        {
+            var room = Rooms.Find(roomId);
+            if (room == null) return;
+            lock (Rooms.Gate)
+            {
+                var user = room.Users.Find(u => u.Id == userId);
+                if (user != null) { user.InGame = false; if (user.Id != room.CreatorId) user.Ready = 0; }
+                if (room.Users.Exists(u => u.InGame)) return;
+                room.Status = 0;
+            }
+            ToRoom(room, "callBackRefreshRoomStatus", 0);
+            ToRoom(room, "callBackRefreshUserEndGame", new ArrayList { (double)userId });
+        }
+
         static void ToRoom(Rooms.Room room, string function, params object[] parameters)
         {
             ToOthers(null, room, function, parameters);

@@ -149,30 +149,33 @@ namespace Tests.Rooms
 
         /// <summary>
         /// Job: the bot battle (BotBtn): the match request (matchGlobalRoom, race type 2003) finds no room with a free
-        /// seat, so the client makes one in the lobby's channel itself (createRoom by match), starts it, and the battle of
-        /// race type 2003 ends in the result screen.
+        /// seat, so the client makes one in the lobby's channel itself (createRoom by match) and starts it; quitting the
+        /// battle of race type 2003 before its end (ButtonSetting → QuitButton: LoginManager.QuitBattle) returns to the
+        /// lobby and the room, which the battle server tells that its player is back.
         /// </summary>
         [Fact]
-        public void BotMatchMakesARoomAndItsBattleEndsInTheResult()
+        public void BotMatchMakesARoom_QuittingItsBattleReturnsToTheRoom()
         {
             using (var run = new PlayerRun())
             {
                 run.PlayerPrefs("{\"PlayCG\":1,\"NewBieGuideOver\":1}");
-                run.Env["GAMESERVER_SECTION_TIME"] = "3000";
-                bool hall = false, joined = false;
+                bool hall = false, joined = false, back = false;
                 var log = run.Run(line =>
                 {
                     if (line.StartsWith("[Player] scene Login")) return "wait 3\ntype nameText tester\nclick OKBtn";
                     if (line.Contains("answer callBackLoginSuccess")) return "wait 2\ntype CreateNameText hero1\nclick CreateOK";
                     if (line.StartsWith("LobbySceneUI come") && !hall) { hall = true; return "wait 6\nclick exitBtn\nwait 3\nclick BotBtn"; }
                     if (line.Contains("[GameServer.Room] answer callBackJoinRoom") && !joined) { joined = true; return "wait 3\nclick StartGameRoomBtn\nwait 1\nclick AlertBg/Cancel"; }
-                    if (line.StartsWith("NomalBattleEndToReport")) return "wait 1\nquit";
+                    if (line.Contains("[GameServer.Battle] sent 13")) return "wait 2\nclick ButtonSetting\nwait 1\nclick QuitButton";
+                    if (line.StartsWith("[Player] scene Lobby") && joined && !back) { back = true; return "wait 5\nshow\nquit"; }
                     return null;
                 }, 120);
                 AssertInOrder(log, "matchGlobal 2003 1004 0 40", "[GameServer.Lobby] answer onMatchGlobalRoom", "[GameServer.Room] answer callEnterChannelSuccess",
                     "[GameServer.Room] call createRoom", "created: race type 2003, scene 45", "[GameServer.Room] answer callBackStartGame",
-                    "[GameServer.Battle] battle of room", "race type 2003", "[Player] scene Battle (Additive)", "[GameServer.Battle] battle over after 3 s",
-                    "###callbackBattleEnd$$$", "NomalBattleEndToReport");
+                    "[GameServer.Battle] battle of room", "race type 2003", "[Player] scene Battle (Additive)", "start game", "[Player] click ButtonSetting",
+                    "loading to scene : Lobby", "[GameServer.Battle] player 100010001 left the battle of room", "[GameServer.Room] answer callBackRefreshRoomStatus",
+                    "[Player] scene Lobby (Additive)", "InRoomUI(Clone)", "nameText text=\"hero1\"");
+                Assert.DoesNotContain("battle over", log);
                 Assert.DoesNotContain("at SSJJ.Lobby.LobbyScene.createRoomInfo", log);
                 Assert.DoesNotContain("at SSJJ.Lobby.InRoomUI", log);
             }

@@ -27,7 +27,8 @@ namespace UnityEngine
         {
             string[] paths;
             lock (layouts) if (!layouts.TryGetValue(go.name, out paths)) return go;
-            foreach (var p in paths) if (p.Trim().Length > 0) go.transform.Find(p.Trim());
+            // a child named as one of the game's scripts carries it, as the prefab's child does
+            foreach (var p in paths) if (p.Trim().Length > 0) PrefabScripts.Attach(go.transform.Find(p.Trim()).gameObject);
             return go;
         }
     }
