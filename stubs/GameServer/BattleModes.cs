@@ -68,10 +68,11 @@ namespace GameServer
                                 foreach (var m in StartMessages(BattleRaceType(stream)))
                                     Send(stream, m.Key, m.Value);
                             FightTick(stream, seq);
-                            if (BattleOver(stream, seq)) break;
+                            if (BattleOver(stream, seq)) return;
                         }
                     }
                     catch (Exception) { }
+                    BattleLeft(stream);
                 }) { IsBackground = true, Name = "GameServer.Battle.Snapshots" }.Start();
             }
         }

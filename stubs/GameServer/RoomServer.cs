@@ -102,6 +102,15 @@ namespace GameServer
         public int teamId;
     }
 
+    /// <summary>bean.ClientGlobalMatchResp: the answer to a match request.</summary>
+    public class GlobalMatchRespData
+    {
+        public int ret;
+        public int channelId;
+        public double roomId;
+        public int need;
+    }
+
     public class RoomDataBean
     {
         public double roomId;
@@ -206,6 +215,12 @@ namespace GameServer
             var room = new Room { Channel = channel, DisplayId = nextDisplayId++, Name = "团队死斗", RaceType = 12, SceneId = 45, RuleType = 2, RuleValue = 10,
                 GameLimit = 16, CreatorId = StandInId, CreatorName = "路人甲" };
             room.Users.Add(new User { Id = StandInId, Name = "路人甲", Team = 2, Ready = 1 });
+            // a country battle needs two players a side: the country channel's room has three stand-ins
+            if (channel == 2)
+            {
+                room.Users.Add(new User { Id = StandInId + 1, Name = "路人乙", Team = 1, Ready = 1 });
+                room.Users.Add(new User { Id = StandInId + 2, Name = "路人丙", Team = 2, Ready = 1 });
+            }
             all.Add(room);
         }
 
@@ -373,6 +388,7 @@ namespace GameServer
                 CAmf3Helper.sendClassNameIndex[typeof(ClientRoomData)] = "bean.ClientRoom";
                 CAmf3Helper.sendClassNameIndex[typeof(ClientRoomUserData)] = "bean.ClientRoomUser";
                 CAmf3Helper.sendClassNameIndex[typeof(RoomDataBean)] = "netdata.RoomData";
+                CAmf3Helper.sendClassNameIndex[typeof(GlobalMatchRespData)] = "bean.ClientGlobalMatchResp";
                 CAmf3Helper.sendClassNameIndex[typeof(ClientUserReportData)] = "bean.ClientUserReport";
                 CAmf3Helper.sendClassNameIndex[typeof(ClientBattleReportData)] = "bean.ClientBattleReport";
             }
@@ -435,6 +451,21 @@ namespace GameServer
                     break;
                 }
 
+                case "matchGlobalRoom":
+                {
+                    // a room of that race type (and sub type) with a free seat (3: join it), else none (5: the client makes one)
+                    int raceType = IntArg(args, 0), subRaceType = IntArg(args, 1);
+                    var room = Rooms.List(0, raceType, 0).Find(r => (subRaceType == 0 || r.SubRaceType == subRaceType || r.RaceType == subRaceType)
+                        && r.Status == 0 && r.Password == "" && r.Users.Count < r.GameLimit);
+                    Send(session, "onMatchGlobalRoom", new GlobalMatchRespData { ret = room != null ? 3 : 5, channelId = room != null ? room.Channel : 0,
+                        roomId = room != null ? room.Id : 0 });
+                    break;
+                }
+                case "enterRace":
+                    // the race is open all day: state 0, lowest level 1, open 0:00 to 24:00, no race under way
+                    Send(session, "callbackEnterRace", 0, 1, 0, 0, 24, 0, "", false);
+                    break;
+
                 // ---- the room server's calls ----
                 case "enterChannel":
                 {
@@ -451,6 +482,10 @@ namespace GameServer
                     Send(session, "callEnterChannelSuccess", 1, channel);
                     break;
                 }
+                case "showCountryBattleReport":
+                    // the player's country battle reports: none yet
+                    Send(session, "callBackShowCountryBattleReport", new ArrayList());
+                    break;
                 case "roomList":
                     Send(session, "callBackShowRoomList", RoomList(Rooms.List(place.Channel, 0, 0)));
                     break;
@@ -595,6 +630,22 @@ namespace GameServer
             ToRoom(room, "callBackRefreshRoomStatus", 0);
             ToRoom(room, "callBackRefreshUserEndGame", ended);
             ToRoom(room, "callBackBattleEnd", report);
+        }
+
+        /// <summary>A player quit the room's battle: it is no longer in the game, and the room is ready again once no player is.</summary>
+        public static void BattleLeft(long roomId, long userId)
+        {
+            var room = Rooms.Find(roomId);
+            if (room == null) return;
+            lock (Rooms.Gate)
+            {
+                var user = room.Users.Find(u => u.Id == userId);
+                if (user != null) { user.InGame = false; if (user.Id != room.CreatorId) user.Ready = 0; }
+                if (room.Users.Exists(u => u.InGame)) return;
+                room.Status = 0;
+            }
+            ToRoom(room, "callBackRefreshRoomStatus", 0);
+            ToRoom(room, "callBackRefreshUserEndGame", new ArrayList { (double)userId });
         }
 
         static void ToRoom(Rooms.Room room, string function, params object[] parameters)
