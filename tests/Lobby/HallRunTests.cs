@@ -88,6 +88,28 @@ namespace Tests.Lobby
         }
 
         /// <summary>
+        /// Job 1's welfare on a later login: the hall opens the welfare screen while today is not signed
+        /// (LobbyManager.CheckSignIn, signFlag 1); once signed, the same character logging in again the same day
+        /// (settings' QuitButton back to the login, the server keeping the day) gets the hall without it.
+        /// </summary>
+        [Fact]
+        public void ASignedDayOpensTheHallWithoutWelfareOnTheNextLogin()
+        {
+            int lobbies = 0;
+            var log = RunHall("wait 4\nclick signBtn\nwait 2\nclick exitBtn\nwait 3\nclick SettingBtn\nwait 2\nclick QuitButton", 120, null, line =>
+            {
+                if (line.StartsWith("[Player] scene Lobby")) lobbies++;
+                return lobbies == 2 && line.StartsWith("LobbySceneUI come") ? "wait 4\nshow\nquit" : null;
+            });
+            int again = InOrder(log, 0, "answer onSignInByDay", "[Player] click LobbySettingCanvas(Clone)/QuitButton",
+                "[Player] scene Login", "answer callBackLoginSuccess", "[Player] scene Lobby");
+            var hall = Shown(log.Substring(again), "LobbySceneUI come");
+            Assert.Contains("charName text=\"hero1\"", hall);
+            Assert.DoesNotContain("WelfareUI", hall);
+            Assert.True(log.IndexOf("[Exception]", again, StringComparison.Ordinal) < 0, log.Substring(again));
+        }
+
+        /// <summary>
         /// Jobs 3 and 4: the settings screen opens from the hall, a changed setting (the picture quality) is kept and
         /// shows again on the next open, and closing it returns to the hall; the user info opens from CharacterBtn
         /// with the player's name and battle report as the server sent them, and closes back to the hall; so does the
