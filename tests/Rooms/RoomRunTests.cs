@@ -135,7 +135,8 @@ namespace Tests.Rooms
                     if (line.StartsWith("NomalBattleEndToReport")) return "wait 2\nshow\nquit";
                     return null;
                 }, 150);
-                AssertInOrder(log, "[Player] click LobbyUI/CountryBtn", "[GameServer.Lobby] answer onChannelAvaliable",
+                // the hall's own quick channel join may answer channelAvaliable before or after the click
+                AssertInOrder(log, "[Player] click LobbyUI/CountryBtn",
                     "[GameServer.Room] answer callEnterChannelSuccess", "[GameServer.Room] answer callBackShowCountryBattleReport",
                     "[Player] click CountryLobbyUI/CountryRoomBtn", "CountryRoomUI", "idText text=\"0021002\"", "NumberText text=\"3/16\"",
                     "[GameServer.Room] call joinRoom", "[GameServer.Room] answer callBackJoinRoom", "[GameServer.Room] room 549755814890 starts its battle",
