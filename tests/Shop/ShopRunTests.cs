@@ -19,7 +19,7 @@ namespace Tests.Shop
             {
                 run.PlayerPrefs("{\"PlayCG\":1,\"NewBieGuideOver\":1}");
                 bool inHall = false;
-                return run.Run(line =>
+                var log = run.Run(line =>
                 {
                     if (line.StartsWith("[Player] scene Login")) return "wait 3\ntype nameText tester\nclick OKBtn";
                     if (line.Contains("answer callBackLoginSuccess")) return "wait 2\ntype CreateNameText hero1\nclick CreateOK";
@@ -30,6 +30,10 @@ namespace Tests.Shop
                     }
                     return null;
                 }, 120);
+                // no job of the run throws on its way (the hall's avatar, the lobby's loading)
+                int thrown = log.IndexOf("[Exception]", StringComparison.Ordinal);
+                Assert.True(thrown < 0, thrown < 0 ? "" : log.Substring(thrown, Math.Min(2000, log.Length - thrown)));
+                return log;
             }
         }
 

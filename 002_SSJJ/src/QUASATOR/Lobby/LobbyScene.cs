@@ -594,6 +594,8 @@ namespace SSJJ.Lobby
                         break;
 
                     case 2:
+                        yield return StartCoroutine(SwitchCharacter2(currentLobbyAvatarId));
+                        yield return StartCoroutine(reloadCurrentAvatar());
                         break;
 
                     case 3:

@@ -51,9 +51,6 @@ namespace SSJJ.Lobby
             AvatarTypeIcon = new Sprite[2];
             AvatarTypeIcon[1] = Loader.AssetManager.GetSprite("Scenes/scene_lobby_lobby", "AvBlueBtn");
             AvatarTypeIcon[0] = Loader.AssetManager.GetSprite("Scenes/scene_lobby_lobby", "AvRedBtn");
-            // Subscribing here and again in OnEnable means an object that starts active holds the
-            // handler twice; OnDisable and OnDestroy each remove only one copy.
-            EventManager.Instance.Event += eventHandler;
         }
 
         void Buy()
