@@ -61,6 +61,8 @@ namespace GameServer
             {
                 System.Threading.Thread.Sleep(1000);
                 Dictionary<long, int[]> scores;
+                // the client's kills and deaths in the fight (BattleFight)
+                lock (Fight) lock (Scores) Scores[b.UserId] = new[] { Self.Kills, Self.Deaths };
                 lock (Scores) scores = new Dictionary<long, int[]>(Scores);
                 LobbyServer.BattleEnded(b.RoomId, SectionTime, scores);
             }

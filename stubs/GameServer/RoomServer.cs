@@ -557,6 +557,9 @@ namespace GameServer
                 case "startGame":
                     StartGame(session, place);
                     break;
+                default:
+                    HandleRace(session, function, args);
+                    break;
             }
         }
 
