@@ -9,8 +9,8 @@ namespace Tests.Rooms
     /// the welfare screen, opens the room screen (ChannelBtn → RoomUI, its modes from the game mode table), creates a
     /// room (CreateRoomBtn: the lobby's channel is entered on the room server; RoomSettingUI → createRoom → InRoomUI),
     /// changes its mode (RoomSettingBtn → updateRoom: blast, 5 rounds), starts it (the room hands over the battle server, which runs the room's mode and map), and when the battle's
-    /// section time is up the battle server lets the client go: Loading → Lobby, where the result screen shows the
-    /// room's result and the room comes back.
+    /// section time is up (the player having shot the stand-in enemy) the battle server lets the client go: Loading → Lobby, where the result screen shows the
+    /// room's result with the kill the battle had, and the room comes back.
     /// </summary>
     [Collection("RoomRunTests runs")]
     public class RoomRunTests
@@ -32,7 +32,7 @@ namespace Tests.Rooms
             using (var run = new PlayerRun())
             {
                 run.PlayerPrefs("{\"PlayCG\":1,\"NewBieGuideOver\":1}");
-                run.Env["GAMESERVER_SECTION_TIME"] = "5000";
+                run.Env["GAMESERVER_SECTION_TIME"] = "7000";
                 bool hall = false, list = false, joined = false;
                 var log = run.Run(line =>
                 {
@@ -47,6 +47,7 @@ namespace Tests.Rooms
                         return "wait 3\nclick RoomSettingBtn\nwait 3\nclick RoomSettingUI(Clone)/childModelGrid/childItem1\nwait 1\nclick SureBtn";
                     }
                     if (line.Contains("[GameServer.Room] answer callBackRefreshCurrentRoom")) return "wait 2\nshow\nclick StartGameRoomBtn\nwait 1\nclick AlertBg/Cancel";
+                    if (line.Contains("[GameServer.Battle] sent 13")) return "wait 3\nkey Mouse0 3";
                     if (line.StartsWith("NomalBattleEndToReport")) return "wait 2\nshow\nquit";
                     return null;
                 }, 150);
@@ -56,12 +57,12 @@ namespace Tests.Rooms
                     "[GameServer.Room] call updateRoom", "[GameServer.Room] answer callBackRefreshCurrentRoom", "roomRaceType text=\"爆破\"",
                     "roomRule text=\"5局\"", "InRoomUI(Clone)/StartGameRoomBtn",
                     "[GameServer.Room] answer callBackStartGame", "[GameServer.Battle] battle of room", "race type 2, scene 45",
-                    "[Player] scene Battle (Additive)", "start game", "[GameServer.Battle] battle over after 5 s", "loading to scene : Lobby",
+                    "[Player] scene Battle (Additive)", "start game", "[GameServer.Battle] player kills enemy1", "[GameServer.Battle] battle over after 7 s", "loading to scene : Lobby",
                     "[Player] scene Lobby (Additive)", "###callbackBattleEnd$$$", "NomalBattleEndToReport");
                 // the result screen with the battle's scores, over the room the player is back in
                 var shown = log.Substring(log.LastIndexOf("NomalBattleEndToReport", StringComparison.Ordinal));
                 foreach (var part in new[] { "BattleResultUI", "modelNameText text=\"<color=#42ff00>爆破", "resultcharName9 text=\"hero1\"",
-                    "resultBeKill9 text=\"0\"", "InRoomUI(Clone)", "roomRaceType text=\"爆破\"" })
+                    "resultBeKill9 text=\"1\"", "InRoomUI(Clone)", "roomRaceType text=\"爆破\"" })
                     Assert.Contains(part, shown);
                 Assert.DoesNotContain("at SSJJ.Lobby.RoomUI", log);
                 Assert.DoesNotContain("at SSJJ.Lobby.RoomSettingUI", log);
