@@ -275,14 +275,15 @@ namespace GameServer
             if (info.ContainsKey("observerFlag")) room.Observer = Convert.ToBoolean(info["observerFlag"]);
         }
 
-        /// <summary>0 when the user may join: -2 no such room, -4 wrong password, -5 full.</summary>
+        /// <summary>0 when the user may join: -2 full (the client's message 2082, as InRoomUI's for a full room), -4 wrong
+        /// password, -5 no such room.</summary>
         public static int Join(Room room, string password, User user)
         {
-            if (room == null) return -2;
+            if (room == null) return -5;
             lock (Gate)
             {
                 if (room.Password != "" && room.Password != (password ?? "")) return -4;
-                if (room.Users.Count >= room.GameLimit) return -5;
+                if (room.Users.Count >= room.GameLimit) return -2;
                 room.Users.RemoveAll(u => u.Id == user.Id);
                 int t1 = room.Users.FindAll(u => u.Team == 1).Count;
                 user.Team = t1 <= room.Users.Count - t1 ? 1 : 2;

@@ -23,8 +23,8 @@ namespace Tests.Rooms
             Assert.Equal(-4, StandInRooms.Join(room, "xyz", new StandInRooms.User { Id = 100000000L + 778, Name = "b" }));
             Assert.Equal(0, StandInRooms.Join(room, "abc", new StandInRooms.User { Id = 100000000L + 778, Name = "b" }));
             Assert.Equal(new[] { 1, 2 }, room.Users.ConvertAll(u => u.Team).ToArray());
-            Assert.Equal(-5, StandInRooms.Join(room, "abc", new StandInRooms.User { Id = 100000000L + 779, Name = "c" }));
-            Assert.Equal(-2, StandInRooms.Join(null, "", new StandInRooms.User { Id = 100000000L + 779, Name = "c" }));
+            Assert.Equal(-2, StandInRooms.Join(room, "abc", new StandInRooms.User { Id = 100000000L + 779, Name = "c" }));
+            Assert.Equal(-5, StandInRooms.Join(null, "", new StandInRooms.User { Id = 100000000L + 779, Name = "c" }));
             // the creator leaving hands the room to the next player; the last one leaving ends it
             StandInRooms.Leave(room, 100000000L + 777);
             Assert.Equal(100000000L + 778, room.CreatorId);
