@@ -550,8 +550,22 @@ namespace GameServer
                     break;
                 }
                 case "inviteJoinRoom":
-                    // the invited friend's connection is told of the room (onInviteJoinRoom), when it is online here
+                {
+                    // an online stand-in friend of the social server (no connection of its own) takes the invite and joins
+                    var room = place.Room;
+                    SocialState.Player friend;
+                    lock (SocialState.World.Gate) SocialState.World.Players.TryGetValue(IntArg(args, 0), out friend);
+                    if (room == null || friend == null || !friend.Online) break;
+                    var guest = new Rooms.User { Id = 100000000L + friend.Id, Name = friend.Name };
+                    if (Rooms.Join(room, room.Password, guest) < 0) break;
+                    // the friend plays on the inviter's side (in a bot room the other side is the bots')
+                    var inviter = room.Users.Find(u => u.Id == GlobalId(session.Character));
+                    if (inviter != null) guest.Team = inviter.Team;
+                    guest.Ready = 1;
+                    Log("invited friend " + friend.Name + " joins room " + room.Id);
+                    ToRoom(room, "callBackUserJoin", Rooms.UserList(room)[room.Users.IndexOf(guest)]);
                     break;
+                }
                 case "leaveRoom":
                     LeaveRoom(session, place, true);
                     break;

@@ -166,13 +166,17 @@ namespace Tests.Rooms
                     if (line.StartsWith("[Player] scene Login")) return "wait 3\ntype nameText tester\nclick OKBtn";
                     if (line.Contains("answer callBackLoginSuccess")) return "wait 2\ntype CreateNameText hero1\nclick CreateOK";
                     if (line.StartsWith("LobbySceneUI come") && !hall) { hall = true; return "wait 6\nclick exitBtn\nwait 3\nclick BotBtn"; }
-                    if (line.Contains("[GameServer.Room] answer callBackJoinRoom") && !joined) { joined = true; return "wait 3\nclick StartGameRoomBtn\nwait 1\nclick AlertBg/Cancel"; }
+                    if (line.Contains("[GameServer.Room] answer callBackJoinRoom") && !joined) { joined = true; return "wait 3\nclick inviteJoinRoomBtn"; }
+                    if (line.StartsWith("reciveTcpPack funName onGetOnlineFriend")) return "wait 1\nshow\nclick friendItem0\nclick InviteBtn";
+                    if (line.StartsWith("reciveTcpPack funName callBackUserJoin")) return "wait 1\nclick StartGameRoomBtn\nwait 1\nclick AlertBg/Cancel";
                     if (line.Contains("[GameServer.Battle] sent 13")) return "wait 2\nclick ButtonSetting\nwait 1\nclick QuitButton";
                     if (line.StartsWith("[Player] scene Lobby") && joined && !back) { back = true; return "wait 5\nshow\nquit"; }
                     return null;
                 }, 120);
                 AssertInOrder(log, "matchGlobal 2003 1004 0 40", "[GameServer.Lobby] answer onMatchGlobalRoom", "[GameServer.Room] answer callEnterChannelSuccess",
-                    "[GameServer.Room] call createRoom", "created: race type 2003, scene 45", "[GameServer.Room] answer callBackStartGame",
+                    "[GameServer.Room] call createRoom", "created: race type 2003, scene 45", "[GameServer.Lobby] answer onGetOnlineFriend",
+                    "NameText text=\"Alpha\"", "[Player] click InviteUI(Clone)/friednGird/friendItem0", "[GameServer.Room] call inviteJoinRoom",
+                    "[GameServer.Room] invited friend Alpha joins room", "reciveTcpPack funName callBackUserJoin", "[GameServer.Room] answer callBackStartGame",
                     "[GameServer.Battle] battle of room", "race type 2003", "[Player] scene Battle (Additive)", "start game", "[Player] click ButtonSetting",
                     "loading to scene : Lobby", "[GameServer.Battle] player 100010001 left the battle of room", "[GameServer.Room] answer callBackRefreshRoomStatus",
                     "[Player] scene Lobby (Additive)", "InRoomUI(Clone)", "nameText text=\"hero1\"");
