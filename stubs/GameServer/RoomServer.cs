@@ -275,14 +275,15 @@ namespace GameServer
             if (info.ContainsKey("observerFlag")) room.Observer = Convert.ToBoolean(info["observerFlag"]);
         }
 
-        /// <summary>0 when the user may join: -2 no such room, -4 wrong password, -5 full.</summary>
+        /// <summary>0 when the user may join: -2 full (the client's message 2082, as InRoomUI's for a full room), -4 wrong
+        /// password, -5 no such room.</summary>
         public static int Join(Room room, string password, User user)
         {
-            if (room == null) return -2;
+            if (room == null) return -5;
             lock (Gate)
             {
                 if (room.Password != "" && room.Password != (password ?? "")) return -4;
-                if (room.Users.Count >= room.GameLimit) return -5;
+                if (room.Users.Count >= room.GameLimit) return -2;
                 room.Users.RemoveAll(u => u.Id == user.Id);
                 int t1 = room.Users.FindAll(u => u.Team == 1).Count;
                 user.Team = t1 <= room.Users.Count - t1 ? 1 : 2;
@@ -549,13 +550,30 @@ namespace GameServer
                     break;
                 }
                 case "inviteJoinRoom":
-                    // the invited friend's connection is told of the room (onInviteJoinRoom), when it is online here
+                {
+                    // an online stand-in friend of the social server (no connection of its own) takes the invite and joins
+                    var room = place.Room;
+                    SocialState.Player friend;
+                    lock (SocialState.World.Gate) SocialState.World.Players.TryGetValue(IntArg(args, 0), out friend);
+                    if (room == null || friend == null || !friend.Online) break;
+                    var guest = new Rooms.User { Id = 100000000L + friend.Id, Name = friend.Name };
+                    if (Rooms.Join(room, room.Password, guest) < 0) break;
+                    // the friend plays on the inviter's side (in a bot room the other side is the bots')
+                    var inviter = room.Users.Find(u => u.Id == GlobalId(session.Character));
+                    if (inviter != null) guest.Team = inviter.Team;
+                    guest.Ready = 1;
+                    Log("invited friend " + friend.Name + " joins room " + room.Id);
+                    ToRoom(room, "callBackUserJoin", Rooms.UserList(room)[room.Users.IndexOf(guest)]);
                     break;
+                }
                 case "leaveRoom":
                     LeaveRoom(session, place, true);
                     break;
                 case "startGame":
                     StartGame(session, place);
+                    break;
+                default:
+                    HandleRace(session, function, args);
                     break;
             }
         }

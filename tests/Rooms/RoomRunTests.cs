@@ -9,8 +9,8 @@ namespace Tests.Rooms
     /// the welfare screen, opens the room screen (ChannelBtn → RoomUI, its modes from the game mode table), creates a
     /// room (CreateRoomBtn: the lobby's channel is entered on the room server; RoomSettingUI → createRoom → InRoomUI),
     /// changes its mode (RoomSettingBtn → updateRoom: blast, 5 rounds), starts it (the room hands over the battle server, which runs the room's mode and map), and when the battle's
-    /// section time is up the battle server lets the client go: Loading → Lobby, where the result screen shows the
-    /// room's result and the room comes back.
+    /// section time is up (the player having shot the stand-in enemy) the battle server lets the client go: Loading → Lobby, where the result screen shows the
+    /// room's result with the kill the battle had, and the room comes back.
     /// </summary>
     [Collection("RoomRunTests runs")]
     public class RoomRunTests
@@ -32,7 +32,7 @@ namespace Tests.Rooms
             using (var run = new PlayerRun())
             {
                 run.PlayerPrefs("{\"PlayCG\":1,\"NewBieGuideOver\":1}");
-                run.Env["GAMESERVER_SECTION_TIME"] = "5000";
+                run.Env["GAMESERVER_SECTION_TIME"] = "7000";
                 bool hall = false, list = false, joined = false;
                 var log = run.Run(line =>
                 {
@@ -47,6 +47,7 @@ namespace Tests.Rooms
                         return "wait 3\nclick RoomSettingBtn\nwait 3\nclick RoomSettingUI(Clone)/childModelGrid/childItem1\nwait 1\nclick SureBtn";
                     }
                     if (line.Contains("[GameServer.Room] answer callBackRefreshCurrentRoom")) return "wait 2\nshow\nclick StartGameRoomBtn\nwait 1\nclick AlertBg/Cancel";
+                    if (line.Contains("[GameServer.Battle] sent 13")) return "wait 3\nkey Mouse0 3";
                     if (line.StartsWith("NomalBattleEndToReport")) return "wait 2\nshow\nquit";
                     return null;
                 }, 150);
@@ -56,12 +57,12 @@ namespace Tests.Rooms
                     "[GameServer.Room] call updateRoom", "[GameServer.Room] answer callBackRefreshCurrentRoom", "roomRaceType text=\"爆破\"",
                     "roomRule text=\"5局\"", "InRoomUI(Clone)/StartGameRoomBtn",
                     "[GameServer.Room] answer callBackStartGame", "[GameServer.Battle] battle of room", "race type 2, scene 45",
-                    "[Player] scene Battle (Additive)", "start game", "[GameServer.Battle] battle over after 5 s", "loading to scene : Lobby",
+                    "[Player] scene Battle (Additive)", "start game", "[GameServer.Battle] player kills enemy1", "[GameServer.Battle] battle over after 7 s", "loading to scene : Lobby",
                     "[Player] scene Lobby (Additive)", "###callbackBattleEnd$$$", "NomalBattleEndToReport");
                 // the result screen with the battle's scores, over the room the player is back in
                 var shown = log.Substring(log.LastIndexOf("NomalBattleEndToReport", StringComparison.Ordinal));
                 foreach (var part in new[] { "BattleResultUI", "modelNameText text=\"<color=#42ff00>爆破", "resultcharName9 text=\"hero1\"",
-                    "resultBeKill9 text=\"0\"", "InRoomUI(Clone)", "roomRaceType text=\"爆破\"" })
+                    "resultBeKill9 text=\"1\"", "InRoomUI(Clone)", "roomRaceType text=\"爆破\"" })
                     Assert.Contains(part, shown);
                 Assert.DoesNotContain("at SSJJ.Lobby.RoomUI", log);
                 Assert.DoesNotContain("at SSJJ.Lobby.RoomSettingUI", log);
@@ -166,13 +167,17 @@ namespace Tests.Rooms
                     if (line.StartsWith("[Player] scene Login")) return "wait 3\ntype nameText tester\nclick OKBtn";
                     if (line.Contains("answer callBackLoginSuccess")) return "wait 2\ntype CreateNameText hero1\nclick CreateOK";
                     if (line.StartsWith("LobbySceneUI come") && !hall) { hall = true; return "wait 6\nclick exitBtn\nwait 3\nclick BotBtn"; }
-                    if (line.Contains("[GameServer.Room] answer callBackJoinRoom") && !joined) { joined = true; return "wait 3\nclick StartGameRoomBtn\nwait 1\nclick AlertBg/Cancel"; }
+                    if (line.Contains("[GameServer.Room] answer callBackJoinRoom") && !joined) { joined = true; return "wait 3\nclick inviteJoinRoomBtn"; }
+                    if (line.StartsWith("reciveTcpPack funName onGetOnlineFriend")) return "wait 1\nshow\nclick friendItem0\nclick InviteBtn";
+                    if (line.StartsWith("reciveTcpPack funName callBackUserJoin")) return "wait 1\nclick StartGameRoomBtn\nwait 1\nclick AlertBg/Cancel";
                     if (line.Contains("[GameServer.Battle] sent 13")) return "wait 2\nclick ButtonSetting\nwait 1\nclick QuitButton";
                     if (line.StartsWith("[Player] scene Lobby") && joined && !back) { back = true; return "wait 5\nshow\nquit"; }
                     return null;
                 }, 120);
                 AssertInOrder(log, "matchGlobal 2003 1004 0 40", "[GameServer.Lobby] answer onMatchGlobalRoom", "[GameServer.Room] answer callEnterChannelSuccess",
-                    "[GameServer.Room] call createRoom", "created: race type 2003, scene 45", "[GameServer.Room] answer callBackStartGame",
+                    "[GameServer.Room] call createRoom", "created: race type 2003, scene 45", "[GameServer.Lobby] answer onGetOnlineFriend",
+                    "NameText text=\"Alpha\"", "[Player] click InviteUI(Clone)/friednGird/friendItem0", "[GameServer.Room] call inviteJoinRoom",
+                    "[GameServer.Room] invited friend Alpha joins room", "reciveTcpPack funName callBackUserJoin", "[GameServer.Room] answer callBackStartGame",
                     "[GameServer.Battle] battle of room", "race type 2003", "[Player] scene Battle (Additive)", "start game", "[Player] click ButtonSetting",
                     "loading to scene : Lobby", "[GameServer.Battle] player 100010001 left the battle of room", "[GameServer.Room] answer callBackRefreshRoomStatus",
                     "[Player] scene Lobby (Additive)", "InRoomUI(Clone)", "nameText text=\"hero1\"");
