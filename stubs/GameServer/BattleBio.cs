@@ -45,6 +45,7 @@ namespace GameServer
             Turn(mother);
             if (BattleLog != null) BattleLog(mother.Name + " is the mother zombie");
             StartGeneration();
+            LastHuman();
         }
 
         static void Turn(Fighter f)

@@ -22,7 +22,8 @@ namespace Tests.BattleEvents
             {
                 { 93, "MechHumanLvUpHandler" }, { 94, "MechWarriorLvUpHandler" }, { 102, "MechWarriorMaxScoreHandler" },
                 { 86, "UpdateStrongholdHandler" }, { 87, "BladeStrongholdMessageHandler" }, { 108, "RobChickenHandler" },
-                { 59, "FinalBioMessageHandler" },
+                { 59, "FinalBioMessageHandler" }, { 39, "NewPlayerListHandler" }, { 40, "NewWeaponListHandler" },
+                { 61, "PlayerInfoHandler" }, { 35, "GameMessageHandler" }, { 43, "ShowChangeHeroHandler" },
             };
             foreach (var m in Server.Outbox)
             {
@@ -146,6 +147,52 @@ namespace Tests.BattleEvents
                 return 0;
             });
             UnityEngine.Object.DestroyImmediate(ui.gameObject);
+        }
+
+        [Fact]
+        public void Heroes_TheSectionStartListsThePlayersBundlesAndLevels_AndTheLastHumanInBioIsOfferedTheHeroes()
+        {
+            // the weapons' bundle names come from the lobby's tables
+            Run(Loader.FileManager.LoadStreamAssetsListFile());
+            Run(Loader.AssetManager.LoadBundle("Scenes/scene_lobby_data"));
+            Run(Loader.AssetManager.LoadBundle("Scenes/scene_common_asset"));
+            Run(Loader.AssetManager.LoadBundle("Scenes/scene_battle_asset"));
+            var ui = new GameObject("BattleSceneUI").AddComponent<BattleSceneUI>();
+            var bio = new GameObject("BattleSceneUI_BIO").AddComponent<BattleSceneUI_BIO>();
+            EngineLoop.Frame(0.02f);
+            Mode(6, () =>
+            {
+                Server.Fighters[1].Weapon = "m4a1";
+                Server.StartHeroes();
+                Deliver(39, 40, 61, 35);
+                Assert.Equal(new[] { "tezhongbing", "huiselv" }, SSJJ.Manager.SnapshotManager.Instance.AddNewPlayerList);
+                Assert.Contains("Characters/character_huiselv", SSJJ.Manager.SnapshotManager.Instance.TotalNewPlayerList);
+                Assert.Equal(new[] { "ak47", "m4a1" }, SSJJ.Manager.SnapshotManager.Instance.AddNewWeaponList);
+                Assert.Equal(gs::GameServer.LobbyServer.PlayerLevel, SSJJ.Manager.BattleGameManager.Instance.PlayerInfoList.getLv(Server.SelfId));
+                Assert.True(ui.GameStartText.enabled);
+                // the mother zombie turns: the client is the last human
+                Server.Fighters[1].Career = "petrified";
+                Server.LastHuman();
+                Deliver(43);
+                Assert.NotNull(GameObject.Find("HeroSelect"));
+                return 0;
+            });
+            UnityEngine.Object.DestroyImmediate(ui.gameObject);
+            UnityEngine.Object.DestroyImmediate(bio.gameObject);
+        }
+
+        static void Run(System.Collections.IEnumerator routine)
+        {
+            bool done = false;
+            SSJJ.Util.MonoSingleton<SSJJ.Util.CoroutineTaskManager>.Instance.StartCoroutine(Then(routine, () => done = true));
+            var w = System.Diagnostics.Stopwatch.StartNew();
+            while (!done && w.ElapsedMilliseconds < 5000) EngineLoop.Frame(0.02f);
+        }
+
+        static System.Collections.IEnumerator Then(System.Collections.IEnumerator routine, Action after)
+        {
+            yield return SSJJ.Util.MonoSingleton<SSJJ.Util.CoroutineTaskManager>.Instance.StartCoroutine(routine);
+            after();
         }
 
         [Fact]
