@@ -34,6 +34,7 @@ namespace GameServer
             infectAt = now + InfectDelay;
             infections = 0;
             foreach (var f in Fighters) f.Team = 1;
+            GiveSkill(false);
         }
 
         /// <summary>Each tick: the mother zombie at the count-down's end.</summary>
@@ -63,7 +64,7 @@ namespace GameServer
             infections++;
             zombie.Kills++;
             if (BattleLog != null) BattleLog(zombie.Name + " infects " + human.Name + ", infected " + infections);
-            if (human == Self) Queue(ShowChangeZombi, Message(ShowChangeZombi, "IntData", "Data", 0).Value);
+            if (human == Self) { Queue(ShowChangeZombi, Message(ShowChangeZombi, "IntData", "Data", 0).Value); GiveSkill(true); }
             Queue(BioMessageId, Message(BioMessageId, "BioMessageData", "Type", Enum("BioMessageType", 8), "PlayerName", zombie.Name, "Num", infections).Value);
             Queue(BioDeadPlayerNum, Message(BioDeadPlayerNum, "IntData", "Data", infections).Value);
             Queue(AllKillInfo, KillList());

@@ -125,6 +125,7 @@ namespace GameServer
                 }
                 if ((buttons & 64) != 0 && (Buttons & 64) == 0) { log("fire with " + WeaponNames[CurrentWeapon]); FirePressed = true; }
                 if ((forward != 0 || right != 0)) log("move to " + X + "," + Z);
+                if ((buttons & SkillButton) != 0 && (Buttons & SkillButton) == 0) SkillPressed = true;
                 Buttons = buttons;
                 LastCmd = seq;
             }

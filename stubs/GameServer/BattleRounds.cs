@@ -27,6 +27,7 @@ namespace GameServer
         {
             if (seq == 2) { sectionStartedAt = now; newRoundAt = 0; Over = false; OpenShop(); HandC4(); StartBio(); StartGunKing(); StartStronghold(); StartRobChicken(); StartHeroes(); }
             if (sectionStartedAt == 0 || Over) return;
+            SkillTick();
             BombTick();
             BioTick();
             GenerationTick();

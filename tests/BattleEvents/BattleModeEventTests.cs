@@ -23,7 +23,7 @@ namespace Tests.BattleEvents
                 { 93, "MechHumanLvUpHandler" }, { 94, "MechWarriorLvUpHandler" }, { 102, "MechWarriorMaxScoreHandler" },
                 { 86, "UpdateStrongholdHandler" }, { 87, "BladeStrongholdMessageHandler" }, { 108, "RobChickenHandler" },
                 { 59, "FinalBioMessageHandler" }, { 39, "NewPlayerListHandler" }, { 40, "NewWeaponListHandler" },
-                { 61, "PlayerInfoHandler" }, { 35, "GameMessageHandler" }, { 43, "ShowChangeHeroHandler" },
+                { 61, "PlayerInfoHandler" }, { 35, "GameMessageHandler" }, { 43, "ShowChangeHeroHandler" }, { 27, "SkillCdTimeHandler" },
             };
             foreach (var m in Server.Outbox)
             {
@@ -175,6 +175,21 @@ namespace Tests.BattleEvents
                 Server.LastHuman();
                 Deliver(43);
                 Assert.NotNull(GameObject.Find("HeroSelect"));
+                // infected, the client has the zombie's skill, ready; its use starts the cool-down, not used again within it
+                var skills = SSJJ.Manager.BattleGameManager.Instance.PlayerInfoList;
+                skills.addIdList(Server.SelfId, Server.SelfId);
+                Server.Infect(Server.Fighters[1], Server.Self);
+                Deliver(27);
+                Assert.Equal(Server.SkillCd, skills.getSkillCurrentTime(Server.SelfId, 1));
+                Server.SkillPressed = true;
+                Server.SkillTick();
+                Deliver(27);
+                Assert.InRange(skills.getSkillCurrentTime(Server.SelfId, 1), 0, 100);
+                long readyAt = Server.SkillReadyAt;
+                Server.SkillPressed = true;
+                Server.SkillTick();
+                Assert.Equal(readyAt, Server.SkillReadyAt);
+                Assert.Empty(Server.Outbox);
                 return 0;
             });
             UnityEngine.Object.DestroyImmediate(ui.gameObject);

@@ -770,7 +770,10 @@ namespace SSJJ.Model.Entity
                 player.CanReliveTime = d.CanReliveTime;
 
             if (d.CharacterIdSpecified)
+            {
                 player.CharacterID = d.CharacterId;
+                BattleGameManager.Instance.PlayerInfoList.addIdList(d.Id, d.CharacterId);
+            }
 
             if (d.DetectorFlagSpecified)
                 player.DetectorFlag = d.DetectorFlag;
