@@ -149,6 +149,7 @@ namespace GameServer
                     "ParentId", target.Id, "ShootId", shooter.Id, "WeaponName", shooter.Weapon, "Damage", damage, "IsKill", target.Hp <= 0,
                     "Hitgroup", head ? 1 : 2, "ShootEndPositionX", target.X, "ShootEndPositionY", 0f, "ShootEndPositionZ", target.Z).Value);
             if (shooter == Self) MechCharge(dealtBefore);
+            ChargeMp(shooter, damage);
             if (IsZombie(target)) InterruptGeneration(shooter);
             if (IsBioMode(RaceType) && shooter == Self) Queue(BioDamage, Message(BioDamage, "IntData", "Data", Dealt(Self)).Value);
             if (target.Hp <= 0) Kill(shooter, target, head);

@@ -10,7 +10,7 @@ namespace GameServer
         /// <summary>The win score of the battle being fought (WinScore, or a PVE level's monster count).</summary>
         public static int BattleWinScore { get { return pveMonsters > 0 ? pveMonsters : WinScore; } }
 
-        static int pveMonsters;
+        public static int pveMonsters;
 
         public static bool IsPve(int raceType)
         {

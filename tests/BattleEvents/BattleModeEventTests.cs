@@ -24,6 +24,7 @@ namespace Tests.BattleEvents
                 { 86, "UpdateStrongholdHandler" }, { 87, "BladeStrongholdMessageHandler" }, { 108, "RobChickenHandler" },
                 { 59, "FinalBioMessageHandler" }, { 39, "NewPlayerListHandler" }, { 40, "NewWeaponListHandler" },
                 { 61, "PlayerInfoHandler" }, { 35, "GameMessageHandler" }, { 43, "ShowChangeHeroHandler" }, { 27, "SkillCdTimeHandler" },
+                { 70, "ShowHpTypeHandler" }, { 68, "UpdateMpHandler" },
             };
             foreach (var m in Server.Outbox)
             {
@@ -194,6 +195,33 @@ namespace Tests.BattleEvents
             });
             UnityEngine.Object.DestroyImmediate(ui.gameObject);
             UnityEngine.Object.DestroyImmediate(bio.gameObject);
+        }
+
+        [Fact]
+        public void Pve_TheLevelsLastMonsterIsItsBoss_AndTheClientsHitsChargeItsEnergyUpToTheMost()
+        {
+            // the PVE panel (internal to the client) keeps the boss's id
+            var panel = typeof(BattleSceneUI).Assembly.GetType("SSJJ.Battle.PVEUI", true);
+            var bossId = panel.GetField("BossID");
+            var ui = new GameObject("PVEUI").AddComponent(panel);
+            Mode(1002, () =>
+            {
+                Server.pveMonsters = 1;
+                try
+                {
+                    Server.StartPveEvents();
+                    Deliver(70);
+                    Assert.Equal(2, bossId.GetValue(null));
+                    Server.Hit(Server.Self, Server.Fighters[1], 35, false);
+                    Assert.Equal(3, Server.Mp);
+                    for (int i = 0; i < 30; i++) Server.ChargeMp(Server.Self, 65);
+                    Assert.Equal(Server.MaxMp, Server.Mp);
+                    Deliver(68);
+                }
+                finally { Server.pveMonsters = 0; bossId.SetValue(null, 0); }
+                return 0;
+            });
+            UnityEngine.Object.DestroyImmediate(ui.gameObject);
         }
 
         static void Run(System.Collections.IEnumerator routine)
