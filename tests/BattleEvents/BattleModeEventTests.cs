@@ -24,7 +24,7 @@ namespace Tests.BattleEvents
                 { 86, "UpdateStrongholdHandler" }, { 87, "BladeStrongholdMessageHandler" }, { 108, "RobChickenHandler" },
                 { 59, "FinalBioMessageHandler" }, { 39, "NewPlayerListHandler" }, { 40, "NewWeaponListHandler" },
                 { 61, "PlayerInfoHandler" }, { 35, "GameMessageHandler" }, { 43, "ShowChangeHeroHandler" }, { 27, "SkillCdTimeHandler" },
-                { 70, "ShowHpTypeHandler" }, { 68, "UpdateMpHandler" },
+                { 70, "ShowHpTypeHandler" }, { 68, "UpdateMpHandler" }, { 14, "OnC4ActiveHandler" }, { 16, "C4MessageHandler" },
             };
             foreach (var m in Server.Outbox)
             {
@@ -222,6 +222,38 @@ namespace Tests.BattleEvents
                 return 0;
             });
             UnityEngine.Object.DestroyImmediate(ui.gameObject);
+        }
+
+        [Fact]
+        public void Blast_TheStandInDefusesThePlantedBombUnlessKilled_AndItsTeamWinsTheRound()
+        {
+            Mode(2, () =>
+            {
+                var enemy = Server.Fighters[1];
+                long explodesAt = Environment.TickCount64 + Server.BombTime;
+                Server.explodesAt = explodesAt;
+                Server.StartDefuse(-30, 0);
+                Assert.Same(enemy, Server.Defuser);
+                Assert.Equal(-30 + Server.DefuseAside, enemy.X);
+                // killed while defusing: the bomb goes on
+                Server.Hit(Server.Self, enemy, 100, false);
+                Server.DefuseTick();
+                Assert.Null(Server.Defuser);
+                Assert.Equal(explodesAt, Server.explodesAt);
+                // left alone, it defuses the bomb at its time
+                enemy.Dead = false; enemy.Hp = 100;
+                Server.StartDefuse(-30, 0);
+                Server.DefuseTick();
+                Assert.Equal(explodesAt, Server.explodesAt);
+                SSJJ.Manager.BattleGameManager.Instance.c4Active = true;
+                Server.DefusedAt = 0;
+                Server.DefuseTick();
+                Assert.Equal(0, Server.explodesAt);
+                Assert.Equal(1, Server.Team2Score);
+                Deliver(14, 16);
+                Assert.False(SSJJ.Manager.BattleGameManager.Instance.c4Active);
+                return 0;
+            });
         }
 
         static void Run(System.Collections.IEnumerator routine)
