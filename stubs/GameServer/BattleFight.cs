@@ -174,6 +174,7 @@ namespace GameServer
                 "WeaponName", killer.Weapon, "WeaponType", killer.Weapon == "dagger" ? 2 : killer.Weapon == "usp45" ? 0 : 1,
                 "Headshot", head, "KillNum", killer.Kills, "CurKillNum", killer.Kills, "FirstBlood", firstBlood).Value);
             if (killer == Self) GunKingKill();
+            GroupGunKingKill(killer);
             if (head && killer == Self)
                 Queue(HeadShot, Message(HeadShot, "CrystalDropData", "Num", killer.Score, "FirstDrop", killer.Kills == 1).Value);
             DeathMatchDeath(dead);

@@ -25,6 +25,7 @@ namespace Tests.BattleEvents
                 { 59, "FinalBioMessageHandler" }, { 39, "NewPlayerListHandler" }, { 40, "NewWeaponListHandler" },
                 { 61, "PlayerInfoHandler" }, { 35, "GameMessageHandler" }, { 43, "ShowChangeHeroHandler" }, { 27, "SkillCdTimeHandler" },
                 { 70, "ShowHpTypeHandler" }, { 68, "UpdateMpHandler" }, { 14, "OnC4ActiveHandler" }, { 16, "C4MessageHandler" },
+                { 49, "GroupKingOfGunKillNumHandler" }, { 50, "GroupKingOfGunMessageHandler" },
             };
             foreach (var m in Server.Outbox)
             {
@@ -254,6 +255,32 @@ namespace Tests.BattleEvents
                 Assert.False(SSJJ.Manager.BattleGameManager.Instance.c4Active);
                 return 0;
             });
+        }
+
+        [Fact]
+        public void GroupGunKing_TheTeamFirstToTheStagesKillsWinsIt_AndTheNextStageBegins()
+        {
+            var ui = new GameObject("GroupGunkingUI").AddComponent<GroupGunkingUI>();
+            Mode(10, () =>
+            {
+                Server.StartGroupGunKing();
+                var enemy = Server.Fighters[1];
+                for (int i = 0; i < Server.GroupStageKills; i++)
+                {
+                    enemy.Dead = false; enemy.Hp = 100;
+                    Server.Hit(Server.Self, enemy, 100, false);
+                }
+                Server.Hit(enemy, Server.Self, 100, false);
+                Assert.Equal(1, Server.GroupLv);
+                Assert.Equal(0, Server.GroupTeam1Kills);
+                Assert.Equal(1, Server.GroupTeam2Kills);
+                Deliver(49, 50);
+                Assert.Equal(1, SSJJ.Manager.BattleGameManager.Instance.GroupGunkingCurrentLv);
+                Assert.Equal("3", GameObject.Find("Score").GetComponent<Text>().text);
+                Assert.Equal("3", GameObject.Find("rightScore").GetComponent<Text>().text);
+                return 0;
+            });
+            UnityEngine.Object.DestroyImmediate(ui.gameObject);
         }
 
         static void Run(System.Collections.IEnumerator routine)
