@@ -175,6 +175,7 @@ namespace GameServer
                 "Headshot", head, "KillNum", killer.Kills, "CurKillNum", killer.Kills, "FirstBlood", firstBlood).Value);
             if (killer == Self) GunKingKill();
             GroupGunKingKill(killer);
+            BigHeadKill(killer);
             if (head && killer == Self)
                 Queue(HeadShot, Message(HeadShot, "CrystalDropData", "Num", killer.Score, "FirstDrop", killer.Kills == 1).Value);
             DeathMatchDeath(dead);

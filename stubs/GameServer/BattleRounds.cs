@@ -25,7 +25,7 @@ namespace GameServer
 
         partial void OnFightTick(int seq)
         {
-            if (seq == 2) { sectionStartedAt = now; newRoundAt = 0; Over = false; OpenShop(); HandC4(); StartBio(); StartGunKing(); StartStronghold(); StartRobChicken(); StartHeroes(); StartPveEvents(); StartGroupGunKing(); }
+            if (seq == 2) { sectionStartedAt = now; newRoundAt = 0; Over = false; OpenShop(); HandC4(); StartBio(); StartGunKing(); StartStronghold(); StartRobChicken(); StartHeroes(); StartPveEvents(); StartGroupGunKing(); StartBigHead(); }
             if (sectionStartedAt == 0 || Over) return;
             SkillTick();
             BombTick();

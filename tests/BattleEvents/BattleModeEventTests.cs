@@ -25,7 +25,7 @@ namespace Tests.BattleEvents
                 { 59, "FinalBioMessageHandler" }, { 39, "NewPlayerListHandler" }, { 40, "NewWeaponListHandler" },
                 { 61, "PlayerInfoHandler" }, { 35, "GameMessageHandler" }, { 43, "ShowChangeHeroHandler" }, { 27, "SkillCdTimeHandler" },
                 { 70, "ShowHpTypeHandler" }, { 68, "UpdateMpHandler" }, { 14, "OnC4ActiveHandler" }, { 16, "C4MessageHandler" },
-                { 49, "GroupKingOfGunKillNumHandler" }, { 50, "GroupKingOfGunMessageHandler" },
+                { 64, "BigHeadProgressHandler" }, { 65, "BigHeadMessageHandler" }, { 49, "GroupKingOfGunKillNumHandler" }, { 50, "GroupKingOfGunMessageHandler" },
             };
             foreach (var m in Server.Outbox)
             {
@@ -281,6 +281,34 @@ namespace Tests.BattleEvents
                 return 0;
             });
             UnityEngine.Object.DestroyImmediate(ui.gameObject);
+        }
+
+        [Fact]
+        public void BigHead_TheClientsKillsGrowItsHeadPhaseByPhase_UpToTheHerosDebut()
+        {
+            Mode(19, () =>
+            {
+                Server.StartBigHead();
+                var enemy = Server.Fighters[1];
+                for (int i = 0; i < 3; i++)
+                {
+                    enemy.Dead = false; enemy.Hp = 100;
+                    Server.Hit(Server.Self, enemy, 100, false);
+                }
+                Deliver(64);
+                var head = SSJJ.Manager.MyPlayerManager.Instance._bigHeadData;
+                Assert.Equal(1, head._phase);
+                Assert.Equal(50, head._progress);
+                for (int i = 0; i < 20; i++)
+                {
+                    enemy.Dead = false; enemy.Hp = 100;
+                    Server.Hit(Server.Self, enemy, 100, false);
+                }
+                Assert.Equal(Server.BigHeadLastPhase, Server.BigHeadPhase);
+                Assert.Equal(0, Server.BigHeadProgress);
+                Assert.Single(Server.Outbox, m => m.Key == Server.BigHeadMessageId);
+                return 0;
+            });
         }
 
         static void Run(System.Collections.IEnumerator routine)
