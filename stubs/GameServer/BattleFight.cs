@@ -66,7 +66,7 @@ namespace GameServer
             {
                 battleClient = stream;
                 Fighters = NewFighters();
-                Team1Score = Team2Score = 0;
+                Team1Score = Team2Score = Likes = 0;
                 Over = HasC4 = false;
                 sectionStartedAt = newRoundAt = 0;
                 Yaw = 0;
@@ -176,6 +176,7 @@ namespace GameServer
             if (killer == Self) GunKingKill();
             GroupGunKingKill(killer);
             BigHeadKill(killer);
+            PeekabooKill(killer, dead);
             if (head && killer == Self)
                 Queue(HeadShot, Message(HeadShot, "CrystalDropData", "Num", killer.Score, "FirstDrop", killer.Kills == 1).Value);
             DeathMatchDeath(dead);

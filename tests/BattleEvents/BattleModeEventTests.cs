@@ -25,7 +25,7 @@ namespace Tests.BattleEvents
                 { 59, "FinalBioMessageHandler" }, { 39, "NewPlayerListHandler" }, { 40, "NewWeaponListHandler" },
                 { 61, "PlayerInfoHandler" }, { 35, "GameMessageHandler" }, { 43, "ShowChangeHeroHandler" }, { 27, "SkillCdTimeHandler" },
                 { 70, "ShowHpTypeHandler" }, { 68, "UpdateMpHandler" }, { 14, "OnC4ActiveHandler" }, { 16, "C4MessageHandler" },
-                { 64, "BigHeadProgressHandler" }, { 65, "BigHeadMessageHandler" }, { 49, "GroupKingOfGunKillNumHandler" }, { 50, "GroupKingOfGunMessageHandler" },
+                { 81, "PeekabooGetLikesHandler" }, { 64, "BigHeadProgressHandler" }, { 65, "BigHeadMessageHandler" }, { 49, "GroupKingOfGunKillNumHandler" }, { 50, "GroupKingOfGunMessageHandler" },
             };
             foreach (var m in Server.Outbox)
             {
@@ -309,6 +309,31 @@ namespace Tests.BattleEvents
                 Assert.Single(Server.Outbox, m => m.Key == Server.BigHeadMessageId);
                 return 0;
             });
+        }
+
+        [Fact]
+        public void Peekaboo_APlayerTheClientKillsLikesIt()
+        {
+            // the likes as the head panel hears them
+            int likes = 0;
+            Action<object> onLikes = n => likes = (int)n;
+            SSJJ.Event.EventDispatcher.AddEventListener("LikesCountChange", onLikes);
+            Mode(25, () =>
+            {
+                Server.Likes = 0;
+                var enemy = Server.Fighters[1];
+                Server.Hit(enemy, Server.Self, 100, false);
+                Assert.Equal(0, Server.Likes);
+                for (int i = 0; i < 2; i++)
+                {
+                    enemy.Dead = false; enemy.Hp = 100;
+                    Server.Hit(Server.Self, enemy, 100, false);
+                }
+                Deliver(81);
+                Assert.Equal(2, likes);
+                return 0;
+            });
+            SSJJ.Event.EventDispatcher.RemoveEventListener("LikesCountChange", onLikes);
         }
 
         static void Run(System.Collections.IEnumerator routine)
