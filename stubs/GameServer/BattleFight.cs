@@ -66,7 +66,7 @@ namespace GameServer
             {
                 battleClient = stream;
                 Fighters = NewFighters();
-                Team1Score = Team2Score = 0;
+                Team1Score = Team2Score = Likes = 0;
                 Over = HasC4 = false;
                 sectionStartedAt = newRoundAt = 0;
                 Yaw = 0;
@@ -149,6 +149,7 @@ namespace GameServer
                     "ParentId", target.Id, "ShootId", shooter.Id, "WeaponName", shooter.Weapon, "Damage", damage, "IsKill", target.Hp <= 0,
                     "Hitgroup", head ? 1 : 2, "ShootEndPositionX", target.X, "ShootEndPositionY", 0f, "ShootEndPositionZ", target.Z).Value);
             if (shooter == Self) MechCharge(dealtBefore);
+            ChargeMp(shooter, damage);
             if (IsZombie(target)) InterruptGeneration(shooter);
             if (IsBioMode(RaceType) && shooter == Self) Queue(BioDamage, Message(BioDamage, "IntData", "Data", Dealt(Self)).Value);
             if (target.Hp <= 0) Kill(shooter, target, head);
@@ -173,6 +174,9 @@ namespace GameServer
                 "WeaponName", killer.Weapon, "WeaponType", killer.Weapon == "dagger" ? 2 : killer.Weapon == "usp45" ? 0 : 1,
                 "Headshot", head, "KillNum", killer.Kills, "CurKillNum", killer.Kills, "FirstBlood", firstBlood).Value);
             if (killer == Self) GunKingKill();
+            GroupGunKingKill(killer);
+            BigHeadKill(killer);
+            PeekabooKill(killer, dead);
             if (head && killer == Self)
                 Queue(HeadShot, Message(HeadShot, "CrystalDropData", "Num", killer.Score, "FirstDrop", killer.Kills == 1).Value);
             DeathMatchDeath(dead);

@@ -25,8 +25,9 @@ namespace GameServer
 
         partial void OnFightTick(int seq)
         {
-            if (seq == 2) { sectionStartedAt = now; newRoundAt = 0; Over = false; OpenShop(); HandC4(); StartBio(); StartGunKing(); StartStronghold(); StartRobChicken(); }
+            if (seq == 2) { sectionStartedAt = now; newRoundAt = 0; Over = false; OpenShop(); HandC4(); StartBio(); StartGunKing(); StartStronghold(); StartRobChicken(); StartHeroes(); StartPveEvents(); StartGroupGunKing(); StartBigHead(); }
             if (sectionStartedAt == 0 || Over) return;
+            SkillTick();
             BombTick();
             BioTick();
             GenerationTick();

@@ -22,7 +22,10 @@ namespace Tests.BattleEvents
             {
                 { 93, "MechHumanLvUpHandler" }, { 94, "MechWarriorLvUpHandler" }, { 102, "MechWarriorMaxScoreHandler" },
                 { 86, "UpdateStrongholdHandler" }, { 87, "BladeStrongholdMessageHandler" }, { 108, "RobChickenHandler" },
-                { 59, "FinalBioMessageHandler" },
+                { 59, "FinalBioMessageHandler" }, { 39, "NewPlayerListHandler" }, { 40, "NewWeaponListHandler" },
+                { 61, "PlayerInfoHandler" }, { 35, "GameMessageHandler" }, { 43, "ShowChangeHeroHandler" }, { 27, "SkillCdTimeHandler" },
+                { 70, "ShowHpTypeHandler" }, { 68, "UpdateMpHandler" }, { 14, "OnC4ActiveHandler" }, { 16, "C4MessageHandler" },
+                { 81, "PeekabooGetLikesHandler" }, { 64, "BigHeadProgressHandler" }, { 65, "BigHeadMessageHandler" }, { 49, "GroupKingOfGunKillNumHandler" }, { 50, "GroupKingOfGunMessageHandler" },
             };
             foreach (var m in Server.Outbox)
             {
@@ -146,6 +149,205 @@ namespace Tests.BattleEvents
                 return 0;
             });
             UnityEngine.Object.DestroyImmediate(ui.gameObject);
+        }
+
+        [Fact]
+        public void Heroes_TheSectionStartListsThePlayersBundlesAndLevels_AndTheLastHumanInBioIsOfferedTheHeroes()
+        {
+            // the weapons' bundle names come from the lobby's tables
+            Run(Loader.FileManager.LoadStreamAssetsListFile());
+            Run(Loader.AssetManager.LoadBundle("Scenes/scene_lobby_data"));
+            Run(Loader.AssetManager.LoadBundle("Scenes/scene_common_asset"));
+            Run(Loader.AssetManager.LoadBundle("Scenes/scene_battle_asset"));
+            var ui = new GameObject("BattleSceneUI").AddComponent<BattleSceneUI>();
+            var bio = new GameObject("BattleSceneUI_BIO").AddComponent<BattleSceneUI_BIO>();
+            EngineLoop.Frame(0.02f);
+            Mode(6, () =>
+            {
+                Server.Fighters[1].Weapon = "m4a1";
+                Server.StartHeroes();
+                Deliver(39, 40, 61, 35);
+                Assert.Equal(new[] { "tezhongbing", "huiselv" }, SSJJ.Manager.SnapshotManager.Instance.AddNewPlayerList);
+                Assert.Contains("Characters/character_huiselv", SSJJ.Manager.SnapshotManager.Instance.TotalNewPlayerList);
+                Assert.Equal(new[] { "ak47", "m4a1" }, SSJJ.Manager.SnapshotManager.Instance.AddNewWeaponList);
+                Assert.Equal(gs::GameServer.LobbyServer.PlayerLevel, SSJJ.Manager.BattleGameManager.Instance.PlayerInfoList.getLv(Server.SelfId));
+                Assert.True(ui.GameStartText.enabled);
+                // the mother zombie turns: the client is the last human
+                Server.Fighters[1].Career = "petrified";
+                Server.LastHuman();
+                Deliver(43);
+                Assert.NotNull(GameObject.Find("HeroSelect"));
+                // infected, the client has the zombie's skill, ready; its use starts the cool-down, not used again within it
+                var skills = SSJJ.Manager.BattleGameManager.Instance.PlayerInfoList;
+                skills.addIdList(Server.SelfId, Server.SelfId);
+                Server.Infect(Server.Fighters[1], Server.Self);
+                Deliver(27);
+                Assert.Equal(Server.SkillCd, skills.getSkillCurrentTime(Server.SelfId, 1));
+                Server.SkillPressed = true;
+                Server.SkillTick();
+                Deliver(27);
+                Assert.InRange(skills.getSkillCurrentTime(Server.SelfId, 1), 0, 100);
+                long readyAt = Server.SkillReadyAt;
+                Server.SkillPressed = true;
+                Server.SkillTick();
+                Assert.Equal(readyAt, Server.SkillReadyAt);
+                Assert.Empty(Server.Outbox);
+                return 0;
+            });
+            UnityEngine.Object.DestroyImmediate(ui.gameObject);
+            UnityEngine.Object.DestroyImmediate(bio.gameObject);
+        }
+
+        [Fact]
+        public void Pve_TheLevelsLastMonsterIsItsBoss_AndTheClientsHitsChargeItsEnergyUpToTheMost()
+        {
+            // the PVE panel (internal to the client) keeps the boss's id
+            var panel = typeof(BattleSceneUI).Assembly.GetType("SSJJ.Battle.PVEUI", true);
+            var bossId = panel.GetField("BossID");
+            var ui = new GameObject("PVEUI").AddComponent(panel);
+            Mode(1002, () =>
+            {
+                Server.pveMonsters = 1;
+                try
+                {
+                    Server.StartPveEvents();
+                    Deliver(70);
+                    Assert.Equal(2, bossId.GetValue(null));
+                    Server.Hit(Server.Self, Server.Fighters[1], 35, false);
+                    Assert.Equal(3, Server.Mp);
+                    for (int i = 0; i < 30; i++) Server.ChargeMp(Server.Self, 65);
+                    Assert.Equal(Server.MaxMp, Server.Mp);
+                    Deliver(68);
+                }
+                finally { Server.pveMonsters = 0; bossId.SetValue(null, 0); }
+                return 0;
+            });
+            UnityEngine.Object.DestroyImmediate(ui.gameObject);
+        }
+
+        [Fact]
+        public void Blast_TheStandInDefusesThePlantedBombUnlessKilled_AndItsTeamWinsTheRound()
+        {
+            Mode(2, () =>
+            {
+                var enemy = Server.Fighters[1];
+                long explodesAt = Environment.TickCount64 + Server.BombTime;
+                Server.explodesAt = explodesAt;
+                Server.StartDefuse(-30, 0);
+                Assert.Same(enemy, Server.Defuser);
+                Assert.Equal(-30 + Server.DefuseAside, enemy.X);
+                // killed while defusing: the bomb goes on
+                Server.Hit(Server.Self, enemy, 100, false);
+                Server.DefuseTick();
+                Assert.Null(Server.Defuser);
+                Assert.Equal(explodesAt, Server.explodesAt);
+                // left alone, it defuses the bomb at its time
+                enemy.Dead = false; enemy.Hp = 100;
+                Server.StartDefuse(-30, 0);
+                Server.DefuseTick();
+                Assert.Equal(explodesAt, Server.explodesAt);
+                SSJJ.Manager.BattleGameManager.Instance.c4Active = true;
+                Server.DefusedAt = 0;
+                Server.DefuseTick();
+                Assert.Equal(0, Server.explodesAt);
+                Assert.Equal(1, Server.Team2Score);
+                Deliver(14, 16);
+                Assert.False(SSJJ.Manager.BattleGameManager.Instance.c4Active);
+                return 0;
+            });
+        }
+
+        [Fact]
+        public void GroupGunKing_TheTeamFirstToTheStagesKillsWinsIt_AndTheNextStageBegins()
+        {
+            var ui = new GameObject("GroupGunkingUI").AddComponent<GroupGunkingUI>();
+            Mode(10, () =>
+            {
+                Server.StartGroupGunKing();
+                var enemy = Server.Fighters[1];
+                for (int i = 0; i < Server.GroupStageKills; i++)
+                {
+                    enemy.Dead = false; enemy.Hp = 100;
+                    Server.Hit(Server.Self, enemy, 100, false);
+                }
+                Server.Hit(enemy, Server.Self, 100, false);
+                Assert.Equal(1, Server.GroupLv);
+                Assert.Equal(0, Server.GroupTeam1Kills);
+                Assert.Equal(1, Server.GroupTeam2Kills);
+                Deliver(49, 50);
+                Assert.Equal(1, SSJJ.Manager.BattleGameManager.Instance.GroupGunkingCurrentLv);
+                Assert.Equal("3", GameObject.Find("Score").GetComponent<Text>().text);
+                Assert.Equal("3", GameObject.Find("rightScore").GetComponent<Text>().text);
+                return 0;
+            });
+            UnityEngine.Object.DestroyImmediate(ui.gameObject);
+        }
+
+        [Fact]
+        public void BigHead_TheClientsKillsGrowItsHeadPhaseByPhase_UpToTheHerosDebut()
+        {
+            Mode(19, () =>
+            {
+                Server.StartBigHead();
+                var enemy = Server.Fighters[1];
+                for (int i = 0; i < 3; i++)
+                {
+                    enemy.Dead = false; enemy.Hp = 100;
+                    Server.Hit(Server.Self, enemy, 100, false);
+                }
+                Deliver(64);
+                var head = SSJJ.Manager.MyPlayerManager.Instance._bigHeadData;
+                Assert.Equal(1, head._phase);
+                Assert.Equal(50, head._progress);
+                for (int i = 0; i < 20; i++)
+                {
+                    enemy.Dead = false; enemy.Hp = 100;
+                    Server.Hit(Server.Self, enemy, 100, false);
+                }
+                Assert.Equal(Server.BigHeadLastPhase, Server.BigHeadPhase);
+                Assert.Equal(0, Server.BigHeadProgress);
+                Assert.Single(Server.Outbox, m => m.Key == Server.BigHeadMessageId);
+                return 0;
+            });
+        }
+
+        [Fact]
+        public void Peekaboo_APlayerTheClientKillsLikesIt()
+        {
+            // the likes as the head panel hears them
+            int likes = 0;
+            Action<object> onLikes = n => likes = (int)n;
+            SSJJ.Event.EventDispatcher.AddEventListener("LikesCountChange", onLikes);
+            Mode(25, () =>
+            {
+                Server.Likes = 0;
+                var enemy = Server.Fighters[1];
+                Server.Hit(enemy, Server.Self, 100, false);
+                Assert.Equal(0, Server.Likes);
+                for (int i = 0; i < 2; i++)
+                {
+                    enemy.Dead = false; enemy.Hp = 100;
+                    Server.Hit(Server.Self, enemy, 100, false);
+                }
+                Deliver(81);
+                Assert.Equal(2, likes);
+                return 0;
+            });
+            SSJJ.Event.EventDispatcher.RemoveEventListener("LikesCountChange", onLikes);
+        }
+
+        static void Run(System.Collections.IEnumerator routine)
+        {
+            bool done = false;
+            SSJJ.Util.MonoSingleton<SSJJ.Util.CoroutineTaskManager>.Instance.StartCoroutine(Then(routine, () => done = true));
+            var w = System.Diagnostics.Stopwatch.StartNew();
+            while (!done && w.ElapsedMilliseconds < 5000) EngineLoop.Frame(0.02f);
+        }
+
+        static System.Collections.IEnumerator Then(System.Collections.IEnumerator routine, Action after)
+        {
+            yield return SSJJ.Util.MonoSingleton<SSJJ.Util.CoroutineTaskManager>.Instance.StartCoroutine(routine);
+            after();
         }
 
         [Fact]
