@@ -83,7 +83,7 @@ namespace SSJJ.Lobby
             if (!bLoadWeapon)
             {
                 string loadName;
-                if (weaponName != "")
+                if (!string.IsNullOrEmpty(weaponName))
                 {
                     loadName = weaponName;
                 }
