@@ -31,6 +31,8 @@ namespace GameServer
         {
             plantStartedAt = explodesAt = 0;
             Defuser = null;
+            ObservedId = 0;
+            RoundsPlayed++;
             HasC4 = RaceType == Blast;
             if (HasC4)
                 Queue(C4Message, Message(C4Message, "C4MessageData", "Type", Enum("C4MessageType", 1), "PlayerName", Self.Name).Value);

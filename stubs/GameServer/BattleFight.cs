@@ -66,7 +66,7 @@ namespace GameServer
             {
                 battleClient = stream;
                 Fighters = NewFighters();
-                Team1Score = Team2Score = Likes = 0;
+                Team1Score = Team2Score = Likes = RoundsPlayed = 0;
                 Over = HasC4 = false;
                 sectionStartedAt = newRoundAt = 0;
                 Yaw = 0;
@@ -177,6 +177,7 @@ namespace GameServer
             GroupGunKingKill(killer);
             BigHeadKill(killer);
             PeekabooKill(killer, dead);
+            Observe(killer, dead);
             if (head && killer == Self)
                 Queue(HeadShot, Message(HeadShot, "CrystalDropData", "Num", killer.Score, "FirstDrop", killer.Kills == 1).Value);
             DeathMatchDeath(dead);

@@ -176,7 +176,7 @@ namespace GameServer
                 "FirstWeapon", Make("BaseWeaponData", "Id", 1, "WeaponName", "ak47", "Clip", Clips[1], "CarryClip", 90),
                 "SecondaryWeapon", Make("BaseWeaponData", "Id", 2, "WeaponName", "usp45", "Clip", Clips[2], "CarryClip", 36),
                 "MeleeWeapon", Make("BaseWeaponData", "Id", 3, "WeaponName", "dagger"), "BombWeapons", BombWeapons());
-            var sd = Message(0, "SnapshotData", "ServerTime", (uint)(seq * 100), "Self", SelfId, "SeqId", seq, "Base", -1, "LastCmd", LastCmd,
+            var sd = Message(0, "SnapshotData", "ServerTime", (uint)(seq * 100), "Self", SelfId, "Observer", ObservedId, "SeqId", seq, "Base", -1, "LastCmd", LastCmd,
                 "BagList", Make("PlayerBagListData", "Bags", new[] { bag }, "C4Weapon", HasC4 ? Make("BaseWeaponData", "Id", 5, "WeaponName", "c4") : null)).Value;
             var pe = Message(0, "PlayerEntityData", "Id", SelfId, "EType", 1, "X", X, "Y", 0f, "Z", Z, "PlayerName", "player",
                 "CharacterId", (long)SelfId, "Career", Self.Career, "CurrentWeaponName", WeaponNames[CurrentWeapon], "CurrentWeapon", CurrentWeapon, "CurrentBagId", 1, "Hp", Self.Hp, "MaxHp", IsZombie(Self) ? ZombieHp : 100, "Team", Self.Team, "IsDead", Self.Dead,

@@ -25,7 +25,7 @@ namespace Tests.BattleEvents
                 { 59, "FinalBioMessageHandler" }, { 39, "NewPlayerListHandler" }, { 40, "NewWeaponListHandler" },
                 { 61, "PlayerInfoHandler" }, { 35, "GameMessageHandler" }, { 43, "ShowChangeHeroHandler" }, { 27, "SkillCdTimeHandler" },
                 { 70, "ShowHpTypeHandler" }, { 68, "UpdateMpHandler" }, { 14, "OnC4ActiveHandler" }, { 16, "C4MessageHandler" },
-                { 81, "PeekabooGetLikesHandler" }, { 64, "BigHeadProgressHandler" }, { 65, "BigHeadMessageHandler" }, { 49, "GroupKingOfGunKillNumHandler" }, { 50, "GroupKingOfGunMessageHandler" },
+                { 81, "PeekabooGetLikesHandler" }, { 30, "ObserverInfoHandler" }, { 64, "BigHeadProgressHandler" }, { 65, "BigHeadMessageHandler" }, { 49, "GroupKingOfGunKillNumHandler" }, { 50, "GroupKingOfGunMessageHandler" },
             };
             foreach (var m in Server.Outbox)
             {
@@ -334,6 +334,30 @@ namespace Tests.BattleEvents
                 return 0;
             });
             SSJJ.Event.EventDispatcher.RemoveEventListener("LikesCountChange", onLikes);
+        }
+
+        [Fact]
+        public void Observer_TheClientDeadInABlastRoundWatchesItsKiller_AndHearsItsRecord()
+        {
+            SSJJ.Data.ObserverInfoData info = null;
+            Action<object> onInfo = d => info = (SSJJ.Data.ObserverInfoData)d;
+            SSJJ.Event.EventDispatcher.AddEventListener("ObserverInfoChange", onInfo);
+            Mode(2, () =>
+            {
+                Server.RoundsPlayed = 2;
+                var enemy = Server.Fighters[1];
+                enemy.Deaths = 1;
+                Server.Hit(enemy, Server.Self, 100, false);
+                Assert.Equal(enemy.Id, Server.ObservedId);
+                Deliver(30);
+                Assert.Equal(enemy.Id, info.Id);
+                Assert.Equal(1f, info.Kd);
+                Assert.Equal(0.5f, info.KillEfficiency);
+                Assert.Equal(0.5f, info.AliveEfficiency);
+                Server.ObservedId = 0;
+                return 0;
+            });
+            SSJJ.Event.EventDispatcher.RemoveEventListener("ObserverInfoChange", onInfo);
         }
 
         static void Run(System.Collections.IEnumerator routine)
