@@ -21,7 +21,7 @@ namespace Tests.Battle
             foreach (var part in parts)
             {
                 int i = log.IndexOf(part, at, StringComparison.Ordinal);
-                Assert.True(i >= 0, "missing after position " + at + ": " + part);
+                Assert.True(i >= 0, "missing after position " + at + ": " + part + "\n" + log);
                 at = i + part.Length;
             }
         }
