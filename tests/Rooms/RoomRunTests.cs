@@ -52,7 +52,7 @@ namespace Tests.Rooms
                     return null;
                 }, 150);
                 AssertInOrder(log, "[GameServer.Lobby] answer callChannelList", "[Player] click LobbyUI/ChannelBtn",
-                    "baseGrid. len : 3", "[GameServer.Lobby] answer onChannelAvaliable", "[GameServer.Room] answer callEnterChannelSuccess",
+                    "baseGrid. len : 4", "[GameServer.Lobby] answer onChannelAvaliable", "[GameServer.Room] answer callEnterChannelSuccess",
                     "RoomSettingUI(Clone)/SureBtn", "[GameServer.Room] room ", "created: race type 12, scene 45", "InRoomUI(Clone)/RoomSettingBtn",
                     "[GameServer.Room] call updateRoom", "[GameServer.Room] answer callBackRefreshCurrentRoom", "roomRaceType text=\"爆破\"",
                     "roomRule text=\"5局\"", "InRoomUI(Clone)/StartGameRoomBtn",
