@@ -77,6 +77,8 @@ namespace Tests.Shop
             // weapon compare from that weapon: its name and stats
             InOrder(log, "[Player] click WarehouseUI/Child0/WeaponPanel/Child0/Child0/3/Compare", "WeaponComparePanel(Clone)",
                 "WeaponUp", "weaponName text=\"步枪\"", "Text text=\"弹夹\"", "bullet text=\"30/90\"", "Text text=\"威力\"");
+            // the hall holds its character avatar, with the hand's weapon anchor
+            InOrder(log, "[GameServer.Lobby] equip 3 (item 5)", "  players", "HaBoAv8(Clone)", "WeaponAnchor");
         }
 
         [Fact]
@@ -85,7 +87,8 @@ namespace Tests.Shop
             var log = RunInHall(
                 "click MoneyIcon\nwait 2\nclick recharge_btn_1\nwait 3\nshow\nclick recharge_close_btn\nwait 1\n" +
                 "click ArtifactBtn\nwait 3\nclick ReceiveButton\nwait 3\nshow\nclick ReceiveButton\nwait 2\n" +
-                "click exitBtn\nwait 3\nclick WeaponStorageBtn\nwait 3\nshow");
+                "click exitBtn\nwait 3\nclick WeaponStorageBtn\nwait 3\nshow\nclick exitBtn\nwait 2\n" +
+                "click changeAvatar\nwait 1\nclick btn_Avatar\nwait 2\nclick CharacterBtn\nwait 2\nclick LvRBtn\nwait 2\nshow");
             // money is bought through the payment stand-in, which answers unpaid: the balance stays 0
             InOrder(log, "[Player] click LobbyUI/MoneyIcon", "payment of 30 for product 1002 : unpaid",
                 "\"code\":1", "moneyText text=\"0\"");
@@ -98,6 +101,9 @@ namespace Tests.Shop
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(log, "casting artifact 1:"));
             // weapon storage opens from the hall with the server's storage data
             InOrder(log, "[Player] click LobbyUI/ArtifactBtn", "answer callBackGetWeaponStorageInfo", "  WeaponStorageUI", "buy1Btn [button]");
+            // the avatar change in the hall, then weapon unlock from user info's level button: the unlockable weapons
+            InOrder(log, "[Player] click LobbyUI/changeAvatar", "click UserInfoUI(Clone)/closeBtnAn/panel1/LvRBtn",
+                "  WeaponUnlockUI", "WeaponName text=\"步枪\"", "weaponItem0 [button]", "name text=\"步枪\"");
         }
     }
 }
