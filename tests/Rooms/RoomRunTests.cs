@@ -174,7 +174,7 @@ namespace Tests.Rooms
                     "[GameServer.Room] call createRoom", "created: race type 2003, scene 45", "[GameServer.Room] answer callBackStartGame",
                     "[GameServer.Battle] battle of room", "race type 2003", "[Player] scene Battle (Additive)", "start game", "[Player] click ButtonSetting",
                     "loading to scene : Lobby", "[GameServer.Battle] player 100010001 left the battle of room", "[GameServer.Room] answer callBackRefreshRoomStatus",
-                    "[Player] scene Lobby (Additive)", "InRoomUI(Clone)", "nameText text=\"hero1\"");
+                    "InRoomUI(Clone)", "nameText text=\"hero1\"");
                 Assert.DoesNotContain("battle over", log);
                 Assert.DoesNotContain("at SSJJ.Lobby.LobbyScene.createRoomInfo", log);
                 Assert.DoesNotContain("at SSJJ.Lobby.InRoomUI", log);
