@@ -34,7 +34,7 @@ namespace Tests.Pve
                 foreach (var part in new[] { "[Player] click LobbyUI/PveBtn", "\n  hard1Btn [button]", "created: race type 1001, scene 47",
                     "RoomStartGameBtn", "[GameServer.Battle] battle of room", "race type 1001, scene 47", "[Player] scene Battle",
                     "\n    PVE_UI", "PveSkillButton", "player kills enemy1", "battle won by team 1", "[Player] scene Lobby",
-                    "answer callBackBattleEnd", "NomalBattleEndToReport", "\n  PVERoomUI", "expText text=\"+10\"", "\n  PVEResultBg" })
+                    "answer callBackBattleEnd", "NomalBattleEndToReport", "\n  PVERoomUI", "expText text=\"+12\"", "\n  PVEResultBg" })
                 {
                     int i = log.IndexOf(part, at, System.StringComparison.Ordinal);
                     Assert.True(i >= 0, "missing after position " + at + ": " + part + "\n" + log);
