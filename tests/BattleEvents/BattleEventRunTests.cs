@@ -87,7 +87,8 @@ namespace Tests.BattleEvents
             var log = Battle(27, 100, SectionStart, "wait 5\nclick WeaponShop\nwait 1\nclick Tactics\nwait 1\nclick WeaponItem\nwait 1\nclick CloseBtn\nwait 1\nkey Alpha4",
                 "[GameServer.Battle] weapon 4 (grenade)", "wait 2\nshow");
             AssertInOrder(log, "[GameServer.Battle] sent 89", "[GameServer.Battle] sent 88", "[Player] click WeaponShop", "[Player] click Tactics",
-                "[Player] click WeaponItem", "[GameServer.Battle] buy: grenade for 200, money 600", "[GameServer.Battle] weapon 4 (grenade)",
+                // the server's thread may log the buy before the Player logs the click that sent it
+                "[GameServer.Battle] buy: grenade for 200, money 600", "[GameServer.Battle] weapon 4 (grenade)",
                 "WeaponText text=\"grenade\"", "MoneyAmount1 text=\"600\"");
             Assert.DoesNotContain("Exception", log.Substring(log.IndexOf("[GameServer.Battle] sent 13")));
         }
