@@ -1,5 +1,6 @@
 using Tests.Start;
 using Xunit;
+using static Tests.Start.LogAssert;
 
 namespace Tests.Activities
 {
@@ -34,27 +35,16 @@ namespace Tests.Activities
             Assert.True(at < 0, at < 0 ? "" : log.Substring(at, System.Math.Min(1500, log.Length - at)));
         }
 
-        static void InOrder(string log, params string[] parts)
-        {
-            int at = 0;
-            foreach (var part in parts)
-            {
-                int i = log.IndexOf(part, at, System.StringComparison.Ordinal);
-                Assert.True(i >= 0, "missing after position " + at + ": " + part + "\n" + log);
-                at = i + part.Length;
-            }
-        }
-
         [Fact]
         public void DailyTasksShowTheirProgressAndAFinishedOneAndItsBoxAreClaimed()
         {
             var log = InTheHall("click TaskBtn\nwait 2\nshow\nclick taskItem1/getReward\nwait 1\nclick taskbox1\nwait 1\nshow\n" +
                 "click CloseAct1\nwait 2\nclick MasteryBtn\nwait 2\nshow");
-            InOrder(log, "call getDailyTaskInfo", "TaskUI(Clone)", "taskscoreText text=\"<color=#06f611>0</color> / 100\"",
+            AssertInOrder(log, "call getDailyTaskInfo", "TaskUI(Clone)", "taskscoreText text=\"<color=#06f611>0</color> / 100\"",
                 "TaskDes text=\"每日登录: 今天登录游戏\"", "进度(已完成)", "getReward [button]", "进度:0/3",
                 "call getDailyTaskGiftById", "call getDailyTreasureGiftById", "notifyText text=\"获得奖励：",
                 "taskscoreText text=\"<color=#06f611>20</color> / 100\"", "finishedBtn [button]", "GpText text=\"100\"");
-            InOrder(log, "[Player] click LobbyUI/MasteryBtn", "MasteryUI", "Name text=\"步枪伤害\"", "Lv text=\"等级：0/5\"", "MasteryNum text=\"下一级：+2%\"");
+            AssertInOrder(log, "[Player] click LobbyUI/MasteryBtn", "MasteryUI", "Name text=\"步枪伤害\"", "Lv text=\"等级：0/5\"", "MasteryNum text=\"下一级：+2%\"");
             NoException(log);
         }
 
@@ -66,12 +56,12 @@ namespace Tests.Activities
                 "click recharge_btn_0\nwait 1\nshow\nclick recharge_close_btn\n" + reopen + "click 152\nwait 1\nshow\n" +
                 reopen + "click 151\nwait 1\nshow\n" + reopen + "click 154\nwait 1\nclick act154(Clone)/buyButton\nwait 1\n" +
                 "click act154(Clone)/rewards/Child0/Child0/Child0/button\nwait 1\nshow");
-            InOrder(log, "call getAvilableActivityList", "allList/120", "gotoRecharge ==0", "payment of 6 for product 1001 : unpaid",
+            AssertInOrder(log, "call getAvilableActivityList", "allList/120", "gotoRecharge ==0", "payment of 6 for product 1001 : unpaid",
                 "{\"code\":1,\"msg\":\"未支付\"}", "获取订单号失败，请联系管理员!", "Progress text=\"任意充值即可获得（<color=red>未达成</color>）\"",
                 "当前进度<color=#23FF1CFF>0/30</color>");
-            InOrder(log, "allList/152", "downBG", "produce01", "Text text=\"3天\"", "middleBG", "天23小时");
-            InOrder(log, "allList/151", "actInfo.pool 0每日充值礼包", "Hour text=\"", "后重置\"");
-            InOrder(log, "allList/154", "call getActReward", "ProcessNewData :1",
+            AssertInOrder(log, "allList/152", "downBG", "produce01", "Text text=\"3天\"", "middleBG", "天23小时");
+            AssertInOrder(log, "allList/151", "actInfo.pool 0每日充值礼包", "Hour text=\"", "后重置\"");
+            AssertInOrder(log, "allList/154", "call getActReward", "ProcessNewData :1",
                 "call getActReward", "ProcessNewData :1", "Child0 text=\"已购买\"", "description text=\"1级可领取\"", "Child0 text=\"已领取\"",
                 "description text=\"10级可领取\"", "Child0 text=\"未达成\"", "<color=#F6F665FF>700/3000金币</color>");
             NoException(log);
@@ -88,8 +78,8 @@ namespace Tests.Activities
             var parts = new System.Collections.Generic.List<string>();
             // a sale (type 60) shows the activity pack's "onSell" page, the others their "act" + id page
             foreach (var g in groups) { parts.Add("allList/" + g); parts.Add(g == "160" ? "onSell(Clone)" : "act" + g + "(Clone)"); }
-            InOrder(log, parts.ToArray());
-            InOrder(log, "allList/118", "TextAct1 text=\"0 / 3\"", "allList/119", "Child0 text=\"领取\"", "call getActReward",
+            AssertInOrder(log, parts.ToArray());
+            AssertInOrder(log, "allList/118", "TextAct1 text=\"0 / 3\"", "allList/119", "Child0 text=\"领取\"", "call getActReward",
                 "ProcessNewData :1 1-5-1-259200", "goodsInfo text=\"步枪 3天\"");
             NoException(log);
         }

@@ -4,6 +4,7 @@ using SSJJ.Battle;
 using Tests.Start;
 using UnityEngine;
 using Xunit;
+using static Tests.Start.LogAssert;
 
 namespace Tests.Battle
 {
@@ -15,17 +16,6 @@ namespace Tests.Battle
     [Collection("BattleRunTests runs")]
     public class BattleRunTests
     {
-        static void AssertInOrder(string log, params string[] parts)
-        {
-            int at = 0;
-            foreach (var part in parts)
-            {
-                int i = log.IndexOf(part, at, StringComparison.Ordinal);
-                Assert.True(i >= 0, "missing after position " + at + ": " + part + "\n" + log);
-                at = i + part.Length;
-            }
-        }
-
         static PlayerRun NewRun()
         {
             var run = new PlayerRun();

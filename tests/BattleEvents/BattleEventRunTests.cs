@@ -1,6 +1,7 @@
 using System;
 using Tests.Start;
 using Xunit;
+using static Tests.Start.LogAssert;
 
 namespace Tests.BattleEvents
 {
@@ -11,17 +12,6 @@ namespace Tests.BattleEvents
     [Collection("BattleEventRunTests runs")]
     public class BattleEventRunTests
     {
-        static void AssertInOrder(string log, params string[] parts)
-        {
-            int at = 0;
-            foreach (var part in parts)
-            {
-                int i = log.IndexOf(part, at, StringComparison.Ordinal);
-                Assert.True(i >= 0, "missing after position " + at + ": " + part + "\n" + log);
-                at = i + part.Length;
-            }
-        }
-
         /// <summary>Runs a battle of the race type; each pair is a log line's start and the input it answers with once,
         /// in turn: the first is the section's start (or a later line); after the last answer the Player quits.</summary>
         static string Battle(int raceType, int winScore, params string[] steps)

@@ -1,6 +1,7 @@
 using System;
 using Tests.Start;
 using Xunit;
+using static Tests.Start.LogAssert;
 
 namespace Tests.Rooms
 {
@@ -15,17 +16,6 @@ namespace Tests.Rooms
     [Collection("RoomRunTests runs")]
     public class RoomRunTests
     {
-        static void AssertInOrder(string log, params string[] parts)
-        {
-            int at = 0;
-            foreach (var part in parts)
-            {
-                int i = log.IndexOf(part, at, StringComparison.Ordinal);
-                Assert.True(i >= 0, "missing after position " + at + ": " + part + "\n" + log);
-                at = i + part.Length;
-            }
-        }
-
         [Fact]
         public void HallToCreatedRoomToBattleAndItsResult()
         {

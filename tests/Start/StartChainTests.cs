@@ -1,5 +1,6 @@
 using System.IO;
 using Xunit;
+using static Tests.Start.LogAssert;
 
 namespace Tests.Start
 {
@@ -10,17 +11,6 @@ namespace Tests.Start
     [Collection("Start runs")]
     public class StartChainTests
     {
-        static void AssertInOrder(string log, params string[] parts)
-        {
-            int at = 0;
-            foreach (var part in parts)
-            {
-                int i = log.IndexOf(part, at, System.StringComparison.Ordinal);
-                Assert.True(i >= 0, "missing after position " + at + ": " + part + "\n" + log);
-                at = i + part.Length;
-            }
-        }
-
         [Fact]
         public void FirstStart_PlaysTheIntro_ChecksForUpdates_AndLoadsLogin()
         {
