@@ -124,14 +124,14 @@ namespace Player
             var go = FindActive(name);
             if (go == null) return;
             var data = new PointerEventData(EventSystem.current);
-            bool any = false;
             var down = HandlerUp<IPointerDownHandler>(go);
-            if (down != null) foreach (var h in down.GetComponents<IPointerDownHandler>()) { h.OnPointerDown(data); any = true; }
             var up = HandlerUp<IPointerUpHandler>(go);
-            if (up != null) foreach (var h in up.GetComponents<IPointerUpHandler>()) { h.OnPointerUp(data); any = true; }
             var click = HandlerUp<IPointerClickHandler>(go);
-            if (click != null) foreach (var h in click.GetComponents<IPointerClickHandler>()) { h.OnPointerClick(data); any = true; }
-            Program.Log("click " + PathOf(go) + (any ? "" : " (nothing handles a click there)"));
+            // logged before the handlers run, so that what they send and log comes after the click
+            Program.Log("click " + PathOf(go) + (down != null || up != null || click != null ? "" : " (nothing handles a click there)"));
+            if (down != null) foreach (var h in down.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
+            if (up != null) foreach (var h in up.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
+            if (click != null) foreach (var h in click.GetComponents<IPointerClickHandler>()) h.OnPointerClick(data);
         }
 
         static void Type(string name, string text)

@@ -170,7 +170,7 @@ namespace Tests.Lobby
             InOrder(log, typed, "call createMessage", "answer callBackAddMessage");
             var talk = Shown(log, "answer callBackAddMessage");
             InOrder(talk, 0, "talkItem(Clone)", "hero1：hello all");
-            Assert.Contains("BroadCastText text=\"test announcement\"", Shown(log, "[Player] click TalkUI(Clone)/Child0/tcloseBtn"));
+            Assert.Contains("BroadCastText text=\"test announcement\"", Shown(log, "[Player] click CommonUI/popRoot/Child0/tcloseBtn"));
             var activity = Shown(log, "[Player] click LobbyUI/ActivityBtn");
             InOrder(activity, 0, "ActivityUI(Clone)", "AnnouncePanel");
             NoExceptionInTheLobby(log);

@@ -101,7 +101,7 @@ namespace Tests.Login
                         return "wait 1\ntype CreateNameInputField \ntype CreateNameText \nclick CreateOK\nwait 0.3\nshow\nquit";
                     return null;
                 });
-                AssertInOrder(log, "Language/language_eng.json", "click Language0", "text=\"<color=red>The name cannot be empty</color>\"");
+                AssertInOrder(log, "click Language0", "Language/language_eng.json", "text=\"<color=red>The name cannot be empty</color>\"");
                 Assert.Contains("\"Language\":\"eng\"", File.ReadAllText(Path.Combine(run.Data, "PlayerPrefs.json")));
                 log = run.Run(line => line.StartsWith(LoginScene) ? "wait 1\nshow\nquit" : null);
                 AssertInOrder(log, "Language/language_eng.json", "[Player] scene Login,", "OKBtn [button]\n    Text text=\"OK\"");

@@ -68,7 +68,7 @@ namespace Tests.Shop
             // a money good with no money: the code's own shortage question, and no purchase reaches the server;
             // paid in gold instead, the server takes it from the gold
             // (the server's own log lines may come before the click's, so they are ordered against the shows)
-            InOrder(log, "click PopUpUI/root/buyConfirmPanel2(Clone)/popSayYes_Money", "notifyText text=\"钻石不足，是否前往充值？\"",
+            InOrder(log, "buyConfirmPanel2(Clone)/popSayYes_Money", "notifyText text=\"钻石不足，是否前往充值？\"",
                 "[GameServer.Lobby] buy 102 tier 1: bought for 50", "GoldText text=\"950\"", "moneyText text=\"0\"");
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(log, "buy 102 tier"));
             // the warehouse lists the bought weapon (storage id 3); equipping it calls the server and shows its bag
