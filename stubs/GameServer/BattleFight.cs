@@ -21,12 +21,14 @@ namespace GameServer
 
         public class Fighter
         {
-            public int Id, Team, Hp = 100, Kills, Deaths, Score;
+            public int Id, Team, Hp = 100, Kills, Deaths, Score, Assists, Friendly;
             public string Name, Career = "huiselv", Weapon = "ak47";
             public float X, Z, SpawnX, SpawnZ;
             public bool Dead;
             public long ReliveAt;
             public readonly Dictionary<int, int> DamageTo = new Dictionary<int, int>();
+            /// <summary>Who hit this player in its life (the assists of its death).</summary>
+            public readonly HashSet<int> HitBy = new HashSet<int>();
         }
 
         public static readonly object Fight = new object();
@@ -44,11 +46,13 @@ namespace GameServer
         /// <summary>The client (id 1, team 1, at the server's X, Z) and one stand-in enemy straight ahead of it.</summary>
         public static List<Fighter> NewFighters()
         {
-            return new List<Fighter>
+            var fighters = new List<Fighter>
             {
                 new Fighter { Id = SelfId, Team = 1, Name = "player", Career = "tezhongbing" },
                 new Fighter { Id = 2, Team = 2, Name = "enemy1", X = 0, Z = 60, SpawnX = 0, SpawnZ = 60 },
             };
+            AddTeammates(fighters);
+            return fighters;
         }
 
         public static Fighter Self { get { return Fighters[0]; } }
@@ -138,6 +142,7 @@ namespace GameServer
             int dealt;
             shooter.DamageTo.TryGetValue(target.Id, out dealt);
             shooter.DamageTo[target.Id] = dealt + damage;
+            target.HitBy.Add(shooter.Id);
             if (BattleLog != null) BattleLog(shooter.Name + " hits " + target.Name + (head ? " in the head" : "") + " for " + damage + ", hp " + target.Hp);
             if (shooter == Self) pendingEntities.Add(new KeyValuePair<int, byte[]>(12, Message(0, "ShowDamageEventEntityData",
                 "BaseEventEntity", Make("BaseEventEntityData", "Id", nextEventId++, "EType", 12, "X", target.X, "Y", 0f, "Z", target.Z, "OwnerId", shooter.Id),
@@ -194,6 +199,7 @@ namespace GameServer
                 }
                 Queue(DamageCountId, Message(DamageCountId, "DamageCountData", "List", list.ToArray()).Value);
             }
+            Assists(killer, dead);
             Queue(BroadcastScore, ScoreMessage());
             Queue(AllKillInfo, KillList());
             MechScores();
@@ -211,7 +217,7 @@ namespace GameServer
             var list = new List<object>();
             foreach (var f in Fighters)
                 list.Add(Make("OneKillInfoData", "Id", f.Id, "Team", f.Team, "PlayerName", f.Name, "KillNum", f.Kills, "BeKillNum", f.Deaths,
-                    "IsDead", f.Dead, "Career", f.Career, "Score", f.Score));
+                    "IsDead", f.Dead, "Career", f.Career, "Score", f.Score, "AssistsNum", f.Assists));
             return Message(AllKillInfo, "AllKillInfoData", "List", list.ToArray()).Value;
         }
 
@@ -256,6 +262,7 @@ namespace GameServer
                         if (IsBioMode(RaceType)) Infect(f, self);
                         else Hit(f, self, EnemyDamage, false);
                     }
+                TeamTick(seq);
                 ExtrasTick(seq);
                 OnFightTick(seq);
                 send = new List<KeyValuePair<int, byte[]>>(Outbox);
@@ -274,7 +281,7 @@ namespace GameServer
                 foreach (var f in Fighters)
                 {
                     if (f.Id == SelfId) continue;
-                    var pe = Message(0, "PlayerEntityData", "Id", f.Id, "EType", 1, "X", f.X, "Y", 0f, "Z", f.Z, "PlayerName", f.Name,
+                    var pe = Message(0, "PlayerEntityData", "Id", f.Id, "EType", 1, "X", f.X, "Y", 0f, "Z", f.Z, "PlayerName", f.Name, "CharacterId", (long)f.Id,
                         "Career", f.Career, "CurrentWeaponName", f.Weapon, "CurrentWeapon", 1, "Hp", f.Hp, "MaxHp", IsZombie(f) ? ZombieHp : 100, "Team", f.Team, "TeamId", f.Team,
                         "IsDead", f.Dead, "OnGround", true, "Fov", 75, "ViewYaw", 180f).Value;
                     ms.WriteByte(1);

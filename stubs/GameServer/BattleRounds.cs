@@ -109,7 +109,8 @@ namespace GameServer
             {
                 f.Dead = false;
                 f.Hp = 100;
-                f.Team = f.Id == SelfId ? 1 : 2;
+                f.HitBy.Clear();
+                f.Team = f.Id == SelfId || f.Id > 2 ? 1 : 2; // the client and its teammates (ids after the enemy's)
                 f.Career = f.Id == SelfId ? "tezhongbing" : "huiselv";
                 f.Weapon = "ak47";
                 f.X = f.SpawnX; f.Z = f.SpawnZ;
