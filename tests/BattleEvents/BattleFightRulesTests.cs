@@ -53,6 +53,42 @@ namespace Tests.BattleEvents
         }
     
         [Fact]
+        public void AKillIsAnAssistForTheKillersTeammatesWhoHitTheDeadInItsLife_AndASharedKillRaisesTheMatesFriendliness()
+        {
+            Server.Teammates = 2;
+            try
+            {
+                Server.Fighters = Server.NewFighters();
+                Server.Outbox.Clear();
+                var self = Server.Self;
+                var enemy = Server.Fighters[1];
+                var mate1 = Server.Fighters[2];
+                var mate2 = Server.Fighters[3];
+                Assert.Equal(1, mate1.Team);
+                Server.Hit(self, enemy, 35, false);
+                Server.Hit(enemy, self, 25, false);
+                Server.Hit(mate1, enemy, 65, false);
+                Assert.True(enemy.Dead);
+                Assert.Equal(new[] { 1, 0, 0 }, new[] { self.Assists, mate1.Assists, mate2.Assists });
+                Assert.Equal(new[] { 1, 0 }, new[] { mate1.Friendly, mate2.Friendly });
+                Assert.Single(Server.Outbox, m => m.Key == Server.AssistsNum);
+                Assert.Single(Server.Outbox, m => m.Key == Server.UpdatePlayerFriendly);
+                // the next life: the hits of the last one count no more; the client's kill is mate2's assist
+                enemy.Dead = false; enemy.Hp = 100;
+                Server.Hit(mate2, enemy, 30, false);
+                Server.Hit(self, enemy, 70, false);
+                Assert.Equal(new[] { 1, 0, 1 }, new[] { self.Assists, mate1.Assists, mate2.Assists });
+                Assert.Equal(new[] { 1, 1 }, new[] { mate1.Friendly, mate2.Friendly });
+                Assert.Single(Server.Outbox, m => m.Key == Server.AssistsNum);
+            }
+            finally
+            {
+                Server.Teammates = 0;
+                Server.Fighters = Server.NewFighters();
+            }
+        }
+
+        [Fact]
         public void ARoundModesRoundIsWonByTheTeamLeftStanding_OrAtTheTimeByTheTeamAhead()
         {
             Server.Fighters = Server.NewFighters();
