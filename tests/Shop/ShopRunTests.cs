@@ -48,11 +48,20 @@ namespace Tests.Shop
             }
         }
 
+        /// <summary>The weapon the hall's avatar holds in the first `show` after position from: the object under its hand's anchor.</summary>
+        static string HallWeapon(string log, int from)
+        {
+            int at = log.IndexOf("\n  players\n", from, StringComparison.Ordinal);
+            Assert.True(at >= 0, "no hall avatar shown after position " + from);
+            var m = System.Text.RegularExpressions.Regex.Match(log.Substring(at), @"\n( +)WeaponAnchor\n\1  (\S+)\n");
+            return m.Success ? m.Groups[2].Value : "";
+        }
+
         [Fact]
-        public void ShopListsTheGoodsBuyingTakesThePriceTheWarehouseEquipsAndComparesTheItem()
+        public void ShopListsTheGoodsBuyingTakesThePriceTheWarehouseEquipsItOnTheHallsAvatarAndComparesTheItem()
         {
             var log = RunInHall(
-                "click ShopBtn\nwait 3\nshow\n" +
+                "show\nclick ShopBtn\nwait 3\nshow\n" +
                 "click 4_105/Child0\nwait 3\nclick PriceView/BuyButton\nwait 2\nshow\nclick exitBtn\nwait 2\n" +
                 "click 1_101/Child0/BuyButton\nwait 2\nclick Price1/buybtn\nwait 2\nshow\nclick popBG\nwait 1\nclick exitBtn\nwait 2\n" +
                 "click 1_102/Child0/BuyButton\nwait 2\nclick Price1/buybtn\nwait 2\nclick popSayYes_Money\nwait 2\nshow\n" +
@@ -77,8 +86,10 @@ namespace Tests.Shop
             // weapon compare from that weapon: its name and stats
             InOrder(log, "[Player] click WarehouseUI/Child0/WeaponPanel/Child0/Child0/3/Compare", "WeaponComparePanel(Clone)",
                 "WeaponUp", "weaponName text=\"步枪\"", "Text text=\"弹夹\"", "bullet text=\"30/90\"", "Text text=\"威力\"");
-            // the hall holds its character avatar, with the hand's weapon anchor
+            // the hall's avatar holds the equipped weapon: the default pistol, then the rifle equipped in the warehouse
             InOrder(log, "[GameServer.Lobby] equip 3 (item 5)", "  players", "HaBoAv8(Clone)", "WeaponAnchor");
+            Assert.Equal("usp", HallWeapon(log, 0));
+            Assert.Equal("weapon5", HallWeapon(log, log.IndexOf("[GameServer.Lobby] equip 3 (item 5)", StringComparison.Ordinal)));
         }
 
         [Fact]

@@ -599,6 +599,9 @@ namespace SSJJ.Lobby
                         break;
 
                     case 3:
+                        // The equipped weapon's bundle and sounds: the avatar's weapon is attached once they are in (progress2).
+                        string mainWeapon = LobbyManager.Instance.getCurrMainWeaponName();
+                        yield return StartCoroutine(InitNotTrainLobby(mainWeapon, SSJJ.Model.Weapon.WeaponConstant.getWeaponAssetBundleName(mainWeapon), null));
                         break;
 
                     case 4:

@@ -78,10 +78,10 @@ namespace SSJJ.Lobby
             // check below.
             if (isLoadingWeapon) return;
 
-            isLoadingWeapon = true;
-            
+            // With the weapon loaded (bLoadWeapon) there is nothing to load, and no load to wait for.
             if (!bLoadWeapon)
             {
+                isLoadingWeapon = true;
                 string loadName;
                 if (!string.IsNullOrEmpty(weaponName))
                 {
@@ -89,7 +89,8 @@ namespace SSJJ.Lobby
                 }
                 else
                 {
-                    loadName = LobbyManager.Instance.getCurrMainWeaponName();
+                    // the request is the equipped weapon, by its name
+                    loadName = latestLoadingWeapon = LobbyManager.Instance.getCurrMainWeaponName();
                 }
                 
                 if (loadName != "")
