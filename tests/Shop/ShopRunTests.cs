@@ -1,6 +1,7 @@
 using System;
 using Tests.Start;
 using Xunit;
+using static Tests.Start.LogAssert;
 
 namespace Tests.Shop
 {
@@ -37,17 +38,6 @@ namespace Tests.Shop
             }
         }
 
-        static void InOrder(string log, params string[] parts)
-        {
-            int at = 0;
-            foreach (var part in parts)
-            {
-                int i = log.IndexOf(part, at, StringComparison.Ordinal);
-                Assert.True(i >= 0, "missing after position " + at + ": " + part + "\n" + log);
-                at = i + part.Length;
-            }
-        }
-
         /// <summary>The weapon the hall's avatar holds in the first `show` after position from: the object under its hand's anchor.</summary>
         static string HallWeapon(string log, int from)
         {
@@ -68,26 +58,26 @@ namespace Tests.Shop
                 "click notifyPanelTwoButton/right\nwait 1\nclick Price1/buybtn\nwait 2\nclick popSayYes_Gold\nwait 2\nshow\n" +
                 "click popBG\nwait 1\nclick exitBtn\nwait 2\nclick exitBtn\nwait 3\nclick equipBtn\nwait 3\nclick 3/ClickBtn\nwait 2\nshow\nclick 3/Compare\nwait 3\nshow");
             // the shop's goods table: the server's goods with their prices
-            InOrder(log, "[Player] click LobbyUI/ShopBtn", "  WeaponShop2UI", "GoodsTablePanel", "1_101", "Text text=\"300\"", "1_102", "Text text=\"50\"");
+            AssertInOrder(log, "[Player] click LobbyUI/ShopBtn", "  WeaponShop2UI", "GoodsTablePanel", "1_101", "Text text=\"300\"", "1_102", "Text text=\"50\"");
             // a pack's detail from its row, bought with GP: the server takes its price (GP 1000 - 200)
-            InOrder(log, "[Player] click WeaponShop2UI/Child0/GoodsTablePanel/Main/Scroll View/Viewport/Content/4_105/Child0",
+            AssertInOrder(log, "[Player] click WeaponShop2UI/Child0/GoodsTablePanel/Main/Scroll View/Viewport/Content/4_105/Child0",
                 "[GameServer.Lobby] buy 105 tier 1: bought for 200", "GPText text=\"800\"", "PackageOrSuitInfoPanel", "Tital text=\"USP手枪\"", "Price text=\"200\"");
             // a weapon's detail, bought with GP: the top bar shows the new balance, the bought-item panel opens
-            InOrder(log, "[GameServer.Lobby] buy 101 tier 1: bought for 300", "GPText text=\"500\"", "newBuyConfirmPanel(Clone)");
+            AssertInOrder(log, "[GameServer.Lobby] buy 101 tier 1: bought for 300", "GPText text=\"500\"", "newBuyConfirmPanel(Clone)");
             // a money good with no money: the code's own shortage question, and no purchase reaches the server;
             // paid in gold instead, the server takes it from the gold
             // (the server's own log lines may come before the click's, so they are ordered against the shows)
-            InOrder(log, "buyConfirmPanel2(Clone)/popSayYes_Money", "notifyText text=\"钻石不足，是否前往充值？\"",
+            AssertInOrder(log, "buyConfirmPanel2(Clone)/popSayYes_Money", "notifyText text=\"钻石不足，是否前往充值？\"",
                 "[GameServer.Lobby] buy 102 tier 1: bought for 50", "GoldText text=\"950\"", "moneyText text=\"0\"");
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(log, "buy 102 tier"));
             // the warehouse lists the bought weapon (storage id 3); equipping it calls the server and shows its bag
-            InOrder(log, "[Player] click LobbyUI/equipBtn", "[GameServer.Lobby] equip 3 (item 5)",
+            AssertInOrder(log, "[Player] click LobbyUI/equipBtn", "[GameServer.Lobby] equip 3 (item 5)",
                 "  WarehouseUI", "WeaponPanel", "3 [button]", "Bag text=\"(1)\"");
             // weapon compare from that weapon: its name and stats
-            InOrder(log, "[Player] click WarehouseUI/Child0/WeaponPanel/Child0/Child0/3/Compare", "WeaponComparePanel(Clone)",
+            AssertInOrder(log, "[Player] click WarehouseUI/Child0/WeaponPanel/Child0/Child0/3/Compare", "WeaponComparePanel(Clone)",
                 "WeaponUp", "weaponName text=\"步枪\"", "Text text=\"弹夹\"", "bullet text=\"30/90\"", "Text text=\"威力\"");
             // the hall's avatar holds the equipped weapon: the default pistol, then the rifle equipped in the warehouse
-            InOrder(log, "[GameServer.Lobby] equip 3 (item 5)", "  players", "HaBoAv8(Clone)", "WeaponAnchor");
+            AssertInOrder(log, "[GameServer.Lobby] equip 3 (item 5)", "  players", "HaBoAv8(Clone)", "WeaponAnchor");
             Assert.Equal("usp", HallWeapon(log, 0));
             Assert.Equal("weapon5", HallWeapon(log, log.IndexOf("[GameServer.Lobby] equip 3 (item 5)", StringComparison.Ordinal)));
         }
@@ -101,19 +91,19 @@ namespace Tests.Shop
                 "click exitBtn\nwait 3\nclick WeaponStorageBtn\nwait 3\nshow\nclick exitBtn\nwait 2\n" +
                 "click changeAvatar\nwait 1\nclick btn_Avatar\nwait 2\nclick CharacterBtn\nwait 2\nclick LvRBtn\nwait 2\nshow");
             // money is bought through the payment stand-in, which answers unpaid: the balance stays 0
-            InOrder(log, "[Player] click LobbyUI/MoneyIcon", "payment of 30 for product 1002 : unpaid",
+            AssertInOrder(log, "[Player] click LobbyUI/MoneyIcon", "payment of 30 for product 1002 : unpaid",
                 "\"code\":1", "moneyText text=\"0\"");
             // artifact: casting takes its 300 fragments and gives the pool's first good; the next costs 500
-            InOrder(log, "[Player] click LobbyUI/ArtifactBtn", "[GameServer.Lobby] casting artifact 1: gives 261, fragments left 0",
+            AssertInOrder(log, "[Player] click LobbyUI/ArtifactBtn", "[GameServer.Lobby] casting artifact 1: gives 261, fragments left 0",
                 "  ArtifactUI", "CostText text=\"500\"", "BalanceText text=\"碎片:0\"");
             // with too few fragments the code opens its fragment panel instead of casting
             int second = log.LastIndexOf("ArtifactCastingPanel/OptionPanel/ReceiveButton", StringComparison.Ordinal);
             Assert.Contains("callRemote getMultipleActInfo", log.Substring(second));
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(log, "casting artifact 1:"));
             // weapon storage opens from the hall with the server's storage data
-            InOrder(log, "[Player] click LobbyUI/ArtifactBtn", "answer callBackGetWeaponStorageInfo", "  WeaponStorageUI", "buy1Btn [button]");
+            AssertInOrder(log, "[Player] click LobbyUI/ArtifactBtn", "answer callBackGetWeaponStorageInfo", "  WeaponStorageUI", "buy1Btn [button]");
             // the avatar change in the hall, then weapon unlock from user info's level button: the unlockable weapons
-            InOrder(log, "[Player] click LobbyUI/changeAvatar", "click UserInfoUI(Clone)/closeBtnAn/panel1/LvRBtn",
+            AssertInOrder(log, "[Player] click LobbyUI/changeAvatar", "click UserInfoUI(Clone)/closeBtnAn/panel1/LvRBtn",
                 "  WeaponUnlockUI", "WeaponName text=\"步枪\"", "weaponItem0 [button]", "name text=\"步枪\"");
         }
     }
