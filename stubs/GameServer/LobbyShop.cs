@@ -274,7 +274,26 @@ namespace GameServer
             info.gp = w.GP;
             info.money = w.Money;
             foreach (var s in w.Storage.Values)
+            {
                 info.storageMap[s.id.ToString()] = s;
+                // an equipped weapon stands in its bag's slot for its type (1 main, 2 secondary, 3 close, 4 grenade)
+                if (s.equipedBag < 0 || s.equipedBag >= info.bagBeanVec.Count) continue;
+                var bag = (BagBeanData)info.bagBeanVec[s.equipedBag];
+                switch (WeaponType(s.tid))
+                {
+                    case "1": bag.masterWeapon = s.id; break;
+                    case "2": bag.secondaryWeapon = s.id; break;
+                    case "3": bag.closedWeapon = s.id; break;
+                    case "4": bag.boom1 = s.id; break;
+                }
+            }
+        }
+
+        /// <summary>The weapon type of a shop weapon (tpl_shop_weapon), null for an item that is no weapon.</summary>
+        static string WeaponType(int tid)
+        {
+            var row = Table("tpl_shop_weapon.xml").Find(r => r["id"] == tid.ToString());
+            return row != null ? row["type"] : null;
         }
 
         /// <summary>The shop's calls; false for a call that is not the shop's.</summary>
@@ -333,7 +352,13 @@ namespace GameServer
                         if (function == "useStorageItem")
                             w.Storage.Remove(storageId);
                         else
+                        {
+                            // equipping takes the weapon of the same type out of that bag
+                            var type = function == "equip" ? WeaponType(item.tid) : null;
+                            foreach (var other in w.Storage.Values)
+                                if (type != null && other.equipedBag == IntArg(args, 0) && WeaponType(other.tid) == type) other.equipedBag = -1;
                             item.equipedBag = function == "equip" ? IntArg(args, 0) : -1;
+                        }
                     }
                     Log(function + " " + storageId + " (item " + item.tid + ")");
                     if (function == "equip")

@@ -13,13 +13,17 @@ namespace Tests.Shop
     [Collection("ShopRunTests runs")]
     public class ShopRunTests
     {
-        /// <summary>Runs a returning player to the hall, then types the steps; the run ends at their quit.</summary>
-        static string RunInHall(string steps)
+        /// <summary>
+        /// Runs a returning player to the hall, then types the steps; the run ends at their quit, or, given steps for
+        /// the hall's next start (after logging in again), at theirs.
+        /// </summary>
+        static string RunInHall(string steps, string again = null)
         {
             using (var run = new PlayerRun())
             {
                 run.PlayerPrefs("{\"PlayCG\":1,\"NewBieGuideOver\":1}");
-                bool inHall = false;
+                bool inHall = false, inHallAgain = false;
+                int lobbies = 0;
                 var log = run.Run(line =>
                 {
                     if (line.StartsWith("[Player] scene Login")) return "wait 3\ntype nameText tester\nclick OKBtn";
@@ -27,7 +31,14 @@ namespace Tests.Shop
                     if (line.StartsWith("LobbySceneUI come") && !inHall)
                     {
                         inHall = true;
-                        return "wait 6\nclick exitBtn\nwait 3\n" + steps + "\nquit";
+                        return "wait 6\nclick exitBtn\nwait 3\n" + steps + (again == null ? "\nquit" : "");
+                    }
+                    if (line.StartsWith("[Player] scene Lobby")) lobbies++;
+                    // the hall comes back after each screen: the steps for the next login wait for the Lobby loaded again
+                    if (line.StartsWith("LobbySceneUI come") && again != null && lobbies == 2 && !inHallAgain)
+                    {
+                        inHallAgain = true;
+                        return "wait 4\n" + again + "\nquit";
                     }
                     return null;
                 }, 120);
@@ -56,7 +67,8 @@ namespace Tests.Shop
                 "click 1_101/Child0/BuyButton\nwait 2\nclick Price1/buybtn\nwait 2\nshow\nclick popBG\nwait 1\nclick exitBtn\nwait 2\n" +
                 "click 1_102/Child0/BuyButton\nwait 2\nclick Price1/buybtn\nwait 2\nclick popSayYes_Money\nwait 2\nshow\n" +
                 "click notifyPanelTwoButton/right\nwait 1\nclick Price1/buybtn\nwait 2\nclick popSayYes_Gold\nwait 2\nshow\n" +
-                "click popBG\nwait 1\nclick exitBtn\nwait 2\nclick exitBtn\nwait 3\nclick equipBtn\nwait 3\nclick 3/ClickBtn\nwait 2\nshow\nclick 3/Compare\nwait 3\nshow");
+                "click popBG\nwait 1\nclick exitBtn\nwait 2\nclick exitBtn\nwait 3\nclick equipBtn\nwait 3\nclick 3/ClickBtn\nwait 2\nshow\nclick 3/Compare\nwait 3\nshow\n" +
+                "click exitBtn\nwait 3\nclick SettingBtn\nwait 2\nclick QuitButton", "show");
             // the shop's goods table: the server's goods with their prices
             AssertInOrder(log, "[Player] click LobbyUI/ShopBtn", "  WeaponShop2UI", "GoodsTablePanel", "1_101", "Text text=\"300\"", "1_102", "Text text=\"50\"");
             // a pack's detail from its row, bought with GP: the server takes its price (GP 1000 - 200)
@@ -80,6 +92,8 @@ namespace Tests.Shop
             AssertInOrder(log, "[GameServer.Lobby] equip 3 (item 5)", "  players", "HaBoAv8(Clone)", "WeaponAnchor");
             Assert.Equal("usp", HallWeapon(log, 0));
             Assert.Equal("weapon5", HallWeapon(log, log.IndexOf("[GameServer.Lobby] equip 3 (item 5)", StringComparison.Ordinal)));
+            // logged in again, the server's bags hold the equipped weapon, and so does the avatar
+            Assert.Equal("weapon5", HallWeapon(log, log.LastIndexOf("[Player] scene Lobby", StringComparison.Ordinal)));
         }
 
         [Fact]

@@ -775,8 +775,8 @@ namespace SSJJ.Loading {
             UpdateProgressBar(0.2f);
             yield return null;
 
-            // The battle's data (its map is in a battle's bundles) is not the lobby's.
-            if (LoadingManager.SceneName != "Lobby") yield return BattleScene.InitBattleData();
+            // The battle's data (its map is in a battle's bundles) is not the lobby's or the login's.
+            if (LoadingManager.SceneName != "Lobby" && LoadingManager.SceneName != "Login") yield return BattleScene.InitBattleData();
             // Stage marker: battle data ready at 2.0 of 3.0. The scene-progress callbacks continue
             // from here.
             loadedCount = ((float) bundleCout) * 2f;
