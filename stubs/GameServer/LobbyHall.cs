@@ -119,7 +119,7 @@ namespace GameServer
             int today = 0;
             foreach (var g in GoldToday.Values) today += g;
             var parts = new List<string> { "total|" + GoldEarned, "today|" + today };
-            foreach (var source in new[] { "signin", "headkilldiamond", "daytask", "treasurechest" })
+            foreach (var source in new[] { "signin", "headkilldiamond", "daytask", "treasurechest", "pvegetgold" })
             {
                 int g;
                 GoldToday.TryGetValue(source, out g);

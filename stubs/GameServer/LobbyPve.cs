@@ -1,9 +1,11 @@
 // Stand-in for the lobby server's PVE training calls: a level's start (PVEEnterBattle) gets a key of its own and the
 // start time; the level's end (PVELeaveBattle: its statistics as JSON, signed with MD5(key + "PVE_END_SALT")) is
-// checked against that key and level, and answered with whether it counts and the stars it reports.
+// checked against that key and level, and answered with whether it counts and the stars it reports (its goals met,
+// which the training field keeps: LobbyTrainField.cs).
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
@@ -18,6 +20,7 @@ namespace GameServer
 
         partial void HandlePve(Session session, string function, ArrayList args)
         {
+            if (HandleTrainField(session, function, args)) return;
             switch (function)
             {
                 case "PVEEnterBattle":
@@ -37,9 +40,14 @@ namespace GameServer
                     string Field(string name) => info.TryGetProperty(name, out var v) ? v.ToString() : "";
                     bool counts = level != null && Field("levelId") == level[1] && Field("startTime") == level[2]
                         && Field("privateKey") == Md5(level[0] + "PVE_END_SALT");
-                    int stars;
-                    int.TryParse(Field("gotStarNum"), out stars);
-                    if (counts) lock (pveLevels) pveLevels.Remove(session);
+                    // gotStarNum: each goal of the level, met or not ("True|False|True")
+                    int stars = Field("gotStarNum").Split('|').Count(g => g.Trim().Equals("true", StringComparison.OrdinalIgnoreCase));
+                    if (counts)
+                    {
+                        lock (pveLevels) pveLevels.Remove(session);
+                        var field = TrainFieldOf(session.Character.Id);
+                        lock (field) field.Ended(int.Parse(level[1]), Field("gotStarNum"));
+                    }
                     Log("PVE level " + Field("levelId") + " ended: kills " + Field("killNum") + ", stars " + stars + (counts ? "" : ", refused"));
                     Send(session, "onPVELeaveBattle", counts ? 1 : 0, counts ? stars : 0);
                     break;

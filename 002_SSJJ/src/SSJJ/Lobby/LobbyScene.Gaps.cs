@@ -78,11 +78,22 @@ namespace SSJJ.Lobby
             openRechargeUIPanel();
         }
 
-        /// <summary>The training field's stars have arrived: the fallback wait is dropped and the field opens.</summary>
+        /// <summary>The training field's stars have arrived: the fallback wait is dropped and the field opens. Its pack
+        /// comes first: GotoUISync loads it and shows its screen, then comes back to this state (and its stars).</summary>
         void onTrainFieldLevelStar(CoroutineTaskManager.CoroutineTask fallback)
         {
             if (fallback != null) fallback.Stop();
-            GotoUISync(LobbyState.TrainField);
+            if (!AssetManager.IsBundleLoaded("Scenes/scene_lobby_trainfieldlevel"))
+            {
+                GotoUISync(LobbyState.TrainField);
+                return;
+            }
+            Destroy(UIObject);
+            UIObject = GameObject.Find("TrainFieldUI");
+            var trainFieldUI = UIObject.AddComponent(AssemblyManager.GetAssemblyType("SSJJ", "SSJJ.Lobby.TrainFieldUI")) as TrainFieldUI;
+            trainFieldUI.Init(this);
+            if (body != null)
+                body.SetActive(false);
         }
 
         /// <summary>Starts a battle of the given lobby state after the delay (the level-up screen's buttons).</summary>

@@ -404,6 +404,7 @@ namespace SSJJ.Lobby
                 levelBtnList.Add(new LevelBtn(levelGo.gameObject));
                 levelGo.onClick.AddListener(()=> currentLevelInChapter = level);
             }
+            v.btnEnterLevel.onClick.AddListener(OnEnterLevel);
             targetViewList.Add(new Target(v.goTarget1));
             targetViewList.Add(new Target(v.goTarget2));
             targetViewList.Add(new Target(v.goTarget3));
