@@ -1,7 +1,7 @@
 // Stand-in for the lobby server's training field calls (TrainFieldUI), from the character's state for the run: the
 // goals met in each level the character played to its end (getUserPVELevelStar: level id → "True|False|True", as the
 // level's end, PVELeaveBattle, reported them; a goal once met stays met), the chapters' star rewards taken
-// (FullPVEUserRewardInfo: chapter → star count → true) and a reward taken (PVEUserGetReward: once, when the
+// (FullPVEUserRewardInfo: each chapter → star count → true) and a reward taken (PVEUserGetReward: once, when the
 // chapter's stars reach it). The reward is the chapter's Reward pack (StreamingAssets/GameData/tpl_pve_chapter.xml,
 // tpl_shop_pack): its items go to the character's storage, its gold (item 120) to the wallet.
 using System;
@@ -53,14 +53,20 @@ namespace GameServer
             }
         }
 
+        /// <summary>The chapters of the training field (tpl_pve_chapter rows).</summary>
+        public static IEnumerable<XElement> Chapters()
+        {
+            var root = Environment.GetEnvironmentVariable("SSJJ_ROOT");
+            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); root == null && dir != null; dir = dir.Parent)
+                if (File.Exists(Path.Combine(dir.FullName, "SSJJ.sln"))) root = dir.FullName;
+            return XDocument.Load(Path.Combine(root ?? ".", "StreamingAssets", "GameData", "tpl_pve_chapter.xml")).Root.Elements();
+        }
+
         /// <summary>The chapter's Reward column: star count → shop pack id ("5:1001|15:1002").</summary>
         public static Dictionary<int, int> ChapterRewards(int chapter)
         {
             var rewards = new Dictionary<int, int>();
-            var root = Environment.GetEnvironmentVariable("SSJJ_ROOT");
-            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); root == null && dir != null; dir = dir.Parent)
-                if (File.Exists(Path.Combine(dir.FullName, "SSJJ.sln"))) root = dir.FullName;
-            foreach (var row in XDocument.Load(Path.Combine(root ?? ".", "StreamingAssets", "GameData", "tpl_pve_chapter.xml")).Root.Elements())
+            foreach (var row in Chapters())
                 if ((string)row.Attribute("ChapterId") == chapter.ToString())
                     foreach (var pair in ((string)row.Attribute("Reward") ?? "").Split('|', StringSplitOptions.RemoveEmptyEntries))
                         rewards[int.Parse(pair.Split(':')[0])] = int.Parse(pair.Split(':')[1]);
@@ -85,12 +91,15 @@ namespace GameServer
                     }
                     case "FullPVEUserRewardInfo":
                     {
+                        // every chapter, with the star rewards taken in it (none yet: empty)
                         var info = new Hashtable();
-                        foreach (var chapter in field.Taken)
+                        foreach (var row in Chapters())
                         {
                             var taken = new Hashtable();
-                            foreach (int star in chapter.Value) taken[star.ToString()] = true;
-                            info[chapter.Key.ToString()] = taken;
+                            HashSet<int> stars;
+                            if (field.Taken.TryGetValue((int)row.Attribute("ChapterId"), out stars))
+                                foreach (int star in stars) taken[star.ToString()] = true;
+                            info[(string)row.Attribute("ChapterId")] = taken;
                         }
                         Send(session, "onFullPVEUserRewardInfo", info);
                         return true;

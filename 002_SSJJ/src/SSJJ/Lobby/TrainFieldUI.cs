@@ -405,6 +405,8 @@ namespace SSJJ.Lobby
                 levelGo.onClick.AddListener(()=> currentLevelInChapter = level);
             }
             v.btnEnterLevel.onClick.AddListener(OnEnterLevel);
+            v.btnRewardBtn.onClick.AddListener(OnRewardBtn);
+            v.btnCloseRewardUIBtn.onClick.AddListener(OnCloseRewardUIBtn);
             targetViewList.Add(new Target(v.goTarget1));
             targetViewList.Add(new Target(v.goTarget2));
             targetViewList.Add(new Target(v.goTarget3));
