@@ -2,8 +2,8 @@
 // the room (RoomData: race type, scene, section time), the game's bundles (OnGameinitData) and the
 // server setup (GameServerSetupData); when the client reports its loading done (LoadingSuccess) it
 // starts the section (TimeData) and sends the mode's own message, as the mode's UI waits for it.
-// The race type is the room's (GAMESERVER_RACE_TYPE, default 12: team death match). The player's user commands
-// (UDP) move it, switch its weapon and fire; the snapshots send that back (place, weapon, clip, the fire event).
+// The race type is the room's (by the login's test path GAMESERVER_RACE_TYPE, default 12: team death match).
+// The player's user commands (UDP) move it, switch its weapon and fire; the snapshots send that back (place, weapon, clip, the fire event).
 // The data classes are the client's (SSJJ.Data in SSJJ.Data3) and are written with the client's own
 // serializer (SSJJ.Data.ProtobufSerializer in SSJJ.Serializer3), both taken from the loaded assemblies.
 using System;

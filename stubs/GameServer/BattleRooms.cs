@@ -1,5 +1,5 @@
 // Stand-in for the game's battle server, its room half: the battle a room asked for (the room id of the client's
-// login names it: its race type and map), the end of that battle when its section time is up (RoomData.SectionTime,
+// login names it: its race type, rounds and map), the end of that battle when its section time is up (RoomData.SectionTime,
 // GAMESERVER_SECTION_TIME in ms), and the result handed back to the room (LobbyServer.BattleEnded) with the scores
 // the battle had. Datagrams go back to the address the client's own datagrams come from.
 using System.Collections.Generic;
@@ -34,8 +34,10 @@ namespace GameServer
                 Log("no room " + roomId);
                 return;
             }
-            raceType = room.RaceType;
+            // the fight follows the room's mode, and a round mode's win score is the room's rounds (rule 3)
+            raceType = RaceType = room.RaceType;
             sceneId = room.SceneId;
+            WinScore = room.RuleType == 3 ? room.RuleValue : Env("GAMESERVER_WIN_SCORE", 100);
             battles.AddOrUpdate(stream, new RoomBattle { RoomId = roomId, UserId = userId, RaceType = raceType });
             lock (Scores) Scores[userId] = new int[2];
             Log("battle of room " + roomId + ": race type " + raceType + ", scene " + sceneId);

@@ -4,7 +4,7 @@
 // round's result (MissionSuccess / MissionFailed) and its best player (LastMvp), and after a pause the next round
 // starts (clearForNewSection, StartNewSection with the section's whole time, everyone alive at their places). The
 // other modes have one section, which ends when its time is up. The battle ends when a team's score reaches the
-// room's win score (GAMESERVER_WIN_SCORE; kills, or rounds in a round mode): Win, with the winning team, and the
+// room's win score (its rounds, else GAMESERVER_WIN_SCORE; kills, or rounds in a round mode): Win, with the winning team, and the
 // client's experience from the battle (updateExp).
 using System;
 using System.Collections.Generic;

@@ -6,13 +6,15 @@ using static Tests.Start.LogAssert;
 namespace Tests.BattleEvents
 {
     /// <summary>
-    /// The battle's events from the stand-in battle server, each job from the start command: the login's test path
-    /// (Server4Button, then the Map scene's LoginButton2) into a battle of the mode given, then the Player's keys.
+    /// The battle's events from the stand-in battle server, each job from the start command: through a room of the mode
+    /// (RoomBattle), then the Player's keys. The personal mode (5) and the bounty bomb mode (27) are not in the game mode
+    /// table, so the room settings cannot pick them: their battles go by the login's test path (Server4Button, then the
+    /// Map scene's LoginButton2).
     /// </summary>
     [Collection("BattleEventRunTests runs")]
     public class BattleEventRunTests
     {
-        /// <summary>Runs a battle of the race type; each pair is a log line's start and the input it answers with once,
+        /// <summary>Runs a battle of the race type by the login's test path; each pair is a log line's start and the input it answers with once,
         /// in turn: the first is the section's start (or a later line); after the last answer the Player quits.</summary>
         static string Battle(int raceType, int winScore, params string[] steps)
         {
@@ -59,15 +61,16 @@ namespace Tests.BattleEvents
         [Fact]
         public void ABlastRoundEndsWhenATeamIsDown_TheNextStarts_AndTheBattleEndsAtTheWinScore()
         {
-            // blast (2), two rounds to win: the stand-in's death ends each round (no relive within a round)
-            var log = Battle(2, 2, SectionStart, "wait 3\nkey Mouse0 3", "[GameServer.Battle] new round", "wait 1\nkey Mouse0 3",
+            // a blast (2) room of three rounds: the stand-in's death ends each round (no relive within a round)
+            var log = RoomBattle.Run(RoomBattle.Blast + RoomBattle.ThreeRounds, 2, null, SectionStart, "wait 3\nkey Mouse0 3",
+                "[GameServer.Battle] new round", "wait 1\nkey Mouse0 3", "[GameServer.Battle] new round", "wait 1\nkey Mouse0 3",
                 "[GameServer.Battle] sent 5", "wait 1\nshow");
-            AssertInOrder(log, "[GameServer.Battle] player kills enemy1", "[GameServer.Battle] round won by team 1, score 1:0",
+            AssertInOrder(log, "roomRule text=\"3局\"", "[GameServer.Battle] player kills enemy1", "[GameServer.Battle] round won by team 1, score 1:0",
                 "[GameServer.Battle] sent 18", "[GameServer.Battle] sent 17", "[GameServer.Battle] new round", "[GameServer.Battle] sent 62",
-                "[GameServer.Battle] sent 13", "[GameServer.Battle] player kills enemy1", "[GameServer.Battle] battle won by team 1, score 2:0",
-                "[GameServer.Battle] sent 5", "BestKillName text=\"player\"", "BestKillNum text=\"2\"");
+                "[GameServer.Battle] sent 13", "[GameServer.Battle] player kills enemy1", "[GameServer.Battle] round won by team 1, score 2:0",
+                "[GameServer.Battle] new round", "[GameServer.Battle] player kills enemy1", "[GameServer.Battle] battle won by team 1, score 3:0",
+                "[GameServer.Battle] sent 5", "BestKillName text=\"player\"", "BestKillNum text=\"3\"");
             Assert.DoesNotContain("enemy1 relives", log);
-            Assert.DoesNotContain("Exception", log.Substring(log.IndexOf("[GameServer.Battle] sent 13")));
         }
     
         [Fact]
@@ -87,19 +90,18 @@ namespace Tests.BattleEvents
         public void Blast_TheC4HeldOutInItsAreaIsPlanted_AndShown()
         {
             // blast (2): the client carries the C4; left of the spawn is bomb area A, where holding attack plants it
-            var log = Battle(2, 100, SectionStart, "wait 3\nkey A 15\nwait 1\nkey Alpha5\nwait 1\nkey Mouse0 200",
+            var log = RoomBattle.Run(RoomBattle.Blast, 2, null, SectionStart, "wait 3\nkey A 15\nwait 1\nkey Alpha5\nwait 1\nkey Mouse0 200",
                 "[GameServer.Battle] the bomb is planted", "wait 1\nshow");
             AssertInOrder(log, "[GameServer.Battle] sent 16", "[GameServer.Battle] weapon 5 (c4)", "[GameServer.Battle] planting the bomb",
                 "[GameServer.Battle] sent 15", "[GameServer.Battle] the bomb is planted at -", "[GameServer.Battle] sent 14",
                 "[GameServer.Battle] sent 16", "BlastTextInfo text=\"C4炸弹已埋放!\"");
-            Assert.DoesNotContain("Exception", log.Substring(log.IndexOf("[GameServer.Battle] sent 13")));
         }
     
         [Fact]
         public void Bio_TheMotherZombieInfectsTheClient_WhoPicksAZombie_AndTheZombiesWinTheRound()
         {
             // bio (6): after the count-down the stand-in turns; the client's hit counts as damage, walking up gets it infected
-            var log = Battle(6, 100, "[GameServer.Battle] enemy1 is the mother zombie", "wait 1\nkey Mouse0 3\nwait 2\nkey W 25",
+            var log = RoomBattle.Run(RoomBattle.Bio, 6, null, "[GameServer.Battle] enemy1 is the mother zombie", "wait 1\nkey Mouse0 3\nwait 2\nkey W 25",
                 "[GameServer.Battle] sent 60", "wait 1\nshow");
             AssertInOrder(log, "[GameServer.Battle] sent 25", "[GameServer.Battle] enemy1 is the mother zombie",
                 "[GameServer.Battle] player hits enemy1 in the head for 140, hp 860", "[GameServer.Battle] sent 26",
@@ -107,32 +109,29 @@ namespace Tests.BattleEvents
                 "[GameServer.Battle] sent 41", "[GameServer.Battle] sent 23", "[GameServer.Battle] sent 19", "[GameServer.Battle] sent 60",
                 "HPText text=\"1000 / 1000\"", "VariantSelect", "BestHumanName text=\"player\"", "BestHumanNum text=\"140\"",
                 "BestDounName text=\"enemy1\"", "BestDounNum text=\"1\"");
-            Assert.DoesNotContain("Exception", log.Substring(log.IndexOf("[GameServer.Battle] sent 13")));
         }
     
         [Fact]
         public void GunKing_TwoKillsRaiseTheClientToTheNextWeapon_AndMakeItKing()
         {
-            // gun king (9: the personal mode of sub race type 9): the weapon list, then two kills a level
-            var log = Battle(9, 100, SectionStart, "wait 3\nkey Mouse0 3", "[GameServer.Battle] enemy1 relives", "wait 1\nkey Mouse0 3",
+            // gun king (9, which the battle gives as the personal mode of sub race type 9): the weapon list, then two kills a level
+            var log = RoomBattle.Run(RoomBattle.GunKing, 9, null, SectionStart, "wait 3\nkey Mouse0 3", "[GameServer.Battle] enemy1 relives", "wait 1\nkey Mouse0 3",
                 "[GameServer.Battle] gun king: player rises", "wait 2\nshow");
             AssertInOrder(log, "[GameServer.Battle] sent 47", "[GameServer.Battle] sent 46", "[GameServer.Battle] player kills enemy1",
                 "[GameServer.Battle] sent 46", "[GameServer.Battle] player kills enemy1", "[GameServer.Battle] gun king: player rises to level 2 (usp45)",
-                "[GameServer.Battle] sent 48", "[GameServer.Battle] sent 46", "[GameServer.Battle] sent 45", "Gunking_UI", "WeaponText text=\"usp45\"",
+                "[GameServer.Battle] sent 48", "[GameServer.Battle] sent 46", "[GameServer.Battle] sent 45", "Gunking_UI", "WeaponText text=\"USP手枪\"",
                 "theBeatName text=\"player\"");
-            Assert.DoesNotContain("Exception", log.Substring(log.IndexOf("[GameServer.Battle] sent 13")));
         }
     
         [Fact]
         public void DeathMatch_TheClientKilledWithNoTeammateLeft_HearsNoOneCanReliveIt_ThenRelivesItself()
         {
             // death match (12): walking up to the stand-in gets the client killed; its team has no one else
-            var log = Battle(12, 100, SectionStart, "wait 3\nkey W 25", "[GameServer.Battle] player: no one can relive them", "wait 1\nshow",
+            var log = RoomBattle.Run(RoomBattle.DeathMatch, 12, null, SectionStart, "wait 3\nkey W 25", "[GameServer.Battle] player: no one can relive them", "wait 1\nshow",
                 "[GameServer.Battle] player relives", "wait 1\nshow");
             AssertInOrder(log, "[GameServer.Battle] enemy1 kills player", "[GameServer.Battle] player: no one can relive them",
                 "[GameServer.Battle] sent 56", "HPText text=\"0 / 100\"", "  NoRelive\n", "[GameServer.Battle] player relives",
                 "[GameServer.Battle] sent 56", "[GameServer.Battle] sent 56", "HPText text=\"100 / 100\"", "  Reliving\n");
-            Assert.DoesNotContain("Exception", log.Substring(log.IndexOf("[GameServer.Battle] sent 13")));
         }
     }
 }

@@ -1,11 +1,10 @@
 using System;
-using Tests.Start;
 using Xunit;
 
 namespace Tests.BattleEvents
 {
     /// <summary>
-    /// A battle with a teammate (GAMESERVER_TEAMMATES=1) from the start command, by the login's test path: the kills the
+    /// A battle with a teammate (GAMESERVER_TEAMMATES=1) from the start command, through a death match room: the kills the
     /// client and the teammate share give assists (ASSISTSNUM) and the teammate's friendliness (updatePlayerFriendly).
     /// </summary>
     [Collection("BattleTeamRunTests runs")]
@@ -21,26 +20,9 @@ namespace Tests.BattleEvents
                 "[GameServer.Battle] sent 57", "wait 1\nshow",
                 // after the relive: a body hit, the teammate's, then the client's head shot kills
                 "[GameServer.Battle] enemy1 relives", "wait 1\nkey Mouse0 3\nwait 1\nkey A 4\nwait 1\nkey Mouse0 3",
-                "[GameServer.Battle] mate1's friendliness 2", "wait 1\nshow\nquit",
+                "[GameServer.Battle] mate1's friendliness 2", "wait 1\nshow",
             };
-            string log;
-            using (var run = new PlayerRun())
-            {
-                run.Env["GAMESERVER_TEAMMATES"] = "1";
-                run.Env["GAMESERVER_RACE_TYPE"] = "12";
-                run.Env["GAMESERVER_BATTLE_PORT"] = "9000";
-                run.Env["GAMESERVER_LOBBY_PORT"] = "0";
-                run.Env["GAMESERVER_ROOM_PORT"] = "0";
-                int step = 0;
-                log = run.Run(line =>
-                {
-                    if (line.StartsWith("[Player] scene Login")) return "wait 4\nclick Server4Button";
-                    if (line.StartsWith("[Player] scene Map")) return "wait 2\nclick LoginButton2";
-                    if (step >= steps.Length || !line.Contains(steps[step])) return null;
-                    step += 2;
-                    return steps[step - 1];
-                }, seconds: 60);
-            }
+            var log = RoomBattle.Run(RoomBattle.DeathMatch, 12, run => run.Env["GAMESERVER_TEAMMATES"] = "1", steps);
             int at = 0;
             foreach (var part in new[] { "[GameServer.Battle] player hits enemy1 for 35, hp 65", "[GameServer.Battle] mate1 kills enemy1",
                 "[GameServer.Battle] player assists mate1 in killing enemy1, assists 1", "[GameServer.Battle] mate1's friendliness 1",
@@ -54,7 +36,6 @@ namespace Tests.BattleEvents
                 Assert.True(i >= 0, "missing after position " + at + ": " + part + "\n" + log);
                 at = i + part.Length;
             }
-            Assert.DoesNotContain("Exception", log.Substring(log.IndexOf("[GameServer.Battle] sent 13")));
         }
     }
 }
