@@ -56,7 +56,7 @@ namespace Tests.Battle
                 {
                     if (line.StartsWith("[Player] scene Login")) return "wait 4\nclick Server4Button";
                     if (line.StartsWith("[Player] scene Map")) return "wait 2\nclick LoginButton2";
-                    if (line.Contains("[GameServer.Battle] sent 56")) return "wait 2\nkey Alpha2\nwait 2\nshow\nkey W 20\nwait 2\nkey Mouse0 15\nwait 3\nshow\nwait 1\nquit";
+                    if (line.Contains("[GameServer.Battle] sent 56")) return "wait 2\nkey Alpha2 3\nwait 2\nshow\nkey W 20\nwait 2\nkey Mouse0 15\nwait 3\nshow\nwait 1\nquit";
                     return null;
                 }, 70);
                 // the client's user commands reach the stand-in, whose snapshots carry the weapon and place back
