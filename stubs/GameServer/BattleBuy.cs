@@ -29,6 +29,7 @@ namespace GameServer
         {
             if (id == Login || id == TestLogin) { Money = StartMoney; Bombs.Clear(); buyUntil = 0; Exp = 0; }
             if (id == TacticsSound) lock (Fight) OnTacticsSound(content);
+            if (id == StudioSkillName) lock (Fight) OnStudioSkill(content);
             if (id != BuyItem) return;
             var data = Decode("BuyIndexData", content);
             if (data == null) return;

@@ -188,6 +188,7 @@ namespace GameServer
             DeathMatchDeath(dead);
             RobChickens(killer, dead);
             KillExperience(killer);
+            SkillKill(killer);
             if (dead == Self)
             {
                 Queue(BeKill, Message(BeKill, "IntData", "Data", ReliveTime).Value);
