@@ -90,7 +90,7 @@ namespace Tests.Shop
                 "WeaponUp", "weaponName text=\"步枪\"", "Text text=\"弹夹\"", "bullet text=\"30/90\"", "Text text=\"威力\"");
             // the hall's avatar holds the equipped weapon: the default pistol, then the rifle equipped in the warehouse
             AssertInOrder(log, "[GameServer.Lobby] equip 3 (item 5)", "  players", "HaBoAv8(Clone)", "WeaponAnchor");
-            Assert.Equal("usp", HallWeapon(log, 0));
+            Assert.Equal("usp45", HallWeapon(log, 0));
             Assert.Equal("weapon5", HallWeapon(log, log.IndexOf("[GameServer.Lobby] equip 3 (item 5)", StringComparison.Ordinal)));
             // logged in again, the server's bags hold the equipped weapon, and so does the avatar
             Assert.Equal("weapon5", HallWeapon(log, log.LastIndexOf("[Player] scene Lobby", StringComparison.Ordinal)));
