@@ -44,6 +44,8 @@ namespace Tests.Battle
                     "[GameServer.Battle] sent 56");
                 Assert.DoesNotContain("at SSJJ.Battle.DeathMatchUI", log);
                 Assert.DoesNotContain("at SSJJ.Manager.ClientEntityManager", log);
+                // the Loading scene to the map screen and to the battle: no battle map read for the one, no lobby session for either
+                Assert.DoesNotContain("[Exception]", log.Substring(0, log.IndexOf("SendLoadingSuccess", StringComparison.Ordinal)));
             }
         }
 

@@ -106,7 +106,9 @@ namespace Tests.Lobby
             var hall = Shown(log.Substring(again), "LobbySceneUI come");
             Assert.Contains("charName text=\"hero1\"", hall);
             Assert.DoesNotContain("WelfareUI", hall);
-            Assert.True(log.IndexOf("[Exception]", again, StringComparison.Ordinal) < 0, log.Substring(again));
+            // none from the quit on: the Loading scene on the way to the login reads no battle map
+            int quit = log.IndexOf("[Player] click LobbySettingCanvas(Clone)/QuitButton", StringComparison.Ordinal);
+            Assert.True(log.IndexOf("[Exception]", quit, StringComparison.Ordinal) < 0, log.Substring(quit));
         }
 
         /// <summary>

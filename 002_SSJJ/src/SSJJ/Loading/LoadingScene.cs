@@ -775,14 +775,15 @@ namespace SSJJ.Loading {
             UpdateProgressBar(0.2f);
             yield return null;
 
-            // The battle's data (its map is in a battle's bundles) is not the lobby's.
-            if (LoadingManager.SceneName != "Lobby") yield return BattleScene.InitBattleData();
+            // The battle's data is read from its map, which only a battle's bundles hold (not the lobby's, login's or map list's).
+            if (LoadingManager.BundleList.Contains(Scene.SceneResource.GetBattleMapBundleName())) yield return BattleScene.InitBattleData();
             // Stage marker: battle data ready at 2.0 of 3.0. The scene-progress callbacks continue
             // from here.
             loadedCount = ((float) bundleCout) * 2f;
             UpdateProgressBar();
 
-            yield return StartCoroutine(PreloadAssetLobby());
+            // The lobby's rank and sign-in come with a lobby session (the login's test buttons go on without one).
+            if (LobbyManager.Instance.Server.State == LobbyServerState.Connected) yield return StartCoroutine(PreloadAssetLobby());
             // Then the target scene itself, added to this one; its completion hides the loading view.
             yield return SceneManager.GotoSceneAdditiveAsync(LoadingManager.SceneName, this, LoadingManager.SceneName == "NewBieScen2"
                 ? goToNewBieSceneAdditiveCompleted : (SceneManager.UnityActionIEnumerator) goToSceneAdditiveCompleted, OnLoadSceneProgress);
