@@ -432,7 +432,8 @@ namespace SSJJ.Lobby
         {
             if (name == "callBackLeaveRoom")
             {
-
+                // The room's data is cleared now: its members' weapons stop rotating before the room list replaces this screen.
+                CancelInvoke("updateHeroWeapon");
             }
             else if (name == "onGetOnlineFriend")
             {
