@@ -182,6 +182,7 @@ namespace GameServer
             GroupGunKingKill(killer);
             BigHeadKill(killer);
             PeekabooKill(killer, dead);
+            PveKill(killer, dead);
             Observe(killer, dead);
             if (head && killer == Self)
                 Queue(HeadShot, Message(HeadShot, "CrystalDropData", "Num", killer.Score, "FirstDrop", killer.Kills == 1).Value);

@@ -21,7 +21,7 @@ namespace GameServer
         /// <summary>Called once the battle's fighters are made (StartFight).</summary>
         void StartPve(NetworkStream stream)
         {
-            pveMonsters = 0;
+            pveMonsters = PveWave = 0;
             if (!IsPve(BattleRaceType(stream))) return;
             // the level's further monsters (GAMESERVER_PVE_MONSTERS, 1 by default), in a row to the side of the first
             for (int i = 1; i < PveMonsterCount; i++)

@@ -13,6 +13,7 @@ namespace GameServer
             Mp = 0;
             if (pveMonsters == 0) return;
             StartSkills();
+            PveWaveComes();
             var boss = Fighters.FindLast(f => f.Team != Self.Team);
             if (BattleLog != null) BattleLog(boss.Name + " is the level's boss");
             Queue(ShowHpTypeId, Message(ShowHpTypeId, "HpTypeData", "Id", boss.Id, "Type", Enum("ShowHpType", Boss)).Value);

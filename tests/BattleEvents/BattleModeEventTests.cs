@@ -24,7 +24,7 @@ namespace Tests.BattleEvents
                 { 86, "UpdateStrongholdHandler" }, { 87, "BladeStrongholdMessageHandler" }, { 108, "RobChickenHandler" },
                 { 59, "FinalBioMessageHandler" }, { 39, "NewPlayerListHandler" }, { 40, "NewWeaponListHandler" },
                 { 61, "PlayerInfoHandler" }, { 35, "GameMessageHandler" }, { 43, "ShowChangeHeroHandler" }, { 27, "SkillCdTimeHandler" },
-                { 70, "ShowHpTypeHandler" }, { 68, "UpdateMpHandler" }, { 14, "OnC4ActiveHandler" }, { 16, "C4MessageHandler" },
+                { 70, "ShowHpTypeHandler" }, { 71, "PveMessageHandler" }, { 68, "UpdateMpHandler" }, { 14, "OnC4ActiveHandler" }, { 16, "C4MessageHandler" },
                 { 81, "PeekabooGetLikesHandler" }, { 30, "ObserverInfoHandler" }, { 64, "BigHeadProgressHandler" }, { 65, "BigHeadMessageHandler" }, { 49, "GroupKingOfGunKillNumHandler" }, { 50, "GroupKingOfGunMessageHandler" },
             };
             foreach (var m in Server.Outbox)
@@ -220,6 +220,46 @@ namespace Tests.BattleEvents
                     Deliver(68);
                 }
                 finally { Server.pveMonsters = 0; bossId.SetValue(null, 0); }
+                return 0;
+            });
+            UnityEngine.Object.DestroyImmediate(ui.gameObject);
+        }
+
+        [Fact]
+        public void PveMessage_TheSectionsMonstersComeAsItsWave_AndTheBossKilledAndTheEnemyEliminatedAreBannered()
+        {
+            // the PVE panel (internal to the client), its banners found by their names
+            var panel = typeof(BattleSceneUI).Assembly.GetType("SSJJ.Battle.PVEUI", true);
+            var ui = new GameObject("PVE_UI").AddComponent(panel);
+            Func<string, object> field = n => panel.GetField(n, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ui);
+            var shown = (System.Collections.IDictionary)field("UIDic");
+            // Awake stops short of the later banners here (no PVE bundles, no UI camera): they are looked up as it does
+            foreach (var name in new[] { "PVE_BossKill", "EnemyEliminatedNormal" })
+                if (field(name) == null) panel.GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(ui, GameObject.Find(name.StartsWith("PVE_") ? name : "PVE_" + name));
+            panel.GetField("PVE_BossKill_Text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(ui, ((GameObject)field("PVE_BossKill")).transform.Find("PVE_Info").GetComponent<Text>());
+            var battle = SSJJ.Manager.BattleGameManager.Instance;
+            var room = battle.RoomData;
+            battle.RoomData = new SSJJ.Data.RoomData { RaceType = 1001, PveLevel = 1 };
+            Mode(1001, () =>
+            {
+                Server.pveMonsters = 1;
+                Server.PveWave = 0;
+                try
+                {
+                    Server.StartPveEvents();
+                    Deliver(71);
+                    Assert.Equal(1, field("currentWave"));
+                    Assert.EndsWith(" 1", ((Text)field("EnemyWave_Info")).text);
+                    Assert.True(shown.Contains(field("EnemyWave")));
+                    // the client kills the level's one monster, its boss
+                    for (int i = 0; i < 3; i++) Server.Hit(Server.Self, Server.Fighters[1], 35, false);
+                    Deliver(71);
+                    Assert.Equal("player", ((Text)field("PVE_BossKill_Text")).text);
+                    Assert.True(shown.Contains(field("PVE_BossKill")));
+                    Assert.True(shown.Contains(field("EnemyEliminatedNormal")));
+                }
+                finally { Server.pveMonsters = Server.PveWave = 0; battle.RoomData = room; }
                 return 0;
             });
             UnityEngine.Object.DestroyImmediate(ui.gameObject);
