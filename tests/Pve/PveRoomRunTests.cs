@@ -40,6 +40,9 @@ namespace Tests.Pve
                     Assert.True(i >= 0, "missing after position " + at + ": " + part + "\n" + log);
                     at = i + part.Length;
                 }
+                // the section's monsters come as the level's first wave, its banner on the PVE panel
+                Assert.Contains("wave 1: 1 monsters", log);
+                Assert.Contains("\n  PVE_EnemyWave\n    PVE_Info text=\" 1\"", log);
                 // From the PVE button on (the hall's own loading is another issue's).
                 Assert.DoesNotContain("[Exception]", log.Substring(log.IndexOf("[Player] click LobbyUI/PveBtn", System.StringComparison.Ordinal)));
             }
