@@ -27,12 +27,6 @@ namespace GameServer
         public static int RaceType = Env("GAMESERVER_RACE_TYPE", 12);
         public static int SectionTime = Env("GAMESERVER_SECTION_TIME", 300000);
 
-        static int Env(string name, int fallback)
-        {
-            int v;
-            return int.TryParse(Environment.GetEnvironmentVariable(name), out v) ? v : fallback;
-        }
-
         partial void OnBattleMessage(NetworkStream stream, int id, byte[] content);
 
         partial void OnBattleMessage(NetworkStream stream, int id, byte[] content)

@@ -43,8 +43,14 @@ namespace GameServer
         {
             PveMoney = 0;
             SkillLevels = new int[SkillTree.Length];
-            Queue(PlayerInfoId, Message(PlayerInfoId, "PlayerInfoData", "Cid", (long)SelfId, "Money", PveMoney).Value);
+            QueueMoney();
             Queue(SkillTreeList, TreeMessage());
+        }
+
+        /// <summary>The client's PVE money, as its panel shows it (PlayerInfoData's Money).</summary>
+        static void QueueMoney()
+        {
+            Queue(PlayerInfoId, Message(PlayerInfoId, "PlayerInfoData", "Cid", (long)SelfId, "Money", PveMoney).Value);
         }
 
         /// <summary>A monster killed by the client: its money.</summary>
@@ -53,7 +59,7 @@ namespace GameServer
             if (pveMonsters == 0 || killer != Self) return;
             PveMoney += KillMoney;
             if (BattleLog != null) BattleLog("pve money " + PveMoney);
-            Queue(PlayerInfoId, Message(PlayerInfoId, "PlayerInfoData", "Cid", (long)SelfId, "Money", PveMoney).Value);
+            QueueMoney();
         }
 
         /// <summary>The client's learn (StudioSkillNameData): if it is allowed, what it changed for the client.</summary>
@@ -64,7 +70,7 @@ namespace GameServer
             string why = Learn((string)Get(data, "SkillName"), LobbyServer.PlayerLevel);
             if (BattleLog != null) BattleLog(why);
             if (!why.Contains(" learned")) return;
-            Queue(PlayerInfoId, Message(PlayerInfoId, "PlayerInfoData", "Cid", (long)SelfId, "Money", PveMoney).Value);
+            QueueMoney();
             Queue(SkillTreeList, TreeMessage());
             var learned = new List<object>();
             for (int i = 0; i < SkillTree.Length; i++)

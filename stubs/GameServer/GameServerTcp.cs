@@ -12,19 +12,13 @@ namespace GameServer
 {
     public static partial class GameServerHost
     {
-        public static int LobbyPort = EnvPort("GAMESERVER_LOBBY_PORT", 18090);
-        public static int RoomPort = EnvPort("GAMESERVER_ROOM_PORT", 18091);
-        public static int BattlePort = EnvPort("GAMESERVER_BATTLE_PORT", 18100);
+        public static int LobbyPort = GameServerTcp.Env("GAMESERVER_LOBBY_PORT", 18090);
+        public static int RoomPort = GameServerTcp.Env("GAMESERVER_ROOM_PORT", 18091);
+        public static int BattlePort = GameServerTcp.Env("GAMESERVER_BATTLE_PORT", 18100);
 
         static LobbyServer lobby;
         static LobbyServer room;
         static BattleServer battle;
-
-        static int EnvPort(string name, int fallback)
-        {
-            int port;
-            return int.TryParse(Environment.GetEnvironmentVariable(name), out port) ? port : fallback;
-        }
 
         static partial void StartTcp()
         {
@@ -53,6 +47,13 @@ namespace GameServer
         public readonly string Name;
         public readonly int Port;
         TcpListener listener;
+
+        /// <summary>A number setting from the environment, else the fallback.</summary>
+        public static int Env(string name, int fallback)
+        {
+            int v;
+            return int.TryParse(Environment.GetEnvironmentVariable(name), out v) ? v : fallback;
+        }
 
         protected GameServerTcp(string name, int port)
         {

@@ -207,15 +207,20 @@ namespace GameServer
             }
         }
 
+        /// <summary>The client's root: SSJJ_ROOT, else the folder above the program that holds SSJJ.sln.</summary>
+        public static string ClientRoot()
+        {
+            var root = Environment.GetEnvironmentVariable("SSJJ_ROOT");
+            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); root == null && dir != null; dir = dir.Parent)
+                if (File.Exists(Path.Combine(dir.FullName, "SSJJ.sln"))) root = dir.FullName;
+            return root ?? ".";
+        }
+
         /// <summary>A table of the client's data (rows of tag → text), as the server's copy of it.</summary>
         public static List<Dictionary<string, string>> Table(string name)
         {
             var rows = new List<Dictionary<string, string>>();
-            // The client's root: SSJJ_ROOT, else the folder above the program that holds SSJJ.sln.
-            var root = Environment.GetEnvironmentVariable("SSJJ_ROOT");
-            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); root == null && dir != null; dir = dir.Parent)
-                if (File.Exists(Path.Combine(dir.FullName, "SSJJ.sln"))) root = dir.FullName;
-            var path = Path.Combine(root ?? ".", "StreamingAssets", "Scenes", "scene_lobby_data", name);
+            var path = Path.Combine(ClientRoot(), "StreamingAssets", "Scenes", "scene_lobby_data", name);
             foreach (var item in XDocument.Load(path).Root.Elements("item"))
             {
                 var row = new Dictionary<string, string>();

@@ -289,11 +289,19 @@ namespace GameServer
             }
         }
 
+        /// <summary>The shop weapons' types (tpl_shop_weapon: id → type), read once.</summary>
+        static readonly Lazy<Dictionary<string, string>> weaponTypes = new Lazy<Dictionary<string, string>>(() =>
+        {
+            var types = new Dictionary<string, string>();
+            foreach (var row in Table("tpl_shop_weapon.xml")) types[row["id"]] = row["type"];
+            return types;
+        });
+
         /// <summary>The weapon type of a shop weapon (tpl_shop_weapon), null for an item that is no weapon.</summary>
         static string WeaponType(int tid)
         {
-            var row = Table("tpl_shop_weapon.xml").Find(r => r["id"] == tid.ToString());
-            return row != null ? row["type"] : null;
+            string type;
+            return weaponTypes.Value.TryGetValue(tid.ToString(), out type) ? type : null;
         }
 
         /// <summary>The shop's calls; false for a call that is not the shop's.</summary>

@@ -331,13 +331,7 @@ namespace GameServer
         static readonly bool socialBeans = RegisterSocialBeans();
 
         /// <summary>The level the stand-in gives a character (GAMESERVER_PLAYER_LEVEL, else 1).</summary>
-        public static readonly int PlayerLevel = EnvInt("GAMESERVER_PLAYER_LEVEL", 1);
-
-        static int EnvInt(string name, int fallback)
-        {
-            int n;
-            return int.TryParse(Environment.GetEnvironmentVariable(name), out n) ? n : fallback;
-        }
+        public static readonly int PlayerLevel = Env("GAMESERVER_PLAYER_LEVEL", 1);
 
         static bool RegisterSocialBeans()
         {

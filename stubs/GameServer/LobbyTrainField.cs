@@ -56,10 +56,7 @@ namespace GameServer
         /// <summary>The chapters of the training field (tpl_pve_chapter rows).</summary>
         public static IEnumerable<XElement> Chapters()
         {
-            var root = Environment.GetEnvironmentVariable("SSJJ_ROOT");
-            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); root == null && dir != null; dir = dir.Parent)
-                if (File.Exists(Path.Combine(dir.FullName, "SSJJ.sln"))) root = dir.FullName;
-            return XDocument.Load(Path.Combine(root ?? ".", "StreamingAssets", "GameData", "tpl_pve_chapter.xml")).Root.Elements();
+            return XDocument.Load(Path.Combine(ClientRoot(), "StreamingAssets", "GameData", "tpl_pve_chapter.xml")).Root.Elements();
         }
 
         /// <summary>The chapter's Reward column: star count → shop pack id ("5:1001|15:1002").</summary>
