@@ -1,6 +1,7 @@
 // Stand-in for the game's lobby server, the side of the daily tasks, masteries, activities and pay gifts:
 // it keeps what each character claimed while the server runs and answers the screens' calls from it.
 // The day's progress it knows of is the login (task 1); battles report none here. Nothing is paid.
+// A claimed task, box or mastery gives the character its GP, exp and items (the mail's way, GiveReward).
 using System.Collections;
 using System.Collections.Generic;
 using SSJJ.Packet.AmfData;
@@ -120,13 +121,26 @@ namespace GameServer
                         Send(session, "onGetDailyTaskInfo", r.Tasks);
                         return true;
                     case "getDailyTaskGiftById":
-                        Send(session, "onGetDailyTaskGiftById", ClaimTask(r, IntArg(args, 0)), IntArg(args, 0));
+                    {
+                        int ok = ClaimTask(r, IntArg(args, 0));
+                        // the task's GP and exp (tpl_taskperday), as its completion panel shows them
+                        if (ok == 1)
+                            foreach (var row in Table("tpl_taskperday.xml"))
+                                if (row["id"] == IntArg(args, 0).ToString()) GiveReward(session, 0, int.Parse(row["GP"]), int.Parse(row["exp"]));
+                        Send(session, "onGetDailyTaskGiftById", ok, IntArg(args, 0));
                         Send(session, "onUpdateDailyTaskInfo", r.Tasks);
                         return true;
+                    }
                     case "getDailyTreasureGiftById":
                     {
                         int box = IntArg(args, 0);
                         int ok = ClaimBox(r, box);
+                        if (ok == 1)
+                        {
+                            // the box's item goes to the storage, with the GP its claim notice names
+                            Send(session, "onAddStorage", LobbyShop.Shared.Give(session.Character.Id, BoxRewards[box], System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()));
+                            GiveReward(session, 0, BoxGp, 0);
+                        }
                         Send(session, "onGetDailyTreasureGiftById", ok, ok == 1 ? BoxRewards[box] : "", box);
                         Send(session, "onUpdateDailyTaskInfo", r.Tasks);
                         return true;
@@ -216,16 +230,62 @@ namespace GameServer
                         return true;
                     case "studyMastery":
                     {
-                        // Only the free GP (id 100) can be had by a new character: skills need level 5.
+                        // id 100 is the free GP, taken once; a skill's next level is paid in GP at its price
                         int id = IntArg(args, 0);
-                        bool free = id == 100 && (int)r.Mastery["100"] == 0;
-                        if (free) r.Mastery["100"] = 1;
-                        Send(session, "onStudyMastery", free ? 0 : 1, id, free ? 1 : 0);
+                        int price = id == 100 ? ((int)r.Mastery["100"] == 0 ? 0 : -1) : MasteryPrice(r, id, PlayerLevel);
+                        if (price < 0 || LobbyShop.Shared.Of(session.Character.Id).GP < price)
+                        {
+                            Log("studyMastery " + id + " refused");
+                            Send(session, "onStudyMastery", 1, id, 0);
+                            return true;
+                        }
+                        int lv = (r.Mastery.ContainsKey(id.ToString()) ? (int)r.Mastery[id.ToString()] : 0) + 1;
+                        r.Mastery[id.ToString()] = lv;
+                        GiveReward(session, 0, id == 100 ? MasteryFreeGp : -price, 0);
+                        Send(session, "onStudyMastery", 0, id, lv);
                         return true;
                     }
                 }
             }
             return false;
+        }
+
+        /// <summary>The GP a box gives with its item, as its claim notice says (TaskperdayUI.getBoxRewardTxt: gp*1500).</summary>
+        const int BoxGp = 1500;
+        /// <summary>The mastery's free GP, as its guide says (LobbyGuideManager: 这里是30000GP).</summary>
+        const int MasteryFreeGp = 30000;
+
+        /// <summary>The price of a skill's next level (tpl_mastery), or -1 while it may not be learned: below its level,
+        /// at its most, before its prerequisite, or with no mastery point left (one a level from level 5, less those learned).</summary>
+        static int MasteryPrice(ActivityRecord r, int id, int level)
+        {
+            int learned = 0;
+            foreach (DictionaryEntry m in r.Mastery)
+                if ((string)m.Key != "0" && (string)m.Key != "100") learned += (int)m.Value;
+            foreach (var row in Table("tpl_mastery.xml"))
+            {
+                if (row["id"] != id.ToString()) continue;
+                int had = r.Mastery.ContainsKey(row["id"]) ? (int)r.Mastery[row["id"]] : 0;
+                bool pre = row["pre_id"] == "" || r.Mastery.ContainsKey(row["pre_id"]) && (int)r.Mastery[row["pre_id"]] > 0;
+                if (level < int.Parse(row["needlv"]) || had >= int.Parse(row["maxnum"]) || !pre || level < 5 || level - learned < 1)
+                    return -1;
+                return int.Parse(row["price"].Split('|')[had]);
+            }
+            return -1;
+        }
+
+        /// <summary>Adds a reward to the character as a mail's attachment is: gold and GP to its wallet, exp to its
+        /// player (which the exp ranking and the next login read), each told to the client.</summary>
+        void GiveReward(Session session, int gold, int gp, int exp)
+        {
+            var w = SocialState.World;
+            lock (w.Gate)
+            {
+                var me = w.Enter((int)session.Character.Id, session.Character.Name, PlayerLevel);
+                if (gold != 0) { me.Gold += gold; Send(session, "onChangeGold", gold); }
+                if (gp != 0) { me.Gp += gp; Send(session, "onChangeGp", me.Gp); }
+                if (exp != 0) { me.Exp += exp; Send(session, "onChangeExp", (double)exp); }
+            }
         }
 
         /// <summary>1 when the activity's reward is taken; 0 when it may not be yet: a pay gift (never paid
@@ -271,6 +331,23 @@ namespace GameServer
             r.Tasks.thirdTreasureGetFlag = r.Boxes[3];
             r.Tasks.fourthTreasureGetFlag = r.Boxes[4];
             return 1;
+        }
+    }
+
+    public partial class LobbyShop
+    {
+        /// <summary>Puts a reward's item (type-id-count-seconds; 0 seconds for ever) into the character's storage.</summary>
+        public StorageBeanData Give(long characterId, string reward, long now)
+        {
+            var p = reward.Split('-');
+            var w = Of(characterId);
+            lock (gate)
+            {
+                var item = new StorageBeanData { id = nextStorageId++, type = int.Parse(p[0]), tid = int.Parse(p[1]), amount = int.Parse(p[2]), time = now };
+                item.expiredTime = long.Parse(p[3]) > 0 ? now + long.Parse(p[3]) * 1000 : 0;
+                w.Storage[item.id] = item;
+                return item;
+            }
         }
     }
 }

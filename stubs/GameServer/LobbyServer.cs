@@ -191,6 +191,9 @@ namespace GameServer
             for (int i = 1; i <= 5; i++)
                 info.bagBeanVec.Add(new BagBeanData { id = i });
             FillShop(info, c.Id);
+            // the exp its rewards gave (its player's, once it has entered the lobby)
+            SocialState.Player p;
+            lock (SocialState.World.Gate) if (SocialState.World.Players.TryGetValue((int)c.Id, out p)) info.exp = p.Exp;
             return info;
         }
 

@@ -11,18 +11,24 @@ namespace Tests.Activities
     [Collection("Activity runs")]
     public class ActivityRunTests
     {
-        /// <summary>Logs a returning player in, closes the welfare screen and types the given lines in the hall.</summary>
-        static string InTheHall(string lines, double seconds = 90)
+        /// <summary>Logs a returning player in (of the given level), closes the welfare screen and types the given lines in the hall.</summary>
+        static string InTheHall(string lines, double seconds = 90, int level = 1)
         {
             using (var run = new PlayerRun())
             {
                 run.PlayerPrefs("{\"PlayCG\":1,\"NewBieGuideOver\":1}");
+                run.Env["GAMESERVER_PLAYER_LEVEL"] = level.ToString();
                 bool done = false;
                 return run.Run(line =>
                 {
                     if (line.StartsWith("[Player] scene Login")) return "wait 3\ntype nameText tester\nclick OKBtn";
                     if (line.Contains("answer callBackLoginSuccess")) return "wait 2\ntype CreateNameText hero1\nclick CreateOK";
-                    if (line.StartsWith("LobbySceneUI come") && !done) { done = true; return "wait 5\nclick exitBtn\nwait 2\n" + lines + "\nquit"; }
+                    // from level 10 the activities open over the welfare screen, and the hall's UI starts once both are closed
+                    if (line.StartsWith(level < 10 ? "LobbySceneUI come" : "[Player] scene Lobby") && !done)
+                    {
+                        done = true;
+                        return (level < 10 ? "wait 5\n" : "wait 8\nclick CloseAct1\nwait 2\n") + "click exitBtn\nwait 2\n" + lines + "\nquit";
+                    }
                     return null;
                 }, seconds);
             }
@@ -42,9 +48,26 @@ namespace Tests.Activities
                 "click CloseAct1\nwait 2\nclick MasteryBtn\nwait 2\nshow");
             AssertInOrder(log, "call getDailyTaskInfo", "TaskUI(Clone)", "taskscoreText text=\"<color=#06f611>0</color> / 100\"",
                 "TaskDes text=\"每日登录: 今天登录游戏\"", "进度(已完成)", "getReward [button]", "进度:0/3",
-                "call getDailyTaskGiftById", "call getDailyTreasureGiftById", "notifyText text=\"获得奖励：",
+                "call getDailyTaskGiftById", "answer onChangeGp", "answer onChangeExp", "call getDailyTreasureGiftById",
+                "answer onAddStorage", "answer onChangeGp", "notifyText text=\"获得奖励：\n武器：步枪(24小时)  gp*1500",
                 "taskscoreText text=\"<color=#06f611>20</color> / 100\"", "finishedBtn [button]", "GpText text=\"100\"");
-            AssertInOrder(log, "[Player] click LobbyUI/MasteryBtn", "MasteryUI", "Name text=\"步枪伤害\"", "Lv text=\"等级：0/5\"", "MasteryNum text=\"下一级：+2%\"");
+            // the task's 100 GP and the box's 1500 reach the hall; below level 5 no skill may be learned
+            AssertInOrder(log, "[Player] click LobbyUI/MasteryBtn", "GPText text=\"2600\"", "MasteryUI", "Name text=\"步枪伤害\"",
+                "Lv text=\"等级：0/5\"", "MasteryNum text=\"下一级：+2%\"");
+            Assert.DoesNotContain("yellowBtn [button]", log);
+            NoException(log);
+        }
+
+        /// <summary>At level 10 the mastery guide's free 30000 GP and a skill learned for its table's 100 GP reach
+        /// the wallet, the screen showing the skill's new level; a skill of level 15 offers no learning.</summary>
+        [Fact]
+        public void MasteryGivesTheFreeGPAndASkillIsLearnedForItsPriceFromItsLevel()
+        {
+            var log = InTheHall("click MasteryBtn\nwait 3\nclick CommonGuideUI(Clone)/Child0\n" +
+                "wait 2\nclick yellowBtn\nwait 2\nshow\nclick 6\nwait 1\nshow", 90, 10);
+            AssertInOrder(log, "ret=0    id=100    lv=1", "ret=0    id=1    lv=1", "GPText text=\"30900\"", "Lv text=\"等级：1/5\"",
+                "GPNumber text=\"200\"", "[Player] click MasteryUI/Child0/Items/Child0/6", "Lv text=\"等级：0/5\"");
+            Assert.DoesNotContain("yellowBtn [button]", log.Substring(log.IndexOf("Items/Child0/6", System.StringComparison.Ordinal)));
             NoException(log);
         }
 
