@@ -62,6 +62,8 @@ namespace GameServer
         /// <summary>The o'clock chests' hours; each opens for one hour.</summary>
         public static readonly int[] ChestHours = { 12, 18, 20, 22 };
         public const int ChestGold = 15, ChestGp = 100, SurpriseMinutes = 15, ReSignMinutes = 60;
+        /// <summary>What every signed day gives beside its own reward (SignInUI.showReword).</summary>
+        public const int SignInGold = 10, SignInGp = 100, SignInExp = 100;
 
         /// <summary>The balances are the character's wallet, which the shop's buying also takes from.</summary>
         public LobbyShop.Wallet Wallet;
@@ -242,6 +244,10 @@ namespace GameServer
                 else if (type == 7) { hall.Money += amount; Send(session, "onChangeMoney", amount); }
                 Send(session, "onShowGiftForEverySignIn", type + "-" + amount);
             }
+            // and what SignInUI.showReword lists with every signed day: 10 gold, 100 GP, 100 exp
+            hall.AddGold("signin", Hall.SignInGold);
+            Send(session, "onChangeGold", Hall.SignInGold);
+            GiveReward(session, 0, Hall.SignInGp, Hall.SignInExp);
         }
 
         /// <summary>The sessions in the hall: a chat message is broadcast to them.</summary>

@@ -63,27 +63,28 @@ namespace Tests.Lobby
         /// <summary>
         /// Jobs 1 and 2: the hall comes up with the login's data and the welfare screen over it on the day's first
         /// login; signing in today goes to the server, which marks the day and adds its gold (10 on an odd day, GP
-        /// 200 on an even one, to the 1000 of each that a new character has), and the screen shows the day counted and
-        /// the reward; the day's welfare tab shows what was earned; re-signing is off (nothing missed, under an hour
-        /// online); exitBtn brings the hall back.
+        /// 200 on an even one) and the 10 gold, 100 GP and 100 exp of every signed day (to the 1000 gold and GP that a
+        /// new character has), and the screen shows the day counted and the rewards; the day's welfare tab shows what
+        /// was earned; re-signing is off (nothing missed, under an hour online); exitBtn brings the hall back.
         /// </summary>
         [Fact]
         public void HallOpensWithWelfareSigningInCountsTheDayAndExitBringsTheHallBack()
         {
             var log = RunHall("wait 4\nshow\nclick signBtn\nwait 2\nshow\nclick reSignBtn\nclick DayWelfare\nwait 2\nshow\nclick exitBtn\nwait 3\nshow");
             // the day the server signed (around midnight, not the test's start day): gold on an odd day, GP on an even one
-            bool odd = log.Contains("answer onChangeGold");
+            bool odd = !log.Contains("GP  x  200");
             int at = InOrder(log, 0, "LobbySceneUI come", "[Player] scene",
                 "WelfareUI", "累计签到 : <color=#c8e1ff>0天", "SignIn [button]", "signBtn [button]");
-            at = InOrder(log, at, "call signInPerDay", "answer onSignInByDay", "[Player] scene",
-                odd ? "GoldText text=\"1010\"" : "GPText text=\"1200\"", "newBuyConfirmPanel(Clone)",
-                odd ? "金币  x  10" : "GP  x  200", "累计签到 : <color=#c8e1ff>1天", "补签次数 : <color=#e51417>0/0");
+            string wallet = odd ? "GoldText text=\"1020\"" : "GoldText text=\"1010\"";
+            at = InOrder(log, at, "call signInPerDay", "answer onSignInByDay", "answer onChangeExp", "[Player] scene", wallet,
+                odd ? "GPText text=\"1100\"" : "GPText text=\"1300\"", "newBuyConfirmPanel(Clone)", odd ? "金币  x  10" : "GP  x  200",
+                "金币  x  10", "GP  x  100", "经验  x  100", "累计签到 : <color=#c8e1ff>1天", "补签次数 : <color=#e51417>0/0");
             // a make-up needs an hour online and a missed day since the service began: the button stays off
             Assert.DoesNotContain("reSignInOncePerDay", log);
             at = InOrder(log, at, "answer onGetDayWelfareInfo", "[Player] scene",
-                "累计获得:</color><color=#33fa1e>" + (odd ? 10 : 0));
+                "累计获得:</color><color=#33fa1e>" + (odd ? 20 : 10));
             at = InOrder(log, at, "[Player] click exitBtn", "[Player] scene", "LobbyUI", "charName text=\"hero1\"",
-                "charLv text=\"Lv :1\"", odd ? "GoldText text=\"1010\"" : "GPText text=\"1200\"");
+                "charLv text=\"Lv :1\"", wallet);
             NoExceptionInTheLobby(log);
         }
 
