@@ -13,10 +13,11 @@ namespace Player
     static class Scenes
     {
         /// <summary>Scene name → script (type name in Assembly-CSharp); a scene with several scripts lists them with ';',
-        /// each as OBJECT=SCRIPT where the code looks its object up by a name of its own.</summary>
+        /// each as OBJECT=SCRIPT where the code looks its object up by a name of its own (OBJECT=SCRIPT,SCRIPT: one object, two scripts).
+        /// Start also holds the channel SDK's ChannelScript (ChannelManager.CurrentScript), kept for every later scene.</summary>
         static readonly Dictionary<string, string> Scripts = new Dictionary<string, string>
         {
-            { "Start", "Start.StartScene" },
+            { "Start", "Start.StartScene;ChannelScript=SSJJ.Channel.ChannelScript,DontDestoryOnLoad" },
             { "Login", "SSJJ.Login.LoginScene" },
             { "Loading", "SSJJ.Loading.LoadingScene" },
             { "NewBieLoading", "SSJJ.Loading.NewBieLoadingScene" },
@@ -51,11 +52,10 @@ namespace Player
             foreach (var entry in script.Split(';'))
             {
                 var parts = entry.Split('=');
-                var typeName = parts[parts.Length - 1];
-                var go = new GameObject(parts.Length > 1 ? parts[0] : typeName.Substring(typeName.LastIndexOf('.') + 1));
+                var typeNames = parts[parts.Length - 1].Split(',');
+                var go = new GameObject(parts.Length > 1 ? parts[0] : typeNames[0].Substring(typeNames[0].LastIndexOf('.') + 1));
                 go.SetActive(false);
-                var c = go.AddComponent(loaderType);
-                loaderType.GetField("ScriptName").SetValue(c, typeName);
+                foreach (var typeName in typeNames) loaderType.GetField("ScriptName").SetValue(go.AddComponent(loaderType), typeName);
                 go.SetActive(true);
             }
         }
