@@ -782,8 +782,9 @@ namespace SSJJ.Loading {
             loadedCount = ((float) bundleCout) * 2f;
             UpdateProgressBar();
 
-            // The lobby's rank and sign-in come with a lobby session (the login's test buttons go on without one).
-            if (LobbyManager.Instance.Server.State == LobbyServerState.Connected) yield return StartCoroutine(PreloadAssetLobby());
+            // The lobby's rank and sign-in come with a lobby session and its user info (the login's test buttons go on without
+            // a session, a new player in the wait queue goes to the tutorial before any login has passed).
+            if (LobbyManager.Instance.Server.State == LobbyServerState.Connected && LobbyManager.Instance.userInfo != null) yield return StartCoroutine(PreloadAssetLobby());
             // Then the target scene itself, added to this one; its completion hides the loading view.
             yield return SceneManager.GotoSceneAdditiveAsync(LoadingManager.SceneName, this, LoadingManager.SceneName == "NewBieScen2"
                 ? goToNewBieSceneAdditiveCompleted : (SceneManager.UnityActionIEnumerator) goToSceneAdditiveCompleted, OnLoadSceneProgress);
