@@ -121,9 +121,19 @@ namespace UnityEngine.UI
                 string v = value ?? string.Empty;
                 if (m_Text == v) return;
                 m_Text = v;
-                if (m_TextComponent != null) m_TextComponent.text = v;
+                if ((m_TextComponent ?? (m_TextComponent = NamedText())) != null) m_TextComponent.text = v;
                 onValueChanged.Invoke(v);
             }
+        }
+
+        // The text component that a scene would link, found by the field's own name: "CreateNameText" beside "CreateNameInputField".
+        Text NamedText()
+        {
+            if (!name.EndsWith("InputField") || name == "InputField") return null;
+            var textName = name.Substring(0, name.Length - "InputField".Length) + "Text";
+            foreach (var go in GameObject.SceneObjects())
+                if (go.name == textName && !go.destroyed && go.FindComponent(typeof(Text)) is Text t) return t;
+            return null;
         }
     }
 
