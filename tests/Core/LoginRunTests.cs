@@ -20,7 +20,7 @@ namespace Tests.Core
                 var log = run.Run(line =>
                 {
                     if (line.StartsWith("[Player] scene Login")) return "wait 3\ntype nameText tester\nclick OKBtn";
-                    if (line.Contains("answer callBackLoginSuccess")) return "wait 2\ntype CreateNameInputField hero1\ntype CreateNameText hero1\nclick CreateOK";
+                    if (line.Contains("answer callBackLoginSuccess")) return "wait 2\ntype CreateNameInputField hero1\nclick CreateOK";
                     if (line.StartsWith("loading to scene : NewBieScen2")) return "quit";
                     return null;
                 }, 60);

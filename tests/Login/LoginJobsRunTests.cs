@@ -46,7 +46,7 @@ namespace Tests.Login
         }
 
         [Fact]
-        public void CharacterNameErrorsShowReadablyTheRandomNameFillsTheFieldAndTheTypedNameIsCreated()
+        public void CharacterNameErrorsShowReadablyAndTheRandomNameFillsTheFieldAndIsCreated()
         {
             using (var run = new PlayerRun())
             {
@@ -58,14 +58,14 @@ namespace Tests.Login
                         return "wait 1\ntype CreateNameInputField \ntype CreateNameText \nclick CreateOK\nwait 0.3\nshow\n" +
                             "type CreateNameInputField ab#c\ntype CreateNameText ab#c\nclick CreateOK\nwait 2\nshow\n" +
                             "type CreateNameInputField xbadword\ntype CreateNameText xbadword\nclick CreateOK\nwait 2\nshow\n" +
-                            "click randomBtn\nwait 0.5\nshow\ntype CreateNameInputField hero1\ntype CreateNameText hero1\nclick CreateOK";
+                            "click randomBtn\nwait 0.5\nshow\nclick CreateOK";
                     if (line.Contains("answer callBackCreateCharacter")) return "quit";
                     return null;
                 }, 60);
                 AssertInOrder(log, "answer callBackLoginSuccess", "text=\"<color=red>名字不能为空</color>\"",
                     "text=\"<color=red>名字含有非法字符</color>\"", "text=\"<color=red>名字含有敏感词</color>\"",
                     "answer onRandomPlayerName", "CreateNameInputField [input \"玩家0001\"]",
-                    "checkPlayerName name=hero1", "createCharacter name=hero1", "answer callBackCreateCharacter");
+                    "checkPlayerName name=玩家0001", "createCharacter name=玩家0001", "answer callBackCreateCharacter");
             }
         }
 
@@ -174,7 +174,19 @@ namespace Tests.Login
         }
 
         [Fact]
-        public void ActivationCodeFormOpensWhenTheServerAsksAndTheRefusalShows()
+        public void NewPlayerInTheWaitQueueGoesToTheTutorial()
+        {
+            using (var run = new PlayerRun())
+            {
+                run.PlayerPrefs("{\"PlayCG\":1}");
+                run.Env["GAMESERVER_WAIT_QUEUE"] = "1";
+                var log = run.Run(line => line.StartsWith(LoginScene) ? LogIn : line.StartsWith("[Player] scene NewBieScen2") ? "quit" : null);
+                AssertInOrder(log, "answer callBackEnterWaitQueue", "loading to scene : NewBieScen2", "[Player] scene NewBieScen2");
+            }
+        }
+
+        [Fact]
+        public void ActivationCodeFormOpensWhenTheServerAsksTheRefusalShowsAndClosingGoesBackToTheLogin()
         {
             using (var run = new PlayerRun())
             {
@@ -185,11 +197,12 @@ namespace Tests.Login
                     if (line.StartsWith(LoginScene)) return LogIn;
                     if (line.Contains("answer callBackLoginSuccess"))
                         return "wait 1\nshow\ntype ActivationCode/ActivationCodeNumber/InputField ABCD1234\nclick ConfirmBtn";
-                    if (line.StartsWith("{\"code\":1")) return "wait 0.3\nshow\nquit";
+                    if (line.StartsWith("{\"code\":1")) return "wait 0.3\nshow\nclick ComfirmBtn\nclick CloseBtn\nwait 0.5\nshow\nquit";
                     return null;
                 });
                 AssertInOrder(log, "answer callBackLoginSuccess", "ActivationCodeUI", "Title text=\"激活游戏\"", "Placeholder text=\"请输入激活码\"",
-                    "/app/activation?code=ABCD1234&", "activation code ABCD1234 : refused", "Tip\n", "Content text=\"激活失败\"");
+                    "/app/activation?code=ABCD1234&", "activation code ABCD1234 : refused", "Tip\n", "Content text=\"激活失败\"",
+                    "click ActivationCodeUI/CloseBtn", "LoginPanel\n    item_0");
                 Assert.DoesNotContain("call createCharacter", log);
             }
         }
