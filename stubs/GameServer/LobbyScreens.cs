@@ -1,7 +1,8 @@
 // Stand-in for the game's lobby server, the lobby screens' side: answers the calls the lobby sends after
 // the login (the staged start-up load and the screens' calls) from what the client sent, with the plain
 // empty answers its handlers (SSJJ/Server/LobbyServer.cs, SSJJ/Packet/Handler) read. No game logic here (the
-// shop's is in LobbyShop.cs; friends, mails, ranks and teams: LobbySocial.cs): no rooms exist but those the client makes.
+// shop's is in LobbyShop.cs, the weapon storage's in LobbyWeaponStorage.cs; friends, mails, ranks and teams:
+// LobbySocial.cs): no rooms exist but those the client makes.
 using System.Collections;
 using SSJJ.Packet.AmfData;
 
@@ -21,11 +22,6 @@ namespace GameServer
         public RankUserBeanData rankBean = new RankUserBeanData();
     }
 
-    /// <summary>bean.ClientWeaponStorageBean: an empty weapon storage.</summary>
-    public class WeaponStorageBeanData
-    {
-    }
-
     public partial class LobbyServer
     {
         static readonly bool screenBeans = RegisterScreenBeans();
@@ -34,7 +30,6 @@ namespace GameServer
         {
             lock (CAmf3Helper.classNameIndex)
             {
-                CAmf3Helper.sendClassNameIndex[typeof(WeaponStorageBeanData)] = "bean.ClientWeaponStorageBean";
                 CAmf3Helper.sendClassNameIndex[typeof(RankUserBeanData)] = "bean.RankUserBean";
             }
             return true;
@@ -49,7 +44,7 @@ namespace GameServer
 
         partial void HandleScreens(Session session, string function, ArrayList args)
         {
-            if (HandleActivities(session, function, args))
+            if (HandleActivities(session, function, args) || HandleWeaponStorage(session, function, args))
                 return;
             switch (function)
             {
@@ -67,9 +62,6 @@ namespace GameServer
                 // The screens' reads: empty lists where the player has nothing yet.
                 case "getAccountFlags":
                     Send(session, "onGetAccountFlags", 0, "");
-                    break;
-                case "getWeaponStorageInfo":
-                    Send(session, "callBackGetWeaponStorageInfo", new WeaponStorageBeanData());
                     break;
                 case "showLogRecentBattleBean":
                     Send(session, "onShowLogRecentBattleBean", new ArrayList());

@@ -1,7 +1,8 @@
 // Stand-in for the child objects a prefab (or the scene object made from it) holds in the game's bundles: a bundle
 // folder may ship "NAME.prefab.txt", one child path a line ("MainBg/selectFree/searchIdText"), for a screen whose
 // script walks its children instead of finding them by name. A placeholder of that name (a prefab loaded from a
-// bundle, or the scene object a look-up makes) gets those children, empty, as the prefab would hold them.
+// bundle, or the scene object a look-up makes) gets those children, empty, as the prefab would hold them; a path
+// written "!A/B" is a child the prefab holds hidden.
 using System.Collections.Generic;
 using System.IO;
 
@@ -28,7 +29,13 @@ namespace UnityEngine
             string[] paths;
             lock (layouts) if (!layouts.TryGetValue(go.name, out paths)) return go;
             // a child named as one of the game's scripts carries it, as the prefab's child does
-            foreach (var p in paths) if (p.Trim().Length > 0) PrefabScripts.Attach(go.transform.Find(p.Trim()).gameObject);
+            foreach (var p in paths)
+            {
+                var path = p.Trim();
+                if (path.Length == 0) continue;
+                var child = PrefabScripts.Attach(go.transform.Find(path.TrimStart('!')).gameObject);
+                if (path[0] == '!') child.SetActive(false);
+            }
             return go;
         }
     }
