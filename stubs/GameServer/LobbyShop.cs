@@ -48,7 +48,7 @@ namespace GameServer
         public int weaponStorageFlag;
     }
 
-    /// <summary>bean.WeaponUnlockBean: an unlock's state (1 may be unlocked, 2 unlocked, 3 not reached yet).</summary>
+    /// <summary>bean.WeaponUnlockBean: an unlock's state, as the client reads it (1 unlocked, 3 may be unlocked, 4 not reached).</summary>
     public class WeaponUnlockBeanData
     {
         public int id;
@@ -86,9 +86,6 @@ namespace GameServer
 
         /// <summary>The fragments one casting costs, by the number of goods of the artifact already cast.</summary>
         static readonly int[] castingCost = { 300, 500, 700, 800, 900, 950, 1000, 1200, 2500, 3200 };
-
-        /// <summary>The weapon unlocks: id, the level that reaches it, the weapon it gives (for ever).</summary>
-        public readonly int[][] Unlocks = { new[] { 1, 1, 9 }, new[] { 2, 10, 150 } };
 
         public class Wallet
         {
@@ -225,29 +222,27 @@ namespace GameServer
 
     public partial class LobbyShop
     {
+        /// <summary>Each weapon unlock's (tpl_weapon_unlock) state at the character's level.</summary>
         public ArrayList UnlockStates(long characterId, int level)
         {
             var w = Of(characterId);
             var list = new ArrayList();
             lock (gate)
-                foreach (var u in Unlocks)
-                    list.Add(new WeaponUnlockBeanData { id = u[0], status = w.Unlocked.Contains(u[0]) ? 2 : level >= u[1] ? 1 : 3 });
+                foreach (var u in LobbyServer.Table("tpl_weapon_unlock.xml"))
+                {
+                    int id = int.Parse(u["id"]);
+                    list.Add(new WeaponUnlockBeanData { id = id, status = w.Unlocked.Contains(id) ? 1 : level >= int.Parse(u["lv"]) ? 3 : 4 });
+                }
             return list;
         }
 
-        /// <summary>Takes an unlock the character's level reaches and gives its weapon; null when it may not.</summary>
-        public StorageBeanData Unlock(long characterId, int level, int id, long now)
+        /// <summary>Takes an unlock the character's level reaches: the pack it gives (its tId), else 0.</summary>
+        public int Unlock(long characterId, int level, int id)
         {
-            var u = Array.Find(Unlocks, x => x[0] == id);
+            var u = LobbyServer.Table("tpl_weapon_unlock.xml").Find(x => x["id"] == id.ToString());
             var w = Of(characterId);
             lock (gate)
-            {
-                if (u == null || level < u[1] || w.Unlocked.Contains(id)) return null;
-                w.Unlocked.Add(id);
-                var item = new StorageBeanData { id = nextStorageId++, type = 1, tid = u[2], time = now };
-                w.Storage[item.id] = item;
-                return item;
-            }
+                return u == null || level < int.Parse(u["lv"]) || !w.Unlocked.Add(id) ? 0 : int.Parse(u["tId"]);
         }
     }
 
@@ -378,16 +373,15 @@ namespace GameServer
                     return true;
                 }
                 case "showWeaponUnlock":
-                    Send(session, "callBackShowWeaponUnlock", shop.UnlockStates(cid, 1));
+                    Send(session, "callBackShowWeaponUnlock", shop.UnlockStates(cid, PlayerLevel));
                     return true;
                 case "weaponUnLockClick":
                 {
-                    // a new character is level 1
-                    var item = shop.Unlock(cid, 1, IntArg(args, 0), DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
-                    Log("weapon unlock " + IntArg(args, 0) + ": " + (item != null ? "gives item " + item.tid : "refused"));
-                    if (item == null) return true;
-                    Send(session, "onAddStorage", item);
-                    Send(session, "callBackWeaponUnLock", new WeaponUnlockBeanData { id = IntArg(args, 0), status = 2 });
+                    int pack = shop.Unlock(cid, PlayerLevel, IntArg(args, 0));
+                    Log("weapon unlock " + IntArg(args, 0) + ": " + (pack != 0 ? "gives pack " + pack : "refused"));
+                    if (pack == 0) return true;
+                    foreach (var item in GivePack(session, pack)) Send(session, "onAddStorage", item);
+                    Send(session, "callBackWeaponUnLock", new WeaponUnlockBeanData { id = IntArg(args, 0), status = 1 });
                     return true;
                 }
                 case "getArtifactGoodsInfo":

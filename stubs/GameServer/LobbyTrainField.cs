@@ -123,9 +123,10 @@ namespace GameServer
         }
 
         /// <summary>A shop pack's items (tpl_shop_pack: type, tid, num, time in hours) to the character: gold (item 120)
-        /// to the wallet, the rest to its storage.</summary>
-        void GivePack(Session session, int packId)
+        /// to the wallet, the rest to its storage (the items given).</summary>
+        List<StorageBeanData> GivePack(Session session, int packId)
         {
+            var given = new List<StorageBeanData>();
             var hall = HallOf(session.Character.Id);
             long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             foreach (var row in Table("tpl_shop_pack.xml"))
@@ -141,9 +142,10 @@ namespace GameServer
                         lock (hall) hall.AddGold("pvegetgold", num);
                         Send(session, "onChangeGold", num);
                     }
-                    else LobbyShop.Shared.Give(session.Character.Id, type, tid, num, hours, now);
+                    else given.Add(LobbyShop.Shared.Give(session.Character.Id, type, tid, num, hours, now));
                 }
             }
+            return given;
         }
     }
 
