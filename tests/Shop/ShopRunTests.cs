@@ -6,7 +6,7 @@ using static Tests.Start.LogAssert;
 namespace Tests.Shop
 {
     /// <summary>
-    /// Jobs: the shop, buying, the warehouse, weapon storage, recharge and the artifact, from the start command. A
+    /// Jobs: the shop, buying, the warehouse, weapon storage, weapon unlock, recharge and the artifact, from the start command. A
     /// returning player logs in, leaves the welfare screen the lobby opens with (exitBtn) and uses the hall's buttons;
     /// the stand-in lobby server keeps the character's balances (GP 1000, money 0), items and artifact fragments (300).
     /// </summary>
@@ -97,13 +97,17 @@ namespace Tests.Shop
         }
 
         [Fact]
-        public void RechargeStaysUnpaidArtifactCastsForItsCostAndWeaponStorageOpens()
+        public void RechargeStaysUnpaidArtifactCastsForItsCostWeaponStorageDrawsForItsCostAndWeaponUnlockGivesItsWeapon()
         {
             var log = RunInHall(
                 "click MoneyIcon\nwait 2\nclick recharge_btn_1\nwait 3\nshow\nclick recharge_close_btn\nwait 1\n" +
                 "click ArtifactBtn\nwait 3\nclick ReceiveButton\nwait 3\nshow\nclick ReceiveButton\nwait 2\n" +
-                "click exitBtn\nwait 3\nclick WeaponStorageBtn\nwait 3\nshow\nclick exitBtn\nwait 2\n" +
-                "click changeAvatar\nwait 1\nclick btn_Avatar\nwait 2\nclick CharacterBtn\nwait 2\nclick LvRBtn\nwait 2\nshow");
+                "click exitBtn\nwait 3\nclick WeaponStorageBtn\nwait 3\nshow\nclick buy1Btn\nwait 1\nclick BuyAlert/AlertBg/OK\nwait 2\nshow\n" +
+                "click notifyPanelTwoButton/right\nwait 1\nclick SilverBtn\nwait 3\nclick buy1Btn\nwait 1\nclick BuyAlert/AlertBg/OK\nwait 3\n" +
+                "click okBtn\nwait 2\nshow\nclick exitBtn\nwait 2\n" +
+                "click changeAvatar\nwait 1\nclick btn_Avatar\nwait 2\nclick CharacterBtn\nwait 2\nclick LvRBtn\nwait 2\nshow\n" +
+                "click weaponItem1\nwait 1\nclick chainImg\nwait 1\nclick weaponItem0\nwait 1\nclick chainImg\nwait 2\nshow\n" +
+                "click popBG\nwait 1\nclick exitBtn\nwait 3\nclick equipBtn\nwait 3\nshow");
             // money is bought through the payment stand-in, which answers unpaid: the balance stays 0
             AssertInOrder(log, "[Player] click LobbyUI/MoneyIcon", "payment of 30 for product 1002 : unpaid",
                 "\"code\":1", "moneyText text=\"0\"");
@@ -114,11 +118,20 @@ namespace Tests.Shop
             int second = log.LastIndexOf("ArtifactCastingPanel/OptionPanel/ReceiveButton", StringComparison.Ordinal);
             Assert.Contains("callRemote getMultipleActInfo", log.Substring(second));
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(log, "casting artifact 1:"));
-            // weapon storage opens from the hall with the server's storage data
-            AssertInOrder(log, "[Player] click LobbyUI/ArtifactBtn", "answer callBackGetWeaponStorageInfo", "  WeaponStorageUI", "buy1Btn [button]");
-            // the avatar change in the hall, then weapon unlock from user info's level button: the unlockable weapons
+            // weapon storage: the gold box's energy and its super row of tpl_weapon_storage; a draw without the money
+            // for its crystals is refused with the code's question, the silver box's is paid in gold (30) and gives its row
+            AssertInOrder(log, "answer callBackGetWeaponStorageInfo", "  WeaponStorageUI", "energy text=\"能量：0\"",
+                "reviewGird", "roleName text=\"黄金M4A1   永久\"", "[GameServer.Lobby] lucky draw type 5: refused",
+                "notifyText text=\"钻石不足，是否前往充值？\"", "[GameServer.Lobby] lucky draw type 1: gives rows 1 for gold 30, money 0, energy 10",
+                "GoldText text=\"970\"", "energy text=\"能量：10\"", "roleName text=\"<size=24><color=#ffffffff>步枪 7天</color></size>\"");
+            // weapon unlock at level 1: the level-10 row is not reached (the code's label, nothing sent), the level-1 row
+            // is unlocked and its pack's rifle shows in the warehouse
             AssertInOrder(log, "[Player] click LobbyUI/changeAvatar", "click UserInfoUI(Clone)/closeBtnAn/panel1/LvRBtn",
-                "  WeaponUnlockUI", "WeaponName text=\"步枪\"", "weaponItem0 [button]", "name text=\"步枪\"");
+                "  WeaponUnlockUI", "WeaponName text=\"步枪\"", "weaponItem0 [button]", "name text=\"步枪\"", "state1",
+                "weaponItem1 [button]", "state3", "Text text=\"10级解锁\"", "[GameServer.Lobby] weapon unlock 1: gives pack 1001",
+                "goodsInfo text=\"步枪 3天\"", "  WeaponUnlockUI", "weaponItem0 [button]", "state2",
+                "  WarehouseUI", "4 [button]", "Child0 text=\"步枪\"", "Time text=\"3天\"");
+            Assert.DoesNotContain("weapon unlock 2", log);
         }
     }
 }
