@@ -138,7 +138,9 @@ namespace GameServer
                         if (ok == 1)
                         {
                             // the box's item goes to the storage, with the GP its claim notice names
-                            Send(session, "onAddStorage", LobbyShop.Shared.Give(session.Character.Id, BoxRewards[box], System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()));
+                            var p = BoxRewards[box].Split('-'); // type-id-count-seconds
+                            Send(session, "onAddStorage", LobbyShop.Shared.Give(session.Character.Id, int.Parse(p[0]), int.Parse(p[1]), int.Parse(p[2]),
+                                int.Parse(p[3]) / 3600, System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()));
                             GiveReward(session, 0, BoxGp, 0);
                         }
                         Send(session, "onGetDailyTreasureGiftById", ok, ok == 1 ? BoxRewards[box] : "", box);
@@ -334,20 +336,4 @@ namespace GameServer
         }
     }
 
-    public partial class LobbyShop
-    {
-        /// <summary>Puts a reward's item (type-id-count-seconds; 0 seconds for ever) into the character's storage.</summary>
-        public StorageBeanData Give(long characterId, string reward, long now)
-        {
-            var p = reward.Split('-');
-            var w = Of(characterId);
-            lock (gate)
-            {
-                var item = new StorageBeanData { id = nextStorageId++, type = int.Parse(p[0]), tid = int.Parse(p[1]), amount = int.Parse(p[2]), time = now };
-                item.expiredTime = long.Parse(p[3]) > 0 ? now + long.Parse(p[3]) * 1000 : 0;
-                w.Storage[item.id] = item;
-                return item;
-            }
-        }
-    }
 }
