@@ -34,6 +34,8 @@ namespace GameServer
         public static readonly object Fight = new object();
         public static List<Fighter> Fighters = NewFighters();
         public static int Team1Score, Team2Score, WinScore = Env("GAMESERVER_WIN_SCORE", 100);
+        /// <summary>The client's name: its character's in a room's battle (BattleRooms), else "player".</summary>
+        public static string SelfName = "player";
         public static float Yaw;
         /// <summary>A press of fire since the last snapshot: a short press between two snapshots still fires once.</summary>
         public static bool FirePressed;
@@ -48,7 +50,7 @@ namespace GameServer
         {
             var fighters = new List<Fighter>
             {
-                new Fighter { Id = SelfId, Team = 1, Name = "player", Career = "tezhongbing" },
+                new Fighter { Id = SelfId, Team = 1, Name = SelfName, Career = "tezhongbing" },
                 new Fighter { Id = 2, Team = 2, Name = "enemy1", X = 0, Z = 60, SpawnX = 0, SpawnZ = 60 },
             };
             AddTeammates(fighters);

@@ -37,7 +37,7 @@ namespace GameServer
             GunLevel++;
             LevelKills = 0;
             CurrentWeapon = LevelWeapons[GunLevel - 1];
-            if (BattleLog != null) BattleLog("gun king: player rises to level " + GunLevel + " (" + WeaponNames[CurrentWeapon] + ")");
+            if (BattleLog != null) BattleLog("gun king: " + Self.Name + " rises to level " + GunLevel + " (" + WeaponNames[CurrentWeapon] + ")");
             Queue(UpgradeWeaponLv, Message(UpgradeWeaponLv, "KingOfGunScoreData", "PlayerId", SelfId, "PlayerName", Self.Name, "Lv", GunLevel).Value);
             Queue(KingSelfInfo, SelfLevel());
             if (KingId != SelfId)

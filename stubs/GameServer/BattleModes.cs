@@ -35,6 +35,7 @@ namespace GameServer
             if (id == Login || id == TestLogin)
             {
                 int sceneId = 0, raceType = RaceType;
+                SelfName = "player";
                 var login = Decode(id == Login ? "LoginData" : "TestLoginData", content);
                 if (login != null && id == TestLogin) sceneId = (int)Get(login, "SceneId");
                 if (login != null && id == Login) JoinRoom(stream, (long)Get(login, "RoomId"), (long)Get(login, "UserId"), ref raceType, ref sceneId);
@@ -172,7 +173,7 @@ namespace GameServer
                 "MeleeWeapon", Make("BaseWeaponData", "Id", 3, "WeaponName", "dagger"), "BombWeapons", BombWeapons());
             var sd = Message(0, "SnapshotData", "ServerTime", (uint)(seq * 100), "Self", SelfId, "Observer", ObservedId, "SeqId", seq, "Base", -1, "LastCmd", LastCmd,
                 "BagList", Make("PlayerBagListData", "Bags", new[] { bag }, "C4Weapon", HasC4 ? Make("BaseWeaponData", "Id", 5, "WeaponName", "c4") : null)).Value;
-            var pe = Message(0, "PlayerEntityData", "Id", SelfId, "EType", 1, "X", X, "Y", 0f, "Z", Z, "PlayerName", "player",
+            var pe = Message(0, "PlayerEntityData", "Id", SelfId, "EType", 1, "X", X, "Y", 0f, "Z", Z, "PlayerName", Self.Name,
                 "CharacterId", (long)SelfId, "Career", Self.Career, "CurrentWeaponName", WeaponNames[CurrentWeapon], "CurrentWeapon", CurrentWeapon, "CurrentBagId", 1, "Hp", Self.Hp, "MaxHp", IsZombie(Self) ? ZombieHp : 100, "Team", Self.Team, "IsDead", Self.Dead,
                 "TeamId", Self.Team, "HasC4", HasC4, "OnGround", true, "Fov", 75, "Events", shot ? new[] { 1 } : new int[0]).Value;
             var ms = new MemoryStream();
@@ -222,14 +223,14 @@ namespace GameServer
             switch (raceType)
             {
                 case 2: // blast: the bomb is with a player
-                    return Message(16, "C4MessageData", "Type", Enum("C4MessageType", 0), "PlayerName", "player");
+                    return Message(16, "C4MessageData", "Type", Enum("C4MessageType", 0), "PlayerName", Self.Name);
                 case 6: // bio: the infection count-down
                     return Message(25, "BioMessageData", "Type", Enum("BioMessageType", 0), "Num", 20);
                 case 9: // gun king: the king's score
-                    return Message(45, "KingOfGunScoreData", "PlayerId", 1, "PlayerName", "player", "Lv", 1, "CurKillNum", 0, "MaxKillNum", 2);
+                    return Message(45, "KingOfGunScoreData", "PlayerId", 1, "PlayerName", Self.Name, "Lv", 1, "CurKillNum", 0, "MaxKillNum", 2);
                 case 12: // death match
                 case 13:
-                    return Message(56, "DeathMatchMessageData", "type", Enum("DeathMatchMessageType", 0), "playerName", "player", "team", 1);
+                    return Message(56, "DeathMatchMessageData", "type", Enum("DeathMatchMessageType", 0), "playerName", Self.Name, "team", 1);
                 case 14: // final bio
                     return Message(59, "FinalBioMessageData", "Type", Enum("FinalBioMessageType", 0), "Time", 20, "Num", 1);
                 case 26: // blade stronghold

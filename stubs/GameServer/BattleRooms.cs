@@ -1,6 +1,6 @@
 // Stand-in for the game's battle server, its room half: the battle a room asked for (the room id of the client's
 // login names it: its race type, rounds and map), the end of that battle when its section time is up (RoomData.SectionTime,
-// GAMESERVER_SECTION_TIME in ms), and the result handed back to the room (LobbyServer.BattleEnded) with the scores
+// GAMESERVER_SECTION_TIME in ms) or it is won, and the result handed back to the room (LobbyServer.BattleEnded) with the scores
 // the battle had. Datagrams go back to the address the client's own datagrams come from.
 using System.Collections.Generic;
 using System.Net;
@@ -38,6 +38,8 @@ namespace GameServer
             raceType = RaceType = room.RaceType;
             sceneId = room.SceneId;
             WinScore = room.RuleType == 3 ? room.RuleValue : Env("GAMESERVER_WIN_SCORE", 100);
+            // the client is named as the character that logged in
+            lock (Rooms.Gate) { var user = room.Users.Find(u => u.Id == userId); if (user != null) SelfName = user.Name; }
             battles.AddOrUpdate(stream, new RoomBattle { RoomId = roomId, UserId = userId, RaceType = raceType });
             lock (Scores) Scores[userId] = new int[2];
             Log("battle of room " + roomId + ": race type " + raceType + ", scene " + sceneId);
@@ -49,12 +51,12 @@ namespace GameServer
             return battles.TryGetValue(stream, out b) ? b.RaceType : RaceType;
         }
 
-        /// <summary>At the end of the section's time (snapshots every 100 ms) the battle is over: the client is told
+        /// <summary>At the end of the section's time (snapshots every 100 ms), or the round's pause after the battle is won
+        /// (at the win score; a PVE level once its monsters are dead), the battle is over: the client is told
         /// (Win) and let go; the room gets the result once the client has left the battle for the lobby.</summary>
         bool BattleOver(NetworkStream stream, int seq)
         {
-            // a PVE level is also over once its monsters are dead (BattlePve)
-            if ((seq + 1) * 100 < SectionTime && !(Over && IsPve(BattleRaceType(stream)))) return false;
+            if ((seq + 1) * 100 < SectionTime && !(Over && now >= newRoundAt)) return false;
             Send(stream, Win, new byte[0]);
             Log("battle over after " + (seq + 1) / 10 + " s");
             stream.Close();

@@ -59,7 +59,7 @@ namespace GameServer
         }
 
         /// <summary>The round's (or the single section's) end: its result for the client, its best player, the
-        /// round scored in a round mode; the battle's end at the win score or after a single section, else the next round.</summary>
+        /// round scored in a round mode; the battle's end at the win score or after a single section, else the next round, each after a pause.</summary>
         public static void EndRound(int winner)
         {
             if (IsRoundMode(RaceType))
@@ -80,8 +80,9 @@ namespace GameServer
             }
             Queue(LastMvp, Message(LastMvp, "LastMvpData", "KillPlayerName", best.Name, "KillData", best.Kills,
                 "DamagePlayerName", bestDamage.Name, "DamageData", Dealt(bestDamage)).Value);
+            // the pause before the next round, or before the battle's end lets the client go (BattleRooms)
+            newRoundAt = now + RoundPause;
             if (!IsRoundMode(RaceType) || Math.Max(Team1Score, Team2Score) >= BattleWinScore) EndBattle(winner);
-            else newRoundAt = now + RoundPause;
         }
 
         static int Dealt(Fighter f)

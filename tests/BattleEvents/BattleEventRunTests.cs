@@ -65,14 +65,25 @@ namespace Tests.BattleEvents
             var log = RoomBattle.Run(RoomBattle.Blast + RoomBattle.ThreeRounds, 2, null, SectionStart, "wait 3\nkey Mouse0 3",
                 "[GameServer.Battle] new round", "wait 1\nkey Mouse0 3", "[GameServer.Battle] new round", "wait 1\nkey Mouse0 3",
                 "[GameServer.Battle] sent 5", "wait 1\nshow");
-            AssertInOrder(log, "roomRule text=\"3局\"", "[GameServer.Battle] player kills enemy1", "[GameServer.Battle] round won by team 1, score 1:0",
+            AssertInOrder(log, "roomRule text=\"3局\"", "[GameServer.Battle] hero1 kills enemy1", "[GameServer.Battle] round won by team 1, score 1:0",
                 "[GameServer.Battle] sent 18", "[GameServer.Battle] sent 17", "[GameServer.Battle] new round", "[GameServer.Battle] sent 62",
-                "[GameServer.Battle] sent 13", "[GameServer.Battle] player kills enemy1", "[GameServer.Battle] round won by team 1, score 2:0",
-                "[GameServer.Battle] new round", "[GameServer.Battle] player kills enemy1", "[GameServer.Battle] battle won by team 1, score 3:0",
-                "[GameServer.Battle] sent 5", "BestKillName text=\"player\"", "BestKillNum text=\"3\"");
+                "[GameServer.Battle] sent 13", "[GameServer.Battle] hero1 kills enemy1", "[GameServer.Battle] round won by team 1, score 2:0",
+                "[GameServer.Battle] new round", "[GameServer.Battle] hero1 kills enemy1", "[GameServer.Battle] battle won by team 1, score 3:0",
+                "[GameServer.Battle] sent 5", "BestKillName text=\"hero1\"", "BestKillNum text=\"3\"");
             Assert.DoesNotContain("enemy1 relives", log);
         }
     
+        [Fact]
+        public void ADeathMatchEndsAtItsWinScore_AndNamesTheClientByItsCharacter()
+        {
+            // a death match room won at one kill: the kill feed names the client as its character, and the battle lets the
+            // client go at the kill, not at the section's end: the result shows over the room
+            var log = RoomBattle.Run(RoomBattle.DeathMatch, 12, run => run.Env["GAMESERVER_WIN_SCORE"] = "1", SectionStart, "wait 3\nkey Mouse0 3\nwait 1\nshow",
+                "NomalBattleEndToReport", "wait 2\nshow");
+            AssertInOrder(log, "[GameServer.Battle] hero1 kills enemy1", "[GameServer.Battle] battle won by team 1, score 1:0", "KillInfoText1a text=\"hero1\"",
+                "[GameServer.Battle] battle over after", "[Player] scene Lobby", "NomalBattleEndToReport", "BattleResultUI", "resultcharName9 text=\"hero1\"");
+        }
+
         [Fact]
         public void AnItemBoughtInTheBuyArea_IsInTheBag_AndItsPriceTaken()
         {
@@ -104,10 +115,10 @@ namespace Tests.BattleEvents
             var log = RoomBattle.Run(RoomBattle.Bio, 6, null, "[GameServer.Battle] enemy1 is the mother zombie", "wait 1\nkey Mouse0 3\nwait 2\nkey W 25",
                 "[GameServer.Battle] sent 60", "wait 1\nshow");
             AssertInOrder(log, "[GameServer.Battle] sent 25", "[GameServer.Battle] enemy1 is the mother zombie",
-                "[GameServer.Battle] player hits enemy1 in the head for 140, hp 860", "[GameServer.Battle] sent 26",
-                "[GameServer.Battle] enemy1 infects player, infected 1", "[GameServer.Battle] round won by team 2",
+                "[GameServer.Battle] hero1 hits enemy1 in the head for 140, hp 860", "[GameServer.Battle] sent 26",
+                "[GameServer.Battle] enemy1 infects hero1, infected 1", "[GameServer.Battle] round won by team 2",
                 "[GameServer.Battle] sent 41", "[GameServer.Battle] sent 23", "[GameServer.Battle] sent 19", "[GameServer.Battle] sent 60",
-                "HPText text=\"1000 / 1000\"", "VariantSelect", "BestHumanName text=\"player\"", "BestHumanNum text=\"140\"",
+                "HPText text=\"1000 / 1000\"", "VariantSelect", "BestHumanName text=\"hero1\"", "BestHumanNum text=\"140\"",
                 "BestDounName text=\"enemy1\"", "BestDounNum text=\"1\"");
         }
     
@@ -116,21 +127,21 @@ namespace Tests.BattleEvents
         {
             // gun king (9, which the battle gives as the personal mode of sub race type 9): the weapon list, then two kills a level
             var log = RoomBattle.Run(RoomBattle.GunKing, 9, null, SectionStart, "wait 3\nkey Mouse0 3", "[GameServer.Battle] enemy1 relives", "wait 1\nkey Mouse0 3",
-                "[GameServer.Battle] gun king: player rises", "wait 2\nshow");
-            AssertInOrder(log, "[GameServer.Battle] sent 47", "[GameServer.Battle] sent 46", "[GameServer.Battle] player kills enemy1",
-                "[GameServer.Battle] sent 46", "[GameServer.Battle] player kills enemy1", "[GameServer.Battle] gun king: player rises to level 2 (usp45)",
+                "[GameServer.Battle] gun king: hero1 rises", "wait 2\nshow");
+            AssertInOrder(log, "[GameServer.Battle] sent 47", "[GameServer.Battle] sent 46", "[GameServer.Battle] hero1 kills enemy1",
+                "[GameServer.Battle] sent 46", "[GameServer.Battle] hero1 kills enemy1", "[GameServer.Battle] gun king: hero1 rises to level 2 (usp45)",
                 "[GameServer.Battle] sent 48", "[GameServer.Battle] sent 46", "[GameServer.Battle] sent 45", "Gunking_UI", "WeaponText text=\"USP手枪\"",
-                "theBeatName text=\"player\"");
+                "theBeatName text=\"hero1\"");
         }
     
         [Fact]
         public void DeathMatch_TheClientKilledWithNoTeammateLeft_HearsNoOneCanReliveIt_ThenRelivesItself()
         {
             // death match (12): walking up to the stand-in gets the client killed; its team has no one else
-            var log = RoomBattle.Run(RoomBattle.DeathMatch, 12, null, SectionStart, "wait 3\nkey W 25", "[GameServer.Battle] player: no one can relive them", "wait 1\nshow",
-                "[GameServer.Battle] player relives", "wait 1\nshow");
-            AssertInOrder(log, "[GameServer.Battle] enemy1 kills player", "[GameServer.Battle] player: no one can relive them",
-                "[GameServer.Battle] sent 56", "HPText text=\"0 / 100\"", "  NoRelive\n", "[GameServer.Battle] player relives",
+            var log = RoomBattle.Run(RoomBattle.DeathMatch, 12, null, SectionStart, "wait 3\nkey W 25", "[GameServer.Battle] hero1: no one can relive them", "wait 1\nshow",
+                "[GameServer.Battle] hero1 relives", "wait 1\nshow");
+            AssertInOrder(log, "[GameServer.Battle] enemy1 kills hero1", "[GameServer.Battle] hero1: no one can relive them",
+                "[GameServer.Battle] sent 56", "HPText text=\"0 / 100\"", "  NoRelive\n", "[GameServer.Battle] hero1 relives",
                 "[GameServer.Battle] sent 56", "[GameServer.Battle] sent 56", "HPText text=\"100 / 100\"", "  Reliving\n");
         }
     }

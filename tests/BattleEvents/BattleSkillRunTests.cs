@@ -33,7 +33,7 @@ namespace Tests.BattleEvents
                     return null;
                 }, 150);
                 int at = 0;
-                foreach (var part in new[] { "[Player] scene Battle", "player kills enemy1", "pve money 300",
+                foreach (var part in new[] { "[Player] scene Battle", "hero1 kills enemy1", "pve money 300",
                     "\n  SkillPanel", "SkillNeedLevelText text=\"1\"", "SkillNeedMoneyText text=\"200\"",
                     "skill: GENERAL_M learned to level 1 for 200, money 100", "Gold_Text text=\"100\"", "SkillLevel text=\"身轻如燕 1级\"",
                     "SkillEffectText text=\"移动速度+30\"", "SkillNeedLevelText text=\"2\"", "SkillNeedMoneyText text=\"400\"",

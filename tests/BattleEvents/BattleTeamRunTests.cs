@@ -24,12 +24,12 @@ namespace Tests.BattleEvents
             };
             var log = RoomBattle.Run(RoomBattle.DeathMatch, 12, run => run.Env["GAMESERVER_TEAMMATES"] = "1", steps);
             int at = 0;
-            foreach (var part in new[] { "[GameServer.Battle] player hits enemy1 for 35, hp 65", "[GameServer.Battle] mate1 kills enemy1",
-                "[GameServer.Battle] player assists mate1 in killing enemy1, assists 1", "[GameServer.Battle] mate1's friendliness 1",
+            foreach (var part in new[] { "[GameServer.Battle] hero1 hits enemy1 for 35, hp 65", "[GameServer.Battle] mate1 kills enemy1",
+                "[GameServer.Battle] hero1 assists mate1 in killing enemy1, assists 1", "[GameServer.Battle] mate1's friendliness 1",
                 "[GameServer.Battle] sent 28", "[GameServer.Battle] sent 57", "KillInfoText1a text=\"mate1\"", "KillTextBg\n    LanguageText text=\"助攻\"",
                 "favornum text=\"1\"",
-                "[GameServer.Battle] enemy1 relives", "[GameServer.Battle] mate1 hits enemy1", "[GameServer.Battle] player kills enemy1",
-                "[GameServer.Battle] mate1 assists player in killing enemy1, assists 1", "[GameServer.Battle] mate1's friendliness 2",
+                "[GameServer.Battle] enemy1 relives", "[GameServer.Battle] mate1 hits enemy1", "[GameServer.Battle] hero1 kills enemy1",
+                "[GameServer.Battle] mate1 assists hero1 in killing enemy1, assists 1", "[GameServer.Battle] mate1's friendliness 2",
                 "favornum text=\"2\"" })
             {
                 int i = log.IndexOf(part, at, StringComparison.Ordinal);

@@ -33,7 +33,7 @@ namespace Tests.Pve
                 int at = 0;
                 foreach (var part in new[] { "[Player] click LobbyUI/PveBtn", "\n  hard1Btn [button]", "created: race type 1001, scene 47",
                     "RoomStartGameBtn", "[GameServer.Battle] battle of room", "race type 1001, scene 47", "[Player] scene Battle",
-                    "\n    PVE_UI", "PveSkillButton", "player kills enemy1", "battle won by team 1", "[Player] scene Lobby",
+                    "\n    PVE_UI", "PveSkillButton", "hero1 kills enemy1", "battle won by team 1", "[Player] scene Lobby",
                     "answer callBackBattleEnd", "NomalBattleEndToReport", "\n  PVERoomUI", "expText text=\"+12\"", "\n  PVEResultBg" })
                 {
                     int i = log.IndexOf(part, at, System.StringComparison.Ordinal);

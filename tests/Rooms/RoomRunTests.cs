@@ -47,7 +47,7 @@ namespace Tests.Rooms
                     "[GameServer.Room] call updateRoom", "[GameServer.Room] answer callBackRefreshCurrentRoom", "roomRaceType text=\"爆破\"",
                     "roomRule text=\"5局\"", "InRoomUI(Clone)/StartGameRoomBtn",
                     "[GameServer.Room] answer callBackStartGame", "[GameServer.Battle] battle of room", "race type 2, scene 45",
-                    "[Player] scene Battle (Additive)", "start game", "[GameServer.Battle] player kills enemy1", "[GameServer.Battle] battle over after 7 s", "loading to scene : Lobby",
+                    "[Player] scene Battle (Additive)", "start game", "[GameServer.Battle] hero1 kills enemy1", "[GameServer.Battle] battle over after 7 s", "loading to scene : Lobby",
                     "[Player] scene Lobby (Additive)", "###callbackBattleEnd$$$", "NomalBattleEndToReport");
                 // the result screen with the battle's scores, over the room the player is back in
                 var shown = log.Substring(log.LastIndexOf("NomalBattleEndToReport", StringComparison.Ordinal));
