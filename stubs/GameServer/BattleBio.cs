@@ -1,6 +1,6 @@
 // Stand-in for the game's battle server, the bio mode (race type 6): everyone starts human (team 1); after the
-// infection count-down the stand-in becomes the mother zombie (team 2, the petrified career, more health); a zombie
-// within its reach of a human infects them instead of shooting: the human turns zombie (SHOWCHANGEZOMBI, the
+// infection count-down the stand-in becomes the mother zombie (team 2, the petrified career and weapon, more health); a zombie
+// within its reach of a human infects them instead of shooting (a human leaves a zombie be): the human turns zombie (SHOWCHANGEZOMBI, the
 // zombie kinds it may pick), everyone hears of it (BioMessage SUCCESSFULINFECTION, BioDeadPlayerNum: the humans
 // infected so far, by which the humans grow). A human's hits on zombies count as its damage score (BioDamage). The
 // round ends when no human is left (the zombies win) or the time is up with humans alive (they win); its best human
@@ -53,7 +53,7 @@ namespace GameServer
         {
             f.Team = 2;
             f.Career = "petrified";
-            f.Weapon = "dagger";
+            f.Weapon = "petrified"; // the zombie's weapon (Weapon_PETRIFIED)
             f.Hp = ZombieHp;
         }
 

@@ -1,7 +1,7 @@
 // Stand-in for the game's battle server, the death match's relive messages (race type 12, deathMatchMessage): a
 // player who dies calls their living teammates for help (SEND_HELP), or, with none left, hears that no one can
-// relive them (NO_PLAYER_RELIVE_YOU); at the relive time they relive by themselves (RELIVE_SELF) and their call
-// for help is taken back (CANCEL_HELP).
+// relive them (NO_PLAYER_RELIVE_YOU); at the relive time their call for help is taken back (CANCEL_HELP) and a living
+// teammate who heard it relives them (the client hears who: RELIVEPLAYER_E), else they relive by themselves (RELIVE_SELF).
 namespace GameServer
 {
     public partial class BattleServer
@@ -24,12 +24,15 @@ namespace GameServer
             Queue(DeathMatchMessage, DeathMatchMessageFor(helper ? 7 : 4, dead));
         }
 
-        /// <summary>A relive in death match, by the player themselves.</summary>
-        static void DeathMatchRelive(Fighter f)
+        /// <summary>A relive in death match, by a living teammate, else by the player themselves.</summary>
+        public static void DeathMatchRelive(Fighter f)
         {
             if (RaceType != DeathMatch) return;
+            var helper = Fighters.Find(m => m != f && m.Team == f.Team && !m.Dead);
             Queue(DeathMatchMessage, DeathMatchMessageFor(8, f));
-            Queue(DeathMatchMessage, DeathMatchMessageFor(2, f));
+            if (helper == null) Queue(DeathMatchMessage, DeathMatchMessageFor(2, f));
+            else if (f == Self) Queue(DeathMatchMessage, DeathMatchMessageFor(0, helper));
+            if (helper != null && BattleLog != null) BattleLog(helper.Name + " relives " + f.Name);
         }
     }
 }

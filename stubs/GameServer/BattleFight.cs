@@ -124,7 +124,7 @@ namespace GameServer
                 var self = Self;
                 self.X = X; self.Z = Z;
                 if (self.Dead || Over || CurrentWeapon >= 4) return; // a grenade is thrown and the C4 planted, not shot
-                self.Weapon = WeaponNames[CurrentWeapon];
+                if (!IsZombie(self)) self.Weapon = WeaponNames[CurrentWeapon];
                 bool head;
                 var target = Trace(self, Yaw, CurrentWeapon == 3 ? KnifeRange : GunRange, out head);
                 // a miss is told once, until a shot hits again
@@ -257,15 +257,7 @@ namespace GameServer
                         ChickenRelive(f);
                         ResetView(f);
                     }
-                if (seq % 10 == 0 && !self.Dead && !Over)
-                    foreach (var f in Fighters)
-                    {
-                        if (f.Dead || f.Team == self.Team || self.Dead) continue;
-                        float dx = self.X - f.X, dz = self.Z - f.Z;
-                        if (dx * dx + dz * dz > EnemyRange * EnemyRange) continue;
-                        if (IsBioMode(RaceType)) Infect(f, self);
-                        else Hit(f, self, EnemyDamage, false);
-                    }
+                if (seq % 10 == 0 && !self.Dead && !Over) StandInsFire();
                 TeamTick(seq);
                 ExtrasTick(seq);
                 OnFightTick(seq);
@@ -276,6 +268,21 @@ namespace GameServer
         }
 
         partial void OnFightTick(int seq);
+
+        /// <summary>Each living stand-in of another team within its range fires at the client; in bio a zombie infects
+        /// the human client instead, and a human of the other side leaves a zombie client be.</summary>
+        public static void StandInsFire()
+        {
+            var self = Self;
+            foreach (var f in Fighters)
+            {
+                if (f.Dead || f.Team == self.Team || self.Dead) continue;
+                float dx = self.X - f.X, dz = self.Z - f.Z;
+                if (dx * dx + dz * dz > EnemyRange * EnemyRange) continue;
+                if (!IsBioMode(RaceType)) Hit(f, self, EnemyDamage, false);
+                else if (IsZombie(f)) Infect(f, self);
+            }
+        }
 
         /// <summary>The stand-in players and this snapshot's events, as snapshot entity records (type, length, data).</summary>
         static void WriteFightEntities(Stream ms)

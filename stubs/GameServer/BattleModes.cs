@@ -159,22 +159,25 @@ namespace GameServer
         public const int SelfId = 1;
 
         /// <summary>A snapshot as the client reads it by TCP: SnapshotData and the player's own entity, each with a
-        /// 4-byte big-endian length (the entity after its type byte). The player stands at the origin with a rifle, a pistol and a knife.</summary>
+        /// 4-byte big-endian length (the entity after its type byte). The player stands at the origin with a rifle, a pistol and a knife;
+        /// a zombie holds the zombie's weapon alone.</summary>
         public static byte[] Snapshot(int seq)
         {
+            bool zombie = IsZombie(Self);
+            if (zombie) CurrentWeapon = 3;
             // while the fire bit is held each snapshot reports a shot (EV_FIRE_WEAPON) and takes a round from the clip
             bool shot = (Buttons & 64) != 0 || FirePressed;
             FirePressed = false;
             if (shot && (Clips[CurrentWeapon] > 0 || CurrentWeapon == 3)) ClientShot();
             if (shot && Clips[CurrentWeapon] > 0) Clips[CurrentWeapon]--;
             var bag = Make("PlayerBagData", "BagId", 1,
-                "FirstWeapon", Make("BaseWeaponData", "Id", 1, "WeaponName", "ak47", "Clip", Clips[1], "CarryClip", 90),
-                "SecondaryWeapon", Make("BaseWeaponData", "Id", 2, "WeaponName", "usp45", "Clip", Clips[2], "CarryClip", 36),
-                "MeleeWeapon", Make("BaseWeaponData", "Id", 3, "WeaponName", "dagger"), "BombWeapons", BombWeapons());
+                "FirstWeapon", zombie ? null : Make("BaseWeaponData", "Id", 1, "WeaponName", "ak47", "Clip", Clips[1], "CarryClip", 90),
+                "SecondaryWeapon", zombie ? null : Make("BaseWeaponData", "Id", 2, "WeaponName", "usp45", "Clip", Clips[2], "CarryClip", 36),
+                "MeleeWeapon", Make("BaseWeaponData", "Id", 3, "WeaponName", zombie ? Self.Weapon : "dagger"), "BombWeapons", BombWeapons());
             var sd = Message(0, "SnapshotData", "ServerTime", (uint)(seq * 100), "Self", SelfId, "Observer", ObservedId, "SeqId", seq, "Base", -1, "LastCmd", LastCmd,
                 "BagList", Make("PlayerBagListData", "Bags", new[] { bag }, "C4Weapon", HasC4 ? Make("BaseWeaponData", "Id", 5, "WeaponName", "c4") : null)).Value;
             var pe = Message(0, "PlayerEntityData", "Id", SelfId, "EType", 1, "X", X, "Y", 0f, "Z", Z, "PlayerName", Self.Name,
-                "CharacterId", (long)SelfId, "Career", Self.Career, "CurrentWeaponName", WeaponNames[CurrentWeapon], "CurrentWeapon", CurrentWeapon, "CurrentBagId", 1, "Hp", Self.Hp, "MaxHp", IsZombie(Self) ? ZombieHp : 100, "Team", Self.Team, "IsDead", Self.Dead,
+                "CharacterId", (long)SelfId, "Career", Self.Career, "CurrentWeaponName", zombie ? Self.Weapon : WeaponNames[CurrentWeapon], "CurrentWeapon", CurrentWeapon, "CurrentBagId", 1, "Hp", Self.Hp, "MaxHp", IsZombie(Self) ? ZombieHp : 100, "Team", Self.Team, "IsDead", Self.Dead,
                 "TeamId", Self.Team, "HasC4", HasC4, "OnGround", true, "Fov", 75, "Events", shot ? new[] { 1 } : new int[0]).Value;
             var ms = new MemoryStream();
             WriteLength(ms, sd.Length);
@@ -191,7 +194,7 @@ namespace GameServer
             s.WriteByte((byte)(n >> 24)); s.WriteByte((byte)(n >> 16)); s.WriteByte((byte)(n >> 8)); s.WriteByte((byte)n);
         }
 
-        /// <summary>What the client needs before it loads the battle: the room, the bundles (PVE: its monsters' bodies), the setup.</summary>
+        /// <summary>What the client needs before it loads the battle: the room, the bundles (PVE: its monsters' bodies; bio: the zombie's body and weapon), the setup.</summary>
         public static List<KeyValuePair<int, byte[]>> JoinMessages(int raceType, int sceneId)
         {
             return new List<KeyValuePair<int, byte[]>>
@@ -202,7 +205,7 @@ namespace GameServer
                 Message(OnGameInit, "OnGameinitData", "SceneId", sceneId, "PlayerList", raceType == 1001 || raceType == 1002
                     ? new[] { "tezhongbing", "huiselv", "mercenary", "mercenary_1", "mercenary_2", "researcher", "researcher_1", "pvepetrified", "boss01", "boss02", "boss02_1" }
                     : IsBioMode(raceType) ? new[] { "tezhongbing", "huiselv", "petrified" } : new[] { "tezhongbing", "huiselv" },
-                    "WeaponList", new[] { "ak47", "usp45", "dagger", "grenade" }, "Team", 1),
+                    "WeaponList", IsBioMode(raceType) ? new[] { "ak47", "usp45", "dagger", "grenade", "petrified" } : new[] { "ak47", "usp45", "dagger", "grenade" }, "Team", 1),
                 Message(GameServerSetup, "GameServerSetupData", "HitPlayerInfo", true),
             };
         }
@@ -228,9 +231,6 @@ namespace GameServer
                     return Message(25, "BioMessageData", "Type", Enum("BioMessageType", 0), "Num", 20);
                 case 9: // gun king: the king's score
                     return Message(45, "KingOfGunScoreData", "PlayerId", 1, "PlayerName", Self.Name, "Lv", 1, "CurKillNum", 0, "MaxKillNum", 2);
-                case 12: // death match
-                case 13:
-                    return Message(56, "DeathMatchMessageData", "type", Enum("DeathMatchMessageType", 0), "playerName", Self.Name, "team", 1);
                 case 14: // final bio
                     return Message(59, "FinalBioMessageData", "Type", Enum("FinalBioMessageType", 0), "Time", 20, "Num", 1);
                 case 26: // blade stronghold

@@ -35,13 +35,13 @@ namespace Tests.Battle
                 {
                     if (line.StartsWith("[Player] scene Login")) return "wait 4\nclick Server4Button";
                     if (line.StartsWith("[Player] scene Map")) return "wait 2\nclick LoginButton2";
-                    if (line.Contains("[GameServer.Battle] sent 56")) return "wait 2\nquit";
+                    if (line.Contains("[GameServer.Battle] sent 13")) return "wait 2\nquit";
                     return null;
                 }, 70);
                 AssertInOrder(log, "[Player] scene Loading", "[Player] scene Map (Additive), script SSJJ.Map.MapScene",
                     "is test : True", "[GameServer.Battle] sent 12", "loading to scene : Battle", "[Player] scene Loading",
                     "[Player] scene Battle (Additive), script SSJJ.Battle.BattleScene", "SendLoadingSuccess", "start game",
-                    "[GameServer.Battle] sent 56");
+                    "[GameServer.Battle] sent 13");
                 Assert.DoesNotContain("at SSJJ.Battle.DeathMatchUI", log);
                 Assert.DoesNotContain("at SSJJ.Manager.ClientEntityManager", log);
                 // the Loading scene to the map screen and to the battle: no battle map read for the one, no lobby session for either
@@ -58,11 +58,11 @@ namespace Tests.Battle
                 {
                     if (line.StartsWith("[Player] scene Login")) return "wait 4\nclick Server4Button";
                     if (line.StartsWith("[Player] scene Map")) return "wait 2\nclick LoginButton2";
-                    if (line.Contains("[GameServer.Battle] sent 56")) return "wait 2\nkey Alpha2 3\nwait 2\nshow\nkey W 20\nwait 2\nkey Mouse0 15\nwait 3\nshow\nwait 1\nquit";
+                    if (line.Contains("[GameServer.Battle] sent 13")) return "wait 2\nkey Alpha2 3\nwait 2\nshow\nkey W 20\nwait 2\nkey Mouse0 15\nwait 3\nshow\nwait 1\nquit";
                     return null;
                 }, 70);
                 // the client's user commands reach the stand-in, whose snapshots carry the weapon and place back
-                AssertInOrder(log, "[GameServer.Battle] sent 56", "[GameServer.Battle] weapon 2 (usp45)", "ClipText text=\"12 / 36\"",
+                AssertInOrder(log, "[GameServer.Battle] sent 13", "[GameServer.Battle] weapon 2 (usp45)", "ClipText text=\"12 / 36\"",
                     "WeaponText text=\"usp45\"", "[GameServer.Battle] move to 0,1", "[GameServer.Battle] fire with usp45", "WeaponText text=\"usp45\"");
                 Assert.DoesNotContain("ClipText text=\"12 / 36\"", log.Substring(log.IndexOf("fire with usp45")));
                 Assert.DoesNotContain("bad user cmd", log);

@@ -162,23 +162,39 @@ namespace Tests.BattleEvents
         }
     
         [Fact]
-        public void AnInfectedHumanTurnsZombie_AndTheRoundGoesToTheZombiesWhenNoHumanIsLeft()
+        public void AZombieWithinReachInfectsTheClient_ATeammateNever_AndTheRoundGoesToTheZombiesWhenNoHumanIsLeft()
         {
             int raceType = Server.RaceType;
+            Server.Teammates = 1;
             try
             {
                 Server.RaceType = 6;
                 Server.Fighters = Server.NewFighters();
                 foreach (var f in Server.Fighters) f.Team = 1;
                 var zombie = Server.Fighters[1];
+                var mate = Server.Fighters[2];
                 zombie.Team = 2; zombie.Career = "petrified";
-                Server.Infect(zombie, Server.Self);
+                // beside the teammate, out of the zombie's reach, then within it: infected, with the zombie's weapon in hand
+                Server.Self.X = mate.X; Server.Self.Z = 20;
+                Server.StandInsFire();
+                Assert.False(Server.IsZombie(Server.Self));
+                Server.Self.X = 0; Server.Self.Z = 30;
+                Server.StandInsFire();
                 Assert.True(Server.IsZombie(Server.Self));
                 Assert.Equal(2, Server.Self.Team);
                 Assert.Equal(Server.ZombieHp, Server.Self.Hp);
+                Server.Snapshot(0);
+                Assert.Equal(3, Server.CurrentWeapon);
+                Assert.Equal("petrified", Server.Self.Weapon);
+                // the teammate, human still, leaves the zombie client be
+                Server.Self.X = mate.X;
+                Server.Outbox.Clear();
+                Server.StandInsFire();
+                Assert.Empty(Server.Outbox);
+                mate.Dead = true;
                 Assert.Equal(2, Server.RoundWinner(6, 0));
             }
-            finally { Server.RaceType = raceType; }
+            finally { Server.RaceType = raceType; Server.Teammates = 0; Server.Fighters = Server.NewFighters(); Server.CurrentWeapon = 1; Server.Outbox.Clear(); }
         }
     
         [Fact]

@@ -26,6 +26,7 @@ namespace Tests.BattleEvents
                 { 61, "PlayerInfoHandler" }, { 35, "GameMessageHandler" }, { 43, "ShowChangeHeroHandler" }, { 27, "SkillCdTimeHandler" },
                 { 70, "ShowHpTypeHandler" }, { 71, "PveMessageHandler" }, { 68, "UpdateMpHandler" }, { 14, "OnC4ActiveHandler" }, { 16, "C4MessageHandler" },
                 { 81, "PeekabooGetLikesHandler" }, { 30, "ObserverInfoHandler" }, { 64, "BigHeadProgressHandler" }, { 65, "BigHeadMessageHandler" }, { 49, "GroupKingOfGunKillNumHandler" }, { 50, "GroupKingOfGunMessageHandler" },
+                { 56, "DeathMatchMessageHandler" },
             };
             foreach (var m in Server.Outbox)
             {
@@ -83,6 +84,30 @@ namespace Tests.BattleEvents
             UnityEngine.Object.DestroyImmediate(ui.gameObject);
         }
     
+        [Fact]
+        public void DeathMatch_TheClientDownWithATeammateAliveIsRelivedByIt_AndHearsWho_ButNotAtTheStart()
+        {
+            var heard = new List<SSJJ.Data.DeathMatchMessageData>();
+            SSJJ.Manager.EventDelegate listen = (name, args) => { if (name == "DeathMatchMessageData") heard.Add((SSJJ.Data.DeathMatchMessageData)args); };
+            Server.Teammates = 1;
+            SSJJ.Manager.EventManager.Instance.Event += listen;
+            try
+            {
+                Mode(12, () =>
+                {
+                    Assert.Null(Server.ModeMessage(12).Value);
+                    Server.Hit(Server.Fighters[1], Server.Self, 100, false);
+                    Server.DeathMatchRelive(Server.Self);
+                    Deliver(56);
+                    Assert.Equal(new[] { SSJJ.Data.DeathMatchMessageType.SEND_HELP, SSJJ.Data.DeathMatchMessageType.CANCEL_HELP, SSJJ.Data.DeathMatchMessageType.RELIVEPLAYER_E },
+                        heard.ConvertAll(d => d.type));
+                    Assert.Equal("mate1", heard[2].playerName);
+                    return 0;
+                });
+            }
+            finally { SSJJ.Manager.EventManager.Instance.Event -= listen; Server.Teammates = 0; Server.Fighters = Server.NewFighters(); }
+        }
+
         [Fact]
         public void BladeStronghold_TheClientAloneInTheStrongholdTakesItOverFourSeconds_AndItsTeamScores()
         {
