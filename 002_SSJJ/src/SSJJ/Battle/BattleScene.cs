@@ -589,7 +589,7 @@ namespace SSJJ.Battle
                         {
                             int firstIndex = key.IndexOf('_', 0);
                             int order = key.IndexOf("_tex");
-                            string writeName = key.Substring(firstIndex + 1, key.Length - firstIndex - 5);
+                            string writeName = key.Substring(firstIndex + 1);
                             resWeaponNameCache.Add(writeName);
                             
                             yield return SSJJ.Loading.LoadingScene.PreloadFirstWeaponAsset(writeName);
