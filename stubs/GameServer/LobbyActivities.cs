@@ -75,6 +75,9 @@ namespace GameServer
             { 743, new[] { 9, 40, 0 } }, { 744, new[] { 9, 50, 0 } }, { 745, new[] { 9, 60, 0 } },
         };
 
+        /// <summary>The gold joining the level fund gives, as its panel shows it (LevelFund.CallBackInfo).</summary>
+        const int FundJoinGold = 600;
+
         static readonly Dictionary<long, ActivityRecord> records = new Dictionary<long, ActivityRecord>();
         static readonly bool activityBeans = RegisterActivityBeans();
 
@@ -204,10 +207,16 @@ namespace GameServer
                     case "getActReward":
                     {
                         int id = IntArg(args, 0);
-                        int ok = ClaimActivity(r, id, new UserInfoBean().lv);
+                        int ok = ClaimActivity(r, id, PlayerLevel);
                         // what was given (type-id-count-seconds): each activity's pack is weapon 5 for three days; the
-                        // level fund gives gold, which the panel shows itself
+                        // level fund gives gold, which the panel shows itself: 600 for joining (LevelFund), a step its price
                         bool fund = Activities.ContainsKey(id) && (Activities[id][0] == 53 || Activities[id][0] == 54);
+                        if (ok == 1 && fund)
+                        {
+                            int gold = Activities[id][0] == 54 ? FundJoinGold : int.Parse(Table("tpl_activity.xml").Find(a => a["id"] == id.ToString())["price"]);
+                            LobbyShop.Shared.Of(session.Character.Id).Gold += gold;
+                            Send(session, "onChangeGold", gold);
+                        }
                         Send(session, "onGetActReward", ok, ok == 1 && !fund ? "1-5-1-259200" : "", id);
                         return true;
                     }
@@ -230,7 +239,7 @@ namespace GameServer
 
         /// <summary>1 when the activity's reward is taken; 0 when it may not be yet: a pay gift (never paid
         /// here), a fund step before the fund is joined or below its level, or one taken already.</summary>
-        /// The character's level is the login's (UserInfoBean.lv).
+        /// The character's level is the login's (GAMESERVER_PLAYER_LEVEL).
         static int ClaimActivity(ActivityRecord r, int id, int level)
         {
             int[] a;

@@ -67,6 +67,36 @@ namespace Tests.Activities
             NoException(log);
         }
 
+        /// <summary>At level 10 the lobby opens with the activities: the level fund joined and both its steps claimed give
+        /// the gold its panel shows (600, 100, 200), which the hall's gold shows once the screens are closed.</summary>
+        [Fact]
+        public void AtLevelTenTheFundsStepsAreClaimedAndTheirGoldReachesTheHall()
+        {
+            using (var run = new PlayerRun())
+            {
+                run.PlayerPrefs("{\"PlayCG\":1,\"NewBieGuideOver\":1}");
+                run.Env["GAMESERVER_PLAYER_LEVEL"] = "10";
+                const string fund = "act154(Clone)/";
+                bool lobby = false, closed = false;
+                var log = run.Run(line =>
+                {
+                    if (line.StartsWith("[Player] scene Login")) return "wait 3\ntype nameText tester\nclick OKBtn";
+                    if (line.Contains("answer callBackLoginSuccess")) return "wait 2\ntype CreateNameText hero1\nclick CreateOK";
+                    if (line.StartsWith("[Player] scene Lobby") && !lobby)
+                    {
+                        lobby = true;
+                        return "wait 8\nclick 154\nwait 2\nclick " + fund + "buyButton\nwait 1\nclick " + fund + "rewards/Child0/Child0/Child0/button\nwait 1\n" +
+                            "click " + fund + "rewards/Child0/Child0/Child1/button\nwait 1\nshow\nclick CloseAct1\nwait 6\nclick exitBtn";
+                    }
+                    if (line.StartsWith("LobbySceneUI come") && lobby && !closed) { closed = true; return "wait 2\nshow\nquit"; }
+                    return null;
+                }, 90);
+                AssertInOrder(log, "allList/154", "call getActReward", "ProcessNewData :1", "call getActReward", "ProcessNewData :1",
+                    "call getActReward", "ProcessNewData :1", "description text=\"10级可领取\"", "Child0 text=\"已领取\"",
+                    "<color=#F6F665FF>900/3000金币</color>", "[Player] click exitBtn", "GoldText text=\"1900\"");
+            }
+        }
+
         [Fact]
         public void EachActivityTypeOpensWithItsDataAndATakenRewardIsShown()
         {
