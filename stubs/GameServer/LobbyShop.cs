@@ -1,7 +1,7 @@
 // Stand-in for the game's lobby server, the shop's side: the goods on sale, and for each character its
 // balances (gold, GP, money) and its storage (the items it owns), kept while the server runs. A purchase
 // takes the good's price from the balance of its currency (price type 5 money, or gold on the gold channel; the others GP, as the
-// client's buy panel shows) and adds the item; a balance that is too small is refused. Money itself is
+// client's buy panel shows) and adds the item (a pack's contents); a balance that is too small is refused. Money itself is
 // only bought through payment, which stays unpaid (HttpPayment.cs).
 using System;
 using System.Collections;
@@ -97,6 +97,8 @@ namespace GameServer
             public int Gold = 1000;
             public int GP = 1000;
             public int Money;
+            /// <summary>The character's experience (its battles' results).</summary>
+            public int Exp;
             public readonly Dictionary<long, StorageBeanData> Storage = new Dictionary<long, StorageBeanData>();
             /// <summary>The shop ids each artifact has given.</summary>
             public readonly Dictionary<int, HashSet<int>> Cast = new Dictionary<int, HashSet<int>>();
@@ -129,7 +131,7 @@ namespace GameServer
 
         /// <summary>
         /// Buys tier `tier` (1 or 2) of good `shopId` for the character (paid in its price type's currency, or in
-        /// gold on the gold channel): 0 and the new item when bought, else
+        /// gold on the gold channel): 0 and the new item (none for a pack) when bought, else
         /// 1 (no such good or tier) or 2 (too little of its currency), with nothing taken.
         /// </summary>
         public int Buy(long characterId, int shopId, int tier, int channel, long now, out StorageBeanData item, out int price)
@@ -163,6 +165,8 @@ namespace GameServer
                     if (w.GP < price) return 2;
                     w.GP -= price;
                 }
+                // a pack gives its contents (LobbyServer.GivePack), not an item of its own
+                if (good.kind == 4) return 0;
                 item = new StorageBeanData
                 {
                     id = nextStorageId++,
@@ -273,6 +277,7 @@ namespace GameServer
             info.gold = w.Gold;
             info.gp = w.GP;
             info.money = w.Money;
+            info.exp = w.Exp;
             foreach (var s in w.Storage.Values)
             {
                 info.storageMap[s.id.ToString()] = s;
@@ -335,9 +340,10 @@ namespace GameServer
                         Send(session, "onChangeMoney", -price);
                     else
                         Send(session, "onChangeGp", w.GP);
-                    Send(session, "onAddStorage", item);
+                    if (item != null) Send(session, "onAddStorage", item);
+                    else GivePack(session, shop.Good(shopId).itemId);
                     // code, shop id, the new item's storage id (which the bought-item panel equips), price tier
-                    Send(session, "callBackBuy", 0, shopId, (double)item.id, IntArg(args, 2));
+                    Send(session, "callBackBuy", 0, shopId, (double)(item != null ? item.id : 0), IntArg(args, 2));
                     return true;
                 }
                 case "equip":

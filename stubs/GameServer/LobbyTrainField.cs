@@ -141,7 +141,7 @@ namespace GameServer
                         lock (hall) hall.AddGold("pvegetgold", num);
                         Send(session, "onChangeGold", num);
                     }
-                    else LobbyShop.Shared.Give(session.Character.Id, type, tid, num, hours, now);
+                    else Send(session, "onAddStorage", LobbyShop.Shared.Give(session.Character.Id, type, tid, num, hours, now));
                 }
             }
         }

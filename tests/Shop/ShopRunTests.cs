@@ -63,7 +63,7 @@ namespace Tests.Shop
         {
             var log = RunInHall(
                 "show\nclick ShopBtn\nwait 3\nshow\n" +
-                "click 4_105/Child0\nwait 3\nclick PriceView/BuyButton\nwait 2\nshow\nclick exitBtn\nwait 2\n" +
+                "click 4_105/Child0\nwait 3\nclick PriceView/BuyButton\nwait 2\nshow\nclick equipButton\nwait 2\nclick exitBtn\nwait 2\n" +
                 "click 1_101/Child0/BuyButton\nwait 2\nclick Price1/buybtn\nwait 2\nshow\nclick popBG\nwait 1\nclick exitBtn\nwait 2\n" +
                 "click 1_102/Child0/BuyButton\nwait 2\nclick Price1/buybtn\nwait 2\nclick popSayYes_Money\nwait 2\nshow\n" +
                 "click notifyPanelTwoButton/right\nwait 1\nclick Price1/buybtn\nwait 2\nclick popSayYes_Gold\nwait 2\nshow\n" +
@@ -74,6 +74,10 @@ namespace Tests.Shop
             // a pack's detail from its row, bought with GP: the server takes its price (GP 1000 - 200)
             AssertInOrder(log, "[Player] click WeaponShop2UI/Child0/GoodsTablePanel/Main/Scroll View/Viewport/Content/4_105/Child0",
                 "[GameServer.Lobby] buy 105 tier 1: bought for 200", "GPText text=\"800\"", "PackageOrSuitInfoPanel", "Tital text=\"USP手枪\"", "Price text=\"200\"");
+            // and the panel of what it gave, whose equip sends the given item's storage id
+            AssertInOrder(log, "[GameServer.Lobby] buy 105 tier 1", "goodsInfo text=\"USP手枪 永久\"", "equipButton [button]", "[GameServer.Lobby] equip 2 (item 9)");
+            // the pack's contents (tpl_shop_pack 1101: the USP, storage id 2) are in the warehouse, equipped
+            AssertInOrder(log, "[Player] click LobbyUI/equipBtn", "  WarehouseUI", "WeaponPanel", "2 [button]", "Child0 text=\"USP手枪\"", "Bag text=\"(1)\"");
             // a weapon's detail, bought with GP: the top bar shows the new balance, the bought-item panel opens
             AssertInOrder(log, "[GameServer.Lobby] buy 101 tier 1: bought for 300", "GPText text=\"500\"", "newBuyConfirmPanel(Clone)");
             // a money good with no money: the code's own shortage question, and no purchase reaches the server;
