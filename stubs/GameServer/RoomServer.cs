@@ -2,9 +2,10 @@
 // channelAvaliable), the rooms of each channel kept for the run (roomList, searchRoomListAllChannel,
 // SearchRoomByDisplayId, refreshRoomStatus), a room's life (createRoom, joinRoom, updateRoom, changeTeam,
 // kickUser, inviteJoinRoom, leaveRoom) and its battle (startGame hands the client the battle server; the
-// battle's end comes back as the room's result, callBackBattleEnd). A stand-in player sits in one room of
-// each channel so that the lists are not empty. Answers are the client's beans (bean.ChannelInfo,
-// bean.ClientRoom, bean.RoomInfo, bean.ClientRoomUser, bean.ClientBattleReport) built from this state.
+// battle's end comes back as the room's result, callBackBattleEnd, whose GP and exp go to each player's
+// character). A stand-in player sits in one room of each channel so that the lists are not empty. Answers
+// are the client's beans (bean.ChannelInfo, bean.ClientRoom, bean.RoomInfo, bean.ClientRoomUser,
+// bean.ClientBattleReport) built from this state.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -648,6 +649,19 @@ namespace GameServer
             ToRoom(room, "callBackRefreshRoomStatus", 0);
             ToRoom(room, "callBackRefreshUserEndGame", ended);
             ToRoom(room, "callBackBattleEnd", report);
+            // each player's reward, as its result shows it, reaches its character: the GP to its wallet, the experience to it
+            foreach (ClientUserReportData row in report.userReportList)
+            {
+                Rooms.User u;
+                lock (Rooms.Gate) u = room.Users.Find(x => x.Id % 100000000 == (long)row.characterId);
+                var s = u != null ? u.Session as Session : null;
+                if (s == null || s.Character == null) continue;
+                var w = LobbyShop.Shared.Of(s.Character.Id);
+                int gp;
+                lock (w) { w.GP += row.baseGp; w.Exp += row.baseExp; gp = w.GP; }
+                ToOthers(null, new Rooms.Room { Users = { u } }, "onChangeGp", gp);
+                ToOthers(null, new Rooms.Room { Users = { u } }, "onChangeExp", (double)row.baseExp);
+            }
         }
 
         /// <summary>A player quit the room's battle: it is no longer in the game, and the room is ready again once no player is.</summary>

@@ -8,7 +8,7 @@ namespace Tests.Pve
     /// of the chosen difficulty (the PVE channel of the room stand-in: race type 1001, scene 47), starts it, and the
     /// battle server's PVE battle opens the Battle scene with its PVE panels and its monster; the client's shots kill it,
     /// which ends the level (the stand-in's PVE win score is its monster count), and back in the lobby the room's result
-    /// shows the PVE result with its reward.
+    /// shows the PVE result with its reward, which reaches the character (the top bar's GP once the room is left).
     /// </summary>
     [Collection("PveRoomRunTests runs")]
     public class PveRoomRunTests
@@ -27,19 +27,21 @@ namespace Tests.Pve
                     if (line.StartsWith("LobbySceneUI come") && !hall) { hall = true; return "wait 6\nclick exitBtn\nwait 2\nclick PveBtn\nwait 3\nshow\nclick CreateRoomBtn\nwait 1\nclick AlertBg/Cancel"; }
                     if (line.Contains("[GameServer.Room] answer callBackJoinRoom") && !joined) { joined = true; return "wait 2\nclick RoomStartGameBtn"; }
                     if (line.StartsWith("[Player] scene Battle")) return "wait 4\nshow\nkey Mouse0 15";
-                    if (line.StartsWith("NomalBattleEndToReport")) return "wait 2\nshow\nquit";
+                    if (line.StartsWith("NomalBattleEndToReport")) return "wait 2\nshow\nclick resultOkBtn\nwait 1\nclick exitBtn\nwait 3\nshow\nquit";
                     return null;
                 }, 150);
                 int at = 0;
                 foreach (var part in new[] { "[Player] click LobbyUI/PveBtn", "\n  hard1Btn [button]", "created: race type 1001, scene 47",
                     "RoomStartGameBtn", "[GameServer.Battle] battle of room", "race type 1001, scene 47", "[Player] scene Battle",
                     "\n    PVE_UI", "PveSkillButton", "player kills enemy1", "battle won by team 1", "[Player] scene Lobby",
-                    "answer callBackBattleEnd", "NomalBattleEndToReport", "\n  PVERoomUI", "expText text=\"+12\"", "\n  PVEResultBg" })
+                    "answer callBackBattleEnd", "NomalBattleEndToReport", "\n  PVERoomUI", "expText text=\"+12\"", "gpText text=\"+6\"", "\n  PVEResultBg",
+                    "[Player] click exitBtn", "GPText text=\"1006\"" })
                 {
                     int i = log.IndexOf(part, at, System.StringComparison.Ordinal);
                     Assert.True(i >= 0, "missing after position " + at + ": " + part + "\n" + log);
                     at = i + part.Length;
                 }
+                Assert.Contains("reciveTcpPack funName onChangeExp", log);
                 // the section's monsters come as the level's first wave, its banner on the PVE panel
                 Assert.Contains("wave 1: 1 monsters", log);
                 Assert.Contains("\n  PVE_EnemyWave\n    PVE_Info text=\" 1\"", log);
