@@ -145,12 +145,13 @@ namespace GameServer
             public int Lv = 1;
             public bool Online;
             public int TeamId;
-            public int Exp, HeadKill, Integral;
+            public int HeadKill, Integral;
             /// <summary>The balances: a character's are its wallet, which the shop and the hall take from too.</summary>
             public LobbyShop.Wallet Wallet = new LobbyShop.Wallet();
             public int Gold { get { return Wallet.Gold; } set { Wallet.Gold = value; } }
             public int Gp { get { return Wallet.GP; } set { Wallet.GP = value; } }
             public int Money { get { return Wallet.Money; } set { Wallet.Money = value; } }
+            public int Exp { get { return Wallet.Exp; } set { Wallet.Exp = value; } }
         }
 
         public class Team

@@ -123,10 +123,9 @@ namespace GameServer
         }
 
         /// <summary>A shop pack's items (tpl_shop_pack: type, tid, num, time in hours) to the character: gold (item 120)
-        /// to the wallet, the rest to its storage (the items given).</summary>
-        List<StorageBeanData> GivePack(Session session, int packId)
+        /// to the wallet, the rest to its storage, each told to the client.</summary>
+        void GivePack(Session session, int packId)
         {
-            var given = new List<StorageBeanData>();
             var hall = HallOf(session.Character.Id);
             long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             foreach (var row in Table("tpl_shop_pack.xml"))
@@ -142,10 +141,9 @@ namespace GameServer
                         lock (hall) hall.AddGold("pvegetgold", num);
                         Send(session, "onChangeGold", num);
                     }
-                    else given.Add(LobbyShop.Shared.Give(session.Character.Id, type, tid, num, hours, now));
+                    else Send(session, "onAddStorage", LobbyShop.Shared.Give(session.Character.Id, type, tid, num, hours, now));
                 }
             }
-            return given;
         }
     }
 
