@@ -67,6 +67,19 @@ namespace Tests.Activities
             NoException(log);
         }
 
+        /// <summary>The activity screen opened a second time finds its own list and buttons: it shows the list once and opens a panel.</summary>
+        [Fact]
+        public void TheActivityScreenOpenedAgainShowsItsListOnceAndOpensAPanel()
+        {
+            var log = InTheHall("click ActivityBtn\nwait 2\nclick CloseAct1\nwait 2\nclick ActivityBtn\nwait 2\nshow\nclick 154\nwait 1\nshow");
+            AssertInOrder(log, "[Player] click CloseAct1", "[Player] click LobbyUI/ActivityBtn", "call getAvilableActivityList", "allList/154", "act154(Clone)");
+            int again = log.LastIndexOf("[Player] click LobbyUI/ActivityBtn", System.StringComparison.Ordinal);
+            var list = log.Substring(again, log.IndexOf("allList/154", again, System.StringComparison.Ordinal) - again);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(list, " 154 \\[button\\]"));
+            Assert.DoesNotContain("Coroutine couldn't be started", log);
+            NoException(log);
+        }
+
         [Fact]
         public void EachActivityTypeOpensWithItsDataAndATakenRewardIsShown()
         {

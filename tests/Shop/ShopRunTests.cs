@@ -61,6 +61,7 @@ namespace Tests.Shop
         [Fact]
         public void ShopListsTheGoodsBuyingTakesThePriceTheWarehouseEquipsItOnTheHallsAvatarAndComparesTheItem()
         {
+            // the compare panel's exitBtn goes back to the warehouse, the warehouse's to the hall
             var log = RunInHall(
                 "show\nclick ShopBtn\nwait 3\nshow\n" +
                 "click 4_105/Child0\nwait 3\nclick PriceView/BuyButton\nwait 2\nshow\nclick exitBtn\nwait 2\n" +
@@ -68,7 +69,7 @@ namespace Tests.Shop
                 "click 1_102/Child0/BuyButton\nwait 2\nclick Price1/buybtn\nwait 2\nclick popSayYes_Money\nwait 2\nshow\n" +
                 "click notifyPanelTwoButton/right\nwait 1\nclick Price1/buybtn\nwait 2\nclick popSayYes_Gold\nwait 2\nshow\n" +
                 "click popBG\nwait 1\nclick exitBtn\nwait 2\nclick exitBtn\nwait 3\nclick equipBtn\nwait 3\nclick 3/ClickBtn\nwait 2\nshow\nclick 3/Compare\nwait 3\nshow\n" +
-                "click exitBtn\nwait 3\nclick SettingBtn\nwait 2\nclick QuitButton", "show");
+                "click exitBtn\nwait 3\nclick exitBtn\nwait 3\nclick SettingBtn\nwait 2\nclick QuitButton", "show");
             // the shop's goods table: the server's goods with their prices
             AssertInOrder(log, "[Player] click LobbyUI/ShopBtn", "  WeaponShop2UI", "GoodsTablePanel", "1_101", "Text text=\"300\"", "1_102", "Text text=\"50\"");
             // a pack's detail from its row, bought with GP: the server takes its price (GP 1000 - 200)

@@ -77,13 +77,19 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>The object whose script runs now (a message, a coroutine's step), or null.</summary>
+        [ThreadStatic] internal static GameObject RunningObject;
+
         static object Call(MonoBehaviour mb, string name)
         {
             var m = FindMethod(mb.GetType(), name, 0);
             if (m == null) return null;
+            var was = RunningObject;
+            RunningObject = mb.gameObjectRef;
             try { return m.Invoke(mb, null); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e, mb); }
             catch (Exception e) { Debug.LogException(e, mb); }
+            finally { RunningObject = was; }
             return null;
         }
 
@@ -171,6 +177,7 @@ namespace UnityEngine
         {
             list.Add(go);
             foreach (var child in go.transform.Children()) if (child.gameObject.activeSelf) Collect(child.gameObject, list);
+            foreach (var o in go.OwnedRoots()) if (o.activeSelf) Collect(o, list);
         }
 
         internal static void ComponentDestroyed(Component c)
@@ -207,6 +214,8 @@ namespace UnityEngine
             co.running = true;
             co.steppedFrame = Time.frameCount;
             co.wait = null;
+            var was = RunningObject;
+            RunningObject = co.owner?.gameObjectRef;
             try
             {
                 while (!co.done)
@@ -227,7 +236,7 @@ namespace UnityEngine
                     return;
                 }
             }
-            finally { co.running = false; }
+            finally { co.running = false; RunningObject = was; }
         }
 
         static void Finish(Coroutine co)

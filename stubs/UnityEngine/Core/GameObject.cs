@@ -21,6 +21,10 @@ namespace UnityEngine
         /// <summary>Made up at the root by GameObject.Find: its parent is made up on first look-up.</summary>
         internal bool madeByFind;
         internal int sceneHandle;
+        /// <summary>The object whose script was running when the look-up made this one at the root: as a child of its
+        /// prefab, it hides and goes with that object while it stays at the root.</summary>
+        internal GameObject owner;
+        List<GameObject> owned;
 
         static readonly List<GameObject> sceneObjects = new List<GameObject>();
 
@@ -42,11 +46,21 @@ namespace UnityEngine
             return new GameObject(name, true) { standIn = true };
         }
 
-        internal static GameObject CreateStandIn(string name, Transform parent)
+        internal static GameObject CreateStandIn(string name, Transform parent) { return CreateStandIn(name, parent, EngineLoop.RunningObject); }
+        internal static GameObject CreateStandIn(string name, Transform parent, GameObject owner)
         {
             var go = new GameObject(name, parent != null && parent.gameObject.isAsset) { standIn = true, madeByFind = parent == null };
             if (parent != null) go.transform.SetParent(parent, false);
+            else go.SetOwner(owner);
             return PrefabLayouts.Build(go);
+        }
+
+        void SetOwner(GameObject o)
+        {
+            // the objects the code or the host makes (a scene's script holder) own none: only a screen the stand-in made does
+            if (o == null || !o.standIn || o.isAsset || o.destroyed) return;
+            owner = o;
+            (o.owned ?? (o.owned = new List<GameObject>())).Add(this);
         }
 
         /// <summary>An asset (prefab placeholder) put under a scene object becomes part of the scene.</summary>
@@ -71,7 +85,7 @@ namespace UnityEngine
             {
                 if (!activeSelfFlag) return false;
                 var p = transformComponent.parentRaw;
-                return p == null || p.gameObject.activeInHierarchy;
+                return p != null ? p.gameObject.activeInHierarchy : Owner == null || Owner.activeInHierarchy;
             }
         }
         public bool isStatic { get; set; }
@@ -185,7 +199,8 @@ namespace UnityEngine
         // ---- find ----
         /// <summary>Finds an active object by name or path ("A/B"), as Unity does; an object no scene built is made empty, at the root
         /// (or under the found part of the path), and answers GetComponent by adding what is asked - unless the
-        /// game's code makes an object of that name itself (CodeMadeNames): then null, until it has.</summary>
+        /// game's code makes an object of that name itself (CodeMadeNames): then null, until it has. Made while a
+        /// screen's script runs, it belongs to that screen (owner).</summary>
         public static GameObject Find(string name)
         {
             if (string.IsNullOrEmpty(name)) return null;
@@ -206,8 +221,20 @@ namespace UnityEngine
             // a bare name is searched through the whole scene, a path starts at a root; as in the engine, nothing
             // under an inactive parent is found
             foreach (var go in sceneObjects)
-                if (go.name == name && !go.destroyed && (activeOnly ? go.activeInHierarchy : go.transform.parent == null || go.transform.parent.gameObject.activeInHierarchy)) return go;
+                if (go.name == name && !go.destroyed && (activeOnly ? go.activeInHierarchy : go.transform.parent == null || go.transform.parent.gameObject.activeInHierarchy)
+                    && !OfAnotherScreen(go, EngineLoop.RunningObject)) return go;
             return null;
+        }
+        /// <summary>An object another screen owns (see owner) is that screen's own: a screen's script finds its own and the scene's.</summary>
+        static bool OfAnotherScreen(GameObject go, GameObject running)
+        {
+            var root = go.transform.root.gameObject;
+            return running != null && running.standIn && root.Owner != null && ScreenOf(root) != ScreenOf(running);
+        }
+        static GameObject ScreenOf(GameObject go)
+        {
+            for (var root = go.transform.root.gameObject; ; root = root.Owner.transform.root.gameObject)
+                if (root.Owner == null) return root;
         }
         public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject FindGameObjectWithTag(string tag)
@@ -238,6 +265,13 @@ namespace UnityEngine
             destroyed = true;
             foreach (var c in components) c.destroyed = true;
             sceneObjects.Remove(this);
+            foreach (var o in OwnedRoots()) o.DestroyNow();
+        }
+        /// <summary>The owner while this one stays at the root and is not kept across scenes.</summary>
+        GameObject Owner { get { return transformComponent.parentRaw == null && !dontDestroyOnLoad ? owner : null; } }
+        internal IEnumerable<GameObject> OwnedRoots()
+        {
+            if (owned != null) foreach (var o in owned.ToArray()) if (!o.destroyed && o.Owner == this) yield return o;
         }
 
         internal static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)

@@ -36,7 +36,7 @@ namespace UnityEngine
                 if (parentRef == null && go != null && go.madeByFind && !go.destroyed)
                 {
                     go.madeByFind = false;
-                    var p = GameObject.CreateStandIn(go.name + " (parent)", null);
+                    var p = GameObject.CreateStandIn(go.name + " (parent)", null, go.owner);
                     p.sceneHandle = go.sceneHandle;
                     if (!go.isAsset) SetParentRaw(p.transform);
                 }
