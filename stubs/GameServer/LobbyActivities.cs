@@ -230,8 +230,7 @@ namespace GameServer
                         if (ok == 1 && fund)
                         {
                             int gold = Activities[id][0] == 54 ? FundJoinGold : int.Parse(Table("tpl_activity.xml").Find(a => a["id"] == id.ToString())["price"]);
-                            LobbyShop.Shared.Of(session.Character.Id).Gold += gold;
-                            Send(session, "onChangeGold", gold);
+                            GiveReward(session, gold, 0, 0);
                         }
                         Send(session, "onGetActReward", ok, ok == 1 && !fund ? "1-5-1-259200" : "", id);
                         return true;
