@@ -116,6 +116,8 @@ namespace Tests.Shop
             // money is bought through the payment stand-in, which answers unpaid: the balance stays 0
             AssertInOrder(log, "[Player] click LobbyUI/MoneyIcon", "payment of 30 for product 1002 : unpaid",
                 "\"code\":1", "moneyText text=\"0\"");
+            // the recharge items' bonus: the sign, then the amount
+            AssertInOrder(log, "[Player] click LobbyUI/MoneyIcon", "  RechargeUI(Clone)", "item1", "diamond_num_1 text=\"+30\"");
             // artifact: casting takes its 300 fragments and gives the pool's first good; the next costs 500
             AssertInOrder(log, "[Player] click LobbyUI/ArtifactBtn", "[GameServer.Lobby] casting artifact 1: gives 261, fragments left 0",
                 "  ArtifactUI", "CostText text=\"500\"", "BalanceText text=\"碎片:0\"");
