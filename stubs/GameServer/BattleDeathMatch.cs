@@ -1,7 +1,8 @@
 // Stand-in for the game's battle server, the death match's relive messages (race type 12, deathMatchMessage): a
-// player who dies calls their living teammates for help (SEND_HELP), or, with none left, hears that no one can
-// relive them (NO_PLAYER_RELIVE_YOU); at the relive time their call for help is taken back (CANCEL_HELP) and a living
-// teammate who heard it relives them (the client hears who: RELIVEPLAYER_E), else they relive by themselves (RELIVE_SELF).
+// player who dies calls their living teammates for help (SEND_HELP, which the client hears for a teammate of its own),
+// or, with none left, hears that no one can relive them (NO_PLAYER_RELIVE_YOU, the client's at its own death); at the
+// relive time their call for help is taken back (CANCEL_HELP) and a living teammate who heard it relives them (the
+// client, relived, hears who: RELIVEPLAYER_E), else they relive by themselves (RELIVE_SELF, the client's at its own).
 namespace GameServer
 {
     public partial class BattleServer
@@ -21,7 +22,8 @@ namespace GameServer
             bool helper = false;
             foreach (var f in Fighters) if (f != dead && f.Team == dead.Team && !f.Dead) helper = true;
             if (BattleLog != null) BattleLog(dead.Name + (helper ? " calls for help" : ": no one can relive them"));
-            Queue(DeathMatchMessage, DeathMatchMessageFor(helper ? 7 : 4, dead));
+            if (helper ? dead != Self && dead.Team == Self.Team : dead == Self)
+                Queue(DeathMatchMessage, DeathMatchMessageFor(helper ? 7 : 4, dead));
         }
 
         /// <summary>A relive in death match, by a living teammate, else by the player themselves.</summary>
@@ -30,8 +32,7 @@ namespace GameServer
             if (RaceType != DeathMatch) return;
             var helper = Fighters.Find(m => m != f && m.Team == f.Team && !m.Dead);
             Queue(DeathMatchMessage, DeathMatchMessageFor(8, f));
-            if (helper == null) Queue(DeathMatchMessage, DeathMatchMessageFor(2, f));
-            else if (f == Self) Queue(DeathMatchMessage, DeathMatchMessageFor(0, helper));
+            if (f == Self) Queue(DeathMatchMessage, helper == null ? DeathMatchMessageFor(2, f) : DeathMatchMessageFor(0, helper));
             if (helper != null && BattleLog != null) BattleLog(helper.Name + " relives " + f.Name);
         }
     }

@@ -77,11 +77,13 @@ namespace Tests.BattleEvents
         public void ADeathMatchEndsAtItsWinScore_AndNamesTheClientByItsCharacter()
         {
             // a death match room won at one kill: the kill feed names the client as its character, and the battle lets the
-            // client go at the kill, not at the section's end: the result shows over the room
+            // client go at the kill, not at the section's end: the result shows over the room; the enemy's death is not the
+            // client's, so it shows no NoRelive panel
             var log = RoomBattle.Run(RoomBattle.DeathMatch, 12, run => run.Env["GAMESERVER_WIN_SCORE"] = "1", SectionStart, "wait 3\nkey Mouse0 3\nwait 1\nshow",
                 "NomalBattleEndToReport", "wait 2\nshow");
             AssertInOrder(log, "[GameServer.Battle] hero1 kills enemy1", "[GameServer.Battle] battle won by team 1, score 1:0", "KillInfoText1a text=\"hero1\"",
                 "[GameServer.Battle] battle over after", "[Player] scene Lobby", "NomalBattleEndToReport", "BattleResultUI", "resultcharName9 text=\"hero1\"");
+            Assert.DoesNotContain("  NoRelive\n", log);
         }
 
         [Fact]

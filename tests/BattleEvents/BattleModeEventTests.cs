@@ -99,9 +99,10 @@ namespace Tests.BattleEvents
                     Server.Hit(Server.Fighters[1], Server.Self, 100, false);
                     Server.DeathMatchRelive(Server.Self);
                     Deliver(56);
-                    Assert.Equal(new[] { SSJJ.Data.DeathMatchMessageType.SEND_HELP, SSJJ.Data.DeathMatchMessageType.CANCEL_HELP, SSJJ.Data.DeathMatchMessageType.RELIVEPLAYER_E },
+                    // its call for help is its teammate's to hear, not its own
+                    Assert.Equal(new[] { SSJJ.Data.DeathMatchMessageType.CANCEL_HELP, SSJJ.Data.DeathMatchMessageType.RELIVEPLAYER_E },
                         heard.ConvertAll(d => d.type));
-                    Assert.Equal("mate1", heard[2].playerName);
+                    Assert.Equal("mate1", heard[1].playerName);
                     return 0;
                 });
             }
