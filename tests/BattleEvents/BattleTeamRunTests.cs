@@ -18,8 +18,9 @@ namespace Tests.BattleEvents
                 // death match (12): a body hit from beside the line; the teammate joins in and kills
                 "[GameServer.Battle] sent 13", "wait 3\nkey D 4\nwait 1\nkey Mouse0 3",
                 "[GameServer.Battle] sent 57", "wait 1\nshow",
-                // after the relive: a body hit, the teammate's, then the client's head shot kills
-                "[GameServer.Battle] enemy1 relives", "wait 1\nkey Mouse0 3\nwait 1\nkey A 4\nwait 1\nkey Mouse0 3",
+                // after the relive: a body hit, the teammate's (it fires once a second), then the client's head shot kills
+                "[GameServer.Battle] enemy1 relives", "wait 1\nkey Mouse0 3",
+                "[GameServer.Battle] mate1 hits enemy1 for 25, hp 40", "key A 4\nkey Mouse0 3",
                 "[GameServer.Battle] mate1's friendliness 2", "wait 1\nshow",
             };
             var log = RoomBattle.Run(RoomBattle.DeathMatch, 12, run => run.Env["GAMESERVER_TEAMMATES"] = "1", steps);
