@@ -1,6 +1,8 @@
 // Stand-in for the game's battle server on 127.0.0.1: TCP messages are a 4-byte big-endian length
 // and a protobuf APC {1: id, 2: content}; the UDP socket is at the TCP port + 51. It answers the
-// login (Login or TestLogin) with the connection id (TcpConnectionID) and CallbackLogin, and echoes
+// login (Login or TestLogin) with the connection id (TcpConnectionID), the battle's join messages
+// (OnBattleMessage) and then CallbackLogin: the client handles its TCP messages in order and sends its
+// P2P probe only after CallbackLogin, so it has the join messages before the probe's answer. It echoes
 // the UDP P2P probe with the client's splice and compress flags and the datagram size it uses.
 using System;
 using System.Collections.Generic;
@@ -64,12 +66,11 @@ namespace GameServer
                 ReadApc(body, out id, out content);
                 Log("message " + id + " (" + (content != null ? content.Length : 0) + " bytes)");
                 if (id == Login || id == TestLogin)
-                {
                     Send(stream, TcpConnectionID, Field(1, connectionId));
-                    // CallBackLoginData { res = true }
-                    Send(stream, CallbackLogin, Field(1, 1));
-                }
                 OnBattleMessage(stream, id, content);
+                // CallBackLoginData { res = true }, after the join messages
+                if (id == Login || id == TestLogin)
+                    Send(stream, CallbackLogin, Field(1, 1));
             }
         }
 
