@@ -624,7 +624,7 @@ namespace GameServer
                 var s = u.Session as Session;
                 if (s == null || s.Character == null) continue;
                 u.InGame = true;
-                ToOthers(null, new Rooms.Room { Users = { u } }, "callBackStartGame", (double)u.Id, (double)room.Id, "127.0.0.1", GameServerHost.BattlePort,
+                ToUser(u, "callBackStartGame", (double)u.Id, (double)room.Id, "127.0.0.1", GameServerHost.BattlePort,
                     DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString(), s.Character.Token);
             }
         }
@@ -659,8 +659,8 @@ namespace GameServer
                 var w = LobbyShop.Shared.Of(s.Character.Id);
                 int gp;
                 lock (w) { w.GP += row.baseGp; w.Exp += row.baseExp; gp = w.GP; }
-                ToOthers(null, new Rooms.Room { Users = { u } }, "onChangeGp", gp);
-                ToOthers(null, new Rooms.Room { Users = { u } }, "onChangeExp", (double)row.baseExp);
+                ToUser(u, "onChangeGp", gp);
+                ToUser(u, "onChangeExp", (double)row.baseExp);
             }
         }
 
@@ -690,15 +690,19 @@ namespace GameServer
             List<Rooms.User> users;
             lock (Rooms.Gate) users = new List<Rooms.User>(room.Users);
             foreach (var u in users)
-            {
-                var s = u.Session as Session;
-                if (s == null || s == except) continue;
-                LobbyServer server = null;
-                lock (roomSessions) foreach (var kv in roomSessions) if (kv.Value == s) server = kv.Key;
-                if (server == null) continue;
-                try { server.Send(s, function, parameters); }
-                catch (Exception) { }
-            }
+                if (except == null || u.Session as Session != except) ToUser(u, function, parameters);
+        }
+
+        /// <summary>One player of a room, on its room connection.</summary>
+        static void ToUser(Rooms.User u, string function, params object[] parameters)
+        {
+            var s = u.Session as Session;
+            if (s == null) return;
+            LobbyServer server = null;
+            lock (roomSessions) foreach (var kv in roomSessions) if (kv.Value == s) server = kv.Key;
+            if (server == null) return;
+            try { server.Send(s, function, parameters); }
+            catch (Exception) { }
         }
     }
 
