@@ -19,8 +19,7 @@ namespace GameServer
         static void DeathMatchDeath(Fighter dead)
         {
             if (RaceType != DeathMatch) return;
-            bool helper = false;
-            foreach (var f in Fighters) if (f != dead && f.Team == dead.Team && !f.Dead) helper = true;
+            bool helper = LivingTeammate(dead) != null;
             if (BattleLog != null) BattleLog(dead.Name + (helper ? " calls for help" : ": no one can relive them"));
             if (helper ? dead != Self && dead.Team == Self.Team : dead == Self)
                 Queue(DeathMatchMessage, DeathMatchMessageFor(helper ? 7 : 4, dead));
@@ -30,10 +29,15 @@ namespace GameServer
         public static void DeathMatchRelive(Fighter f)
         {
             if (RaceType != DeathMatch) return;
-            var helper = Fighters.Find(m => m != f && m.Team == f.Team && !m.Dead);
+            var helper = LivingTeammate(f);
             Queue(DeathMatchMessage, DeathMatchMessageFor(8, f));
             if (f == Self) Queue(DeathMatchMessage, helper == null ? DeathMatchMessageFor(2, f) : DeathMatchMessageFor(0, helper));
             if (helper != null && BattleLog != null) BattleLog(helper.Name + " relives " + f.Name);
+        }
+
+        static Fighter LivingTeammate(Fighter f)
+        {
+            return Fighters.Find(m => m != f && m.Team == f.Team && !m.Dead);
         }
     }
 }
