@@ -32,9 +32,13 @@ namespace Loader
 
 		public static bool StatEnabled
 		{
-			get{ return statEnabled;}
+			get{
+				if (UserDataManager.UserDataExist ("stat", "stat_enabled"))
+					statEnabled = UserDataManager.GetUserDataBool ("stat", "stat_enabled");
+				return statEnabled;
+			}
 			set {
-				if (statEnabled != value) {
+				if (StatEnabled != value) {
 					UserDataManager.SetUserData ("stat", "stat_enabled", value);
 					UserDataManager.Save ();
 					statEnabled = value;
@@ -71,7 +75,7 @@ namespace Loader
 		/// </summary>
 		public static void SendStatEvent (int eventId, string args = null, bool force = false, string host = null, string device = null)
 		{
-			if (!EventEnabled (eventId))
+			if (!StatEnabled || !EventEnabled (eventId))
 				return;
 			if (PlatformManager.IsPC || PlatformManager.IsEditor) return;
 			// A stored "event_<id>" flag means the server accepted this event before.
@@ -153,7 +157,7 @@ namespace Loader
 					string host = ht ["host"] as string;
 					string device = ht ["device"] as string;
 					string url = ht ["url"] as string;
-					if (!EventEnabled (eventId)) {
+					if (!StatEnabled || !EventEnabled (eventId)) {
 						Debug.Log ("queue event " + eventId + " not enabled");
 					} else {
 						Debug.Log ("send queue event " + eventId);
