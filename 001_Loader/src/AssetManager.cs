@@ -34,9 +34,8 @@ namespace Loader
 		}
 		public static void ClearReservedGameObject()
 		{
-			// The cast to GameObject throws if any cached value is another Object type, such as a
-			// Texture.
-			foreach (GameObject o in reservedGameObjects.Values)
+			// Cached values may be any Object type, such as a Texture, so they are iterated as Object.
+			foreach (Object o in reservedGameObjects.Values)
 			{
 				GameObject.Destroy(o);
 			}
@@ -122,7 +121,7 @@ namespace Loader
 			{
 				// The level bundle is loaded before the asset bundle, and each waits for the one
 				// before it.
-				var sceneBundle = new SceneBundle(sceneName);
+				var sceneBundle = GetSceneBundle(sceneName);
 				yield return script.StartCoroutine(AssetManager.LoadBundle(sceneBundle.LevelBundlePath));
 				yield return script.StartCoroutine(AssetManager.LoadBundle(sceneBundle.AssetBundlePath));
 			}
