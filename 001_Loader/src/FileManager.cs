@@ -216,7 +216,7 @@ namespace Loader
 
 			// Files are deleted first, then the directories. Deleting a parent recursively removes
 			// its children, so the Exists check skips directories already gone. The existence
-			// caches are not reset here.
+			// caches are reset afterwards.
 			string[] files = Directory.GetFiles(patchPath, "*", SearchOption.AllDirectories);
 			foreach (string file in files)
 			{
@@ -229,6 +229,7 @@ namespace Loader
 				if (Directory.Exists(dir))
 					Directory.Delete(dir, true);
 			}
+			ResetPersistentFileCache();
 		}
 
 		/// <summary>

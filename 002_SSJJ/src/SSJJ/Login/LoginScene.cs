@@ -1366,6 +1366,7 @@ namespace SSJJ.Login
             {
                 file.Delete();
             }
+            FileManager.ResetPersistentFileCache();
 
             //清除数据 playerPrefs
             PlayerPrefs.DeleteAll();
