@@ -224,10 +224,17 @@ namespace Loader
 
                 response = http.GetResponse() as HttpWebResponse;
 
-                // A 200 reply to a range request returns the whole body. Here it is still appended
-                // after the existing bytes.
+                // A 200 reply to a range request returns the whole body. Here the existing bytes
+                // are dropped and the file is written from the start.
                 if (response.StatusCode == HttpStatusCode.OK || response.StatusCode == HttpStatusCode.PartialContent)
                 {
+                    if (response.StatusCode == HttpStatusCode.OK && fileLength > 0)
+                    {
+                        fileStream.SetLength(0);
+                        fileStream.Seek(0, SeekOrigin.Begin);
+                        fileLength = 0;
+                    }
+
                     // 当前长度
                     Result.ResponseLength = fileLength;
 
