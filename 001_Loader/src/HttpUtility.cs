@@ -66,7 +66,11 @@ namespace Loader
 
         public static string MD5(string source)
         {
-            byte[] encrypted = md5.ComputeHash(Encoding.UTF8.GetBytes(source));
+            byte[] encrypted;
+            lock (md5)
+            {
+                encrypted = md5.ComputeHash(Encoding.UTF8.GetBytes(source));
+            }
             string result = BitConverter.ToString(encrypted);
             // The result is 32 lowercase hex digits with no separators. For example, bytes 0A-FF
             // become "0aff".
