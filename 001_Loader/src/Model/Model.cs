@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Xml;
+using System.Security;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -19,7 +20,7 @@ namespace Loader.Model
 
 		public AppVersion(string version)
 		{
-			string[] s = version.Split(new char[] { '.' });
+			string[] s = (version ?? "").Split(new char[] { '.' });
 			// Missing parts become 0, and text that is not a number also parses to 0. "2" gives
 			// 2.0.0 and "1.x.3" gives 1.0.3.
 			MajorVersion = s.Length > 0 ? parseInt(s[0]) : 0;
@@ -513,19 +514,19 @@ namespace Loader.Model
 				string Return = System.Environment.NewLine;
 				string ConfigContentValue = "<?xml version=\"1.0\" encoding=\"utf-8\" ?>" + Return;
 				ConfigContentValue = ConfigContentValue + "<app>" + Return;
-				ConfigContentValue = ConfigContentValue + "<name>" + AppName + "</name>" + Return;
-				ConfigContentValue = ConfigContentValue + "<bundle>" + Bundle + "</bundle>" + Return;
+				ConfigContentValue = ConfigContentValue + "<name>" + SecurityElement.Escape(AppName) + "</name>" + Return;
+				ConfigContentValue = ConfigContentValue + "<bundle>" + SecurityElement.Escape(Bundle) + "</bundle>" + Return;
 				// This goes through the ChannelID getter, so on Android the metadata value is
 				// written instead of the stored one.
 				ConfigContentValue = ConfigContentValue + "<channel_id>" + ChannelID + "</channel_id>" + Return;
-				ConfigContentValue = ConfigContentValue + "<tag>" + Tag + "</tag>" + Return;
-				ConfigContentValue = ConfigContentValue + "<device_id>" + DeviceID + "</device_id>" + Return;
+				ConfigContentValue = ConfigContentValue + "<tag>" + SecurityElement.Escape(Tag) + "</tag>" + Return;
+				ConfigContentValue = ConfigContentValue + "<device_id>" + SecurityElement.Escape(DeviceID) + "</device_id>" + Return;
 				ConfigContentValue = ConfigContentValue + "<version>" + Version + "</version>" + Return;
 				ConfigContentValue = ConfigContentValue + "<build>" + Build + "</build>" + Return;
-				ConfigContentValue = ConfigContentValue + "<language>" + Language + "</language>" + Return;
-				ConfigContentValue = ConfigContentValue + "<server>" + this.GetConfigString("server") + "</server>" + Return;
-				ConfigContentValue = ConfigContentValue + "<wd_server>" + this.GetConfigString("wd_server") + "</wd_server>" + Return;
-				ConfigContentValue = ConfigContentValue + "<stat_server>" + this.GetConfigString("stat_server") + "</stat_server>" + Return;
+				ConfigContentValue = ConfigContentValue + "<language>" + SecurityElement.Escape(Language) + "</language>" + Return;
+				ConfigContentValue = ConfigContentValue + "<server>" + SecurityElement.Escape(this.GetConfigString("server")) + "</server>" + Return;
+				ConfigContentValue = ConfigContentValue + "<wd_server>" + SecurityElement.Escape(this.GetConfigString("wd_server")) + "</wd_server>" + Return;
+				ConfigContentValue = ConfigContentValue + "<stat_server>" + SecurityElement.Escape(this.GetConfigString("stat_server")) + "</stat_server>" + Return;
 				ConfigContentValue = ConfigContentValue + "<last_update>" + LastUpdate.ToString("yyyy-MM-dd HH:mm:ss") + "</last_update>" + Return;
 				ConfigContentValue += "</app>";
 				return ConfigContentValue;
@@ -843,15 +844,15 @@ namespace Loader.Model
 
 			// A value that is not an int leaves the field at 0. A missing state therefore counts
 			// as open.
-			ID = data["id"] != null && data["id"].IsInt ? (int)data["id"] : 0;
-			SID = data["sid"] != null ? data["sid"].ToString() : null;
-			Group = data["group"] != null ? data["group"].ToString() : null;
-			Name = data["name"] != null ? data["name"].ToString() : null;
-			Address = data["address"] != null ? data["address"].ToString() : null;
-			Port = data["port"] != null && data["port"].IsInt ? (int)data["port"] : 0;
-			State = data["state"] != null && data["state"].IsInt ? (int)data["state"] : 0;
-			Message = data["message"] != null ? data["message"].ToString() : null;
-			Tags = data["tags"] != null ? data["tags"].ToString() : null;
+			ID = getValue(data, "id") != null && data["id"].IsInt ? (int)data["id"] : 0;
+			SID = getValue(data, "sid") != null ? data["sid"].ToString() : null;
+			Group = getValue(data, "group") != null ? data["group"].ToString() : null;
+			Name = getValue(data, "name") != null ? data["name"].ToString() : null;
+			Address = getValue(data, "address") != null ? data["address"].ToString() : null;
+			Port = getValue(data, "port") != null && data["port"].IsInt ? (int)data["port"] : 0;
+			State = getValue(data, "state") != null && data["state"].IsInt ? (int)data["state"] : 0;
+			Message = getValue(data, "message") != null ? data["message"].ToString() : null;
+			Tags = getValue(data, "tags") != null ? data["tags"].ToString() : null;
 
 			TagList.Clear();
 			if (Tags != null)
@@ -861,6 +862,11 @@ namespace Loader.Model
 				foreach (string s in Tags.Split(new char[] { ' ' }))
 					TagList.Add(s.Trim());
 			}
+		}
+
+		private static JsonData getValue(JsonData data, string key)
+		{
+			return ((IDictionary)data).Contains(key) ? data[key] : null;
 		}
 	}
 }
