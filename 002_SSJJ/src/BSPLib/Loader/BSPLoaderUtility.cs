@@ -311,9 +311,8 @@ namespace BSPLib.Loader
             int count = directory.Length / 104;
             for (int i = 0; i < count; i++)
             {
-                // The transOpenGL argument is not passed on here; faces are always read with
-                // false.
-                BSPFace f = BSPStreamUtility.ReadFace(stream, false);
+                // The transOpenGL argument is passed on here, as for planes and vertices.
+                BSPFace f = BSPStreamUtility.ReadFace(stream, transOpenGL);
                 f.FaceIndex = i;
                 datas.Add(f);
             }
