@@ -180,9 +180,8 @@ namespace BSPLib.Loader
 				plane.Normal.Y=plane.Normal.Z;
 				plane.Normal.Z=-(tmpF);
 				
-				// The distance is negated together with the swizzle, so a plane that was read at
-				// Dist 64 holds -64 afterwards.
-				plane.Dist=-(plane.Dist);
+				// The distance is kept as read, since the swizzle is a rotation and a plane that
+				// was read at Dist 64 still holds 64 afterwards.
 			}
 			#endregion
 
