@@ -20,9 +20,9 @@ namespace BSPLib.Loader
 			root.XmlResolver = null;
 			root.LoadXml (text);
 			
-			// Only the direct children of the document's first node are scanned, so an XML
-			// declaration placed before the root element changes which node that is.
-			foreach (XmlNode rootXmlNode in root.FirstChild) {
+			// Only the direct children of the document's root element are scanned; an XML
+			// declaration placed before the root element does not change which node that is.
+			foreach (XmlNode rootXmlNode in root.DocumentElement) {
 				
 				if(rootXmlNode.Name=="SceneData")
 				{
@@ -50,7 +50,7 @@ namespace BSPLib.Loader
 			root.XmlResolver = null;
 			root.LoadXml (text);
 			
-			foreach (XmlNode rootXmlNode in root.FirstChild) {
+			foreach (XmlNode rootXmlNode in root.DocumentElement) {
 				
 				if(rootXmlNode.Name=="sceneThrustAreaData")
 				{
@@ -79,7 +79,7 @@ namespace BSPLib.Loader
 			root.XmlResolver = null;
 			root.LoadXml (text);
 			
-			foreach (XmlNode rootXmlNode in root.FirstChild) {
+			foreach (XmlNode rootXmlNode in root.DocumentElement) {
 				
 				if(rootXmlNode.Name=="sceneMoveLadderData")
 				{
