@@ -48,8 +48,8 @@ namespace BSPLib.Trace {
 		Vector3 temp = new Vector3();
 		/// <summary>
 		/// This is a cylinder test. dot is the distance along the axis and is limited by height.
-		/// Because the offset is moved by +dot*direction and not removed, the radial test subtracts
-		/// dot² only if that works out; the result relies on direction being unit length.
+		/// The along-axis part dot*direction is removed from the offset before the radial test;
+		/// the result relies on direction being unit length.
 		/// </summary>
 		public CThrustArea traceThrustAreaMove(Vector3 pos, BSPClipMap clipMap)
         {
@@ -66,9 +66,9 @@ namespace BSPLib.Trace {
                     continue;
                 }
 
-                temp.setTo(dot * area.direction.x, dot * area.direction.y, dot * area.direction.z);
+                temp.setTo(-dot * area.direction.x, -dot * area.direction.y, -dot * area.direction.z);
                 distance.Add(temp);
-                if ((distance.lengthSquared - dot * dot) > area.radius* area.radius)
+                if (distance.lengthSquared > area.radius* area.radius)
                 {
                     continue;
                 }
