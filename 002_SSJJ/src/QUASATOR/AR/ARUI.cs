@@ -46,6 +46,7 @@ namespace SSJJ.AR
         static ARUI instance=new ARUI();
         void Awake()
         {
+            instance = this;
             // Every later method assumes these lookups succeeded. Renaming a child path breaks
             // them with a null reference.
             logoUi = transform.FindChild("LogoUI").gameObject;
