@@ -9,11 +9,12 @@ namespace SSJJ.AR
     [ExecuteInEditMode]
     public class Mirrot : PostEffectsBase
     {
-        Shader mirrorShader = Shader.Find("Hidden/Mirror");
+        Shader mirrorShader;
         private  Material mirrorMat;
 
         public override bool CheckResources()
         {
+            if (mirrorShader==null) mirrorShader = Shader.Find("Hidden/Mirror");
             if (mirrorShader==null) Debug.LogError("未找到Shader");
             // A missing shader is only logged, and this method always returns true.
             mirrorMat = CheckShaderAndCreateMaterial(mirrorShader, mirrorMat);
