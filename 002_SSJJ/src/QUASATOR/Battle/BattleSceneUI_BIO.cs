@@ -201,6 +201,8 @@ namespace SSJJ.Battle
         public void OnDestroy()
         {
             EventBehavior.ClearEvent(this);
+            LogManager.Instance.LogEvent -= onLog;
+            LogManager.Instance.LogEvent -= addLog;
         }
 
         #region Misc
@@ -330,6 +332,7 @@ namespace SSJJ.Battle
         [GenEventable("EndChangeZombi")]
         public void EndChangeZombi(object args)
         {
+            currentvariantSelectTime = 0f;
             variantSelect.SetActive(false);
         }
 

@@ -58,6 +58,7 @@ namespace SSJJ.UI.Battle
         public void OnDestroy()
         {
             EventBehavior.ClearEvent(this);
+            LogManager.Instance.LogEvent -= addLog;
         }
 
         public void OnSettingButtonClicked()
