@@ -107,6 +107,7 @@ namespace SSJJ.Battle
 		// Use this for initialization
 		void Start () {
 			Instance = this;
+			EventManager.Instance.Event += eventHandler;
 		}
 
 		public bool AnimSwith = true;
@@ -247,6 +248,8 @@ namespace SSJJ.Battle
 				cameraYaw += 360;
 
 			var viewYaw = MathUtility.makeAngleInRange((float)MyPlayerManager.Instance.MyEntity.ViewYaw);
+			if (viewYaw < 0)
+				viewYaw += 360;
 
 			// A cleared LEFT or RIGHT bit reverts yaw from the body transform when the camera
 			// turned in that direction.

@@ -308,6 +308,8 @@ namespace SSJJ.Battle
             if (CameraYaw < 0)
                 CameraYaw += 360;
             float entityYaw = MathUtility.makeAngleInRange((float)MyPlayerManager.Instance.MyEntity.ViewYaw);
+            if (entityYaw < 0)
+                entityYaw += 360;
 
             // Same rule as pitch: the yaw is resynced from the body transform only when the
             // command moved left or right without the matching rotate bit set.
