@@ -322,7 +322,7 @@ namespace SSJJ.Battle
         private List<string> GuesterMoveList = new List<string>();
         /// <summary>
         /// Cycles through the queued triggers every 3 seconds until the list is empty. If the list
-        /// shrinks during a wait, i can end up past the new count.
+        /// shrinks during a wait, i wraps back to the start.
         /// </summary>
         public IEnumerator SetGuesterRotate()
         {
@@ -332,7 +332,7 @@ namespace SSJJ.Battle
                 GuesterRotate.SetTrigger(GuesterRotateList[i]);
                 yield return new WaitForSeconds(3f);
                 i++;
-                if (i == GuesterRotateList.Count) i = 0;
+                if (i >= GuesterRotateList.Count) i = 0;
             }
         }
         /// <summary>
@@ -346,7 +346,7 @@ namespace SSJJ.Battle
                 GuesterMove.SetTrigger(GuesterMoveList[i]);
                 yield return new WaitForSeconds(3.5f);
                 i++;
-                if (i == GuesterMoveList.Count) i = 0;
+                if (i >= GuesterMoveList.Count) i = 0;
             }
         }
         /// <summary>
@@ -560,11 +560,12 @@ namespace SSJJ.Battle
             // from the scaled-down value, not the number last shown.
             float temp = JJYXEnergyMask.fillAmount;
             // Lerp moves 20% of the remaining gap each frame and never passes Energy, so temp
-            // stays below Energy for a positive target; the loop ends only when Energy drops below
-            // temp.
+            // is set to Energy once it is within one unit, at most 99 for the two-digit counter
+            // (SetEnergy(100) shows 99); the loop ends only when Energy drops below temp.
             while (temp <= Energy)
             {
                 temp = Mathf.Lerp(temp, Energy, 0.2f);
+                if (Energy - temp < 1f) temp = Mathf.Min(Energy, 99);
                 JJYXEnergyMask.fillAmount = temp / 100f;
                 // Splits the value into digits: 47.3 gives ones digit a = 7 and tens digit b = 4,
                 // which pick the JJYXCount sprites.
