@@ -20,7 +20,7 @@ namespace SSJJ.Battle
 			}
 
 
-			if (gameObject.name == "StandPoint2" && NewBieController2.Instance.Step == 1001)
+			if (gameObject.name == "StandPoint2" && NewBieController2.Instance.Step == 100)
 				NewBieController2.Instance.Step101 ();
 
 			if (gameObject.name == "StandPoint3" && NewBieController2.Instance.Step == 102)
