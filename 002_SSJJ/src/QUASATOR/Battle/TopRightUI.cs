@@ -246,9 +246,8 @@ namespace SSJJ.Battle
                 KillInfoText1.enabled = true;
                 KillInfoText2.enabled = true;
 
-                // Only the killer's name decides whether flags are used, yet the victim's parts
-                // are read at index 2 too. A victim name with no brackets makes killInfoText2[2]
-                // out of range.
+                // Only the killer's name decides whether flags are used. The victim's parts are
+                // read at index 2 only when the victim's name carries a tag.
                 if (killInfoText1.Length > 2)
                 {
                     bool isCountry = false;
@@ -265,13 +264,21 @@ namespace SSJJ.Battle
                         if (isCountry)
                         {
                             KillInfoText1.text = killInfoText1[2];
-                            KillInfoText2.text = killInfoText2[2];
                             KillCountry.sprite = AssetManager.GetSprite("Scenes/scene_common_asset",
                             "countryIcon_" + killInfoText1[1], null);
-                            BeKillCountry.sprite = AssetManager.GetSprite("Scenes/scene_common_asset",
-                            "countryIcon_" + killInfoText2[1], null);
                             KillCountry.gameObject.SetActive(true);
-                            BeKillCountry.gameObject.SetActive(true);
+                            if (killInfoText2.Length > 2)
+                            {
+                                KillInfoText2.text = killInfoText2[2];
+                                BeKillCountry.sprite = AssetManager.GetSprite("Scenes/scene_common_asset",
+                                "countryIcon_" + killInfoText2[1], null);
+                                BeKillCountry.gameObject.SetActive(true);
+                            }
+                            else
+                            {
+                                KillInfoText2.text = data.BeKillPlayerName;
+                                BeKillCountry.gameObject.SetActive(false);
+                            }
                         }
                         else
                         {
