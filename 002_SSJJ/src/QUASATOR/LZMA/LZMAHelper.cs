@@ -19,7 +19,7 @@ namespace SSJJ.LZMA
             //压缩设置
             SevenZip.Compression.LZMA.Encoder coder = new SevenZip.Compression.LZMA.Encoder();
             //读压缩文件流
-            FileStream inFS = new FileStream(inpath, FileMode.Open);
+            FileStream inFS = new FileStream(inpath, FileMode.Open, FileAccess.Read);
             //写压缩文件流
             FileStream outFS = new FileStream(outpath, FileMode.Create);
             //得到压缩文件的格式信息并写入输出文件
@@ -40,7 +40,7 @@ namespace SSJJ.LZMA
             //解压缩设置
             SevenZip.Compression.LZMA.Decoder coder = new SevenZip.Compression.LZMA.Decoder();
             //读压缩文件流
-            FileStream inFS = new FileStream(inpath, FileMode.Open);
+            FileStream inFS = new FileStream(inpath, FileMode.Open, FileAccess.Read);
             //写解压缩文件流
             FileStream outFS = new FileStream(outpath, FileMode.Create);
             //读取压缩格式信息
