@@ -204,9 +204,8 @@ namespace SSJJ.Lobby
 		}
 
 		/// <summary>
-		/// Caches the last honor list that was drawn. A row whose list string matches the previous
-		/// row's is skipped, so it keeps whatever icons its slots already had; the clearing loop in
-		/// showBattleResult hides them first.
+		/// Holds the last honor list that was drawn. Every row that has a list is drawn; the
+		/// clearing loop in showBattleResult hides the icons first.
 		/// </summary>
 		private string currentIconList = null;
 
@@ -364,7 +363,7 @@ namespace SSJJ.Lobby
 						long longPlayerCharId = one.characterId + one.dId * 100000000;
 						if (longPlayerCharId > 0) {
 							string playerIcons = LobbyManager.Instance.GetPlayerHornorIcon(one.title);
-							if (playerIcons != currentIconList) {
+							if (playerIcons != null) {
 								currentIconList = playerIcons;
 								Image[] images = new Image[3];
 								images [0] = resultAceImg [index * 3];
@@ -882,8 +881,8 @@ namespace SSJJ.Lobby
 
 		/// <summary>
 		/// Hides the reward slot when the name has no item. Type 3 items show a count and any other
-		/// type shows a duration, and for those the name is colored from the weapon table entry for
-		/// that tid.
+		/// type shows a duration. For weapons (type 1) the name is colored from the weapon table
+		/// entry for that tid.
 		/// </summary>
 		private HeavenGoodsBean playRewards(string name,int id ){
 			HeavenGoodsBean heavenGoodsBean = getHeavenGoods (name);
@@ -899,8 +898,10 @@ namespace SSJJ.Lobby
 				} else {
 					str = tplShopBase.name;
 					infos [id].text = str + heavenGoodsBean.getTimeFormat ();
-					TplShopWeaponItem item = TplManager.Instance.getShopWeapon () [heavenGoodsBean.tid];
-					WeaponNameColor.SetColorName (infos [id].gameObject, item.color);
+					if (heavenGoodsBean.type == 1) {
+						TplShopWeaponItem item = TplManager.Instance.getShopWeapon () [heavenGoodsBean.tid];
+						WeaponNameColor.SetColorName (infos [id].gameObject, item.color);
+					}
 				}
 				GetWeapons [id].sprite = SpriteProvider.getSprite (heavenGoodsBean.type, heavenGoodsBean.tid, 0);			
 			}
