@@ -401,12 +401,12 @@ namespace SSJJ.Lobby
 		{
 			this.rankDataList.Clear();
 			// parameters[1] tells which bean type the list holds. Type 3 means country rows. Each
-			// value must fit in a 16-bit integer, or Convert.ToInt16 throws.
-			int type = System.Convert.ToInt16(_apc.parameters[1]);
-			this.totalCount = System.Convert.ToInt16(_apc.parameters[2]);
+			// value must fit in a 32-bit integer, or Convert.ToInt32 throws.
+			int type = System.Convert.ToInt32(_apc.parameters[1]);
+			this.totalCount = System.Convert.ToInt32(_apc.parameters[2]);
 			// The offset is taken from the reply, so the page shown follows the server's offset
 			// and not the one that was requested.
-			this.startNum = System.Convert.ToInt16(_apc.parameters[3]);
+			this.startNum = System.Convert.ToInt32(_apc.parameters[3]);
 			if(type == 3){
 				foreach(CountryRankBean bean in (_apc.parameters[0] as ArrayList)){
 					rankDataList.Add(bean);
@@ -423,8 +423,8 @@ namespace SSJJ.Lobby
 			// The list is rebuilt here and not in setRankData. This means the rows reflect
 			// whatever rankDataList holds when the rank reply arrives.
 			int type = System.Convert.ToInt16(_apc.parameters[0]);
-			int viewIndex = System.Convert.ToInt16(_apc.parameters[1]);
-			int curRank = System.Convert.ToInt16(_apc.parameters[2]);
+			int viewIndex = System.Convert.ToInt32(_apc.parameters[1]);
+			int curRank = System.Convert.ToInt32(_apc.parameters[2]);
 			// This is a fraction. For example, 0.1234 is shown as "12.34%".
 			double myrank = System.Convert.ToDouble(_apc.parameters[3]);
 			// A rank of 0 means the viewer is unranked. In that case string 582 is shown instead
