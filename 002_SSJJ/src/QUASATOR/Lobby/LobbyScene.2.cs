@@ -36,6 +36,7 @@ namespace SSJJ.Lobby
                 {
                     ShowAlert(getStr(3144) + " X");
                     gotoLoginDelay();
+                    return;
                 }
                 // Clearing the flag stops the updateReconnectCount loop on its next tick.
                 bReconectFlag = false;
@@ -549,7 +550,7 @@ namespace SSJJ.Lobby
                 LoginManager.UserID = Convert.ToInt64(apc.parameters[0]);
                 LoginManager.RoomID = Convert.ToInt64(apc.parameters[1]);
                 string ip = (string)apc.parameters[2];
-                int port = Convert.ToInt16(apc.parameters[3]);
+                int port = Convert.ToInt32(apc.parameters[3]);
                 LoginManager.TimeStamp = (string)apc.parameters[4];
                 LoginManager.Sign = (string)apc.parameters[5];
 

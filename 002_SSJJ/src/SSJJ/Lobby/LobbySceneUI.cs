@@ -917,10 +917,9 @@ namespace SSJJ.Lobby
             {
                 ArrayList info = args as ArrayList;
                 string ip = (string)info[0];
-                // Convert.ToInt16 caps the port at 32767; a larger value throws OverflowException.
                 // The second port is port + 51. Example: 7000 gives 7051. The last argument is
                 // 10000.
-                int port = Convert.ToInt16(info[1]);
+                int port = Convert.ToInt32(info[1]);
                 LoginManager.RoomID = Convert.ToInt64(info[2]);
                 LoginManager.UserID = Convert.ToInt64(info[3]);
                 LoginManager.TimeStamp = (string)info[4];
