@@ -1253,9 +1253,10 @@ namespace SSJJ.Lobby {
             Pveobj.SetActive(false);
             selectFreeUI.SetActive(true);
 
-			// avatarBoss is assigned only after LoadBossSync finishes, so this line requires that
-			// load to have completed.
-			avatarBoss.SetActive(false);
+			// avatarBoss is assigned only after LoadBossSync finishes, so it is hidden only once
+			// that load has completed.
+			if (avatarBoss != null)
+				avatarBoss.SetActive(false);
 			pveBossImg.gameObject.SetActive(false);
 			BossLine.SetActive(false);
 
@@ -1555,8 +1556,13 @@ namespace SSJJ.Lobby {
 				// from 5 and then starts the game. This runs on each refresh while the condition
 				// holds, so the timer is reset to 5 each time.
 				if (readyCount >= 5&&roomInfo.status==0) {
+					CancelInvoke("updateReadyTime");
 					ReadytoGameTimer = 5;
 					updateReadyTime();
+				} else {
+					CancelInvoke("updateReadyTime");
+					ReadytoGameTimer = 0;
+					RoomStartGameBtn.transform.GetChild(0).GetComponent<Text>().text = getStr(1544);
 				}
 			}
 		}
@@ -1604,7 +1610,8 @@ namespace SSJJ.Lobby {
                 return;
 
             RoomInfo roomInfo = LobbyManager.Instance.RoomInfo;
-			// Resetting the timer stops a running countdown after its next tick.
+			// Cancelling the pending tick and resetting the timer stops a running countdown.
+			CancelInvoke("updateReadyTime");
 			ReadytoGameTimer = 0;
             LobbyManager.Instance.callRemoteRoom("startGame", null);
 			CommonManager.Instance.openLoading(20f);
