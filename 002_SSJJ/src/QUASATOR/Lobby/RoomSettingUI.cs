@@ -396,6 +396,9 @@ namespace SSJJ.Lobby
 				newRoom.ruleType = roomInfo.ruleType;
 				newRoom.ruleValue = roomInfo.ruleValue;
 				newRoom.raceType = roomInfo.raceType;
+				newRoom.gameLimitNumber = roomInfo.gameLimitNumber;
+				v.golimiBttn.transform.FindChild("LimitText").GetComponent<UnityEngine.UI.Text>().text =
+					(newRoom.gameLimitNumber.ToString() + getStr(1739));
 				updateRuleCombox(false);
 			}
 		}
@@ -1037,6 +1040,7 @@ namespace SSJJ.Lobby
 					string Text7 = LanguageManager.GetString(3541);
 					SSJJ.Manager.CommonManager.Instance.popWordY(Text7, -100);
 					v.txtPassWordText.text =LobbyManager.Instance.RoomInfo.password;
+					newRoom.password = LobbyManager.Instance.RoomInfo.password;
 					changeBtnArrow(v.btnPassWordBtn, false);
 					v.goPassWordCombox.SetActive(false);
 					return;
@@ -1388,8 +1392,18 @@ namespace SSJJ.Lobby
 			int halfCount = (int)System.Math.Ceiling((double)listTable.Count / 2);
 			mapRoleItem.SetActive(true);
 
+			int mapCount = 0;
+			foreach (object mapValue in listTable.Values)
+			{
+				string mapValueString = mapValue as string;
+				if (mapValueString != null && mapValueString != "0")
+				{
+					mapCount++;
+				}
+			}
+
 			int refreshLoop = 0;
-			for (realSceneId = 0; realSceneId < listTable.Count; realSceneId++)
+			for (realSceneId = 0; realSceneId < mapCount; realSceneId++)
 			{
 				UnityEngine.GameObject mapItem;
 				mapItem = Instantiate(mapRoleItem) as UnityEngine.GameObject;
@@ -1400,8 +1414,8 @@ namespace SSJJ.Lobby
 				string mapIdString = "0";
 				// Map ids are read by 1-based string keys; a "0" or missing key is skipped by
 				// advancing refreshLoop, which carries over to later items so each one reads the
-				// next non-empty key. If fewer non-empty keys exist than listTable.Count, this
-				// loop does not end.
+				// next non-empty key. Only as many items are made as there are non-empty
+				// values.
 				mapIdString = listTable[(realSceneId + 1 + refreshLoop).ToString()] as string;
 				while (mapIdString == "0" || mapIdString == null)
 				{
