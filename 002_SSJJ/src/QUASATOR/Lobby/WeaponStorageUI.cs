@@ -702,7 +702,7 @@ namespace SSJJ.Lobby
             fireCircle.SetActive(true);
             PopShake.SetTrigger(ShakeHash);
 
-            Hashtable superWeapon = superList[0] as Hashtable;
+            Hashtable superWeapon = superList[superList.Count - 1] as Hashtable;
             var image = superItem.transform.GetChild(0).GetComponent<Image>();
             image.sprite = SpriteProvider.getSprite(Convert.ToInt32(superWeapon["kind"]), Convert.ToInt32(superWeapon["itemId"]));
             image.SetNativeSize();
