@@ -83,7 +83,7 @@ namespace SSJJ.Pve
         public IEnumerator ContinueAttack(PveBaseEntity entity)
         {
             // Because the flag is checked only once per loop, one last interval can still finish
-            // after Exit, and a non-human can still deal that hit.
+            // after Exit, but a non-human deals no hit once Exit has run.
             while (continueAttack)
             {
                 entity.PlayAttackAnimation();
@@ -109,7 +109,7 @@ namespace SSJJ.Pve
             }
 
                 yield return new WaitForSeconds(entity.attackInterval);
-                if (!entity.isHuman)
+                if (!entity.isHuman && continueAttack)
                 {
                     Vector3 targetPos = PveCharacterController.instance.transform.position;
                 Vector3 currentPos = entity.transform.position;
