@@ -28,9 +28,8 @@ namespace SSJJ.Render
             // Turning off the resolver stops the parser from fetching external DTDs or entities.
             doc.XmlResolver = null;
             doc.LoadXml(xml);
-            // FirstChild must be the root element. An XML declaration or a leading comment would
-            // make the loop scan the wrong node.
-            foreach (XmlNode node in doc.FirstChild.ChildNodes)
+            // The loop scans the children of the root element, whatever nodes precede it.
+            foreach (XmlNode node in doc.DocumentElement.ChildNodes)
             {
                 // Element names are matched case-insensitively, but attribute names below are
                 // matched exactly.
