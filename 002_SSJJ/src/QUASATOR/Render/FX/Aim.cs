@@ -100,7 +100,10 @@ namespace SSJJ.Render.FX
             // The CircleImage type is resolved through the assembly loader by its full name, so
             // renaming or moving that class breaks this lookup.
             var type = Loader.AssemblyManager.GetAssemblyType("QUASATOR","SSJJ.UI.CircleImage");
-            BeingHitMask1 = AimAwpUIObject.transform.FindChild("BeingHitMask1").gameObject.AddComponent(type) as CircleImage;
+            var maskObject = AimAwpUIObject.transform.FindChild("BeingHitMask1").gameObject;
+            BeingHitMask1 = maskObject.GetComponent(type) as CircleImage;
+            if (BeingHitMask1 == null)
+                BeingHitMask1 = maskObject.AddComponent(type) as CircleImage;
             BeingHitMask1.sprite = sprite;
             BeingHitMask1.gameObject.SetActive(false);
             BeingHitMask1.fillPercent = 0.1f;
