@@ -31,6 +31,11 @@ namespace SSJJ.UI.Battle
             gameObject.SetActive(false);
         }
 
+        private void OnEnable()
+        {
+            onEnable();
+        }
+
         /// <summary>
         /// Copies the current control settings into the toggles. Any hand other than LeftHandMove
         /// selects the right-hand toggle, and any mode other than Left or Right selects Both.
