@@ -17,6 +17,7 @@ namespace SSJJ.Animation
         private int Row;                                    //行数
         private int Speed;                                  //速度
         private List<Vector2> UVPositionList;               //偏移列表
+        private Coroutine updateRoutine;                    //偏移协程
 
         void Start()
         {
@@ -24,14 +25,14 @@ namespace SSJJ.Animation
 
         void OnDisable()
         {
-            // StopCoroutine is handed a new enumerator from UpdateOffset rather than the one
-            // passed to StartCoroutine.
-            StopCoroutine(UpdateOffset());
+            // StopCoroutine is handed the routine that was started in OnEnable.
+            if (updateRoutine != null)
+                StopCoroutine(updateRoutine);
         }
 
         void OnEnable()
         {
-            StartCoroutine(UpdateOffset());
+            updateRoutine = StartCoroutine(UpdateOffset());
         }
         IEnumerator UpdateOffset()
         {
