@@ -15,6 +15,7 @@ namespace SSJJ.Animation
         private int Row;                                    //行数
         private int Speed;                                  //速度
         private List<Vector2> UVPositionList;               //偏移列表
+        private Coroutine offsetRoutine;
 
         void Start()
         {
@@ -22,14 +23,17 @@ namespace SSJJ.Animation
 
         void OnDisable()
         {
-            // StopCoroutine gets a new enumerator from UpdateOffset, not the one started in
-            // OnEnable.
-            StopCoroutine(UpdateOffset());
+            // Stops the coroutine started in OnEnable.
+            if (offsetRoutine != null)
+            {
+                StopCoroutine(offsetRoutine);
+                offsetRoutine = null;
+            }
         }
 
         void OnEnable()
         {
-            StartCoroutine(UpdateOffset());
+            offsetRoutine = StartCoroutine(UpdateOffset());
         }
         IEnumerator UpdateOffset()
         {
