@@ -89,6 +89,11 @@ namespace UnityEngine
     {
         Material() { }
         public Material(Shader shader) { this.shader = shader; }
+        public Material(Material source)
+        {
+            shader = source.shader; color = source.color; mainTexture = source.mainTexture;
+            foreach (var p in source.props) props[p.Key] = p.Value;
+        }
         public Shader shader { get; set; }
         public Color color { get; set; } = Color.white;
         public Texture mainTexture { get; set; }

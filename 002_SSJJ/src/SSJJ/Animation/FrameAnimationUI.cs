@@ -54,9 +54,10 @@ namespace SSJJ.Animation
             if (UVPositionList == null)
             {
                 UVPositionList = new List<Vector2>();
-                // The Image's material is edited directly, so its texture, colour and offset
+                // A copy of the Image's material is edited, so its texture, colour and offset
                 // follow this sheet.
-                material = img.material;
+                material = new Material(img.material);
+                img.material = material;
                 material.mainTexture = img.mainTexture;
                 material.color = img.color;
                 Cloumn = material.GetInt("_Cloumn");
@@ -100,6 +101,12 @@ namespace SSJJ.Animation
             // Copies the Image colour to the material every frame so fades and tints on the Image
             // show up on the animated material.
             material.color = img.color;
+        }
+
+        void OnDestroy()
+        {
+            if (material != null)
+                Destroy(material);
         }
     }
 }
