@@ -72,8 +72,8 @@ namespace SSJJ.Animation
 
         void OnDisable()
         {
-            // StopCoroutine gets a new enumerator from Play, not the running one.
-            StopCoroutine(Play());
+            // Stops the running Play enumerator; OnEnable starts a new one.
+            StopAllCoroutines();
         }
     }
 }
