@@ -108,9 +108,8 @@ namespace SSJJ.Animation
 			else if (weaponName == "awm_hero") {
 				if ((DateTime.Now - lastStartTime).TotalSeconds > theSpeed) {
 					lastStartTime = DateTime.Now;
-					// StopCoroutine is given a new iterator here, not the running one, so it does
-					// not stop an earlier run; that run ends only when it reaches the last frame.
-					StopCoroutine (UpdateOffset ());
+					// Stops an earlier run before the new one starts.
+					StopAllCoroutines ();
 					StartCoroutine (UpdateOffset ());
 					Invoke ("StopAnimation", theSpeed);
 				}
@@ -150,7 +149,7 @@ namespace SSJJ.Animation
 				lastIndex = (lastIndex + 1) % UVPositionList.Count;
 			}
 			render.enabled = false;
-			StopCoroutine (UpdateOffset ());
+			StopAllCoroutines ();
 		}
 
 		void Play(){
