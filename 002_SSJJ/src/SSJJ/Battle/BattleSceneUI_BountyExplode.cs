@@ -142,9 +142,9 @@ namespace SSJJ.Battle {
 
 		[GenEventable(new string[] { "PastTime" })]
 		public void PastTime(object args) {
-			// Converts elapsed milliseconds into seconds left of a fixed 30-second window, e.g.
-			// 12000 gives 18.
-			tempTime = 30 - (int)args / 1000f;
+			// Converts elapsed milliseconds into seconds left of the buy-time window, e.g.
+			// 12000 gives 18 with the default 30000.
+			tempTime = buyTime / 1000f - (int)args / 1000f;
 		}
 
 		[GenEventable(new string[] { "TacticsSound" })]
