@@ -70,6 +70,7 @@ namespace SSJJ.Battle
         public static bool isAutoBecomeHero = false;
         bool isShowAntidote = false;
         bool isChange = false;
+        Coroutine energyCo;
 
         int heroNum;
         int dounNum;
@@ -277,12 +278,13 @@ namespace SSJJ.Battle
                 queen1.enabled = false;
                 queen2.enabled = false;
                 Energy.gameObject.SetActive(false);
+                career = null;
 
                 return;
             }
             // Everything below runs only when the career string changes since the last frame. A
-            // death or observer frame leaves career unchanged, so on revival with the same career
-            // the hidden queen and energy widgets are not restored here. UpdateQueenWeapon covers
+            // death or observer frame clears career, so on revival with the same career the
+            // hidden queen and energy widgets are restored here. UpdateQueenWeapon covers
             // only the queen part.
             if (career == player.Career)
             {
@@ -459,8 +461,8 @@ namespace SSJJ.Battle
         {
             isChange = true;
             // If to changes while this runs, the same loop carries on toward the new target with
-            // the new rate. That is why callers start a coroutine only when isChange is false. The
-            // ondone captured by the first start still runs at the end, even after a cancel.
+            // the new rate. Callers stop a running loop before starting another, so only the
+            // ondone of the latest request runs at the end.
             while (Mathf.Abs(to - energyValue) > 0.01f)
             {
                 // The step uses to - from rather than the distance left, so the bar moves at a
@@ -485,12 +487,17 @@ namespace SSJJ.Battle
         public void OnNewSection(object args)
         {
             isDecisiveTime = false;
-            // Zeroing milScd makes a running antidote loop end on its next frame. Zeroing to and
-            // energyValue ends any energy animation, because the distance is then under the
-            // tolerance.
+            // Zeroing milScd makes a running antidote loop end on its next frame. A running
+            // energy animation is stopped and the bar is emptied.
             milScd = 0;
             to = 0;
             energyValue = 0;
+            if (isChange)
+            {
+                StopCoroutine(energyCo);
+                isChange = false;
+            }
+            EnergyProgress.fillAmount = 0;
             Disable();
         }
 
@@ -516,16 +523,19 @@ namespace SSJJ.Battle
                     from = 0;
                     to = 1f;
                     by = 12;
-                    // A charge request during a drain reuses the running coroutine and loses this
-                    // ondone, so the done image will not appear for that charge.
-                    if (!isChange)
+                    // A charge request during a drain stops the running coroutine and starts a
+                    // new one with this ondone.
+                    if (isChange)
+                    {
+                        StopCoroutine(energyCo);
+                    }
                     {
                         Action ondone = () =>
                         {
                             EnergyDone_Img.gameObject.SetActive(true);
                             Animator.SetBool("Blink", true);
                         };
-                        StartCoroutine(ChangeEnergy(ondone));
+                        energyCo = StartCoroutine(ChangeEnergy(ondone));
                     }
                     break;
                 case FinalBioMessageType.GENERATIONOVER:
@@ -539,8 +549,9 @@ namespace SSJJ.Battle
                     from = 1;
                     to=0;
                     by = 1.5f;
-                    if (!isChange)
-                        StartCoroutine(ChangeEnergy());
+                    if (isChange)
+                        StopCoroutine(energyCo);
+                    energyCo = StartCoroutine(ChangeEnergy());
 
                     break;
                 case FinalBioMessageType.PLAYERUSEANTIDOTE:
@@ -568,8 +579,11 @@ namespace SSJJ.Battle
                 case (SSJJ.Data.BioMessageType.DecisiveTime):
                     isDecisiveTime = true;
                     Energy.SetActive(false);
-                    // This assumes MyEntity is set when the message arrives, because player is not
-                    // null-checked.
+                    // Without a local entity there is no career to check.
+                    if (player == null)
+                    {
+                        break;
+                    }
                     if (PlayerCareerConstant.isDoun(player.Career))
                     {
                         dicisiveMsgImg.gameObject.SetActive(true);
