@@ -557,9 +557,9 @@ namespace SSJJ.Battle
             foreach (var data in MyPlayerManager.Instance.AllKillInfo)
             {
                 // Only living mechs are counted, for both teams, on every frame.
-                if (!data.IsDead && PlayerCareerConstant.isMech(data.Career))
+                if (!data.IsDead && PlayerCareerConstant.isMech(data.Career) && MyPlayerManager.Instance.MyEntity != null)
                 {
-                    // Relies on MyEntity being set; Update calls this before any null check.
+                    // Nothing is counted until MyEntity is set, since teams are compared to it.
                     if (data.Team == MyPlayerManager.Instance.MyEntity.Team)
                     {
                         FriendMech++;
@@ -676,6 +676,7 @@ namespace SSJJ.Battle
             // than the 3 seconds asked for.
             if (!startHide)
             {
+                showTime = DateTime.Now;
                 StartCoroutine(DelayHide(time, action));
             }
         }
@@ -704,7 +705,7 @@ namespace SSJJ.Battle
         {
             startHide = true;
             // The message stays for `seconds` measured from showTime, not from when this coroutine
-            // starts, so callers set showTime first; a stale showTime can end the loop at once.
+            // starts; HideMsgText sets showTime just before starting it.
             // The action runs every frame while waiting, which is how the gift countdown text
             // refreshes.
             while ((DateTime.Now - showTime).TotalSeconds < seconds && (seconds - (DateTime.Now - showTime).TotalSeconds) > 0)
