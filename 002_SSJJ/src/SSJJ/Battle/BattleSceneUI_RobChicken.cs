@@ -234,7 +234,8 @@ namespace SSJJ.Battle
                 // Raises this canvas above others and hides the first-person crosshair while the
                 // result board is shown.
                 GetComponent<Canvas>().sortingOrder = 150;
-                RenderManager.Instance.FirstPerson.FirstAim.HideAim = true;
+                if(RenderManager.Instance.FirstPerson.FirstAim != null)
+                    RenderManager.Instance.FirstPerson.FirstAim.HideAim = true;
                 BestChickenScore.gameObject.SetActive(true);
 
                 // BestChickenNum is read by the same index as BestPlayerName, so it needs at least
