@@ -324,6 +324,7 @@ namespace SSJJ.Battle
 
         private void resetButtonsAlpha()
         {
+            CurrentSettingButton = null;
             SliderButtonAphal.value = BattleConfig.ButtonFireAlpha;
             SliderButtonSize.value = BattleConfig.ButtonFireScale;
 
