@@ -144,12 +144,12 @@ namespace SSJJ.Battle
             if (data.Type == SSJJ.Data.BigHeadMessageType.hero_omit)
             {
                 havNumber.sprite = Loader.AssetManager.GetSprite("Scenes/scene_battle_asset", "redNumber_" + (data.BigHeadKingNum).ToString());
-                maxNumber.sprite = Loader.AssetManager.GetSprite("Scenes/scene_battle_asset", "redNumber_" + (data.MaxHeroNum).ToString());
+                maxNumber.sprite = Loader.AssetManager.GetSprite("Scenes/scene_battle_asset", "redNumber_" + (maxHeroNum).ToString());
                 // Counter slots are re-toggled only when the maximum changes. Slots with index at
                 // or above maxhero are deactivated.
-                if (maxhero != data.MaxHeroNum)
+                if (maxhero != maxHeroNum)
                 {
-                    maxhero = data.MaxHeroNum;
+                    maxhero = maxHeroNum;
                     for (int i = 0; i < 3; i++)
                     {
                         bigheadright[i].gameObject.SetActive(i < maxhero);
