@@ -64,12 +64,12 @@ namespace SSJJ.Battle
             Vector3 bp = new Vector3(sceneBuff.X, sceneBuff.Z, sceneBuff.Y);
 
             // "virusy" and "ammunition" share one icon pool and one counter.
-            if (sceneBuff.bufName == "virusy" || sceneBuff.bufName == "ammunition")
+            if ((sceneBuff.bufName == "virusy" || sceneBuff.bufName == "ammunition") && virusyIndex < VirusyImages.Count)
             {
                 RestricImagePositionUnity(bp, myPlayer, VirusyImages[virusyIndex]);
                 virusyIndex++;
             }
-            else if (sceneBuff.bufName == "weapon")
+            else if (sceneBuff.bufName == "weapon" && weaponIndex < WeaponImages.Count)
             {
                 RestricImagePositionUnity(bp, myPlayer, WeaponImages[weaponIndex]);
                 weaponIndex++;
