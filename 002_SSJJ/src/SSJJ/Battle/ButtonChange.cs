@@ -49,9 +49,9 @@ namespace SSJJ.Battle
 		public void Awake(){
 			// Children added after Awake are not picked up, so they are never dimmed or restored.
 			img = GetComponentsInChildren<Image> ();
-			// An array already set in the inspector is kept and its entries are overwritten with
-			// the current Image colours.
-			if(color == null)
+			// An array already set in the inspector is kept when it is long enough, and its
+			// entries are overwritten with the current Image colours.
+			if(color == null || color.Length < img.Length)
 				color = new Color[img.Length];
 			for(int i=0;i<img.Length;i++){
 				color[i] = new Color(img[i].color.r,img[i].color.g,img[i].color.b,img[i].color.a);
@@ -196,6 +196,7 @@ namespace SSJJ.Battle
             downflag = 1;
             // A long press fires only if no release comes within delayTime seconds. The scheduled
             // call still runs after an early release but finds downflag at 0.
+            CancelInvoke("checkTime");
             Invoke("checkTime",delayTime);
             // onPress fires on every press, before any long press, whether or not effectFlag is
             // on.
