@@ -331,6 +331,9 @@ namespace SSJJ.Battle
 			BagPanel.SetActive(false);
 			ButtonReload.SetActive(false);
 			ButtonSkill.SetActive(false);
+			// A live mode has updateSkillMode show the skill button again; Empty (as when dead) keeps it hidden.
+			if (Mode != WeaponMode.Empty)
+				SkillMode = SkillMode.None;
 
 			// Panels named in the reset above but not shown for a mode stay hidden. For example,
 			// BagPanel appears only for modes that can switch bags.
@@ -846,15 +849,15 @@ namespace SSJJ.Battle
                     childMark.SetNativeSize(); 
                     childMark.gameObject.SetActive(false);
 
-                    ButtonBayonet.color = new Color(1, 1, 1, ButtonBayonet.color.a);
+                    ButtonBayonet.color = new Color(1, 1, 1, BattleConfig.ButtonBayonetAlpha);
                 }
                 else
                 {
                     childMark.SetNativeSize(); 
                     childMark.gameObject.SetActive(true);
-                    // Alpha is halved from its current value, so calling this repeatedly would
-                    // keep lowering it. 1.0 becomes 0.5, then 0.25 on a second unusable frame.
-                    ButtonBayonet.color = new Color(1, 1, 1, 0.5f * ButtonBayonet.color.a);
+                    // Alpha is half of the configured bayonet alpha, so repeated calls keep the
+                    // same value. 1.0 becomes 0.5 on every unusable frame.
+                    ButtonBayonet.color = new Color(1, 1, 1, 0.5f * BattleConfig.ButtonBayonetAlpha);
                 }
 
             }
@@ -863,7 +866,7 @@ namespace SSJJ.Battle
                 childMark.SetNativeSize();
                 childMark.gameObject.SetActive(false);
 
-                ButtonBayonet.color = new Color(1, 1, 1, ButtonBayonet.color.a);
+                ButtonBayonet.color = new Color(1, 1, 1, BattleConfig.ButtonBayonetAlpha);
             }
         }
 
