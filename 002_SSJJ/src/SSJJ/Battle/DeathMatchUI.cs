@@ -365,7 +365,10 @@ namespace SSJJ.Battle
                     templist.RemoveAt(0);
                 }
                 if (exitHelpQueneFlag)
+                {
+                    helpmessageQuene.InsertRange(0, templist);
                     break;
+                }
             }
             hasFinishShowLastHelpMessage = true;
 
@@ -388,14 +391,14 @@ namespace SSJJ.Battle
         }
 
         /// <summary>
-        /// Reads the live queue instead of a snapshot. Removing at i and then incrementing i skips
-        /// every other message, and skipped ones stay queued for later runs.
+        /// Reads the live queue instead of a snapshot. The counter stays put, so each removal at i
+        /// brings the next message to the same index.
         /// </summary>
         public IEnumerator ShowReliveMessage()
         {
             exitReliveQueneFlag = false;
 
-            for (int i = 0; i < relivemessageQuene.Count; i++)
+            for (int i = 0; i < relivemessageQuene.Count; )
             {
                 hasFinishShowLastReliveMessage = false;
                 ReliveMessage.text = relivemessageQuene[i].message;
