@@ -28,18 +28,20 @@ namespace SSJJ.Battle
             float pertime = endValue / (duration / Time.deltaTime);
 
             Vector3 dis = trans.position + trans.up * endValue;
+            Vector3 start = trans.position;
 
-            // The move always lasts about 0.2 seconds, whatever duration is given.
-            while (time < 0.2f)
+            // The move lasts for the given duration.
+            while (time < duration)
             {
                 time += Time.deltaTime;
 
-                // Duration is used as the lerp fraction, so 1 or more jumps straight to the target
-                // and smaller values close that share of the gap each frame.
-                trans.position = Vector3.Lerp(trans.position, dis, duration);
+                // Interpolate from the start position by the elapsed share of the duration.
+                trans.position = Vector3.Lerp(start, dis, time / duration);
 
                 yield return null;
             }
+
+            trans.position = dis;
 
             // Cleared only at the end, so calls made while moving are ignored.
             startMove = false;
