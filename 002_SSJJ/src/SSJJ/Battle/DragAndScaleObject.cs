@@ -89,11 +89,12 @@ namespace SSJJ.Battle
             else
             if (IsScale)    // 如果是缩放
             {
-                // The stretch since the second finger went down is added as a fraction of the
-                // starting length each drag event, so scale compounds. Example: begin 100, now
-                // 150, scale 1 gives 1.5. A zero beginLength divides by zero.
+                // The stretch since the last drag event scales the current size by the ratio of
+                // the new finger gap to the previous one, so scale tracks the pinch. Example: begin
+                // 100, now 150, scale 1 gives 1.5. A zero beginLength divides by zero.
                 var dis = ScaleLength - beginLength;
-                var scale = transform.localScale.x + (dis / beginLength);
+                var scale = transform.localScale.x * (1.0f + dis / beginLength);
+                beginLength = ScaleLength;
                 // Scale is kept between 0.3 and 3.
                 if (scale > 3.0f)       // 限制最大
                 {
