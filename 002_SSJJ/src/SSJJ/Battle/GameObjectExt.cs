@@ -15,7 +15,7 @@ namespace SSJJ.Battle
     public static class GameObjectExt
     {
         /// <summary>
-        /// Instance id to local position saved before hiding. Entries are never removed.
+        /// Instance id to local position saved before hiding. Entries are removed when shown again.
         /// </summary>
         public static Dictionary<int, Vector3> GameObjPosDic = new Dictionary<int, Vector3>();
 
@@ -41,6 +41,7 @@ namespace SSJJ.Battle
                 if (GameObjPosDic.TryGetValue(text.GetInstanceID(), out pos))
                 {
                     text.transform.localPosition = pos;
+                    GameObjPosDic.Remove(text.GetInstanceID());
                 }
             }
             else
@@ -155,8 +156,8 @@ namespace SSJJ.Battle
             text.alignment = attribute.Alignment;
             text.horizontalOverflow = attribute.HorizontalOverflow;
             text.verticalOverflow = attribute.VerticalOverflow;
-            // Attributes must be non-null whenever Text is non-empty.
-            for (int attrIndex = 0; attrIndex < attribute.Attributes.Length; attrIndex++)
+            // Null Attributes means no effects are applied.
+            for (int attrIndex = 0; attribute.Attributes != null && attrIndex < attribute.Attributes.Length; attrIndex++)
             {
 
                 if (attribute.Attributes[attrIndex] is GradientAttr)
