@@ -441,13 +441,14 @@ namespace SSJJ.Battle
         {
             int id = (int)args;
 
-            // When the targeted teammate respawns, the revive buttons are cleared. Only the first
-            // four rows are covered here.
+            // When the targeted teammate respawns, the revive buttons are cleared. All six rows
+            // are covered here and the target is reset.
             if (!id.Equals( MyPlayerManager.Instance.MyEntity.ID))
             {
                 if (id.Equals(aimAtLast))
                 {
-                    for (int i = 0; i < 4; i++)
+                    aimAtLast = 0;
+                    for (int i = 0; i < 6; i++)
                     {
                         RankReliveButtons[i].gameObject.SetActive(false);
                     }
