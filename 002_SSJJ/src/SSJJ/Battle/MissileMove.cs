@@ -200,8 +200,8 @@ namespace SSJJ.Battle
                 {
                     if (Vector3.Distance(MyTrans.position, hitInfo.point) < 300)
                     {
-                        // The blast uses a wider 250 radius to collect every target in the path.
-                        hits = Physics.SphereCastAll(MyTrans.position, 250, MyTrans.forward, 10000f, LayerMask.GetMask("Map", "Enemy"));
+                        // The blast uses a wider 250 radius to collect every target in the path up to the detected hit.
+                        hits = Physics.SphereCastAll(MyTrans.position, 250, MyTrans.forward, hitInfo.distance, LayerMask.GetMask("Map", "Enemy"));
 
                         // Each root object is damaged once per blast, even if several of its
                         // colliders are hit.
