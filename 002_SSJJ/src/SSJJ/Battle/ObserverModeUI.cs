@@ -478,7 +478,7 @@ namespace SSJJ.Battle
         {
             // CurInfo and PreInfo stay unchanged when CurIndex is past the list end, for example
             // after the list shrank.
-            if (MyPlayerManager.Instance.AllKillInfo.Count > CurIndex)
+            if (CurIndex >= 0 && MyPlayerManager.Instance.AllKillInfo.Count > CurIndex)
             {
                 // PreInfo is the entry before CurIndex and wraps: at index 0 of 6 entries it is
                 // entry 5.
