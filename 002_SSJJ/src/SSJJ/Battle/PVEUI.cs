@@ -1257,9 +1257,10 @@ namespace SSJJ.Battle
                     else
                     {
                         UIDic[currentShowObject] = currentShowTime;
-                        // Only the Ready banner uses this value. It receives each queued item's
-                        // remaining time, and the other items are ignored by its activeSelf check.
-                        UpdateReadyTime(currentShowTime);
+                        // Only the Ready banner uses this value, so only its own remaining time
+                        // is passed on.
+                        if (currentShowObject == Ready)
+                            UpdateReadyTime(currentShowTime);
                     }
                 }
             }
