@@ -396,6 +396,7 @@ namespace SSJJ.Battle
                     new OutLineAttr(Color.black)
                 })).DOFade(0, 0.5f).SetDelay(1.5f).SetId(KillTextBg);
                 ((Image)KillTypeImage).gameObject.setActiveByMove(true);
+                KillTypeImage.color = Color.white;
                 KillTypeImage.sprite = AssetManager.GetSprite("Scenes/scene_battle_asset_mechwarriors", "KillMech");
                 KillTypeImage.DOFade(0, 0.5f).SetDelay(1.5f).SetId(KillTypeImage);
             }
@@ -1216,13 +1217,13 @@ namespace SSJJ.Battle
 
         /// <summary>
         /// The normal-mode kill board appears for another player's streak of 5 or more. Counts 5–10
-        /// are drawn as digits, and counts above 10 are drawn as a capped icon. This requires
-        /// MyEntity to be non-null.
+        /// are drawn as digits, and counts above 10 are drawn as a capped icon. A null MyEntity
+        /// counts as another player.
         /// </summary>
         private bool ShowKillBoardNormal(KillPlayerInfoData data)
         {
             //个人击杀5杀以上就显示多击杀信息板
-            bool showKillBoard = data.CurKillNum >= 5 && !data.KillPlayerName.Equals(MyPlayerManager.Instance.MyEntity.PlayerName);
+            bool showKillBoard = data.CurKillNum >= 5 && (MyPlayerManager.Instance.MyEntity == null || !data.KillPlayerName.Equals(MyPlayerManager.Instance.MyEntity.PlayerName));
             if (showKillBoard)
             {
                 // A name such as "[ab]Bob" splits into {"", "ab", "Bob"}. The middle part selects
