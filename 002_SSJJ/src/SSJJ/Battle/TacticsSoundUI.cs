@@ -114,9 +114,9 @@ namespace SSJJ.Battle
         }
         private void Update()
         {
-            // Visibility is reset every frame. This overrides the BattleConfig.TacticalVoiceOn
+            // Visibility is reset every frame. It respects the BattleConfig.TacticalVoiceOn
             // choice made in Awake.
-            if (MyPlayerManager.Instance.isObserver)
+            if (MyPlayerManager.Instance.isObserver || !BattleConfig.TacticalVoiceOn)
             {
                 TacticsSoundButton.gameObject.SetActive(false);
             }
