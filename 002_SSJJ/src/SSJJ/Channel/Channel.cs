@@ -255,6 +255,12 @@ namespace SSJJ.Channel
         {
             if (result.ErrorCode != 0)
             {
+                if (ifRecharge == true)
+                    SSJJ.Manager.LobbyManager.Instance.Scene.showMsg(result.ErrorMessage);
+                else
+                    userInfoUI.Instance.showSuccessResults_GO(result.ErrorMessage);
+                ifBind = false;
+                ifRecharge = false;
                 return;
             }
 
