@@ -27,7 +27,7 @@ namespace SSJJ.Channel
         {
             base.OnSDKLoginSuccess(data);
 
-            Debug.LogError("LoginSuccess : " + data);
+            Debug.LogError("LoginSuccess");
             JsonData json = JsonMapper.ToObject(data);
             ChannelUserToken = json.Keys.Contains("accesstoken") ? "{\"state\":\"" + json["accesstoken"].ToString() + "\"}" : "";
             ChannelUserName = json.Keys.Contains("UserAccount") ? json["UserAccount"].ToString() : "";
