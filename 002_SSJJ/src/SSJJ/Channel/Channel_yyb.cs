@@ -140,10 +140,10 @@ namespace SSJJ.Channel
 
         private void handleBalanceQuery(Loader.Model.HttpResult result)
         {
-            // A request error goes to OnAppLoginFailed. On success the response is only logged.
+            // A request error is logged. On success the response is only logged.
             if (result.ErrorCode != 0)
             {
-                OnAppLoginFailed(result.ErrorMessage);
+                Debug.LogError("app balance query failed: " + result.ErrorMessage);
                 return;
             }
             string responseStr = result.ResponseString;
