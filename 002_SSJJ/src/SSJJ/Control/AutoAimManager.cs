@@ -216,6 +216,7 @@ namespace SSJJ.Control
                         tgtEntity = null;
                         return;
                     }
+                    return;
                 }
             }
             #endregion
