@@ -151,10 +151,11 @@ namespace SSJJ.Control
                 Reset();
 				cmd.CameraYaw = UserCmdManager.Instance.Yaw * 100;
 				cmd.CameraPitch = UserCmdManager.Instance.Pitch * 100;
+				return;
             }
             
-            // Yaw and Pitch are sent as hundredths of a degree. Both are copied here on every
-            // path, even when control is disabled, so a command always carries the current camera
+            // Yaw and Pitch are sent as hundredths of a degree. Both are copied on every path,
+            // above too when control is disabled, so a command always carries the current camera
             // angles. A touch that turns the camera overwrites them later in the frame.
             cmd.CameraYaw = UserCmdManager.Instance.Yaw * 100;
             cmd.CameraPitch = UserCmdManager.Instance.Pitch * 100;
@@ -312,7 +313,7 @@ namespace SSJJ.Control
                 }
 
                 //处理自动射击
-                if (PveCharacterController.instance.IsAutoFire && (cmd.Buttons & (int)ButtonFlags.BTN_ATTACK2) <= 0)
+                if (PveCharacterController.instance.IsAutoFire && MyPlayerManager.Instance.CurrentWeapon != null && (cmd.Buttons & (int)ButtonFlags.BTN_ATTACK2) <= 0)
                 {
                     if (MyPlayerManager.Instance.CurrentWeapon.WeaponName.Equals("slingshot") || MyPlayerManager.Instance.CurrentWeapon.WeaponName.Equals("slingshot_g")) {
                         if (MyPlayerManager.Instance.CurrentWeapon.IsChargeDone(MyPlayerManager.Instance.MyEntity)) {

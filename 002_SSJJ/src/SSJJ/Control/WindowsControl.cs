@@ -217,7 +217,7 @@ namespace SSJJ.Control
 						PveCharacterController.instance.WindowsAutoAbsorb(cmd);
 					}
 
-					if (PveCharacterController.instance.IsAutoFire)
+					if (PveCharacterController.instance.IsAutoFire && MyPlayerManager.Instance.CurrentWeapon != null)
 					{
 						// Bitwise test: auto-fire is skipped on any frame that carries the
 						// gear-reload button.
