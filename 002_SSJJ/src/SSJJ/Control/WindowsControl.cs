@@ -991,7 +991,7 @@ namespace SSJJ.Control
 			}
 			if (Input.GetKeyDown(KeyCode.Alpha4))
 			{
-				cmd.Weapon = 4;
+				cmd.Weapon = (MyPlayerManager.Instance.MyEntity.CurrentWeapon != 4 && MyPlayerManager.Instance.CurrentBag != null && MyPlayerManager.Instance.CurrentBag.GetWeapon(4) != null) ? 4 : 1;
 				EventManager.Instance.RaiseEvent("EndChangeZombi", null);
 			}
 
@@ -1233,8 +1233,8 @@ namespace SSJJ.Control
 				&& MyPlayerManager.Instance.CurrentBag != null
 			    && MyPlayerManager.Instance.CurrentBag.GetWeapon(next) == null)
 			{
-				current++;
-				next = current % 3 + 1;
+				next = next % 3 + 1;
+				if (next == current % 3 + 1) break;
 				
 			}
 			
@@ -1267,9 +1267,10 @@ namespace SSJJ.Control
 			}
 			else
 			{
+				int firstWeaponNo = nextWeaponNo;
 				while (MyPlayerManager.Instance.CurrentBag.GetWeapon(nextWeaponNo) == null) {
 					nextWeaponNo = nextWeaponNo % 3 + 1;
-					if (nextWeaponNo == currenWeapon) {
+					if (nextWeaponNo == currenWeapon || nextWeaponNo == firstWeaponNo) {
 						break;
 					}
 				}
