@@ -528,6 +528,11 @@ namespace SSJJ.Control
                 IsTouchUI = true;
                 TouchUIName = g.name;
             }
+            else
+            {
+                IsTouchUI = false;
+                TouchUIName = "";
+            }
         }
     }
 }
