@@ -148,9 +148,9 @@ public class ActivitySandanHero : MonoBehaviour
 				restTime.text=string.Format("每日在线30分钟可免费打开一次，今日已在线{0}分钟",todayOnlineTime);
 			}
 		}
-		if(LobbyManager.Instance.activityProxy.OnlineTimeActInfos.Count>0)
+		if(LobbyManager.Instance.activityProxy.OnlineTimeActInfos.ContainsKey(acts1.id))
 		{
-			// The indexer assumes the dictionary already holds acts1.id once it is non-empty.
+			// The indexer is reached only when the dictionary holds acts1.id.
 			bool b1=LobbyManager.Instance.activityProxy.OnlineTimeActInfos[acts1.id];
 			// The free draw is enabled only when it has not been taken today and online time has
 			// reached the template's requirement.
@@ -161,7 +161,7 @@ public class ActivitySandanHero : MonoBehaviour
 	void showBuyTimes()
 	{
 		// The label is rewritten only when the count changes, not every frame.
-		if(LobbyManager.Instance.activityProxy.buyTimeActInfos.Count>0
+		if(LobbyManager.Instance.activityProxy.buyTimeActInfos.ContainsKey(actInfo.activity[1])
 			&&LobbyManager.Instance.activityProxy.buyTimeActInfos[actInfo.activity[1]]!=buyTimes)
 		{
 			buyTimes = LobbyManager.Instance.activityProxy.buyTimeActInfos[actInfo.activity[1]];
