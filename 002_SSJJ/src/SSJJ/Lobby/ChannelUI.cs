@@ -79,9 +79,6 @@ namespace SSJJ.Lobby
             clearRolesItems();
             int i = 0;
             int interval = 295;
-            ChannelInfo temp = para[0] as ChannelInfo;
-            para.Add(temp);
-            para.Add(temp);
             // Grid width grows with the entry count, e.g. 3 entries give 3 * 295 + 40 = 925.
             panelgrid.GetComponent<RectTransform>().sizeDelta = new Vector2(para.Count * interval + 40, 550);
             // The template is activated while cloning so the copies start active, then hidden
