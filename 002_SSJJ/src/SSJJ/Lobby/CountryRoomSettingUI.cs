@@ -796,9 +796,15 @@ namespace SSJJ.Lobby {
             GameObject modeMapItem;
             int tempid2 = 0;
             itemId = 0;
+            int mapCount = 0;
+            foreach (DictionaryEntry entry in mapTable)
+            {
+                string entryValue = entry.Value as string;
+                if (entryValue != null && entryValue != "0") mapCount++;
+            }
             // Map keys are the strings "1", "2" and so on. Missing keys or "0" values are skipped
             // by growing tempid2, and the offset carries over to later entries.
-            for (int j = 0; j < mapTable.Count; j++)
+            for (int j = 0; j < mapCount; j++)
             {
                 string str = "0";
                 str = mapTable[(j + 1 + tempid2).ToString()] as string;
