@@ -759,7 +759,7 @@ public class CountryRoomUI : MonoBehaviour
             {
                 this.rolesItems.RemoveAt(i);
                 Destroy(obj);
-                panelgrid.GetComponent<RectTransform>().sizeDelta = new Vector2(1280, rolesItems.Count * 73);
+                panelgrid.GetComponent<RectTransform>().sizeDelta = new Vector2(1280, 20 + rolesItems.Count * 75);
                 if (this.seleceRoomId == room.roomId)
                     this.JoinBtn.interactable = false;
                 return;
