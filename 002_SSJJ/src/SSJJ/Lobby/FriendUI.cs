@@ -298,6 +298,10 @@ namespace SSJJ.Lobby
 			this.showfriendsNum();
 			Dictionary<int, CommonCharInfo> friendsList = LobbyManager.Instance.friendProxy.friendsList;
 			int count = friendsList.Count;
+			if (this.itemCanvasList.Count != count)
+			{
+				create = true;
+			}
 			this.friendsKeys = new List<int>(friendsList.Keys);
 			int num = 0;
 			int num2 = friendsList.Count - 1;
