@@ -108,7 +108,7 @@ namespace SSJJ.Lobby
 
                 // The flag is 1 only after a file was written, so two URLs ending in the same file
                 // name share one cached image.
-                if (PlayerPrefs.GetInt(picture) == 1)
+                if (PlayerPrefs.GetInt(picture) == 1 && File.Exists(((Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) ? Application.persistentDataPath : Application.dataPath) + "/" + picture))
                 {
                     texture2D = new Texture2D(1, 1);
                     bool isImage;
@@ -166,6 +166,10 @@ namespace SSJJ.Lobby
 
                         }
                         catch (IOException e)
+                        {
+                            print(e);
+                        }
+                        catch (UnauthorizedAccessException e)
                         {
                             print(e);
                         }
