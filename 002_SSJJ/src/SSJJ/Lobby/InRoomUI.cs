@@ -1150,7 +1150,7 @@ namespace SSJJ.Lobby
                     selectRoomMemberIndex = (memberSum - 1) + Id;
                     setRoomMemberSelectImg(selectRoomMemberIndex, true);
 
-                    if (Id <= listnum)//得到选中人员编号 ID
+                    if (Id <= CTlist.Count)//得到选中人员编号 ID
                         kickCharId = CTlist[Id - 1].characterId;
                     else
                         kickCharId = CTObList[Id - listnum - 1].characterId;
