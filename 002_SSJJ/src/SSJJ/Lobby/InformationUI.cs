@@ -130,10 +130,8 @@ namespace SSJJ.Lobby
             Transform bottom = maintTransform.FindChild("Panel/Main/View/OperationButtom");
             backButton = bottom.FindChild("BackBtn").GetComponent<Button>();
             forwardButton = bottom.FindChild("ForwardBtn").GetComponent<Button>();
-            // reflashButton is found by the name "BackBtn", the same object as backButton, so that
-            // object gets both the back and refresh click listeners and its down/up handlers are
-            // assigned twice.
-            reflashButton = bottom.FindChild("BackBtn").GetComponent<Button>();
+            // reflashButton is found by the name "ReflashBtn", a separate object from backButton.
+            reflashButton = bottom.FindChild("ReflashBtn").GetComponent<Button>();
             quitButton = bottom.FindChild("ExitBtn").GetComponent<Button>();
 
             // Only the button on each icon child is disabled, so clicks are handled by the parent
