@@ -363,6 +363,7 @@ namespace SSJJ.Lobby
         }
         IEnumerator lvChanged(int oldlv,bool isAuto)
         {
+            bool autoPop = AutoPopLvUp;
 
             yield return new WaitForEndOfFrame();
             if (LvUpUI == null)
@@ -432,6 +433,7 @@ namespace SSJJ.Lobby
                         weaponId.Add(shopinfo[i].itemId);
                         weaponStage.Add(TplManager.Instance.AvatarWeaponShop[shopinfo[i].itemId].color);
                         weaponWeaponUpdate.Add(0);
+                        weaponWeaponAge.Add(0);
                         if (shopinfo [i].stage == 5) {
                             weaponStage[weaponStage.Count - 1] = 6;
                             weaponWeaponUpdate[weaponWeaponUpdate.Count - 1] = shopinfo [i].itemId;
@@ -546,7 +548,7 @@ namespace SSJJ.Lobby
                     if (i != 0)
                         WeaponName.Append("、");
                     WeaponName.Append(TplManager.Instance.getShopAvatar()[AvatarId[i]].name);
-                    if (AvatarKind[i] == 1||weaponWeaponUpdate[i]!=0)
+                    if (AvatarKind[i] == 1||(i < weaponWeaponUpdate.Count && weaponWeaponUpdate[i]!=0))
                         weaponnotice.Append(getStr(3674));//更好的装备等你来选择
                     else
                         weaponnotice.Append(getStr(3567));//全新的头像等你来更换
@@ -649,7 +651,7 @@ namespace SSJJ.Lobby
                     if (LobbyManager.Instance.userInfo.lv < TplExpTable.Instance.data.Length)
                     {
                        
-                        if (AutoPopLvUp)
+                        if (autoPop)
                         {                           
                             param.Find("Button").GetComponent<Button>().onClick.AddListener(() =>
                             {                              
@@ -990,6 +992,7 @@ namespace SSJJ.Lobby
                 SelectExpiredList.Remove(storageid);
             }
             else SelectExpiredList.Add(storageid);
+            ShowBuyExpired();
         }
         void SelectAllExpired()
         {
