@@ -450,6 +450,11 @@ namespace SSJJ.Lobby
             else
             {
                 var roominfo = createRoomInfo();
+                if (roominfo == null)
+                {
+                    EventManager.Instance.RaiseEvent("choseBattleModelPlease", null, null, true);
+                    return;
+                }
                 CreateRoomHandler(roominfo);
                 Debug.Log(roominfo.limitNumber);
                 Debug.Log(roominfo.gameLimitNumber);

@@ -506,6 +506,11 @@ namespace SSJJ.Lobby {
             Scene.playBtnSound(Sound.BtnSounds.MainClick);
             Scene.bMatchRoom = true;
             RoomInfo room = Scene.createRoomInfo();
+            if (room == null)
+            {
+                EventManager.Instance.RaiseEvent("choseBattleModelPlease", null, null, true);
+                return;
+            }
 
             // 0 means no map was picked. A map id goes out only when the player has selected a map
             // tile.
