@@ -459,6 +459,8 @@ namespace SSJJ.Lobby
                 // mark it even while Idle or already in RaceGame.
                 if (LobbyManager.Instance.State == LobbyState.Idle || LobbyManager.Instance.State == LobbyState.RaceGame)
                     return;
+                if (array.Count == 0)
+                    return;
                 int status = (int)array[0];
                 if (status < 0)
                     return;

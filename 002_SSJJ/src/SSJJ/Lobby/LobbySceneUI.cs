@@ -786,14 +786,19 @@ namespace SSJJ.Lobby
             }
             else if (name == "ShopInfoOK")
             {
-                if (hereState == LobbyState.Equip)
-                    jump2Other(hereState);
+                if (hereState == LobbyState.Shop)
+                {
+                    PlayExitAnimaotion();
+                    Scene.GotoUISync(LobbyState.WeaponShop2, Delaytime);
+                }
             }
             else if (name == "getRaceState")
             {
                 var backData = args as ArrayList;
                 Debug.Log("getRaceState !!!%%#$%#$^#^");
                 processBackData(backData);
+                if (backData.Count == 0)
+                    return;
                 // Runs after processBackData has shown any alert. Negative states and a running
                 // race stop here; only a fresh race switches state and scene.
                 int state = (int)backData[0];
