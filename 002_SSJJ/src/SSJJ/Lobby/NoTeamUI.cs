@@ -107,12 +107,12 @@ namespace SSJJ.Lobby
                 {
                     pageStart = 0;
                 }
-                else if((pageStart + 5) > teamListSize)
+                else if((pageStart + 5) >= teamListSize)
                 {
                     // Past the end, this jumps to the start of the last partial page. Example:
-                    // with 23 teams it goes to 20. When the size is a multiple of five this lands
-                    // exactly on teamListSize, one past the last row.
-                    pageStart = teamListSize - (teamListSize % 5);
+                    // with 23 teams it goes to 20. When the size is a multiple of five this stays
+                    // on the last full page, for example 15 with 20 teams.
+                    pageStart = (teamListSize - 1) - ((teamListSize - 1) % 5);
                 }
                 else
                 {
