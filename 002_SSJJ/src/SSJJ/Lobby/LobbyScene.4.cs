@@ -255,9 +255,8 @@ namespace SSJJ.Lobby
             }
             else if (cbReport.type == 1)
             {
-                // Index 7 is only written when the list holds more than eight entries; a list of
-                // exactly eight is left as it is.
-                if (LobbyManager.Instance.raceCallBackStateList != null && LobbyManager.Instance.raceCallBackStateList.Count > 8) LobbyManager.Instance.raceCallBackStateList[7] = false;
+                // Index 7 is only written when the list is long enough to hold it.
+                if (LobbyManager.Instance.raceCallBackStateList != null && LobbyManager.Instance.raceCallBackStateList.Count > 7) LobbyManager.Instance.raceCallBackStateList[7] = false;
                 OpenBattleResult("BIOBattleEndToReport");
                 LobbyManager.Instance.callRemote("showSingleBattleReport", null);
             }

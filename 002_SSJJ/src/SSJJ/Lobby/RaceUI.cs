@@ -1109,6 +1109,8 @@ namespace SSJJ.Lobby
 				for (int i = 0; i < 5; i++) {
 					if (starNum > i)
 						tempStar.transform.GetChild (i).GetComponent<Image> ().sprite = AssetManager.GetSprite ("Scenes/scene_lobby_lobby", "rankStar");
+					else
+						tempStar.transform.GetChild (i).GetComponent<Image> ().sprite = AssetManager.GetSprite ("Scenes/scene_lobby_lobby", "rankStar2");
 				}
 			}
 			// Remembered so the card can close if this player leaves.
@@ -1191,7 +1193,7 @@ namespace SSJJ.Lobby
 			bool isMatching = false;
 			// Slot 7 of the state list is the matching flag, which is also set when connecting to
 			// a game. It is read only when the list is long enough to hold it.
-			if (LobbyManager.Instance.raceCallBackStateList.Count > 8)
+			if (LobbyManager.Instance.raceCallBackStateList.Count > 7)
 				isMatching = (bool)LobbyManager.Instance.raceCallBackStateList[7];
 
 
@@ -1403,7 +1405,7 @@ namespace SSJJ.Lobby
 			} else if (name =="startRaceGame") {
 					ArrayList data = args as ArrayList;
 					string address = (string)data[0];
-					int port = Convert.ToInt16(data[1]);
+					int port = Convert.ToInt32(data[1]);
 					
 					LoginManager.RoomID = Convert.ToInt64(data [2]);
 					LoginManager.UserID = Convert.ToInt64(data [3]);
