@@ -1089,7 +1089,12 @@ namespace SSJJ.Lobby {
 
             Scene.defultMapId = 0;
             int counter1 = 0;
-            for (int i = 0; i < mapList.Count; ++i) {
+            int mapCount = 0;
+            foreach (object mapValue in mapList.Values) {
+                string mapValueStr = mapValue as string;
+                if (mapValueStr != null && mapValueStr != "0") mapCount++;
+            }
+            for (int i = 0; i < mapCount; ++i) {
                 GameObject go = Instantiate(mapRoleItem);
                 go.transform.SetParent(mapGrid.transform);
                 go.transform.localScale = Vector3.one;
