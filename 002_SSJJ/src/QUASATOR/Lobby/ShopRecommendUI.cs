@@ -267,8 +267,8 @@ namespace SSJJ.Lobby
 					TplShopAvatar stmp=tmp as TplShopAvatar;
 					if (stmp.type == 1)
 					{
-						nameIcon.enabled=true;
-						nameIcon.sprite=AvatarTypeIcon[stmp.groupID-1];
+						nameIcon.enabled=stmp.groupID>=1&&stmp.groupID<=AvatarTypeIcon.Length;
+						if (nameIcon.enabled) nameIcon.sprite=AvatarTypeIcon[stmp.groupID-1];
 						if (stmp.groupID ==1)
 						{
 							nameIcon.rectTransform.sizeDelta = new Vector2(41.7f,36.4f);

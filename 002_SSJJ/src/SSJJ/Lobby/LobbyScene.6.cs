@@ -164,8 +164,8 @@ namespace SSJJ.Lobby
                     {
                         ItemIconImage.enabled = false;
                         AvatarIcon.gameObject.SetActive(true);
-                        weaponNameImage.enabled = true;
-                        weaponNameImage.sprite = AvatarTypeIcon[avatarInfo.groupID - 1];
+                        weaponNameImage.enabled = avatarInfo.groupID >= 1 && avatarInfo.groupID <= AvatarTypeIcon.Length;
+                        if (weaponNameImage.enabled) weaponNameImage.sprite = AvatarTypeIcon[avatarInfo.groupID - 1];
                         weaponNameImage.rectTransform.sizeDelta = avataysize;
                         SpriteProvider.setRawImagePivotFromSprite(AvatarIcon, itemIcon, 0.6f);
                     }
@@ -902,8 +902,8 @@ namespace SSJJ.Lobby
                     {
                         ItemIconImage.enabled = false;
                         AvatarIcon.gameObject.SetActive(true);
-                        weaponNameImage.enabled = true;
-                        weaponNameImage.sprite = AvatarTypeIcon[avatarInfo.groupID - 1];
+                        weaponNameImage.enabled = avatarInfo.groupID >= 1 && avatarInfo.groupID <= AvatarTypeIcon.Length;
+                        if (weaponNameImage.enabled) weaponNameImage.sprite = AvatarTypeIcon[avatarInfo.groupID - 1];
                         weaponNameImage.rectTransform.sizeDelta = avataysize;
                         SpriteProvider.setRawImagePivotFromSprite(AvatarIcon, itemIcon, 0.6f);
                     }

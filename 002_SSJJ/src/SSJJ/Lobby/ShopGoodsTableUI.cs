@@ -61,8 +61,8 @@ namespace SSJJ.Lobby
             goodsItem = ObjectUtility.FindObject("GoodsTablePanel").transform.FindChild("Main/Scroll View/Viewport/Content/Item").gameObject;
             goodsItem.SetActive(false);
             // Index is groupID - 1, so groupID 1 uses the red icon and groupID 2 uses the blue.
-            // ShowGoodsItem indexes this array for role cells of type 1, so any other groupID
-            // there goes out of range.
+            // ShowGoodsItem indexes this array for role cells of type 1 and shows no icon for
+            // any other groupID.
             AvatarTypeIcon = new Sprite[2];
             AvatarTypeIcon[1] = AssetManager.GetSprite("Scenes/scene_lobby_lobby", "AvBlueBtn");
             AvatarTypeIcon[0] = AssetManager.GetSprite("Scenes/scene_lobby_lobby", "AvRedBtn");
@@ -161,7 +161,8 @@ namespace SSJJ.Lobby
 
             if (name == "shop_welfareweaponlist") 
             { 
-                StartCoroutine(DrawWelfareTable(1)); 
+                StopDraws();
+                StartDraw(DrawWelfareTable(1)); 
                 isShowTimeCount = true;
                 ShowTimeCount();
                 StartCoroutine(LobbyManager.Instance.Scene.revertShopToLobby());
@@ -190,10 +191,11 @@ namespace SSJJ.Lobby
                 
                 // The draw coroutines yield per new cell, so closeLoading below runs before they
                 // finish; the loading screen only covers starting them.
+                StopDraws();
                 CommonManager.Instance.openLoading(1);
                 if (first == 1)
                 {
-                    StartCoroutine(DrawWelfareTable(first));
+                    StartDraw(DrawWelfareTable(first));
                     isShowTimeCount = true;
                     ShowTimeCount();
                 }
@@ -203,25 +205,25 @@ namespace SSJJ.Lobby
                 if (second == 0)
                 {
                     if(third == 1){
-                    StartCoroutine(DrawRecommendTable(RecommendMark.recommend));
+                    StartDraw(DrawRecommendTable(RecommendMark.recommend));
                     }else if(third == 2){
-                    StartCoroutine(DrawRecommendTable(RecommendMark.sale));
+                    StartDraw(DrawRecommendTable(RecommendMark.sale));
                     }else if(third == 3){
-                    StartCoroutine(DrawRecommendTable(RecommendMark.pack));
+                    StartDraw(DrawRecommendTable(RecommendMark.pack));
                     }else if(third == 4){
-                    StartCoroutine(DrawRecommendTable(RecommendMark.pvp));
+                    StartDraw(DrawRecommendTable(RecommendMark.pvp));
                     }else if(third == 5){
-                    StartCoroutine(DrawRecommendTable(RecommendMark.pve));
+                    StartDraw(DrawRecommendTable(RecommendMark.pve));
                     }else if(third == 6){
-                    StartCoroutine(DrawRecommendTable(RecommendMark.novice));
+                    StartDraw(DrawRecommendTable(RecommendMark.novice));
                     }
                 }
                 else if (second == 1)
-                    StartCoroutine(DrawWeaponTable(first, second, third));
+                    StartDraw(DrawWeaponTable(first, second, third));
                 else if (second == 2)
-                    StartCoroutine(DrawRoleTable(first, second, third));
+                    StartDraw(DrawRoleTable(first, second, third));
                 else if (second == 3)
-                    StartCoroutine(DrawItemTable(first, second, third));
+                    StartDraw(DrawItemTable(first, second, third));
 
                 CommonManager.Instance.closeLoading();
             }
@@ -987,7 +989,7 @@ namespace SSJJ.Lobby
                 else if (info.kind == 2) // Role
                 {
                     TplShopAvatar tsa = (TplShopAvatar)tsb;
-                    if (tsa.type == 1)
+                    if (tsa.type == 1 && tsa.groupID >= 1 && tsa.groupID <= AvatarTypeIcon.Length)
                     {
                         tempImage.enabled = true;
                         tempImage.sprite = AvatarTypeIcon[tsa.groupID - 1];
@@ -1112,5 +1114,22 @@ namespace SSJJ.Lobby
 
 
         private Dictionary<ShopInfo, GameObject> shopGoodsDic = new Dictionary<ShopInfo, GameObject>();
+
+        private List<Coroutine> drawRoutines = new List<Coroutine>();
+
+        private void StartDraw(IEnumerator routine)
+        {
+            drawRoutines.Add(StartCoroutine(routine));
+        }
+
+        private void StopDraws()
+        {
+            foreach (Coroutine c in drawRoutines)
+            {
+                if (c != null)
+                    StopCoroutine(c);
+            }
+            drawRoutines.Clear();
+        }
     }
 }

@@ -261,10 +261,10 @@ namespace SSJJ.Lobby
                             Sprite sprite = SpriteProvider.getSprite(type, tid);
                             SpriteProvider.setRawImagePivotFromSprite(rawImage, sprite, 0.6f);
 
-                            WenponIcon.enabled = true;
                             // groupID is 1-based, with 1 mapping to the red icon and 2 to the blue
-                            // one; any other value is outside the two-element array and throws.
-                            WenponIcon.sprite = AvatarTypeIcon[sa.groupID - 1];
+                            // one; any other value shows no icon.
+                            WenponIcon.enabled = sa.groupID >= 1 && sa.groupID <= AvatarTypeIcon.Length;
+                            if (WenponIcon.enabled) WenponIcon.sprite = AvatarTypeIcon[sa.groupID - 1];
                             if (sa.groupID == 1)
                             {
                                 WenponIcon.rectTransform.sizeDelta = new Vector2(41.7f, 36.4f);

@@ -1093,9 +1093,9 @@ namespace SSJJ.Lobby
                         weaponIcon.enabled = false;
                         avatarIcon.gameObject.SetActive(true );
 
-                        NameImage.enabled = true;
-                        // AvatarTypeIcon is indexed by groupID-1, so groupID must be 1 or 2.
-                        NameImage.sprite = AvatarTypeIcon[shopAvatar.groupID - 1];
+                        // AvatarTypeIcon is indexed by groupID-1; only groupID 1 or 2 has an icon.
+                        NameImage.enabled = shopAvatar.groupID >= 1 && shopAvatar.groupID <= AvatarTypeIcon.Length;
+                        if (NameImage.enabled) NameImage.sprite = AvatarTypeIcon[shopAvatar.groupID - 1];
                         NameImage.rectTransform.sizeDelta = avataysize;
 
                         SpriteProvider.setRawImagePivotFromSprite( avatarIcon , WeaponIcon , 0.6f );
@@ -1686,8 +1686,8 @@ namespace SSJJ.Lobby
                     {
                         weaponIcon.enabled = false;
                         avatarIcon.gameObject.SetActive(true);
-                        NameImage.enabled = true;
-                        NameImage.sprite = AvatarTypeIcon[shopAvatar.groupID - 1];
+                        NameImage.enabled = shopAvatar.groupID >= 1 && shopAvatar.groupID <= AvatarTypeIcon.Length;
+                        if (NameImage.enabled) NameImage.sprite = AvatarTypeIcon[shopAvatar.groupID - 1];
                         NameImage.rectTransform.sizeDelta = avataysize;
 
                         SpriteProvider.setRawImagePivotFromSprite(avatarIcon, ItemIcon, 0.6f);
@@ -1975,8 +1975,8 @@ namespace SSJJ.Lobby
 					{
 						weaponIcon.enabled = false;
 						avatarIcon.gameObject.SetActive( true );
-						NameImage.enabled = true;
-						NameImage.sprite = AvatarTypeIcon[shopAvatar.groupID - 1];
+						NameImage.enabled = shopAvatar.groupID >= 1 && shopAvatar.groupID <= AvatarTypeIcon.Length;
+						if (NameImage.enabled) NameImage.sprite = AvatarTypeIcon[shopAvatar.groupID - 1];
 						NameImage.rectTransform.sizeDelta = avataysize;
 
 						SpriteProvider.setRawImagePivotFromSprite( avatarIcon , ItemIcon , 0.6f );
