@@ -23,7 +23,7 @@ namespace SSJJ.Lobby
         Dictionary<string, Transform> Objects;
         Transform WeaponInfoList;
         Transform TraitView;
-        GameObject[] iconInfos = new GameObject[4];
+        GameObject[] iconInfos = new GameObject[9];
         Transform PriceButtonList;
         ShopInfo shopinfo;
         GameObject WeaponView, AvatarView, ItemView, WeaponInfoView, AvatarInfoView;
@@ -90,7 +90,7 @@ namespace SSJJ.Lobby
             introduceDescItem.SetActive(false);
             introduceButton = getObject("IntroduceButton");
             weaponProperties = getObject("WeaponPropertiesInfo");
-            for (int i = 0; i < 4; ++i)
+            for (int i = 0; i < iconInfos.Length; ++i)
             {
                 iconInfos[i] = weaponProperties.transform.GetChild(i).gameObject;
                 iconInfos[i].SetActive(false);
