@@ -43,7 +43,7 @@ namespace SSJJ.Lobby
                 Images[i].gameObject.SetActive(!(i == pressID));
             }
             //检查容器是否存在，否则初始化
-            if (SoundManager.getlobbyBtnAudio(BtnSounds.Model).clip == null)
+            if (SoundManager.getlobbyBtnAudio(BtnSounds.Tab).clip == null)
             {
                 AssetBundle bundle = Loader.AssetManager.GetBundle("Sound/sound_lobby");
                 AudioClip clip = bundle.LoadAsset<AudioClip>("Tab");
@@ -58,7 +58,7 @@ namespace SSJJ.Lobby
 
         public void playTabSound()
         {
-            SoundManager.getlobbyBtnAudio(BtnSounds.Model).Play();
+            SoundManager.getlobbyBtnAudio(BtnSounds.Tab).Play();
         }
 
         //外部调用方法
