@@ -268,7 +268,9 @@ namespace SSJJ.Lobby
             // messages then disappear and the row count drops back.
             if (moveBox.childCount > 32 && needreduce)
             {
+                bool present = AllList.Remove(msg);
                 refreshAll(true);
+                if (present) AllList.Add(msg);
             }
         }
 
@@ -286,6 +288,7 @@ namespace SSJJ.Lobby
                     if (AllList[i].type == MessageType.system.ToString())
                     {
                         AllList.RemoveAt(i);
+                        systemNum--;
                         break;
                     }
                 }
@@ -297,6 +300,7 @@ namespace SSJJ.Lobby
                     if (AllList[i].type == MessageType.current.ToString())
                     {
                         AllList.RemoveAt(i);
+                        worldNum--;
                         break;
                     }
                 }
@@ -308,6 +312,7 @@ namespace SSJJ.Lobby
                     if (AllList[i].type == MessageType.team.ToString())
                     {
                         AllList.RemoveAt(i);
+                        TeamNum--;
                         break;
                     }
                 }
@@ -499,7 +504,7 @@ namespace SSJJ.Lobby
             inputField.text = "/" + friend.characterName + " ";
             // Walks the history from newest to oldest and stops once the friend's unread count
             // reaches zero, so only unread messages are added and marked read.
-            for (int i = beans.Count - 1; i > 0; i--)
+            for (int i = beans.Count - 1; i >= 0; i--)
             {
                 Message message = new Message(beans[i]);
                 message.type = MessageType.personal.ToString();
