@@ -395,8 +395,8 @@ namespace SSJJ.Lobby
         {
             Debug.Log("getReward !!%%%^^&**" + clickId);
             // Remember which row was claimed so closeLv and playAnimation can find it. Rows are
-            // named "taskItem" plus the template id, while clickId is the row index.
-            lastFinishedId = clickId;
+            // named "taskItem" plus the template id, so that id is stored rather than clickId.
+            lastFinishedId = (LobbyManager.Instance.CDTaskBean.dailyTaskArr[clickId - 1] as DailyTaskData).taskId;
             // clickId is 1-based, matching the index counter in refreshTask. Rows with taskId 0
             // are never sent.
             DailyTaskData currentTask = LobbyManager.Instance.CDTaskBean.dailyTaskArr[clickId - 1] as DailyTaskData;
