@@ -103,11 +103,11 @@ namespace SSJJ.Lobby
                 {
                     pageStart = 0;
                 }
-                else if (pageStart + 5 > teamListSize)
+                else if (pageStart + 5 >= teamListSize)
                 {
-                    // Clamps to the start of the last partial page. For example, with 12 teams and
-                    // pageStart 10, 10 + 5 > 12, so it stays at 12 - 2 = 10.
-                    pageStart = teamListSize - (teamListSize % 5);
+                    // Clamps to the start of the last page. For example, with 12 teams and
+                    // pageStart 10, 10 + 5 >= 12, so it stays at ((12 - 1) / 5) * 5 = 10.
+                    pageStart = ((teamListSize - 1) / 5) * 5;
                 }
                 else
                 {
@@ -171,8 +171,8 @@ namespace SSJJ.Lobby
                 }
                 else
                 {
-                    // For example, rank 7 gives (7 / 5) * 5 = 5.
-                    pageStart = (teamProxy.clientTeamBean.rank / 5) * 5;
+                    // For example, rank 7 gives ((7 - 1) / 5) * 5 = 5.
+                    pageStart = ((teamProxy.clientTeamBean.rank - 1) / 5) * 5;
                 }
                 teamProxy.PageTurning(pageStart);
             });
