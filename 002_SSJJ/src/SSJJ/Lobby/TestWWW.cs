@@ -87,7 +87,15 @@ namespace SSJJ.Lobby
                 bool loadImage = false;
                 if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
                 {
-                    loadImage = texture2D.LoadImage(ReadPNG(Application.persistentDataPath + "/" + namestring));
+                    string mobilePath = Application.persistentDataPath + "/" + namestring;
+                    if (File.Exists(mobilePath))
+                    {
+                        loadImage = texture2D.LoadImage(ReadPNG(mobilePath));
+                    }
+                    else
+                    {
+                        PlayerPrefs.SetInt(namestring, 0);
+                    }
                 }
                 else
                 {
