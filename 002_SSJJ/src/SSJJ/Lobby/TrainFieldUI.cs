@@ -303,11 +303,10 @@ namespace SSJJ.Lobby
         private static int lastLevelEnter = -1;
 
         /// <summary>
-        /// Three stars per level times 12 would give 36; with MaxLevelNum at 11 the stars a chapter
-        /// can actually earn are 33, so the progress bar and SSS rank both depend on how these two
-        /// constants line up.
+        /// Three stars per level times MaxLevelNum gives the stars a chapter can actually earn, so
+        /// the progress bar fills exactly when every level has all its stars.
         /// </summary>
-        private static readonly int MaxStarNum = 36;
+        private static readonly int MaxStarNum = 3 * MaxLevelNum;
 
         private static int _currentChapter = 1;
         private static int _currentLevelInChapter = 1;
@@ -537,7 +536,7 @@ namespace SSJJ.Lobby
         private void InitProgress()
         {
             // Maps the chapter's star count linearly onto the bar's visible fill range: 0 stars
-            // gives 0.362, all 36 give 0.635, 18 stars give 0.362 + 0.5*0.273 ≈ 0.4985.
+            // gives 0.362, all 33 give 0.635, 22 stars give 0.362 + (2/3)*0.273 = 0.544.
             float newProgress=(float)(GetChapterStarSum(currentChapter))/MaxStarNum*(endProgress-startProgress)+startProgress;
 
             DOTween.To(() => v.imgProgressBarMask.fillAmount,
@@ -929,11 +928,10 @@ namespace SSJJ.Lobby
         [GenEventable(new string[] { "UpdateChapter", "UpdatePlayerChapterStar" })]
         public void UpdateLevelField()
         {
-            // Guards against re-entry while the star coroutine is still running; the flag is
-            // cleared only by that task's completion callback, so if the task never completes,
-            // later chapter and star updates are ignored.
-            if (isUpdatingLevelField)
-                return;
+            // While the star coroutine is still running, it is stopped so that the newest chapter
+            // and star data always replace it; the flag is cleared by the new task's callback.
+            if (isUpdatingLevelField && updateLevelStarFieldTask != null)
+                updateLevelStarFieldTask.Stop();
             InitProgress();
             isUpdatingLevelField = true;
             rightContent.transform.localPosition = new Vector3(0, rightContent.transform.localPosition.y, 0);
