@@ -884,6 +884,7 @@ namespace SSJJ.Lobby
                 //compareBtn
                 int tid = storage.tid;
                 var compBtn = item_tsf.Find("Compare").GetComponent<Button>();
+                compBtn.onClick.RemoveAllListeners();
                 compBtn.onClick.AddListener(() =>
                 {
                     gotoCompareUI(tid);
@@ -2290,7 +2291,8 @@ namespace SSJJ.Lobby
         public void OnDestroy()
         {
             clearNewWeapon();
-            Scene.AvatarDjd.transform.parent.localPosition = Scene.startBodyPosition;
+            if (Scene.AvatarDjd != null)
+                Scene.AvatarDjd.transform.parent.localPosition = Scene.startBodyPosition;
             AssetManager.UnloadBundle("Scenes/scene_lobby_equip", true);
 
             EventManager.Instance.Event -= eventHandler;
