@@ -386,6 +386,8 @@ namespace SSJJ.Lobby
             LobbyManager.Instance.Scene.AutoPopLvUp = true;
             EventManager.Instance.Event -= eventHandler;
             CommonManager.Instance.closeLoading();
+            if (UIObject2 != null)
+                Destroy(UIObject2);
             AssetManager.UnloadBundle(bundleName, true);
         }
 
