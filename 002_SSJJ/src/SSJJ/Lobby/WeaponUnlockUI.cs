@@ -35,10 +35,14 @@ namespace SSJJ.Lobby
 			tabUI.setTabCount (2);
 			tabUI.SetListener (1, delegate {			
 				lvOrRank=1;
+				if (ItemNow >= getNowTplIndex ().Count)
+					ItemNow = 0;
 				refreshAll();
 			});
 			tabUI.SetListener (2, delegate {			
 				lvOrRank=2;
+				if (ItemNow >= getNowTplIndex ().Count)
+					ItemNow = 0;
 				refreshAll();
 			});
 			bigImage=ObjectUtility.FindComponent<Image>("weaponImage");
