@@ -467,7 +467,7 @@ namespace SSJJ.Lobby
             }
 
             Transform class3 = panel3.Find("SACB");
-            float[] score=new float[]{class1,class4,Mathf.Min((float)kdShow / 3 * 100,1000),Mathf.Min(headShowRate/3*1000,100),Mathf.Min(hitRateShow/3*1000,100)};
+            float[] score=new float[]{class1,class4,Mathf.Min((float)kdShow / 3 * 100,100),Mathf.Min(headShowRate/3*1000,100),Mathf.Min(hitRateShow/3*1000,100)};
             // The five ratings are summed, multiplied by the rank factor and cut to an int. E.g.
             // sum 200 at factor 1.35 gives 270.
             int totalScore = (int)((score[0] + score[1] + score[2] + score[3] + score[4] )* ranks);
