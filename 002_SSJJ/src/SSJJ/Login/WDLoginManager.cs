@@ -1084,7 +1084,7 @@ namespace SSJJ.Login
                     userAgreement.SetActive(false);
                     BackBtn.gameObject.SetActive(true);
                     MelreniaUIControl(lastUI);
-                    break;
+                    return;
                 case MelreniaUIEnum.PhoneBinding:
                     phoneBinding.SetActive(true);
                     break;
