@@ -16,11 +16,13 @@ namespace SSJJ.WizzardEngineLibraryCommon {
         [DllImport("LorvotoEngine")]
         public static extern void SetDebugFunction(IntPtr fp);
 
+        private static MyDelegate callBackDelegate;
+
         void Awake()
         {
-            // The delegate is only a local, so nothing here keeps it reachable after Awake; the
+            // The delegate is kept in a static field so it stays reachable after Awake while the
             // native side still holds the raw function pointer.
-            MyDelegate callBackDelegate = new MyDelegate(CallBackFunction);
+            callBackDelegate = new MyDelegate(CallBackFunction);
             IntPtr intptrDelegate = Marshal.GetFunctionPointerForDelegate(callBackDelegate);
             SetDebugFunction(intptrDelegate);
         }
