@@ -30,8 +30,8 @@ namespace SSJJ.Manager
         private Hashtable playerTorsoAnimationPool = new Hashtable();               // 角色 上身 动画池
         /// <summary>
         /// Public because callers outside this class read it; keys here are first-person animation
-        /// data names from WeaponConstant, while getPlayerViewAnimationArray looks up by the raw
-        /// weaponName it is given.
+        /// data names from WeaponConstant, and getPlayerViewAnimationArray derives its lookup key
+        /// the same way.
         /// </summary>
         public Hashtable playerViewAnimationPool = new Hashtable();                 // 角色 手臂 动画池，+2个武器【跟随配置走】，存储 weaponName 对应的动画数据。为了保形:代码Hashtable ,这个请不要改动啊
 
@@ -109,21 +109,21 @@ namespace SSJJ.Manager
 
         public AnimationArray getPlayerViewAnimationArray(string weaponName, string handName)
         {
-            // This path is keyed by the raw weaponName, unlike SaveViewAnimation, which stores
-            // under the derived data name.
-            if (playerViewAnimationPool[weaponName] == null)
+            // This path is keyed by the derived data name, the same way SaveViewAnimation stores.
+            string weaponAnimationDataName = WeaponConstant.getFirstWeaponAnimationDataName(weaponName);
+            if (playerViewAnimationPool[weaponAnimationDataName] == null)
             {
                 // createViewAnimation only logs an error, so on a miss this path always falls
                 // through to the default weapon name.
                 createViewAnimation(weaponName, handName);
 
-                if (playerViewAnimationPool[weaponName] == null)
+                if (playerViewAnimationPool[weaponAnimationDataName] == null)
                 {
-                    weaponName = WeaponConstant.getDefaultWeaponName(weaponName); //快捷建拿配饰，替代武器动画，但需要处理当前武器动画
+                    weaponAnimationDataName = WeaponConstant.getDefaultWeaponName(weaponName); //快捷建拿配饰，替代武器动画，但需要处理当前武器动画
                     // 手套动画缓存里面不一定有枪的动画，装载:默认武器【根据手套名】的武器动画【socket模型挂载点，上马，等需要】
                 }
             }
-            return playerViewAnimationPool[weaponName] as AnimationArray;
+            return playerViewAnimationPool[weaponAnimationDataName] as AnimationArray;
         }
 
         // 动态创建武器动画
