@@ -106,8 +106,10 @@ namespace SSJJ.Manager
                 return;
 
             BulletHole hole = new BulletHole(position, normal, resId);
-            bulletHoles.Add(hole);
-            hole.Object.transform.SetParent(BulletHoleAnchor.transform);
+            if (hole != null && hole.Object != null) {
+                bulletHoles.Add(hole);
+                hole.Object.transform.SetParent(BulletHoleAnchor.transform);
+            }
         }
 
         public void Update()

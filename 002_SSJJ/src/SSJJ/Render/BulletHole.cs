@@ -99,7 +99,7 @@ namespace SSJJ.Render
             {
                 Object = InstantiateHelper.Instance.Instantiate(position,
                     Quaternion.FromToRotation(normal - position, normal - position), "FX/fx_asset", abName);
-                Object.transform.LookAt(normal);
+                if (Object != null) Object.transform.LookAt(normal);
             }
             else
             {
@@ -107,7 +107,7 @@ namespace SSJJ.Render
                 Object = InstantiateHelper.Instance.Instantiate(position + Offset * normal,
                                                  Quaternion.FromToRotation(Vector3.up, normal),
                                                  "FX/fx_asset", abName);
-                Object.transform.Rotate(new Vector3(0, UnityEngine.Random.Range(-30, 30), 0), Space.Self);
+                if (Object != null) Object.transform.Rotate(new Vector3(0, UnityEngine.Random.Range(-30, 30), 0), Space.Self);
             }
 
             InstantiateHelper.Instance.Destroy(Object, 3f, () =>
