@@ -1094,7 +1094,7 @@ namespace SSJJ.Manager
         /// <returns></returns>
         public long getMatchCharId(long id, int dId)
         {
-            return id % (100000000 * dId);
+            return id % (100000000L * dId);
         }
         /// <summary>
         /// 将单局战报内ai战报数据进行降序排列
@@ -1489,10 +1489,11 @@ namespace SSJJ.Manager
                 }
                 else
                 {
-                    // On a loss, expMax is first the next level's threshold, so a player still at
+                    // On a loss, expMax is first the current level's threshold, so a player still at
                     // or above it is not demoted. Each step down then compares against the
                     // threshold of the new current level, and a level with no entry in the table
                     // throws.
+                    expMax = TplManager.Instance.getExpMap()[userInfo.lv].exp;
                     while (userInfo.exp < expMax)
                     {
                         userInfo.lv--;
