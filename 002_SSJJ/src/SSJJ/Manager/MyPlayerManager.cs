@@ -2428,10 +2428,12 @@ namespace SSJJ.Manager
                 if (isObserver)
                 {
                     ReliveActive = false;
+                    return;
                 }
                 if (MyEntity.IsDead)
                 {
                     ReliveActive = false;
+                    return;
                 }
 
 
