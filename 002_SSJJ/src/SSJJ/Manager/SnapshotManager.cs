@@ -192,6 +192,7 @@ namespace SSJJ.Manager
                             {
                                 NowSnapshot = rendertimesnap[0];
                                 NextSnapshot = rendertimesnap[1];
+                                while (snapshots.Count > 0 && PopSnapshot() != NextSnapshot) { }
                             }
                         }
 
