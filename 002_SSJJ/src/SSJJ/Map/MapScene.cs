@@ -48,9 +48,10 @@ namespace SSJJ.Map
                 serverConnected = true;
             }
 
-            // Checked separately from GameSetup. Each such event starts another load coroutine
+            // Checked separately from GameSetup. The first such event starts the load coroutine
             // toward the battle scene.
-            if (name == "OnUdpP2PReceived") {
+            if (name == "OnUdpP2PReceived" && !gotoScene) {
+                gotoScene = true;
                 List<string> list = SceneResource.GetBundleList();
 
                 StartCoroutine(
