@@ -252,16 +252,11 @@ namespace SSJJ.Model.Entity
             if (towerEventEntityData.BaseEventEntity.OwnerIdSpecified) eventEntity.OwnerID = towerEventEntityData.BaseEventEntity.OwnerId;
             eventEntity.range = towerEventEntityData.Range;
             eventEntity.time = towerEventEntityData.Time;
-            // EventID is written here with no condition, which makes the EventIdSpecified check
-            // above it have no lasting effect.
-            eventEntity.EventID = towerEventEntityData.BaseEventEntity.EventId;
             return eventEntity;
         }
 
         /// <summary>
-        /// Only the base entity fields and the event fields are copied. time and range come back as
-        /// 0 on every copy, so a tower event built from a previous one loses those two values until
-        /// the snapshot sets them again.
+        /// The base entity fields, the event fields, time and range are all copied.
         /// </summary>
         public static TowerEventEntity CreateCopy(TowerEventEntity b)
         {
@@ -272,6 +267,8 @@ namespace SSJJ.Model.Entity
             }
             eventEntity.Copy(b);
             eventEntity.CopyEventEntity(b);
+            eventEntity.time = b.time;
+            eventEntity.range = b.range;
             return eventEntity;
         }
 
