@@ -53,7 +53,7 @@ namespace SSJJ.Model.Entity
 		}
 
 		/// <summary>
-		/// EventID is assigned even when EventIdSpecified is false. Because CollisionNormal and
+		/// Without baseSde, EventID is assigned even when EventIdSpecified is false. Because CollisionNormal and
 		/// CollisionPoint are shared with baseSde, writing their components below also changes
 		/// baseSde. ResTypeID is always overwritten.
 		/// </summary>
@@ -72,7 +72,10 @@ namespace SSJJ.Model.Entity
 
 			sé.ID = sdeData.BaseEventEntity.Id;
 			sé.EType = sdeData.BaseEventEntity.EType;
-            sé.EventID = sdeData.BaseEventEntity.EventId;
+            if (baseSde == null)
+            {
+                sé.EventID = sdeData.BaseEventEntity.EventId;
+            }
             if (sdeData.BaseEventEntity.XSpecified)
 			{
 				sé.X = sdeData.BaseEventEntity.X;
