@@ -205,9 +205,8 @@ namespace SSJJ.Model
 				setAttri(md, "toCid", toCid);
 			setAttri(md, "to", toUser);
 			const int TYPE_TEXT = 3;
-			// Content is spliced in unescaped, so a quote or backslash in it yields JSON that
-			// getContent cannot parse.
-			var json = "{\"arr\":[{\"type\":" + TYPE_TEXT + ",\"text\":\"" + content + "\"}]}";
+			// Quotes and backslashes in the content are escaped so getContent can parse it.
+			var json = "{\"arr\":[{\"type\":" + TYPE_TEXT + ",\"text\":\"" + (content ?? "").Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"}]}";
 			xd.AppendChild(md);
 			CreateNode(xd, md, "body", WWW.EscapeURL(json));
 			return xd.InnerXml;
