@@ -232,7 +232,7 @@ namespace SSJJ.Model
             {
                 // Adds two permanent default avatars with ids -1 and -2 once. Both are type 2 and
                 // cost gold, and they go into the avatars dictionary below.
-                if (storageMap.ContainsKey(-1L) == false)
+                if (storageMap.ContainsKey("-1") == false)
                 {
                     StorageBean storage = new StorageBean();
                     storage.id = -1;
@@ -246,8 +246,8 @@ namespace SSJJ.Model
                     storage2.tid = 2;
                     storage2.expiredTime = 0;
                     storage2.moneyType = 1;
-                    storageMap.Add(storage.id, storage);
-                    storageMap.Add(storage2.id, storage2);
+                    storageMap.Add(storage.id.ToString(), storage);
+                    storageMap.Add(storage2.id.ToString(), storage2);
                 } 
                 // Sorts every item into its category by type. Items whose validity text reads as
                 // expired are skipped, and types outside 1 to 4 go to no category.
@@ -374,6 +374,10 @@ namespace SSJJ.Model
             else if (storageBean.type == 3)
             {
                 stuffs.Remove(id);
+            }
+            else if (storageBean.type == 4)
+            {
+                packs.Remove(id.ToString());
             }
             storageMap.Remove(id.ToString());
         }
