@@ -105,7 +105,7 @@ namespace SSJJ.Model.Weapon
 
                 // This arms the burst. PostFrame then fires the following round(s) once more than
                 // 50 ms have passed since LastFire.
-                burstModeShotsFired = 1;                               
+                burstModeShotsFired = 2;                               
             }
             else
             {
