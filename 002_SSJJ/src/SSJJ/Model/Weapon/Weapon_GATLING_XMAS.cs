@@ -183,6 +183,7 @@ namespace SSJJ.Model.Weapon
                                 startUnReady = true;
                                 // Firing stops as soon as spin-down starts.
                                 ready = false;
+                                unReadyTime = 0;
                                 //动画时间
                                 float duration = AnimationManager.Instance.GetViewAnimDuration(player, GameConst.GATLING_SPECIAL_UNREADY);
 
