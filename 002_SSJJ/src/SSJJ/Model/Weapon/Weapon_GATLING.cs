@@ -146,6 +146,7 @@ namespace SSJJ.Model.Weapon
                             {
                                 startUnReady = true;
                                 ready = false;
+                                unReadyTime = 0;
                                 float totalTime = AnimationManager.Instance.GetViewAnimDuration(player,VIEW_FIRE3);
                                 unreadyEndTime = player.ClientTime + totalTime ;
 

@@ -209,6 +209,7 @@ namespace SSJJ.Model.Weapon
                                 // Firing stops as soon as spin-down begins, not when its animation
                                 // ends.
                                 ready = false;
+                                unReadyTime = 0;
                                 //动画时间
                                 float duration = AnimationManager.Instance.GetViewAnimDuration(player, GameConst.GATLING_SPECIAL_UNREADY);
 

@@ -195,6 +195,7 @@ namespace SSJJ.Model.Weapon
                                 //变更状态，保持动作，直至回到普通状态动作
                                 startUnReady = true;
                                 ready = false;
+                                unReadyTime = 0;
                             }
                         }
                     }
