@@ -76,7 +76,7 @@ namespace SSJJ.Model.Weapon
 
 		public override BaseWeapon Clone()
 		{
-			BaseWeapon weapon = new Weapon_SCAR();
+			BaseWeapon weapon = new Weapon_SCAR_OPPO();
 			weapon.Copy(this);
 			return weapon;
 		}
