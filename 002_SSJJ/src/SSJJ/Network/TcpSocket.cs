@@ -296,7 +296,7 @@ namespace SSJJ.Network
     {
       try
       {
-        socket.BeginReceive(receiveBuffer, 0, receiveBuffer.Length, SocketFlags.None, receiveCallback, null);
+        socket.BeginReceive(receiveBuffer, 0, receiveBuffer.Length, SocketFlags.None, receiveCallback, socket);
       }
 
       catch (SocketException e)
@@ -466,10 +466,13 @@ namespace SSJJ.Network
 
     private void receive(IAsyncResult iar)
     {
+      Socket so = iar.AsyncState as Socket;
       int length = 0;
       try
       {
-        length = socket.EndReceive(iar);
+        length = so.EndReceive(iar);
+        // A completion that belongs to an earlier connection is dropped silently.
+        if (so != socket) return;
         // Zero bytes means the peer closed its side. This is reported as a disconnect with code 0
         // and no ErrorEvent.
         if (length == 0)
@@ -484,7 +487,7 @@ namespace SSJJ.Network
       }
       catch (SocketException e)
       {
-        if (manualClose) return;//sock.close would also cause receive callback
+        if (manualClose || so != socket) return;//sock.close would also cause receive callback
           socket.Close();
 
         raiseTcpSocketDisconnect(SSJJ.Server.CloseType.THEIR_POSSITIVE, SocketPhase.END_RECEIVE, e.ErrorCode, e.Message);
@@ -494,7 +497,7 @@ namespace SSJJ.Network
       }
       catch (Exception e)
       {
-        if (manualClose) return;//sock.close would also cause receive callback
+        if (manualClose || so != socket) return;//sock.close would also cause receive callback
           socket.Close();
 
         raiseTcpSocketDisconnect(SSJJ.Server.CloseType.THEIR_POSSITIVE, SocketPhase.END_RECEIVE, 0, e.Message);
