@@ -321,8 +321,9 @@ namespace SSJJ.Packet.Handler
 			CopyBaseEntities (baseSnapshot, snapshot, snapshotData.DeleteIdList);
 			
 			snapshot.BagList = parseBagList (snapshotData, baseSnapshot, dataLen);
-			// This dereferences RenderEntity before the null check on the next line.
-			snapshot.BagList.CurrentBagID = snapshot.RenderEntity.CurrentBagId;
+			// The current bag is taken from RenderEntity only when one is present.
+			if (snapshot.RenderEntity != null)
+				snapshot.BagList.CurrentBagID = snapshot.RenderEntity.CurrentBagId;
 			if (snapshot.RenderEntity != null && snapshot.Observer == 0) {
 				PlayerEntity player = snapshot.RenderEntity;
 				// Because && binds tighter than ||, a null FirstBagList always resets it, whatever
