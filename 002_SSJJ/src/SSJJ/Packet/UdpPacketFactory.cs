@@ -131,7 +131,10 @@ namespace SSJJ.Packet
             packetSliceNumTable.Remove(seq);
             snapShotBuffers.Remove(seq);
 
-            WriteInt(b, 0, totalByte);
+            byte[] lenBytes = BitConverter.GetBytes(totalByte - 4);
+            if (BitConverter.IsLittleEndian)
+                Array.Reverse(lenBytes);
+            Array.Copy(lenBytes, 0, b, 0, 4);
             return UdpPacket.ParseUdpPacket(b);
         }
         /// <summary>
@@ -281,8 +284,11 @@ namespace SSJJ.Packet
                     packetBuffer = leftArray;
                     if (finalDataArray.Length > 11 && finalDataArray[6] == 1)
                     {
+                        snapShotBuffers.Remove(seqence);
+                        packetSliceNumTable.Remove(seqence);
                         finalDataArray = ReArrangePacketData(finalDataArray);
-                        snapShotBuffers.Remove(ReadInt(finalDataArray, 0, 4));
+                        if (finalDataArray == null)
+                            continue;
                     }
 
                     UdpPacket packet = UdpPacket.ParseUdpPacket(finalDataArray);
