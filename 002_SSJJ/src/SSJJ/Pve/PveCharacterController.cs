@@ -532,6 +532,7 @@ namespace SSJJ.Pve
         {
             // Cleared every frame, and set only while a living enemy bone is under the crosshair
             // with no wall in between.
+            bool lastAutoFire = IsAutoFire;
             IsAutoFire = false;
             if (MyPlayerManager.Instance.MyEntity == null) return;
             if (MyPlayerManager.Instance.CurrentWeapon == null) return;
@@ -553,7 +554,7 @@ namespace SSJJ.Pve
                     // is not checked for them.
                     if (curWeapon.WeaponName.Equals("howitzer")||curWeapon.WeaponName.Equals("howitzerwoman")||curWeapon.WeaponName.Equals("mechfar"))
                     {
-                        IsAutoFire = !IsAutoFire;
+                        IsAutoFire = !lastAutoFire;
 
                     }
                     else if (!entity.isDead && (curWeapon.Type == 0 ||
@@ -563,7 +564,7 @@ namespace SSJJ.Pve
                         // Type 0 also toggles each frame. Types 1 and 6 hold fire.
                         if (curWeapon.Type == 0)
                         {
-                            IsAutoFire = !IsAutoFire;
+                            IsAutoFire = !lastAutoFire;
                         }
                         else
                         {
@@ -760,8 +761,7 @@ namespace SSJJ.Pve
         private void CheckEntityPos(PveBaseEntity entity, UserCmd cmd)
         {
             // Searches for the head under the entity's first child. Types without a head bone
-            // leave playerTrans null, or keep a stale value from an earlier search, and are
-            // skipped here.
+            // leave playerTrans null and are skipped here.
             FindHead(entity.transform.GetChild(0).gameObject);
             if (playerTrans == null)
             {
@@ -1053,6 +1053,7 @@ namespace SSJJ.Pve
         }
         private void FindHead(GameObject parent)
         {
+            playerTrans = null;
             if (parent.name == "zibaofeichongmuti")
             {
                 playerTrans = parent.transform;
