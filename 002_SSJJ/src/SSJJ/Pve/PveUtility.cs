@@ -19,13 +19,16 @@ namespace SSJJ.Pve
         public const float RAD = 0.017453292f;
 
         /// <summary>
-        /// Only descendants are written. body's own layer is read but never changed, so when body
+        /// body and its descendants are written only when body's own layer differs, so when body
         /// already has the layer its children are left as they are.
         /// </summary>
         public static void SetLayer(GameObject body, int layer)
         {
             if (body.layer != layer)
+            {
+                body.layer = layer;
                 UpdateChildLayer(body.transform, layer);
+            }
         }
 
         /// <summary>
