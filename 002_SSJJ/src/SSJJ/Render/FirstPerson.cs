@@ -300,7 +300,10 @@ namespace SSJJ.Render
 					// the eye is placed behind the target and aimed at its head height.
 					if (ClientEntityManager.Instance.observerMode == 2)
 					{
-						CurrentHand.ShowHide(false);
+						if (CurrentHand != null)
+						{
+							CurrentHand.ShowHide(false);
+						}
 						nodeBody.transform.localEulerAngles = Vector3.zero;
 						Transform child = ThirdPlayerManager.Instance.PlayersAnchor.transform.Find(MyPlayerManager.Instance.MyEntity.ID.ToString()).GetChild(0);
 						Vector3 vector = MyPlayerManager.Instance.calThirdObserverViewPos();
@@ -414,6 +417,7 @@ namespace SSJJ.Render
 							ClientEntity clientEntityFormId = ClientEntityManager.Instance.getClientEntityFormId(colliderID, SnapshotManager.Instance.LatestSnapshot);
 							if (clientEntityFormId == null)
 							{
+								IsAutoFire = false;
 								return;
 							}
 							PlayerEntity playerEntity = clientEntityFormId.currentState as PlayerEntity;
@@ -449,6 +453,10 @@ namespace SSJJ.Render
 					{
 						IsAutoFire = false;
 					}
+				}
+				else
+				{
+					IsAutoFire = false;
 				}
 			}
 		}
@@ -842,7 +850,7 @@ namespace SSJJ.Render
 				return;
 			}
 			PlayerEntity myEntity = MyPlayerManager.Instance.MyEntity;
-			if (Shadow == null)
+			if (Shadow == null || myEntity == null)
 			{
 				return;
 			}
