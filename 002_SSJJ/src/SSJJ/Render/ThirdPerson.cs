@@ -2057,6 +2057,7 @@ namespace SSJJ.Render
                     }
                     break;
                 case TorsoAnimationConstant.ATTACK2:
+                    if(attackTimer != 0)attackTimer += Time.deltaTime * 1000;
                     if (attackTimer == 0 || attackTimer > torsoAnimInterval)
                     {
                         animator.SetTrigger(ThirdPersonAnimationConstant.TRIGGER_TORSO_SKILL_ATTACK);
