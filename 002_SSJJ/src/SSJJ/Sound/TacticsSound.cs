@@ -75,7 +75,7 @@ namespace SSJJ.Sound
 			{
 				TacticsSoundInfo info = manSoundDic[id];
 				string audioName = isWoman ? info.Name + "_woman" : info.Name;
-				return AssetManager.GetAudio(AssetPath, info.Name);
+				return AssetManager.GetAudio(AssetPath, audioName);
 			}
 			return null;
 		}
