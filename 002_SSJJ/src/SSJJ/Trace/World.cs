@@ -168,8 +168,9 @@ namespace SSJJ.Trace
 			MoveClip clip = ObjectPool<Type>.getPool(typeof(MoveClip)).borrowObject() as MoveClip;
 			if (clip == null)
 				clip = new MoveClip();
-			// No world trace runs here, so the fraction and entity number come from whatever state
-			// the borrowed or new clip carries.
+			// No world trace runs here, so the clip's trace is reset to an unobstructed result
+			// before the entity pass.
+			clip.trace.init();
 			clip.trace.entityNum = clip.trace.fraction != 1.0F ? -2 : -1;
 			//程式效率優化。如果某一物件未擊中任一實體物件，則此物件所留下彈孔將不會被實體物件檢查到。因此繼續檢查實體物件是否有遮住。
 			if (clip.trace.fraction == 0)
