@@ -69,7 +69,7 @@ namespace SSJJ.UI
             {
                 for (var i = 0; i < TransformListCopy.Length; i++)
                 {
-                    Destroy(TransformListCopy[i].gameObject);
+                    if (TransformListCopy[i] != null) Destroy(TransformListCopy[i].gameObject);
                 }
             }
             TransformListCopy = null;
