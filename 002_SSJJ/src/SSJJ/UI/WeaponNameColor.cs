@@ -34,7 +34,8 @@ namespace SSJJ.UI
         public static void SetColorName(this GameObject g, int colorID)
         {
             // Reuses the object's Gradient or adds one, so calling again only recolours.
-            Gradient GrdUsd = g.GetComponent<Gradient>() ?? g.AddComponent<Gradient>();
+            Gradient GrdUsd = g.GetComponent<Gradient>();
+            if (GrdUsd == null) GrdUsd = g.AddComponent<Gradient>();
             // IDs 1 to 5 have their own pair; any other value, including 0 and negatives, gets the
             // grey pair.
             if (colorID == 1)
@@ -69,7 +70,8 @@ namespace SSJJ.UI
         {
             // Same mapping as SetColorName(GameObject, int) plus a black Outline; change both
             // together.
-            Gradient GrdUsd = g.GetComponent<Gradient>() ?? g.AddComponent<Gradient>();
+            Gradient GrdUsd = g.GetComponent<Gradient>();
+            if (GrdUsd == null) GrdUsd = g.AddComponent<Gradient>();
             if (colorID == 1)
             {
                 //绿色
@@ -95,7 +97,8 @@ namespace SSJJ.UI
                 GrdUsd.bottomColor = getColor(0xCFCFCF);
             }
 
-            Outline outline = g.GetComponent<Outline>() ?? g.AddComponent<Outline>();
+            Outline outline = g.GetComponent<Outline>();
+            if (outline == null) outline = g.AddComponent<Outline>();
             outline.effectColor = Color.black;
         }
 
