@@ -177,6 +177,11 @@ namespace SSJJ.Util
 
                 if (response.StatusCode == HttpStatusCode.OK || response.StatusCode == HttpStatusCode.PartialContent) //如果网址成功返回200
                 {
+                    if (response.StatusCode == HttpStatusCode.OK)
+                    {
+                        fileStream.SetLength(0);
+                        length = 0;
+                    }
                     Result.ResponseLength = length;
                     Result.ContentLength = response.ContentLength + length;
                     resStream = response.GetResponseStream();
