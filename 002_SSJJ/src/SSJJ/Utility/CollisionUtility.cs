@@ -84,12 +84,11 @@ namespace SSJJ.Utility
 				vertexHit.PlaneNormal = new Vector3D (vertexHit.HitInfo.normal.x, vertexHit.HitInfo.normal.z, vertexHit.HitInfo.normal.y);
 				temp.Set (vertexHit.HitInfo.point.x, vertexHit.HitInfo.point.z, vertexHit.HitInfo.point.y);
 				temp.Sub (vertex);
-				// Only horizontal distance counts in the fraction, so a purely vertical move gives
-				// totalDis 0 and the division is not finite.
-				float selfDis = temp.LengthXY;
+				// The fraction uses full 3D distance, so a purely vertical move gives a finite result.
+				float selfDis = Mathf.Sqrt (temp.X * temp.X + temp.Y * temp.Y + temp.Z * temp.Z);
 				temp.Copy (endVertex);
 				temp.Sub (vertex);
-				float totalDis = temp.LengthXY;
+				float totalDis = Mathf.Sqrt (temp.X * temp.X + temp.Y * temp.Y + temp.Z * temp.Z);
 				// Backs off 0.08 units from the surface so the box does not end touching it; the
 				// result is clamped to 0..1, e.g. selfDis 10.08 of 20 gives 0.5.
 				vertexHit.Fraction = (selfDis - SurfaceClipEpsilon ) / totalDis;
