@@ -155,7 +155,7 @@ namespace SSJJ.Utility
             // Reuse comes first: the oldest parked id for this key is taken, FIFO, and original is
             // ignored. A reused object keeps whatever parent, position and state it had when
             // parked, including its parent InstantiatePool.
-            if (KeyInstanceIdPool[key].Count != 0)
+            while (KeyInstanceIdPool[key].Count != 0)
             {
                 // Find
 
@@ -164,13 +164,14 @@ namespace SSJJ.Utility
 
                 GameObject _go = ObjectPool[index] as GameObject;
                 // The pool can still hold an entry that Unity has since destroyed, for example
-                // through a scene change. The null check skips SetActive, but the null is still
-                // returned to the caller.
-                if (_go != null) _go.SetActive(true);
+                // through a scene change. Such an entry is dropped and the next one is tried.
                 ObjectPool.Remove(index);
-                return _go;
+                if (_go != null)
+                {
+                    _go.SetActive(true);
+                    return _go;
+                }
             }
-            else
             {
                 // Not Find
                 GameObject _go = Object.Instantiate(original) as GameObject;
@@ -225,22 +226,22 @@ namespace SSJJ.Utility
                 KeyInstanceIdPool.Add(key, new List<int>());
             }
 
-            if (KeyInstanceIdPool[key].Count != 0)
+            while (KeyInstanceIdPool[key].Count != 0)
             {
                 int index = KeyInstanceIdPool[key][0];
                 KeyInstanceIdPool[key].RemoveAt(0);
-                // The pooled entry is the component passed to Destroy<T>. If that object was
-                // parked through the GameObject overload, the cast to T gives null and the entry
-                // is still removed.
+                // The pooled entry is the component passed to Destroy<T>, or the GameObject when
+                // the object was parked through the GameObject overload.
                 T _go = ObjectPool[index] as T;
+                GameObject _pooledGo = ObjectPool[index] as GameObject;
+                if (_go == null && _pooledGo != null) _go = _pooledGo.GetComponent<T>();
                 ObjectPool.Remove(index);
                 if (_go != null)
                 {
                     _go.gameObject.SetActive(true);
+                    return _go;
                 }
-                return _go;
             }
-            else
             {
                 T _go = Object.Instantiate(original);
                 InstanceIdKeyPool.Add(_go.gameObject.GetInstanceID(), key);
