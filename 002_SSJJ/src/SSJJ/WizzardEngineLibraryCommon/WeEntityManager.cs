@@ -339,9 +339,9 @@ namespace SSJJ.WizzardEngineLibraryCommon
                 brush = moveEntity.detectorBrush;
                 if (brush != null) {
                     shapeCount++;
-                    // The detector shape reuses sid 1 with mask 512, so it is told apart from the
-                    // body shape by mask and not by id.
-                    addNormalBrush(id, 9, 1, brush, 512);
+                    // The detector shape uses sid 2 with mask 512, so it can be removed apart from
+                    // the body shape.
+                    addNormalBrush(id, 9, 2, brush, 512);
                 }
                 // Records how many shapes were added (1 or 2) in place of the initial 0.
                 this._entityList[id] = shapeCount;
@@ -678,8 +678,13 @@ namespace SSJJ.WizzardEngineLibraryCommon
         public void updatePlayerEntityShotCareer(CareerInfo careerInfo, int id, ClipMoveEntity moveEntity)
         {
             IList<HitBoxBrush> brushList = moveEntity.hitBoxBrushList;
-            // New hit boxes are added with sids starting at 4 without removing the earlier ones,
-            // and the name tables are replaced.
+            // The earlier hit boxes are removed, new ones are added with sids starting at 4, and
+            // the name tables are replaced.
+            Hashtable[] oldList = _hitBrushList[id] as Hashtable[];
+            if (oldList != null) {
+                foreach (object oldSid in oldList[1].Keys)
+                    WizzardEngine.weRemoveShapeFromDynamicEntity(_scene, id, (int)oldSid);
+            }
             Hashtable[] hitList = new Hashtable[2];
             Hashtable nameList = new Hashtable();
             Hashtable idList = new Hashtable();
