@@ -139,9 +139,13 @@ namespace Start
             Debug.Log("Moive Start");
             PlayerPrefs.SetInt("PlayCG",1);
             PlayerPrefs.Save();
-            AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-            currentActivity.Call("StartMoviePlayer");
+            if (PlatformManager.IsAndroid)
+            {
+                AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+                currentActivity.Call("StartMoviePlayer");
+            }
+            else isMovieOver = true;
             while (!isMovieOver) yield return null;
             yield return new WaitForEndOfFrame();
             
