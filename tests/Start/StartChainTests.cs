@@ -1,4 +1,8 @@
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using Xunit;
 using static Tests.Start.LogAssert;
 
@@ -62,6 +66,47 @@ namespace Tests.Start
                 Assert.True(File.Exists(Path.Combine(run.Data, "special_devices.json")));
                 Assert.False(File.Exists(Path.Combine(run.Data, "UpdateFiles", "pack_1.0.1.zip")));
                 Assert.Contains("<version>1.0.1</version>", File.ReadAllText(Path.Combine(run.Data, "config.xml")));
+            }
+        }
+
+        [Fact]
+        public void ResumedPackDownload_AnsweredWith200_KeepsOnlyTheNewBody()
+        {
+            // A server without range support answers the resume of a partly downloaded pack with the whole body (200).
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            byte[] body = Encoding.ASCII.GetBytes("the whole pack");
+            var server = new Thread(() =>
+            {
+                using (var client = listener.AcceptTcpClient())
+                {
+                    var stream = client.GetStream();
+                    var request = new StringBuilder();
+                    var b = new byte[1];
+                    while (!request.ToString().EndsWith("\r\n\r\n") && stream.Read(b, 0, 1) == 1)
+                        request.Append((char)b[0]);
+                    var head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
+                    stream.Write(head, 0, head.Length);
+                    stream.Write(body, 0, body.Length);
+                }
+            }) { IsBackground = true };
+            server.Start();
+            string path = Path.Combine(Path.GetTempPath(), "pack_" + System.Guid.NewGuid().ToString("N") + ".zip");
+            File.WriteAllText(path, "the who");
+            try
+            {
+                var done = new ManualResetEvent(false);
+                Loader.Model.HttpResult result = null;
+                Loader.HttpUtility.Download("http://127.0.0.1:" + port + "/update/pack.zip", null, r => { result = r; done.Set(); }, null, 10000, path);
+                Assert.True(done.WaitOne(10000));
+                Assert.Equal(0, result.ErrorCode);
+                Assert.Equal(body, File.ReadAllBytes(path));
+            }
+            finally
+            {
+                listener.Stop();
+                File.Delete(path);
             }
         }
 
