@@ -62,6 +62,37 @@ namespace Tests.Rooms
         }
 
         /// <summary>
+        /// Job: a room's battle on a battle server whose port is above 32767 (GAMESERVER_BATTLE_PORT=40000): the room's
+        /// callbackStartGame hands the port over and the client connects to it and enters the battle.
+        /// </summary>
+        [Fact]
+        public void RoomBattleOnAPortAbove32767()
+        {
+            using (var run = new PlayerRun())
+            {
+                run.PlayerPrefs("{\"PlayCG\":1,\"NewBieGuideOver\":1}");
+                run.Env["GAMESERVER_BATTLE_PORT"] = "40000";
+                run.Env["GAMESERVER_SECTION_TIME"] = "4000";
+                bool hall = false, joined = false;
+                var log = run.Run(line =>
+                {
+                    if (line.StartsWith("[Player] scene Login")) return "wait 3\ntype nameText tester\nclick OKBtn";
+                    if (line.Contains("answer callBackLoginSuccess")) return "wait 2\ntype CreateNameText hero1\nclick CreateOK";
+                    if (line.StartsWith("LobbySceneUI come") && !hall) { hall = true; return "wait 6\nclick exitBtn\nwait 3\nclick ChannelBtn"; }
+                    if (line.StartsWith("baseGrid. len")) return "wait 1\nclick CreateRoomBtn";
+                    if (line.Contains("[GameServer.Room] answer callBackShowRoomList")) return "wait 2\nclick SureBtn";
+                    if (line.Contains("[GameServer.Room] answer callBackJoinRoom") && !joined) { joined = true; return "wait 3\nclick StartGameRoomBtn\nwait 1\nclick AlertBg/Cancel"; }
+                    if (line.StartsWith("NomalBattleEndToReport")) return "wait 2\nquit";
+                    return null;
+                }, 150);
+                AssertInOrder(log, "[GameServer.Room] answer callBackStartGame", "Connect battle server : 127.0.0.1, 40000",
+                    "[GameServer.Battle] battle of room", "[Player] scene Battle (Additive)", "[GameServer.Battle] battle over after 4 s",
+                    "###callbackBattleEnd$$$", "NomalBattleEndToReport");
+                Assert.DoesNotContain("OverflowException", log);
+            }
+        }
+
+        /// <summary>
         /// Job: the room list and a joined room. The room screen's hall (refreshRoomBtn) lists the rooms of every channel,
         /// the stand-in player's among them; a number no room has finds none, the room's own number finds it; joining it
         /// enters its channel on the room server and the room; getting ready there, the stand-in creator starts the
