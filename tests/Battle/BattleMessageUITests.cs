@@ -27,5 +27,28 @@ namespace Tests.Battle
             Assert.Equal("2", GameObject.Find("Score").GetComponent<Text>().text);
             Assert.Equal(2, SSJJ.Manager.BattleGameManager.Instance.GroupGunkingCurrentLv);
         }
+
+        [Fact]
+        public void TacticalVoiceTurnedOffInTheSettingsKeepsTheCalloutButtonHidden()
+        {
+            bool saved = BattleConfig.TacticalVoiceOn;
+            BattleConfig.TacticalVoiceOn = false;
+            var panel = new GameObject("TacticsSoundUI");
+            panel.AddComponent<Canvas>();
+            var ui = panel.AddComponent<TacticsSoundUI>();
+            try
+            {
+                // the battle's frames after Awake leave the setting's choice as it is
+                for (int i = 0; i < 3; i++) EngineLoop.Frame(0.02f);
+                var button = (Image)typeof(TacticsSoundUI).GetField("TacticsSoundButton",
+                    System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ui);
+                Assert.False(button.gameObject.activeSelf);
+            }
+            finally
+            {
+                BattleConfig.TacticalVoiceOn = saved;
+                Object.DestroyImmediate(ui.gameObject);
+            }
+        }
     }
 }

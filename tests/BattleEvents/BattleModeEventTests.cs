@@ -178,6 +178,30 @@ namespace Tests.BattleEvents
         }
 
         [Fact]
+        public void FinalBio_AGatheringBrokenOffDrainsTheBar_WithoutTheDoneImage()
+        {
+            var ui = new GameObject("BattleSceneUI_FinalBio").AddComponent<BattleSceneUI_FinalBio>();
+            Mode(14, () =>
+            {
+                var mother = Server.Fighters[1];
+                mother.Team = 2; mother.Career = "petrified"; mother.Hp = Server.ZombieHp;
+                // the mother zombie gathers energy (as when it turns): the bar charges
+                typeof(Server).GetMethod("StartGeneration", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
+                Deliver(59);
+                for (int i = 0; i < 10; i++) EngineLoop.Frame(0.1f);
+                Assert.InRange(ui.EnergyProgress.fillAmount, 0.01f, 0.99f);
+                // a human's hit breaks it off: the bar drains, and the charge's done image is not shown
+                Server.Hit(Server.Self, mother, 35, false);
+                Deliver(59);
+                for (int i = 0; i < 30; i++) EngineLoop.Frame(0.1f);
+                Assert.Equal(0f, ui.EnergyProgress.fillAmount);
+                Assert.False(ui.EnergyDone_Img.gameObject.activeSelf);
+                return 0;
+            });
+            UnityEngine.Object.DestroyImmediate(ui.gameObject);
+        }
+
+        [Fact]
         public void Heroes_TheSectionStartListsThePlayersBundlesAndLevels_AndTheLastHumanInBioIsOfferedTheHeroes()
         {
             // the weapons' bundle names come from the lobby's tables
