@@ -72,5 +72,15 @@ namespace Tests.Battle
             Assert.Equal("C2", table[55][1]);
             Assert.Equal(new[] { "", "", "" }, table[7]);
         }
+
+        [Fact]
+        public void EffectLoaderReadsTheEffectsOfAFileThatOpensWithAnXmlDeclaration()
+        {
+            var info = SSJJ.Render.EffectLoader.Load("<?xml version=\"1.0\" encoding=\"utf-8\"?>\n" +
+                "<effects><effect><effectdata effect_name=\"fx_fire\" position=\"1 2 3\"/></effect></effects>");
+
+            Assert.Equal(new[] { "fx_fire" }, info.EffectNames);
+            Assert.Equal(new[] { new UnityEngine.Vector3(1, 2, 3) }, info.EffectPositions);
+        }
     }
 }
