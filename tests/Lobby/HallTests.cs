@@ -28,6 +28,54 @@ namespace Tests.Lobby
             Assert.Equal("hi", got.getContent(false));
         }
 
+        /// <summary>A chat text with a quote or a backslash comes back from the message's XML as it was typed.</summary>
+        [Fact]
+        public void ChatTextWithAQuoteOrBackslashComesBackAsTyped()
+        {
+            var sent = new Message { type = "current", fromCid = 10001, fromUser = "hero1", toUser = "", content = "say \"hi\" to C:\\game" };
+            var back = new Message(sent.toXML());
+            Assert.Equal("say \"hi\" to C:\\game", back.getContent(false));
+        }
+
+        /// <summary>Losing exp that leaves the player at or above the current level's threshold (tpl_exp: level 5 from
+        /// 4000) keeps the level; falling below it goes down to the level the exp reaches.</summary>
+        [Fact]
+        public void LosingExpKeepsTheLevelWhileItsThresholdIsStillReached()
+        {
+            Run(Loader.FileManager.LoadStreamAssetsListFile());
+            Run(Loader.AssetManager.LoadBundle("Scenes/scene_lobby_data"));
+            var saved = LobbyManager.Instance.userInfo;
+            try
+            {
+                LobbyManager.Instance.userInfo = new UserInfo { lv = 5, exp = 4500 };
+                LobbyManager.Instance.addexp(-100);
+                Assert.Equal(5, LobbyManager.Instance.userInfo.lv);
+                Assert.Equal(4400, LobbyManager.Instance.userInfo.exp);
+
+                LobbyManager.Instance.addexp(-1500);
+                Assert.Equal(3, LobbyManager.Instance.userInfo.lv);
+            }
+            finally
+            {
+                LobbyManager.Instance.userInfo = saved;
+            }
+        }
+
+        /// <summary>Runs a coroutine of the program on the frame loop until it ends.</summary>
+        static void Run(IEnumerator routine)
+        {
+            bool done = false;
+            SSJJ.Util.MonoSingleton<SSJJ.Util.CoroutineTaskManager>.Instance.StartCoroutine(Then(routine, () => done = true));
+            var w = System.Diagnostics.Stopwatch.StartNew();
+            while (!done && w.ElapsedMilliseconds < 5000) UnityEngine.EngineLoop.Frame(0.02f);
+        }
+
+        static IEnumerator Then(IEnumerator routine, System.Action after)
+        {
+            yield return SSJJ.Util.MonoSingleton<SSJJ.Util.CoroutineTaskManager>.Instance.StartCoroutine(routine);
+            after();
+        }
+
         /// <summary>Announcements whose end (in milliseconds) has passed are dropped before they are played; the
         /// others stay.</summary>
         [Fact]
