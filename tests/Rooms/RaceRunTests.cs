@@ -46,5 +46,35 @@ namespace Tests.Rooms
                 Assert.DoesNotContain("at SSJJ.Lobby.RaceUI", log);
             }
         }
+
+        /// <summary>A battle server on a port above 32767 (any TCP port is valid): the race battle still starts there.</summary>
+        [Fact]
+        public void RaceBattleOnABattlePortAbove32767()
+        {
+            using (var run = new PlayerRun())
+            {
+                run.PlayerPrefs("{\"PlayCG\":1,\"NewBieGuideOver\":1}");
+                run.Env["GAMESERVER_SECTION_TIME"] = "3000";
+                run.Env["GAMESERVER_BATTLE_PORT"] = "40000";
+                bool hall = false;
+                var log = run.Run(line =>
+                {
+                    if (line.StartsWith("[Player] scene Login")) return "wait 3\ntype nameText tester\nclick OKBtn";
+                    if (line.Contains("answer callBackLoginSuccess")) return "wait 2\ntype CreateNameText hero1\nclick CreateOK";
+                    if (line.StartsWith("LobbySceneUI come") && !hall) { hall = true; return "wait 6\nclick exitBtn\nwait 3\nclick RaceBtn\nwait 3\nclick startRaceBtn\nwait 1\nclick AlertBg/Cancel"; }
+                    if (line.StartsWith("[Player] scene Battle (Additive)")) return "wait 1\nquit";
+                    return null;
+                }, 90);
+                int at = 0;
+                foreach (var part in new[] { "[GameServer.Lobby] race match found: room", "[GameServer.Battle] battle of room", "race type 2, scene 45",
+                    "[Player] scene Battle (Additive)" })
+                {
+                    int i = log.IndexOf(part, at, StringComparison.Ordinal);
+                    Assert.True(i >= 0, "missing after position " + at + ": " + part + "\n" + log);
+                    at = i + part.Length;
+                }
+                Assert.DoesNotContain("OverflowException", log);
+            }
+        }
     }
 }
