@@ -93,7 +93,7 @@ namespace SSJJ.Battle
             yield return new WaitForSeconds(2f);
             HideThirdCamera();
             CameraFade(.5f);
-            ((MonoBehaviour)this).StartCoroutine(this.Step19());
+            this.StartCoroutine(this.Step19());
         }
 
         private IEnumerator Step17()

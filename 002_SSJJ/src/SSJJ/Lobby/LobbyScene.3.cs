@@ -865,7 +865,7 @@ namespace SSJJ.Lobby
 			
 			LobbyManager.Instance.callRemote ("unMatchGlobalRoom",null );
 			matchUI.SetActive (false);
-			CommonManager.Instance.openLoading ((float)0.5f);
+			CommonManager.Instance.openLoading (0.5f);
 		}
 
 		public void resumeRaceGame()

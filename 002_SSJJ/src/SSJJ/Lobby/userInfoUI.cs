@@ -265,7 +265,7 @@ namespace SSJJ.Lobby
             }
             else
             {
-                JsonData json = LitJson.JsonMapper.ToObject(((string)update.text));
+                JsonData json = LitJson.JsonMapper.ToObject(update.text);
 
                 // A missing code becomes -1, which matches no branch, so the tip stays shown with
                 // its old text.

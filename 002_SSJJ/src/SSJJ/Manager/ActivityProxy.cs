@@ -512,7 +512,7 @@ namespace SSJJ.Manager
 			{
 				self.setActivityState(actid,2);
 			}
-			else if(dt2>time && PlayerPrefs.GetInt("hasFinish29")!=(int)1)
+			else if(dt2>time && PlayerPrefs.GetInt("hasFinish29")!=1)
 			{
 				self.setActivityState(actid,1);
 			}else
