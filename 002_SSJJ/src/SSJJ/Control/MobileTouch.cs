@@ -147,10 +147,9 @@ namespace SSJJ.Control
 		{
 			get
 			{
-				bool flag = false;
 				// Needs the trailing underscore, so a name like "FireButtonPrecise_x" does not
 				// match here.
-				return (IsTouchUI && TouchUIName.StartsWith("FireButton_")) ? true : flag;
+				return IsTouchUI && TouchUIName.StartsWith("FireButton_");
 			}
 		}
 

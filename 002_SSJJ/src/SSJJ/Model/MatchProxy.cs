@@ -165,8 +165,7 @@ namespace SSJJ.Model
 		public bool isInRaceTeam()
 		{
 			// creatorId 0, which leaveRaceRoom sets, means the player is not in a team.
-			bool flag = creatorId > 0 ;
-			return flag;
+			return creatorId > 0;
 		}
 
 		public bool isMatching()
