@@ -45,7 +45,7 @@ namespace Tests.Pve
                 // the section's monsters come as the level's first wave, its banner on the PVE panel
                 Assert.Contains("wave 1: 1 monsters", log);
                 Assert.Contains("\n  PVE_EnemyWave\n    PVE_Info text=\" 1\"", log);
-                // From the PVE button on (the hall's own loading is another issue's).
+                // From the PVE button on (the hall's own loading is not checked here).
                 Assert.DoesNotContain("[Exception]", log.Substring(log.IndexOf("[Player] click LobbyUI/PveBtn", System.StringComparison.Ordinal)));
             }
         }

@@ -47,7 +47,7 @@ namespace Tests.Pve
                 }
                 // the client fired: the level's statistics count its shots
                 Assert.DoesNotContain("\"shotTimes\":\"0\"", log);
-                // From the welfare's row on (the hall's own loading is another issue's).
+                // From the welfare's row on (the hall's own loading is not checked here).
                 Assert.DoesNotContain("[Exception]", log.Substring(log.IndexOf("pvegetgold/ItemButton", System.StringComparison.Ordinal)));
             }
         }
