@@ -204,17 +204,17 @@ namespace BSPLib.Trace
 
 				// Types 0 to 2 are axial planes, so the distance is a single coordinate and the
 				// box reach is that axis's half-size.
-				if (plane.type < 3) {
-					if (0 == plane.type) {
+				if (plane.type < BSPConstant.PLANE_NON_AXIAL) {
+					if (BSPConstant.PLANE_X == plane.type) {
 						t1 = last_stack.p1x - plane.Dist;
 						t2 = last_stack.p2x - plane.Dist;
 						offset = tw.extents.x;
-					} else if (1 == plane.type) {
+					} else if (BSPConstant.PLANE_Y == plane.type) {
 						t1 = last_stack.p1y - plane.Dist;
 						t2 = last_stack.p2y - plane.Dist;
 						offset = tw.extents.y;
 					}
-					if (2 == plane.type) {
+					if (BSPConstant.PLANE_Z == plane.type) {
 						t1 = last_stack.p1z - plane.Dist;
 						t2 = last_stack.p2z - plane.Dist;
 						offset = tw.extents.z;
@@ -364,17 +364,17 @@ namespace BSPLib.Trace
 			node = _cm.nodes [num];
 			plane = node.Plane;
 
-			if (plane.type < 3) {
-				if (0 == plane.type) {
+			if (plane.type < BSPConstant.PLANE_NON_AXIAL) {
+				if (BSPConstant.PLANE_X == plane.type) {
 					t1 = p1.x - plane.Dist;
 					t2 = p2.x - plane.Dist;
 					offset = tw.extents.x;
-				} else if (1 == plane.type) {
+				} else if (BSPConstant.PLANE_Y == plane.type) {
 					t1 = p1.y - plane.Dist;
 					t2 = p2.y - plane.Dist;
 					offset = tw.extents.y;
 				}
-				if (2 == plane.type) {
+				if (BSPConstant.PLANE_Z == plane.type) {
 					t1 = p1.z - plane.Dist;
 					t2 = p2.z - plane.Dist;
 					offset = tw.extents.z;
