@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using BSPLib.Data;
 using BSPLib.Loader;
 using BSPLib.Math;
 using BSPLib.Trace;
@@ -20,16 +21,16 @@ namespace Tests.Lib
 
         static byte[] MakeMap()
         {
-            var lumps = new MemoryStream[19];
+            var lumps = new MemoryStream[BSPHeaderLoader.NumDirectory];
             for (int i = 0; i < lumps.Length; i++) lumps[i] = new MemoryStream();
             var w = new Func<int, BinaryWriter>(i => new BinaryWriter(lumps[i]));
 
             byte[] entities = Encoding.ASCII.GetBytes("{ \"classname\" \"worldspawn\" \"gridsize\" \"64 64 128\" }");
-            lumps[0].Write(entities, 0, entities.Length);
+            lumps[BSPDirectoryIndex.Entity].Write(entities, 0, entities.Length);
 
-            var tex = w(1); tex.Write(new byte[64]); tex.Write(0); tex.Write(Solid);
+            var tex = w(BSPDirectoryIndex.Texture); tex.Write(new byte[64]); tex.Write(0); tex.Write(Solid);
 
-            var planes = w(2);
+            var planes = w(BSPDirectoryIndex.Plane);
             float[][] p = {
                 new float[] { 1, 0, 0, 100 },                                  // node
                 new float[] { -1, 0, 0, -100 }, new float[] { 1, 0, 0, 200 },  // box sides
@@ -38,27 +39,27 @@ namespace Tests.Lib
             };
             foreach (float[] f in p) foreach (float v in f) planes.Write(v);
 
-            var node = w(3);
+            var node = w(BSPDirectoryIndex.Node);
             foreach (int v in new[] { 0, -2, -1, -512, -512, -512, 512, 512, 512 }) node.Write(v);
 
-            var leaves = w(4);
+            var leaves = w(BSPDirectoryIndex.Leaf);
             foreach (int v in new[] { 0, 0, -512, -512, -512, 100, 512, 512, 0, 0, 0, 0 }) leaves.Write(v);
             foreach (int v in new[] { 0, 0, 100, -512, -512, 512, 512, 512, 0, 0, 0, 1 }) leaves.Write(v);
 
-            w(6).Write(0);
+            w(BSPDirectoryIndex.LeafBrush).Write(0);
 
-            var model = w(7);
+            var model = w(BSPDirectoryIndex.Model);
             foreach (float v in new float[] { -512, -512, -512, 512, 512, 512 }) model.Write(v);
             foreach (int v in new[] { 0, 0, 0, 1 }) model.Write(v);
 
-            var brush = w(8); brush.Write(0); brush.Write(6); brush.Write(0);
-            var sides = w(9); for (int i = 1; i <= 6; i++) { sides.Write(i); sides.Write(0); }
+            var brush = w(BSPDirectoryIndex.Brush); brush.Write(0); brush.Write(6); brush.Write(0);
+            var sides = w(BSPDirectoryIndex.BrushSide); for (int i = 1; i <= 6; i++) { sides.Write(i); sides.Write(0); }
 
             var file = new MemoryStream();
             var head = new BinaryWriter(file);
             head.Write(Encoding.ASCII.GetBytes("IBSP"));
             head.Write(46);
-            int offset = 4 + 4 + 19 * 8;
+            int offset = 4 + 4 + BSPHeaderLoader.NumDirectory * 8;
             foreach (MemoryStream l in lumps) { head.Write(offset); head.Write((int)l.Length); offset += (int)l.Length; }
             foreach (MemoryStream l in lumps) l.WriteTo(file);
             return file.ToArray();
