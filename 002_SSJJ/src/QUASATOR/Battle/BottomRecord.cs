@@ -135,19 +135,19 @@ namespace SSJJ.Battle
 		{
 			// Counts are split greedily into 100/50/10/5/1 medals, e.g. 67 kills gives one 50, one
 			// 10, one 5 and two 1 icons.
-			int num = this.Kill / 100;
-			int num2 = (this.Kill - num * 100) / 50;
-			int num3 = (this.Kill - num * 100 - num2 * 50) / 10;
-			int num4 = (this.Kill - num * 100 - num2 * 50 - num3 * 10) / 5;
-			int num5 = this.Kill - num * 100 - num2 * 50 - num3 * 10 - 5 * num4;
-			int num6 = this.HelpKill / 100;
-			int num7 = (this.HelpKill - num6 * 100) / 50;
-			int num8 = (this.HelpKill - num6 * 100 - num7 * 50) / 10;
-			int num9 = (this.HelpKill - num6 * 100 - num7 * 50 - num8 * 10) / 5;
-			int num10 = this.HelpKill - num6 * 100 - num7 * 50 - num8 * 10 - num9 * 5;
+			int kill100 = this.Kill / 100;
+			int kill50 = (this.Kill - kill100 * 100) / 50;
+			int kill10 = (this.Kill - kill100 * 100 - kill50 * 50) / 10;
+			int kill5 = (this.Kill - kill100 * 100 - kill50 * 50 - kill10 * 10) / 5;
+			int kill1 = this.Kill - kill100 * 100 - kill50 * 50 - kill10 * 10 - 5 * kill5;
+			int helpKill100 = this.HelpKill / 100;
+			int helpKill50 = (this.HelpKill - helpKill100 * 100) / 50;
+			int helpKill10 = (this.HelpKill - helpKill100 * 100 - helpKill50 * 50) / 10;
+			int helpKill5 = (this.HelpKill - helpKill100 * 100 - helpKill50 * 50 - helpKill10 * 10) / 5;
+			int helpKill1 = this.HelpKill - helpKill100 * 100 - helpKill50 * 50 - helpKill10 * 10 - helpKill5 * 5;
 			// The row is rebuilt whenever a larger medal count changes; a change only in the
 			// single-unit counts takes the cheaper paths below, which append one icon.
-			if (this._100_kill != num || this._50_kill != num2 || this._10_kill != num3 || this._5_kill != num4 || this._100_helpkill != num6 || this._50_helpkill != num7 || this._10_helpkill != num8 || this._5_helpkill != num9 || (this._1_helpkill != num10 - 1 && this._1_kill != num5 - 1))
+			if (this._100_kill != kill100 || this._50_kill != kill50 || this._10_kill != kill10 || this._5_kill != kill5 || this._100_helpkill != helpKill100 || this._50_helpkill != helpKill50 || this._10_helpkill != helpKill10 || this._5_helpkill != helpKill5 || (this._1_helpkill != helpKill1 - 1 && this._1_kill != kill1 - 1))
 			{
 				// Destroy is deferred to the end of the frame, so the old icons are still children
 				// while the new ones are added.
@@ -155,28 +155,28 @@ namespace SSJJ.Battle
 				{
 					UnityEngine.Object.Destroy(transform.gameObject);
 				}
-				this._100_kill = num;
-				this._50_kill = num2;
-				this._10_kill = num3;
-				this._5_kill = num4;
-				this._1_kill = num5;
-				this._100_helpkill = num6;
-				this._50_helpkill = num7;
-				this._10_helpkill = num8;
-				this._5_helpkill = num9;
-				this._1_helpkill = num10;
-				this.AddImage(this._100kill, num);
-				this.AddImage(this._50kill, num2);
-				this.AddImage(this._10kill, num3);
-				this.AddImage(this._5kill, num4);
-				this.AddImage(this._1kill, num5);
-				this.AddImage(this._100helpkill, num6);
-				this.AddImage(this._50helpkill, num7);
-				this.AddImage(this._10helpkill, num8);
-				this.AddImage(this._5helpkill, num9);
-				this.AddImage(this._1helpkill, num10);
+				this._100_kill = kill100;
+				this._50_kill = kill50;
+				this._10_kill = kill10;
+				this._5_kill = kill5;
+				this._1_kill = kill1;
+				this._100_helpkill = helpKill100;
+				this._50_helpkill = helpKill50;
+				this._10_helpkill = helpKill10;
+				this._5_helpkill = helpKill5;
+				this._1_helpkill = helpKill1;
+				this.AddImage(this._100kill, kill100);
+				this.AddImage(this._50kill, kill50);
+				this.AddImage(this._10kill, kill10);
+				this.AddImage(this._5kill, kill5);
+				this.AddImage(this._1kill, kill1);
+				this.AddImage(this._100helpkill, helpKill100);
+				this.AddImage(this._50helpkill, helpKill50);
+				this.AddImage(this._10helpkill, helpKill10);
+				this.AddImage(this._5helpkill, helpKill5);
+				this.AddImage(this._1helpkill, helpKill1);
 			}
-			else if (this._1_kill != num5)
+			else if (this._1_kill != kill1)
 			{
 				// Only an incrementally added kill can become a headshot icon; when the row is
 				// rebuilt, all singles use the plain kill sprite.
@@ -188,12 +188,12 @@ namespace SSJJ.Battle
 				{
 					this.AddImage(this._1kill, 1);
 				}
-				this._1_kill = num5;
+				this._1_kill = kill1;
 			}
-			else if (this._1_helpkill != num10)
+			else if (this._1_helpkill != helpKill1)
 			{
 				this.AddImage(this._1helpkill, 1);
-				this._1_helpkill = num10;
+				this._1_helpkill = helpKill1;
 			}
 		}
 	}
