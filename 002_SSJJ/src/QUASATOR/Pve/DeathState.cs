@@ -12,23 +12,23 @@ namespace SSJJ.Pve
     /// </summary>
     public class DeathState : BaseState<PveBaseEntity>
     {
-        private DateTime t;
+        private DateTime startTime;
 
         public override void Enter(PveBaseEntity entity)
         {
             entity.PlayDieAnimation();
-            t = DateTime.Now;
+            startTime = DateTime.Now;
         }
 
         public override void Execute(PveBaseEntity entity)
         {
             // DateTime.Now keeps running while the game is paused or time-scaled, so the delay is
             // in real seconds.
-            if ((DateTime.Now - t).TotalSeconds > entity.death2hideTime)
+            if ((DateTime.Now - startTime).TotalSeconds > entity.death2hideTime)
             {
                 // Setting the start time to MaxValue makes the elapsed time negative, so this
                 // branch cannot run again even if Execute is called once more.
-                t = DateTime.MaxValue;
+                startTime = DateTime.MaxValue;
                 entity.stateMachine.ChangeState(new NullState());
                 PveManager.KillPveEntity(entity);
             }
