@@ -231,7 +231,7 @@ namespace SSJJ.Lobby
 			this.applySample.transform.Find("Team").gameObject.SetActive(false);
 			// Content height is count * 88 with no floor, so an empty list gives 0.
 			this.applyScrollRect.GetComponent<RectTransform>().sizeDelta = new Vector2(607f, (float)(friendMail.Count * 88));
-			int num = 88;
+			int rowHeight = 88;
 			for (int i = 0; i < friendMail.Count; i++)
 			{
 				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.applySample);
@@ -239,11 +239,11 @@ namespace SSJJ.Lobby
 				RectTransform component = gameObject.GetComponent<RectTransform>();
 				component.SetParent(this.applyScrollRect);
 				component.localScale = Vector3.one;
-				component.anchoredPosition3D = new Vector3(0f, (float)(-(float)i * num), 0f);
+				component.anchoredPosition3D = new Vector3(0f, (float)(-(float)i * rowHeight), 0f);
 				MailBean mailBean = friendMail[i];
-				int num2 = mailBean.title.IndexOf("[");
-				int num3 = mailBean.title.IndexOf("]");
-				component.Find("Name").GetComponent<Text>().text = mailBean.title.Substring(num2 + 1, num3 - num2 - 1);
+				int nameStart = mailBean.title.IndexOf("[");
+				int nameEnd = mailBean.title.IndexOf("]");
+				component.Find("Name").GetComponent<Text>().text = mailBean.title.Substring(nameStart + 1, nameEnd - nameStart - 1);
 				component.Find("lvText").GetComponent<Text>().text = "Lv." + mailBean.content;
 				Button component2 = component.Find("AcceptBtn").GetComponent<Button>();
 				Button component3 = component.Find("RefuseBtn").GetComponent<Button>();
@@ -303,45 +303,45 @@ namespace SSJJ.Lobby
 				create = true;
 			}
 			this.friendsKeys = new List<int>(friendsList.Keys);
-			int num = 0;
-			int num2 = friendsList.Count - 1;
+			int front = 0;
+			int back = friendsList.Count - 1;
 			// Two-pointer partition over friendsKeys. It moves online friends to the front and
 			// offline ones to the back. The order within each group is not kept: keys [A off, B
 			// on, C off, D on] become [D, B, C, A].
 			while (true)
 			{
-				// num stops at the first offline key from the front.
-				while (num < count && friendsList[this.friendsKeys[num]].isOnline)
+				// front stops at the first offline key from the front.
+				while (front < count && friendsList[this.friendsKeys[front]].isOnline)
 				{
-					num++;
+					front++;
 				}
-				// num2 stops at the last online key from the back. Once the pointers meet or
+				// back stops at the last online key from the back. Once the pointers meet or
 				// cross, the list is fully split.
-				while (num2 >= 0 && !friendsList[this.friendsKeys[num2]].isOnline)
+				while (back >= 0 && !friendsList[this.friendsKeys[back]].isOnline)
 				{
-					num2--;
+					back--;
 				}
-				if (num >= num2)
+				if (front >= back)
 				{
 					break;
 				}
-				int value = this.friendsKeys[num];
-				this.friendsKeys[num] = this.friendsKeys[num2];
-				this.friendsKeys[num2] = value;
+				int value = this.friendsKeys[front];
+				this.friendsKeys[front] = this.friendsKeys[back];
+				this.friendsKeys[back] = value;
 			}
 			// Every row is 88 units tall. Rows are laid out top-down at y = -i * 88.
-			int num3 = 88;
+			int rowHeight = 88;
 			RectTransform component = this.friendsList.transform.GetChild(0).GetComponent<RectTransform>();
 			if (create)
 			{
 				// The content height has a floor of 458.6. For example, 3 friends give 3 * 88 =
 				// 264, which is raised to 458.6. 10 friends give 880.
-				float num4 = (float)(count * num3);
-				if (num4 < 458.6f)
+				float contentHeight = (float)(count * rowHeight);
+				if (contentHeight < 458.6f)
 				{
-					num4 = 458.6f;
+					contentHeight = 458.6f;
 				}
-				component.sizeDelta = new Vector2(1082f, num4);
+				component.sizeDelta = new Vector2(1082f, contentHeight);
 				this.deleteList();
 			}
 			// The template row is enabled only while it is being cloned, so the clones start
@@ -373,7 +373,7 @@ namespace SSJJ.Lobby
 				CommonCharInfo commonCharInfo = friendsList[this.friendsKeys[i]];
 				RectTransform tmpRext = gameObject.GetComponent<RectTransform>();
 				tmpRext.localScale = Vector3.one;
-				tmpRext.anchoredPosition3D = new Vector3(0f, (float)(-(float)i * num3), 0f);
+				tmpRext.anchoredPosition3D = new Vector3(0f, (float)(-(float)i * rowHeight), 0f);
 				// cid and rect are copied into locals so each row's closure keeps its own values,
 				// not the loop's last ones.
 				int tempCid = commonCharInfo.characterId;
@@ -778,15 +778,15 @@ namespace SSJJ.Lobby
 			this.cleaeRecommandObjectList();
 			this.RecommendItem.SetActive(true);
 			RectTransform component = this.RecommendItem.transform.parent.GetComponent<RectTransform>();
-			int num = 88;
+			int rowHeight = 88;
 			// Content height is at least 365. For example, 3 items give 264, which becomes 365. 5
 			// items give 440.
-			float num2 = 365f;
-			if ((float)(num * this.recommandList.Count) > num2)
+			float contentHeight = 365f;
+			if ((float)(rowHeight * this.recommandList.Count) > contentHeight)
 			{
-				num2 = (float)(num * this.recommandList.Count);
+				contentHeight = (float)(rowHeight * this.recommandList.Count);
 			}
-			component.sizeDelta = new Vector2(607f, num2);
+			component.sizeDelta = new Vector2(607f, contentHeight);
 			for (int i = 0; i < this.recommandList.Count; i++)
 			{
 				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.RecommendItem);
@@ -794,7 +794,7 @@ namespace SSJJ.Lobby
 				RectTransform component2 = gameObject.GetComponent<RectTransform>();
 				component2.SetParent(component);
 				component2.localScale = Vector3.one;
-				component2.anchoredPosition3D = new Vector3(0f, (float)(-(float)i * num), 0f);
+				component2.anchoredPosition3D = new Vector3(0f, (float)(-(float)i * rowHeight), 0f);
 				OnlineCharBaseInfo onlineCharBaseInfo = this.recommandList[i];
 				component2.Find("Name").GetComponent<Text>().text = onlineCharBaseInfo.charName;
 				component2.Find("lvText").GetComponent<Text>().text = "Lv." + onlineCharBaseInfo.lv;
@@ -886,20 +886,20 @@ namespace SSJJ.Lobby
 			}
 			for (int i = 0; i < para.Count; i++)
 			{
-				int num = (int)para[i];
+				int cid = (int)para[i];
 				// Moves i onto the state half of the pair. The loop's own i++ then moves to the
 				// next cid.
 				i++;
-				int num2 = (int)para[i];
-				if (num2 == 2)
+				int state = (int)para[i];
+				if (state == 2)
 				{
-					friendsList[num].inGameServer = true;
+					friendsList[cid].inGameServer = true;
 				}
 				else
 				{
-					friendsList[num].inGameServer = false;
+					friendsList[cid].inGameServer = false;
 				}
-				friendsList[num].isOnline = true;
+				friendsList[cid].isOnline = true;
 			}
 			// Redraws in place (create false), because the friend count has not changed, only the
 			// status and order.
@@ -909,10 +909,10 @@ namespace SSJJ.Lobby
 		/// <summary>
 		/// Codes 1 to 8 come from the server's "onFriendMessage". Any other value shows nothing.
 		/// </summary>
-		private void addFriendError(int num)
+		private void addFriendError(int code)
 		{
 			CommonManager.Instance.setPopWordYW(-100f, 600f);
-			switch (num)
+			switch (code)
 			{
 			case 1:
 				CommonManager.Instance.popWord(FriendMessage.ERROR_MESSAGE, "red", 2f);
