@@ -239,7 +239,7 @@ namespace SSJJ.Lobby
 				RectTransform component = gameObject.GetComponent<RectTransform>();
 				component.SetParent(this.applyScrollRect);
 				component.localScale = Vector3.one;
-				component.anchoredPosition3D = new Vector3(0f, (float)(-(float)i * rowHeight), 0f);
+				component.anchoredPosition3D = new Vector3(0f, -(float)i * rowHeight, 0f);
 				MailBean mailBean = friendMail[i];
 				int nameStart = mailBean.title.IndexOf("[");
 				int nameEnd = mailBean.title.IndexOf("]");
@@ -373,7 +373,7 @@ namespace SSJJ.Lobby
 				CommonCharInfo commonCharInfo = friendsList[this.friendsKeys[i]];
 				RectTransform tmpRext = gameObject.GetComponent<RectTransform>();
 				tmpRext.localScale = Vector3.one;
-				tmpRext.anchoredPosition3D = new Vector3(0f, (float)(-(float)i * rowHeight), 0f);
+				tmpRext.anchoredPosition3D = new Vector3(0f, -(float)i * rowHeight, 0f);
 				// cid and rect are copied into locals so each row's closure keeps its own values,
 				// not the loop's last ones.
 				int tempCid = commonCharInfo.characterId;
@@ -794,7 +794,7 @@ namespace SSJJ.Lobby
 				RectTransform component2 = gameObject.GetComponent<RectTransform>();
 				component2.SetParent(component);
 				component2.localScale = Vector3.one;
-				component2.anchoredPosition3D = new Vector3(0f, (float)(-(float)i * rowHeight), 0f);
+				component2.anchoredPosition3D = new Vector3(0f, -(float)i * rowHeight, 0f);
 				OnlineCharBaseInfo onlineCharBaseInfo = this.recommandList[i];
 				component2.Find("Name").GetComponent<Text>().text = onlineCharBaseInfo.charName;
 				component2.Find("lvText").GetComponent<Text>().text = "Lv." + onlineCharBaseInfo.lv;
