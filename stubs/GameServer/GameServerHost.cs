@@ -1,5 +1,5 @@
 // Stand-in for the game's server side: starts the HTTP server (status, server list, boards, stat server, /app/*)
-// and the TCP servers (lobby, room, battle; StartTcp/StopTcp are implemented in the core helper's files).
+// and the TCP servers (lobby, room, battle; StartTcp/StopTcp are implemented in GameServerTcp.cs).
 namespace GameServer
 {
     public static partial class GameServerHost
