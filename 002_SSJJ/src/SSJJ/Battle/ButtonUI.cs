@@ -116,13 +116,13 @@ namespace SSJJ.Battle
 			{
 				// Weapon.Type decides the layout for ordinary careers: 2 knife, 5 sniper, 3 bomb,
 				// 4 C4, and any other value, including unknown ones, falls back to Gun.
-				if (weapon.Type == 2)
+				if (weapon.Type == WeaponType.WEAPONTYPE_KNIFE)
 					return WeaponMode.Knife;
-				else if (weapon.Type == 5)
+				else if (weapon.Type == WeaponType.WEAPONTYPE_SNIPER_RIFLE)
 					return WeaponMode.SniperRifle;
-				else if (weapon.Type == 3)
+				else if (weapon.Type == WeaponType.WEAPONTYPE_BOMB)
 					return WeaponMode.Bomb;
-				else if (weapon.Type == 4)
+				else if (weapon.Type == WeaponType.WEAPONTYPE_C4)
 					return WeaponMode.C4;
 				else
 					return WeaponMode.Gun;
@@ -239,7 +239,7 @@ namespace SSJJ.Battle
 		/// </summary>
 		PreciseAttackMode currentPreciseAttackMode()
 		{
-			if (BattleGameManager.Instance.IsAutoFireMode && !Rule.isBigHeadMode(BattleGameManager.Instance.RaceType) && !Rule.isPve(BattleGameManager.Instance.RaceType) && MyPlayerManager.Instance.CurrentWeapon != null && MyPlayerManager.Instance.CurrentWeapon.Type != 5)
+			if (BattleGameManager.Instance.IsAutoFireMode && !Rule.isBigHeadMode(BattleGameManager.Instance.RaceType) && !Rule.isPve(BattleGameManager.Instance.RaceType) && MyPlayerManager.Instance.CurrentWeapon != null && MyPlayerManager.Instance.CurrentWeapon.Type != WeaponType.WEAPONTYPE_SNIPER_RIFLE)
 			{
 				if (MyPlayerManager.Instance.CurrentWeapon.CanAutoFire())
 				{
@@ -875,7 +875,7 @@ namespace SSJJ.Battle
 			// The bomb button is enabled only when the current weapon is not itself a bomb (type
 			// 3) and slot 4 of the bag holds a weapon with at least one in the clip.
 			if (ControlManager.Instance.ControlEnabled && !MyPlayerManager.Instance.isObserver && MyPlayerManager.Instance.MyEntity != null &&
-				!MyPlayerManager.Instance.MyEntity.IsDead && MyPlayerManager.Instance.CurrentWeapon != null && MyPlayerManager.Instance.CurrentWeapon.Type != 3 && MyPlayerManager.Instance.CurrentBag != null && MyPlayerManager.Instance.CurrentBag.GetWeapon(4) != null && MyPlayerManager.Instance.CurrentBag.GetWeapon(4).Clip > 0)
+				!MyPlayerManager.Instance.MyEntity.IsDead && MyPlayerManager.Instance.CurrentWeapon != null && MyPlayerManager.Instance.CurrentWeapon.Type != WeaponType.WEAPONTYPE_BOMB && MyPlayerManager.Instance.CurrentBag != null && MyPlayerManager.Instance.CurrentBag.GetWeapon(4) != null && MyPlayerManager.Instance.CurrentBag.GetWeapon(4).Clip > 0)
 			{
 				if (showBomb == false)
 				{
@@ -959,7 +959,7 @@ namespace SSJJ.Battle
 				BaseWeapon weapon = MyPlayerManager.Instance.CurrentWeapon;
 				// In PvE the manual-fire toggle is shown only for weapon types 0, 1 and 6. Outside
 				// PvE the button is left as Awake set it.
-				if (weapon != null && (weapon.Type == 0 || weapon.Type == 1 || weapon.Type == 6))
+				if (weapon != null && (weapon.Type == WeaponType.WEAPONTYPE_PISTOL || weapon.Type == WeaponType.WEAPONTYPE_RIFLE || weapon.Type == WeaponType.WEAPONTYPE_SHOTGUN))
 				{
 					ManualFire.SetActive(true);
 				}

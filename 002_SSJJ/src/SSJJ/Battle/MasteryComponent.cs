@@ -58,7 +58,7 @@ namespace SSJJ.Battle
         /// </summary>
         public void StrengthenWeapon(BaseWeapon weapon)
         {
-            if (weapon.Type == 0)
+            if (weapon.Type == WeaponType.WEAPONTYPE_PISTOL)
             {
                 if (mastery.pistolClipNum > 0)
                 {
@@ -73,7 +73,7 @@ namespace SSJJ.Battle
                
             }
 
-            if (weapon.Type == 1 && GetWeaponSubType(weapon.WeaponName) == 1)
+            if (weapon.Type == WeaponType.WEAPONTYPE_RIFLE && GetWeaponSubType(weapon.WeaponName) == 1)
             {
                 if (Rule.isNoRobotPVP(currentRule))
                 {
@@ -96,7 +96,7 @@ namespace SSJJ.Battle
                 }
                
             }
-            if (weapon.Type == 5)
+            if (weapon.Type == WeaponType.WEAPONTYPE_SNIPER_RIFLE)
             {
                 if (Rule.isNoRobotPVP(currentRule))
                 {
@@ -129,7 +129,7 @@ namespace SSJJ.Battle
                 }
               
             }
-            if (weapon.Type == 1 && GetWeaponSubType(weapon.WeaponName) == 3)
+            if (weapon.Type == WeaponType.WEAPONTYPE_RIFLE && GetWeaponSubType(weapon.WeaponName) == 3)
             {
                 if (Rule.isNoRobotPVP(currentRule))
                 {
@@ -156,7 +156,7 @@ namespace SSJJ.Battle
                 
             }
             //机枪
-            if (weapon.Type == 1 && GetWeaponSubType(weapon.WeaponName) == 4)
+            if (weapon.Type == WeaponType.WEAPONTYPE_RIFLE && GetWeaponSubType(weapon.WeaponName) == 4)
             {
                 if (Rule.isNoRobotPVP(currentRule))
                 {
@@ -177,7 +177,7 @@ namespace SSJJ.Battle
                 }
             }
             //霰弹枪
-            if (weapon.Type == 6)
+            if (weapon.Type == WeaponType.WEAPONTYPE_SHOTGUN)
             {
                 if (Rule.isNoRobotPVP(currentRule))
                 {
@@ -206,7 +206,7 @@ namespace SSJJ.Battle
             //pve 远程武器
             if (Rule.isPve(currentRule))
             {
-                if (weapon.Type == 1 || weapon.Type == 5 || weapon.Type == 6)
+                if (weapon.Type == WeaponType.WEAPONTYPE_RIFLE || weapon.Type == WeaponType.WEAPONTYPE_SNIPER_RIFLE || weapon.Type == WeaponType.WEAPONTYPE_SHOTGUN)
                 {
                     if (mastery.pveMWeaponClipNumAdd > 0)
                     {
@@ -221,7 +221,7 @@ namespace SSJJ.Battle
         /// </summary>
         public int StrengthenWeaponDistance(BaseWeapon weapon, int distance)
         {
-            if (weapon.Type == 2)
+            if (weapon.Type == WeaponType.WEAPONTYPE_KNIFE)
             {
 
                 if (mastery.closeRangeBuff > 0)
@@ -239,7 +239,7 @@ namespace SSJJ.Battle
             if (Rule.isNoRobotPVP(currentRule))
             {
                 //狙击
-                if (weapon.Type == 5)
+                if (weapon.Type == WeaponType.WEAPONTYPE_SNIPER_RIFLE)
                 {
                     if (mastery.SniperMoveSpeedBuff > 0)
                     {

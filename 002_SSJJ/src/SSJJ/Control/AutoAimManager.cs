@@ -405,7 +405,7 @@ namespace SSJJ.Control
                             cmd.CameraYaw = yaw;
                             // While firing, pitch is left to the player, except with weapon type 5
                             // where it is still written.
-                            if (!isFire || weapon.Type == 5)
+                            if (!isFire || weapon.Type == WeaponType.WEAPONTYPE_SNIPER_RIFLE)
                             {
                                 cmd.CameraPitch = pitch;
                             }
@@ -486,7 +486,7 @@ namespace SSJJ.Control
                         yaw = (90 - yaw) * 100;
                         pitch = -pitch * 100;
                         cmd.CameraYaw = yaw;
-                        if (!isFire || weapon.Type == 5)
+                        if (!isFire || weapon.Type == WeaponType.WEAPONTYPE_SNIPER_RIFLE)
                         {
                             cmd.CameraPitch = pitch;
                         }
@@ -572,8 +572,8 @@ namespace SSJJ.Control
             player = MyPlayerManager.Instance.MyEntity;
             if (weapon == null || player == null) return false;
             // Weapon types 3 and 4 never get assistance.
-            if (weapon.Type == 3 || weapon.Type == 4) return false;
-            if (weapon.Type == 5)
+            if (weapon.Type == WeaponType.WEAPONTYPE_BOMB || weapon.Type == WeaponType.WEAPONTYPE_C4) return false;
+            if (weapon.Type == WeaponType.WEAPONTYPE_SNIPER_RIFLE)
             {
                 // For weapon type 5 the assist works only while the field of view differs from 90.
                 // The cone shrinks by a further factor of 15/3·0.3 = 1.5.

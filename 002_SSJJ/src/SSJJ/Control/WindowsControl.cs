@@ -649,7 +649,7 @@ namespace SSJJ.Control
 			// not yet open.
 			if (player == null || weapon == null)
 				return false;
-			if (weapon.Type != 5)
+			if (weapon.Type != WeaponType.WEAPONTYPE_SNIPER_RIFLE)
 				return false;
 
 			if (player.Fov == 90 && weapon.Clip > 0)
@@ -662,7 +662,7 @@ namespace SSJJ.Control
 		/// </summary>
 		public static bool isScdOpenAim(PlayerEntity player, BaseWeapon weapon)
 		{//是否是开第二个瞄准镜
-			if (weapon.Type != 5)
+			if (weapon.Type != WeaponType.WEAPONTYPE_SNIPER_RIFLE)
 				return false;
 			if (player.Fov != 90 && weapon.Clip > 0)
 				return true;

@@ -428,9 +428,9 @@ namespace SSJJ.Render
 							{
 								IsAutoFire = !IsAutoFire;
 							}
-							else if (!playerEntity.IsDead && (currentWeapon.Type == 0 || currentWeapon.Type == 1 || currentWeapon.Type == 6))
+							else if (!playerEntity.IsDead && (currentWeapon.Type == WeaponType.WEAPONTYPE_PISTOL || currentWeapon.Type == WeaponType.WEAPONTYPE_RIFLE || currentWeapon.Type == WeaponType.WEAPONTYPE_SHOTGUN))
 							{
-								if (currentWeapon.Type == 0)
+								if (currentWeapon.Type == WeaponType.WEAPONTYPE_PISTOL)
 								{
 									IsAutoFire = !IsAutoFire;
 								}
@@ -478,7 +478,7 @@ namespace SSJJ.Render
 					canShoot = false;
 					if (RenderManager.Instance.FirstPerson.CurrentHand != null && MyPlayerManager.Instance.CurrentWeapon != null)
 					{
-						RenderManager.Instance.FirstPerson.CurrentHand.isKnifeAttack = (MyPlayerManager.Instance.CurrentWeapon.Type == 2 || ViewAnim == 20);
+						RenderManager.Instance.FirstPerson.CurrentHand.isKnifeAttack = (MyPlayerManager.Instance.CurrentWeapon.Type == WeaponType.WEAPONTYPE_KNIFE || ViewAnim == 20);
 						if (MyPlayerManager.Instance.MyEntity.CurrentWeaponName != "c4")
 						{
 							RenderManager.Instance.FirstPerson.CurrentHand.isShoot = true;
@@ -590,7 +590,7 @@ namespace SSJJ.Render
 					}
 					// Type 5 shows the scope crosshair only at the zoomed Fov values 40 and 10.
 					// Any other Fov besides 90 is logged as unexpected.
-					if (currentWeapon.Type == 5)
+					if (currentWeapon.Type == WeaponType.WEAPONTYPE_SNIPER_RIFLE)
 					{
 						if (myEntity.Fov == 40 || myEntity.Fov == 10)
 						{
