@@ -448,7 +448,7 @@ namespace SSJJ.Battle {
 						trans.GetComponent<Button>().onClick.AddListener(() => {
 							// A sniper buy sets the current main weapon's clip to 1 when
 							// affordable.
-							if(weaponType == (int)SSJJ.Model.Weapon.WeaponType.WEAPONTYPE_SNIPER_RIFLE && Ins.Bounty > price) {
+							if(weaponType == SSJJ.Model.Weapon.WeaponType.WEAPONTYPE_SNIPER_RIFLE && Ins.Bounty > price) {
 								if(MyPlayerManager.Instance.CurrentBag.GetWeapon((int)WeaponSlotType.Main) != null) {
 									MyPlayerManager.Instance.CurrentBag.GetWeapon((int)WeaponSlotType.Main).Clip = 1;
 								}

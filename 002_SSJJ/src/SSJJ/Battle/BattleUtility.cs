@@ -230,7 +230,7 @@ namespace SSJJ.Battle
                         {
                             // In this mode the C4 honour is shown as ghost_king with a gradient
                             // caption instead of the plain C4 icon.
-                            if (BattleGameManager.Instance.RaceType == (int)GameModeType.GHOST_BOMB)
+                            if (BattleGameManager.Instance.RaceType == GameModeType.GHOST_BOMB)
                             {
                                 builder.Append("ghost_king,");
                                 honorList.Add(new TextAttribute(20, 209, FontStyle.Bold, new GradientAttr(GameObjectExt.ConvetFromHtml(default(Color), "#FFACACFF"), GameObjectExt.ConvetFromHtml(default(Color), "#970000FF")), new OutLineAttr(GameObjectExt.ConvetFromHtml(default(Color), "#000000"), 1.0f)));
@@ -252,7 +252,7 @@ namespace SSJJ.Battle
                         builder.Append("specialists,");
                         honorList.Add(null);
                     }
-                    if (BattleGameManager.Instance.RaceType == (int)GameModeType.GHOST_BOMB)
+                    if (BattleGameManager.Instance.RaceType == GameModeType.GHOST_BOMB)
                     {
                         if (playerInfo.getTerminator(cid))
                         {
@@ -467,7 +467,7 @@ namespace SSJJ.Battle
                     {
                         if (playerInfo.getHasC4(cid) && MyPlayerManager.Instance.MyEntity.Team == killInfo.Team)
                         {
-                            if (BattleGameManager.Instance.RaceType == (int)GameModeType.GHOST_BOMB)
+                            if (BattleGameManager.Instance.RaceType == GameModeType.GHOST_BOMB)
                             {
                                 builder.Append("ghost_king,");
                                 honorList.Add(new TextAttribute(20, 209, FontStyle.Bold, new GradientAttr(GameObjectExt.ConvetFromHtml(default(Color), "#FFACACFF"), GameObjectExt.ConvetFromHtml(default(Color), "#970000FF")), new OutLineAttr(GameObjectExt.ConvetFromHtml(default(Color), "#000000"), 1.0f)));
@@ -489,7 +489,7 @@ namespace SSJJ.Battle
                         builder.Append("specialists,");
                         honorList.Add(null);
                     }
-                    if (BattleGameManager.Instance.RaceType == (int)GameModeType.GHOST_BOMB)
+                    if (BattleGameManager.Instance.RaceType == GameModeType.GHOST_BOMB)
                     {
                         if (playerInfo.getTerminator(cid))
                         {

@@ -152,7 +152,7 @@ namespace SSJJ.Scene
 
                 // Final bio is a bio variant, so it gets the bio bundles above plus its own
                 // bundle.
-                if ((int)RaceType.FINAL_BIO == (int)BattleGameManager.Instance.RaceType)
+                if (RaceType.FINAL_BIO == BattleGameManager.Instance.RaceType)
                 {
                     battleSceneBundleList.Add("Scenes/scene_battle_asset_finalbio");
                 }
@@ -206,7 +206,7 @@ namespace SSJJ.Scene
                 battleSceneBundleList.Add("Scenes/scene_battle_asset_ghostexplode");
                 battleSceneBundleList.Add("FX/fx_asset_ghostexplode");
             }
-            if (BattleGameManager.Instance.RaceType == (int)RaceType.MILITARY_CONFLICT)
+            if (BattleGameManager.Instance.RaceType == RaceType.MILITARY_CONFLICT)
             {
                 battleSceneBundleList.Add("FX/fx_asset_bio");
             }
