@@ -28,8 +28,8 @@ namespace Loader.Model
             }
         }
 
-        // 不需要任何处理
-        public bool NeedNotUpdate {
+        // 需要热更新
+        public bool NeedHotUpdate {
             get {
                 // 服务器认为客户端不需更新
                 if (code == 2) return true;

@@ -240,8 +240,8 @@ namespace Start.Model
             if (pass)
             {
                 Debug.Log("new bundle hot update check");
-                // Returns the status flag NeedNotUpdate as the result of this method.
-                return AppManager.Status.NeedNotUpdate;
+                // Returns the status flag NeedHotUpdate as the result of this method.
+                return AppManager.Status.NeedHotUpdate;
             }
             else
             {
