@@ -203,12 +203,6 @@ namespace SSJJ.Lobby
 			UnityEngine.Object.Destroy(gameObject);
 		}
 
-		/// <summary>
-		/// Holds the last honor list that was drawn. Every row that has a list is drawn; the
-		/// clearing loop in showBattleResult hides the icons first.
-		/// </summary>
-		private string currentIconList = null;
-
 		private static void DrawHornorIcons (Image[] images, String honors)
 		{
 			string btName = "Scenes/scene_lobby_battle_result";
@@ -363,14 +357,12 @@ namespace SSJJ.Lobby
 						long longPlayerCharId = one.characterId + one.dId * 100000000;
 						if (longPlayerCharId > 0) {
 							string playerIcons = LobbyManager.Instance.GetPlayerHornorIcon(one.title);
-							if (playerIcons != null) {
-								currentIconList = playerIcons;
-								Image[] images = new Image[3];
-								images [0] = resultAceImg [index * 3];
-								images [1] = resultAceImg [index * 3 + 1];
-								images [2] = resultAceImg [index * 3 + 2];
-								DrawHornorIcons (images, currentIconList);
-							}
+							// Every row draws its own list; the clearing loop in showBattleResult hides the icons first.
+							Image[] images = new Image[3];
+							images [0] = resultAceImg [index * 3];
+							images [1] = resultAceImg [index * 3 + 1];
+							images [2] = resultAceImg [index * 3 + 2];
+							DrawHornorIcons (images, playerIcons);
 						}
 						//设置玩家积分
 						if ((MyEntityId == one.characterId) && (MyName.Equals(one.playerName))) {

@@ -923,17 +923,12 @@ namespace SSJJ.Lobby
             chapterItemList[currentChapter - 1].SetCenter(false);
         }
 
-        private bool isUpdatingLevelField = false;
-
         [GenEventable(new string[] { "UpdateChapter", "UpdatePlayerChapterStar" })]
         public void UpdateLevelField()
         {
-            // While the star coroutine is still running, it is stopped so that the newest chapter
-            // and star data always replace it; the flag is cleared by the new task's callback.
-            if (isUpdatingLevelField && updateLevelStarFieldTask != null)
-                updateLevelStarFieldTask.Stop();
+            // A star coroutine still running is stopped below, so the newest chapter and star data
+            // always replace it.
             InitProgress();
-            isUpdatingLevelField = true;
             rightContent.transform.localPosition = new Vector3(0, rightContent.transform.localPosition.y, 0);
 
             // Stops the previous run so two coroutines never write the same level buttons in an
@@ -951,7 +946,7 @@ namespace SSJJ.Lobby
             v.imgRateLetter.SetNativeSize();
             v.txtRateGunText.text = tpl_pve_chapter.datamapWithChapterId[currentChapter].GunName+getString(3901);
             if (updateLevelStarFieldTask != null) updateLevelStarFieldTask.Stop();
-            updateLevelStarFieldTask=MonoSingleton<CoroutineTaskManager>.Instance.AddTask(UpdateAllLevelStarField(), (bo)=>isUpdatingLevelField = false, this);
+            updateLevelStarFieldTask=MonoSingleton<CoroutineTaskManager>.Instance.AddTask(UpdateAllLevelStarField(), null, this);
         }
         CoroutineTaskManager.CoroutineTask updateLevelInfoTask = null;
         CoroutineTaskManager.CoroutineTask updateLevelStarFieldTask = null;

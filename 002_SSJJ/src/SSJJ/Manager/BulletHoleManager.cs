@@ -51,7 +51,7 @@ namespace SSJJ.Manager
 
             BulletHole hole = new BulletHole(entity);
             //第一次可能load不出来
-            if (hole != null && hole.Object != null) {
+            if (hole.Object != null) {
                 bulletHoles.Add(hole);
                 hole.Object.transform.SetParent(BulletHoleAnchor.transform);
             }
@@ -106,7 +106,7 @@ namespace SSJJ.Manager
                 return;
 
             BulletHole hole = new BulletHole(position, normal, resId);
-            if (hole != null && hole.Object != null) {
+            if (hole.Object != null) {
                 bulletHoles.Add(hole);
                 hole.Object.transform.SetParent(BulletHoleAnchor.transform);
             }
