@@ -104,5 +104,19 @@ namespace Tests.Lib
             Assert.False(leaving.allsolid);
             Assert.Equal(1f, leaving.fraction);
         }
+
+        [Fact]
+        public void AmbientLightInTheGridsTopLayerReadsThatLayer()
+        {
+            // A light grid of 2x2x2 cells of 64 units, every cell lit 100,100,100.
+            var map = new BSPClipMap();
+            for (int i = 0; i < 3; i++) { map.lightGridSize[i] = 64; map.lightGridInverseSize[i] = 1f / 64; map.lightGridBounds[i] = 2; }
+            for (int i = 0; i < 8 * 3; i++) map.lightGridData.Add(100);
+            var world = new SSJJ.Trace.World(map, new byte[] { 1, 2, 3, 4 });
+
+            Vector3 light = world.getAmbientLightColor(10, 10, 100);
+            Assert.Equal(100 * 0.003921f, light.x, 4);
+            Assert.Equal(100 * 0.003921f, light.z, 4);
+        }
     }
 }

@@ -425,9 +425,10 @@ namespace SSJJ.Trace
 					gridIndex[i] = mp.lightGridBounds[i] - 1;
 			}
 			
-			// The z index is raised by one before sampling, so the lookup always reads one grid
-			// layer above the computed cell.
-			gridIndex[2]++;
+			// The z index is raised by one before sampling, so the lookup reads one grid layer
+			// above the computed cell; the top layer has none above and reads itself.
+			if (gridIndex[2] < mp.lightGridBounds[2] - 1)
+				gridIndex[2]++;
 			
 			// Three bytes (RGB) per cell, x fastest; e.g. bounds (10,8,...) give steps 3, 30, 240.
 			gridStep[0] = 3; //numLightGridComponents;
