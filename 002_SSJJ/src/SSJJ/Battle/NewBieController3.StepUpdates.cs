@@ -770,9 +770,10 @@ namespace SSJJ.Battle
 				&& CurrentHp.Contains ("Zombie3") && (int)CurrentHp ["Zombie3"] <= 0
 				&& CurrentHp.Contains ("Zombie4") && (int)CurrentHp ["Zombie4"] <= 0
 				&& CurrentHp.Contains ("Zombie") && (int)CurrentHp ["Zombie"] <= 0) {				
-				// XinDiMoveCount is not increased here, so this block runs every frame while the
-				// count stays 0 and all zombies are dead.
+				// The increment keeps XinDiMove from starting again on later frames, and lets the
+				// aim guide show the fire button for the boss.
 				if (XinDiMoveCount == 0) {
+					XinDiMoveCount++;
 					LogManager.Instance.SendReceiveTaskEvent (20);
 					HideAttack ();
 					UI.SetOperationGuildeBackground (true);
