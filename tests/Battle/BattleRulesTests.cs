@@ -82,5 +82,23 @@ namespace Tests.Battle
             Assert.Equal(new[] { "fx_fire" }, info.EffectNames);
             Assert.Equal(new[] { new UnityEngine.Vector3(1, 2, 3) }, info.EffectPositions);
         }
+
+        [Fact]
+        public void ReloadKeyPressedAgainAfterItsReleaseIsANewPress()
+        {
+            var control = SSJJ.Manager.ControlManager.Instance;
+            SSJJ.Control.KeyBinding reload = null;
+            foreach (var binding in control.KeyBindings)
+                if (binding.KeyCode == UnityEngine.KeyCode.R) { reload = binding; break; }
+            var cmd = new SSJJ.Model.UserCmd();
+
+            control.OnKeyDown(UnityEngine.KeyCode.R, cmd);
+            Assert.Equal(2, control.KeyState(reload));
+            control.OnKeyUp(UnityEngine.KeyCode.R, cmd);
+            Assert.Equal(0, control.KeyState(reload));
+            control.OnKeyDown(UnityEngine.KeyCode.R, cmd);
+            Assert.Equal(2, control.KeyState(reload));
+            control.CleanBindingState();
+        }
     }
 }

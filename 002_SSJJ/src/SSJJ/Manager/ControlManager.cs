@@ -142,16 +142,16 @@ namespace SSJJ.Manager
             {
                 if(binding.KeyCode == k)
                 {
-                    // Only bindings with Toggle true clear their button bit and record a release.
-                    // Others keep the button set in the cmd.
+                    // Only bindings with Toggle true clear their button bit; others keep the button
+                    // set in the cmd. Every binding records its release.
                     if (binding.Toggle)
                     {
                         userCmd.Buttons &= ~binding.Button;
-                        if((binding.State & 1) != 0)
-                        {
-                            binding.State &= ~1;
-                            binding.State |= 4;
-                        }
+                    }
+                    if((binding.State & 1) != 0)
+                    {
+                        binding.State &= ~1;
+                        binding.State |= 4;
                     }
                     break;
                 }
