@@ -462,8 +462,8 @@ namespace SSJJ.Manager
 
         #region 累计奖励
         /// <summary>
-        /// para[1] is not read. The online time is only copied when sign-in info exists, yet
-        /// callbackcheck reads it unconditionally.
+        /// para[1] is not read. The online time is only copied when sign-in info exists; without
+        /// it callbackcheck counts no online time.
         /// </summary>
         public void ProcessPackAward(ArrayList para)
         {
@@ -478,7 +478,7 @@ namespace SSJJ.Manager
         }
 		public void callbackcheck(int actid)
 		{
-			int onlinetime = LobbyManager.Instance.signInProxy.signinInfo.onlineTime;
+			int onlinetime = LobbyManager.Instance.signInProxy.signinInfo != null ? LobbyManager.Instance.signInProxy.signinInfo.onlineTime : 0;
  	        Dictionary<int,bool> ispackReward = LobbyManager.Instance.activityProxy.isPackReward;
 			TplActivity act = TplManager.Instance.getActivityInfo()[actid];
 			// Below the required time the state is always 0. An id with no claimed flag on record
