@@ -100,5 +100,14 @@ namespace Tests.Battle
             Assert.Equal(2, control.KeyState(reload));
             control.CleanBindingState();
         }
+
+        [Fact]
+        public void NewGoldDualUziStartsWithAFullClipAndAFullReserve()
+        {
+            var uzi = SSJJ.Model.Weapon.WeaponConstant.CreateWeaponFromName("double_uzi_g");
+
+            Assert.Equal(uzi.MaxClip, uzi.Clip);
+            Assert.Equal(uzi.MaxCarryClip, uzi.CarryClip);
+        }
     }
 }

@@ -18,11 +18,9 @@ namespace SSJJ.Model.Weapon
             NextAttackTimer = 0;
             damage = 23;
 
-            // Clip starts at 130 while MaxClip is 65, and CarryClip is 65 while MaxCarryClip is
-            // 130.
-            Clip = 130;
+            Clip = 65;
             MaxClip = 65;
-            CarryClip = 65;
+            CarryClip = 130;
             MaxCarryClip = 130;
             penetration = 2;
             rangeModifier = 0.84f;
