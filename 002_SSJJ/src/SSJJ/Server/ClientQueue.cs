@@ -60,11 +60,11 @@ namespace SSJJ.Server
 		
 		public void AddClient(BaseClient client)
 		{
-			// The ID is assigned outside the lock, so two concurrent AddClient calls can receive
-			// the same ID. IDs are never reused after removal.
-			client.ConnectionID = connectionID++;
+			// The ID is assigned under the lock, so concurrent AddClient calls get distinct IDs.
+			// IDs are never reused after removal.
 			lock (lockObject)
 			{
+				client.ConnectionID = connectionID++;
 				clients.Add(client);
 			}
 		}
