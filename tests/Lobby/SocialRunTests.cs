@@ -101,5 +101,17 @@ namespace Tests.Lobby
                 "Name text=\"Bravo\"", "answer onQuitTeam", "NoTeamUI", "TeamNameText text=\"Wolves\"", "SizeText text=\"人数：2/30\"");
             Assert.Equal(1, System.Text.RegularExpressions.Regex.Matches(log, "call createTeam").Count);
         }
+
+        [Fact]
+        public void ARankedTeamsDetailShowsTheBadgeOfItsOwnExp()
+        {
+            var log = RunInHall("click MailBtn\nwait 2\nclick mail1/ReceiveBtn\nwait 0.5\nclick ExitBtn\nwait 2\n" +
+                "click TeamBtn\nwait 3\nclick CreateTeamButton\nwait 0.5\ntype TeamName Eagles\nclick CreateButton\nwait 1\n" +
+                "click closeNotify\nwait 2\nclick RankingButton\nwait 2\nclick TeamsInfoList/List/Child0\nwait 2\nshow", 10);
+            // Wolves (12000 exp) holds the second badge (银牌, not in the stand-in's language table), not the
+            // first of the player's new team (0 exp).
+            InOrder(log, "answer onCreateTeam", "TeamRankingUI", "answer onGetTeamInfoByTeamId", "TeamDetail",
+                "Icon", "Text text=\"战队\"", "Text text=\"Wolves\"", "Text text=\"12000\"");
+        }
     }
 }

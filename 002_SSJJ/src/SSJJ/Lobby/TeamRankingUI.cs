@@ -214,8 +214,9 @@ namespace SSJJ.Lobby
         /// <param name="clientTeamBean"></param>
         void ShowTeamDetail(ClientTeamBean clientTeamBean)
         {
-            // The badge uses GetTeanRank(0L) rather than a value from clientTeamBean.
-            int _rank = teamProxy.GetTeanRank(0L);
+            // The badge is the shown team's rank by its exp; GetTeanRank reads 0 as the player's own
+            // team, so a team without exp is given rank 1 here.
+            int _rank = clientTeamBean.teamExp > 0 ? teamProxy.GetTeanRank(clientTeamBean.teamExp) : 1;
             detailRankIcon.sprite = teamProxy.GetTeamRankIconSprite(_rank);
             detailRankName.text = teamProxy.GetTeamRankName(_rank);
 
