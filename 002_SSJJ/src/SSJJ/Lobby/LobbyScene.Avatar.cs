@@ -331,8 +331,7 @@ namespace SSJJ.Lobby
                 customAccessory = aName;
             }
             currentShowAccessoryName = customAccessory;
-            if (customAccessory != "")
-                checkAccessoryView(customAccessory);
+            checkAccessoryView(customAccessory);
         }
 
         /// <summary>
