@@ -17,10 +17,10 @@ namespace SSJJ.Lobby
         public override void OnEndDrag(UnityEngine.EventSystems.PointerEventData eventData)
         {
             base.OnEndDrag(eventData); 
+            isChanging = false;
             // Raised after the base end-drag has run, so listeners see the scroll position the
             // drag left behind.
             SSJJ.Event.EventDispatcher.TriggerEvent("EndDragTrainFieldSelector");
-            isChanging = false;
         }
 
         public override void OnDrag(UnityEngine.EventSystems.PointerEventData eventData)
