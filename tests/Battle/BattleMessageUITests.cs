@@ -29,6 +29,26 @@ namespace Tests.Battle
         }
 
         [Fact]
+        public void BombDroppedOrPickedUpBeforeTheLocalPlayerExistsIsHandled()
+        {
+            var go = new GameObject("Blast_UI");
+            go.SetActive(false); // not woken: only the message handler runs
+            var ui = go.AddComponent<Blast_UI>();
+            var saved = SSJJ.Manager.MyPlayerManager.Instance.MyEntity;
+            SSJJ.Manager.MyPlayerManager.Instance.MyEntity = null; // no snapshot has brought it yet
+            try
+            {
+                ui.C4Message(new C4MessageData { Type = C4MessageType.FALLING, PlayerName = "Alpha" });
+                ui.C4Message(new C4MessageData { Type = C4MessageType.PICKUP, PlayerName = "Alpha" });
+            }
+            finally
+            {
+                SSJJ.Manager.MyPlayerManager.Instance.MyEntity = saved;
+                Object.DestroyImmediate(go);
+            }
+        }
+
+        [Fact]
         public void TacticalVoiceTurnedOffInTheSettingsKeepsTheCalloutButtonHidden()
         {
             bool saved = BattleConfig.TacticalVoiceOn;

@@ -324,8 +324,8 @@ namespace SSJJ.Battle
 						{
 							SoundManager.PlaySound("fallc4",1f,true);
 							// Drop and pickup text is shown only to team 1, but the sound plays
-							// for everyone.
-							if (MyPlayerManager.Instance.MyEntity.Team == 1)
+							// for everyone, also before the first snapshot brings the local player.
+							if (MyPlayerManager.Instance.MyEntity != null && MyPlayerManager.Instance.MyEntity.Team == 1)
 							{
 								this.SetTextInfo(c4MessageData.PlayerName + "掉落C4!");
 							}
@@ -334,7 +334,7 @@ namespace SSJJ.Battle
 						{
 							if (c4MessageData.Type == C4MessageType.PICKUP)
 							{
-								if (MyPlayerManager.Instance.MyEntity.Team == 1)
+								if (MyPlayerManager.Instance.MyEntity != null && MyPlayerManager.Instance.MyEntity.Team == 1)
 								{
 									this.SetTextInfo(c4MessageData.PlayerName + "捡起C4!");
 								}
